@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class Aim_Target : MonoBehaviour {
+	
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+	
+
+}

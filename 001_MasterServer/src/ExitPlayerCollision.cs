@@ -1,0 +1,9 @@
+/*
+ * Empty MonoBehaviour that declares no fields or methods.
+ */
+using UnityEngine;
+
+public class ExitPlayerCollision : MonoBehaviour
+{
+    
+}

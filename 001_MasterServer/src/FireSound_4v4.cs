@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class FireSound_4v4 : MonoBehaviour {
+
+    public SoundEffet m_SoundEffet;
+    // Update is called once per frame
+
+    void Update()
+    {
+        if (CommonConstants.isServer)
+            return;
+
+        if (this.transform.childCount > 0)
+        {
+            if (m_SoundEffet.m_AudioSource.isPlaying)
+            {
+                return;
+            }
+            m_SoundEffet.PlaySound();
+        }
+        else
+        {
+            m_SoundEffet.StopSound();
+        }
+    }
+}

@@ -1,0 +1,10 @@
+public class IconShowData  {
+
+    public string iconShowPath;
+
+}
+
+public class InfoIconData
+{
+    public string InfoIconPath;
+}

@@ -1,0 +1,95 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class Launcher2Bullet : BulletBase
+{
+    public float m_FirstVelocity = 200f;//初速度
+    
+
+
+    public Dictionary<Transform, List<Transform>> m_colliderDIC = new Dictionary<Transform, List<Transform>>();
+
+
+    public override void Start()
+    {
+        base.Start();
+        m_rigid.velocity = transform.forward * m_FirstVelocity;
+    }
+    private void FixedUpdate()
+    {
+        Fly();
+    }
+
+    public override void Fly()
+    {
+        Vector3 Dir = new Vector3(m_rigid.velocity.normalized.x,m_rigid.velocity.normalized.y,0);
+        if (Dir != Vector3.zero)
+        {
+            transform.forward = Dir;
+        }
+        else
+        {
+            transform.forward = new Vector3(0,1, 0);
+        }
+        m_rigid.velocity= new Vector3(transform.forward.x * m_Speed * Time.fixedDeltaTime, transform.forward.y * m_Speed * Time.fixedDeltaTime, 0);
+        if (m_Speed < m_SpeedMax)
+        {
+
+            m_Speed += m_SpeedMult * Time.fixedDeltaTime;
+        }
+
+    }
+
+    public override void OnCollisionEnter(Collision collision)
+    {
+        if (collision.collider.CompareTag("Rigidbodys"))
+        {
+            if (m_colliderDIC.ContainsKey(collision.transform.root))
+            {
+                m_colliderDIC[collision.transform.root].Add(collision.transform);
+                return;
+            }
+            else
+            {
+                List<Transform> tempList = new List<Transform>();
+                tempList.Add(collision.transform);
+                m_colliderDIC.Add(collision.transform.root, tempList);
+                player player = collision.transform.root.GetComponent<player>();
+                if(m_Playerid == player.m_playid && !m_IsDamageSelfPlayer)
+                {
+                    return;
+                }
+                int index = collision.transform.GetComponent<RigidBodyIndexHolder>().Index;
+                player.m_healthHandle.PlayerSendTakeDamage(m_BulletAtk, gameObject, transform.forward, index, m_TakedamageForceSize,true);
+            }
+           
+        }
+
+        //关于射击BOSS-------------------------
+        BossBase bossCom = collision.transform.GetComponent<BossBase>();
+        if (bossCom)
+        {
+            bossCom.ReduceHp(m_BulletAtk);
+        }
+
+        //关于射击可破坏物体------------------
+        ObjectHealth ohCom = collision.transform.GetComponent<ObjectHealth>();
+        if (ohCom)
+        {
+            ohCom.ReduceHp(m_BulletAtk);
+        }
+
+    }
+
+    private void OnCollisionExit(Collision collision)
+    {
+        if (collision.collider.CompareTag("Rigidbodys"))
+        {
+            m_colliderDIC[collision.transform.root].Remove(collision.transform);
+            if(m_colliderDIC[collision.transform.root].Count == 0)
+            {
+                m_colliderDIC.Remove(collision.transform.root);
+            }
+        }
+    }
+}

@@ -1,0 +1,41 @@
+using UnityEngine;
+
+using Newtonsoft.Json.Linq;
+using Newtonsoft.Json;
+namespace MasterServer
+{
+	class deleteGold: basePlayerMsg
+	{
+		static deleteGold g_stance = null;
+		
+		public override void handle(JObject jo)
+		{
+			ExecuteJosnOk(jo);
+		}
+		public string ExecuteJosnOk(JObject jo)
+		{
+			string strErrorCode = string.Empty;
+			
+			if (jo["errormsg"] != null)
+			{
+				strErrorCode = jo["errormsg"].ToString();
+			}
+			
+			return string.Empty;
+		}
+		
+		public void ExecuteJosnError(string jsonText)
+		{
+		}
+		
+		public void send(string gold)
+		{
+			JObject jo = new JObject(new JProperty("type",m_e_type),
+			                         new JProperty("playid",Account.getMe().getPlayId().ToString()),
+			                         new JProperty("loginid",LoginServerMgr.getMe().m_loginid),
+			                         new JProperty("gold",gold)
+			                         );
+			sendData(jo.ToString());
+		}
+	}
+}

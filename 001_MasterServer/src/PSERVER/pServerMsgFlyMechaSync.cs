@@ -1,0 +1,40 @@
+using Lidgren.Network;
+using MSCommon;
+using PCommon;
+
+
+namespace PSERVER
+{
+    class pServerMsgFlyMechaSync : basePServerMsg
+    {
+        static pServerMsgFlyMechaSync g_msglogin = null;
+        public pServerMsgFlyMechaSync()
+        {
+            // 服务器返回
+            m_e_type = MSCommon.DaluandouServerMessageType.client_logic_FlyMechaSync;
+        }
+
+        public static pServerMsgFlyMechaSync getMe()
+        {
+            if (g_msglogin == null)
+            {
+                g_msglogin = new pServerMsgFlyMechaSync();
+            }
+
+            return g_msglogin;
+        }
+
+        override public void handle(NetIncomingMessage msg)
+        {
+            NetOutgoingMessage _sendMessage = createOutMessage();
+
+            _sendMessage.WriteEx(msg);
+
+
+            int _playid =  msg.ReadInt32();
+
+            sendMsgToAllOkPlayerOnlySelf(_sendMessage,_playid,true);
+        }
+
+    }
+}

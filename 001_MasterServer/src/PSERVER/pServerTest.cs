@@ -1,0 +1,17 @@
+using UnityEngine;
+
+namespace PSERVER
+{
+    class pServerTest : MonoBehaviour
+    {
+        void Start()
+        {
+
+        }
+
+        void Update()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,31 @@
+/*
+ * Moves a player so that its hip lands on a given point on the z = 0 plane. It shifts the whole
+ * root by the gap between that point and the hip, then sets the hip's z to 0.
+ */
+using UnityEngine;
+
+public class PlayerSetPositon
+{
+    private player m_player;
+    private Transform m_HipTrans;
+    public PlayerSetPositon(player player) {
+        m_player = player;
+        m_HipTrans = m_player.transform.Find("Rigidbodies/Hip");
+    }
+
+    public void Init() {
+    }
+
+    public void SetPositon(Vector3 pos) {
+        pos.z = 0;
+        m_player.transform.position = m_player.transform.position + (pos-m_HipTrans.position);
+        m_HipTrans.position=new Vector3(m_HipTrans.position.x, m_HipTrans.position.y, 0);
+    }
+
+    public Vector3 getPositon() {
+        // Returns root minus hip, which is the offset from the hip to the root rather than a world
+        // position.
+        var m_HipPosition = m_player.transform.position - m_HipTrans.position;
+        return m_HipPosition;
+    }
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Config;
+using Game.Camera;
+using Newtonsoft.Json;
+
+class TutorialBtn : MonoBehaviour
+{
+    private Button _tutorialBtn;
+    void Start()
+    {
+        _tutorialBtn = GetComponent<Button>();
+        _tutorialBtn.onClick.AddListener(OnClick);
+    }
+    void OnClick()
+    {
+        ui_Tutorial.ShowOrHide(true);
+    }
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+class backBtn : MonoBehaviour {
+
+	Button btn;
+	void Start () {
+		
+		btn = GetComponent <Button>();
+		btn.onClick.AddListener(OnClick);
+
+	}
+
+	void OnClick()
+	{
+        ui_roomlist.ShowOrHide(false);
+	}
+}

@@ -1,0 +1,9 @@
+public class baseThreadData
+{
+    public string m_type;
+    public string str;
+    public bool iserror;
+  
+
+  
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+class gameRoot : MonoBehaviour
+{
+    void Start()
+    {
+    }
+
+}

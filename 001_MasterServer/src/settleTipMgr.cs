@@ -1,0 +1,5 @@
+using UnityEngine;
+
+class settleTipMgr : MonoBehaviour
+{
+}
