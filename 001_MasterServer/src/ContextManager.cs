@@ -37,7 +37,7 @@ public class ContextManager : Singleton<ContextManager>
         return oldui;
     }
 
-    public bool getFixedTypes(BaseContext[] _context)
+    public bool getFixedTypes(params BaseContext[] _context)
     {
         int _count = _contextStack_Ex.Count;
         foreach (var _t in _context)

@@ -91,7 +91,7 @@ internal class M4v4ClientMsgCreatePlayer : base4v4ClientMsg
         }
         Vector3 birthpos = M4v4Mgr.getMe().GetBirthPos(eTeam);
         _player = p4v4ClientRoomMgr.getMe().CreatePlayer(playid, level, name, touxiang, pifu, eTeam,birthpos);
-        _player.m_PlayerStateMgr.ChangeStateEx<e_play_State_type>(e_play_State_type.e_AiType_Idle);
+        _player.m_PlayerStateMgr.ChangeStateEx(e_play_State_type.e_AiType_Idle);
         Singleton<TimerMgr>.getMe().CreateTimer(
             delegate() 
             {

@@ -36,7 +36,7 @@ class clientMsgLogin : basePClientMsg
         {
             startlogin = false;
             time = 0;
-            pClientMgr.getMe().shutdown();
+            pClientMgr.getMe().shutdown(false);
             ui_netConnecting.ShowOrHide(false);
             ui_messageBox2.getMe().setString("登录房间失败！请尝试切换wifi,或使用4G。");
         }

@@ -49,7 +49,7 @@ class clientMsgLoginZZ : basePClientMsg
         bool logRet = msg.ReadBoolean();
         if(!logRet)
         {
-            pClientMgr.getMe().onDisconnected();
+            pClientMgr.getMe().onDisconnected(msg);
         }
         else
         {

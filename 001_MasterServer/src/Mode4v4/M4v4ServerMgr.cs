@@ -107,7 +107,8 @@ namespace Mode4v4
             p2pConfig.SetMessageTypeEnabled(NetIncomingMessageType.UnconnectedData, true);
 
             m_p2pNet_M4v4 = new NetServer(p2pConfig);
-            bool flag = m_p2pNet_M4v4.Start();
+            m_p2pNet_M4v4.Start();
+            bool flag = m_p2pNet_M4v4.Status != NetPeerStatus.NotRunning;
             if (flag)
             {
                 masterSocketMgr.getMe().connectMasterServer(m_p2pNet_M4v4, CommonConstants.Serverip_p2p, CommonConstants.getmasterServerPort_p2p());

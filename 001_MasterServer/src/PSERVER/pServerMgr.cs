@@ -55,7 +55,8 @@ namespace PSERVER
 
             masterServer_P2PMgr.getMe().m_p2pNet = new NetServer(config);
 
-            bool b = masterServer_P2PMgr.getMe().m_p2pNet.Start();
+            masterServer_P2PMgr.getMe().m_p2pNet.Start();
+            bool b = masterServer_P2PMgr.getMe().m_p2pNet.Status != NetPeerStatus.NotRunning;
             if (b == true)
             {
                 logMgr.log("启动大逃杀服务器 成功！port:" + config.Port);
