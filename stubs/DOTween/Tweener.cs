@@ -1,0 +1,8 @@
+// Stand-in for DG.Tweening.Tweener (DOTween plug-in): a plain stand-in; a tween sets its end value at once, so it is complete when made.
+namespace DG.Tweening
+{
+    public class Tweener : Tween
+    {
+        internal Tweener() { }
+    }
+}

@@ -1,0 +1,11 @@
+// Stand-in for Spine.TrackEntry (Spine runtime plug-in): a plain record of an animation set on a track.
+namespace Spine
+{
+    public class TrackEntry
+    {
+        public int trackIndex;
+        public Animation animation;
+        public bool loop;
+        internal bool m_completed;
+    }
+}

@@ -1,0 +1,12 @@
+// Stand-in for Unity's UnityEngine.SceneManagement.Scene (engine not available here).
+namespace UnityEngine.SceneManagement
+{
+    public struct Scene
+    {
+        internal Scene(string name, int buildIndex) { this.name = name; this.buildIndex = buildIndex; }
+        public string name { get; }
+        public int buildIndex { get; }
+        public bool isLoaded => name != null;
+        public bool IsValid() => name != null;
+    }
+}

@@ -1,0 +1,38 @@
+// Stand-in for Unity's UnityEngine.SceneManagement.SceneManager (engine not available here):
+// scenes have no content here; loading one destroys what is not DontDestroyOnLoad at once and raises sceneLoaded.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.SceneManagement
+{
+    public class SceneManager
+    {
+        static readonly List<string> s_buildScenes = new List<string>();
+        static Scene s_active = new Scene("", -1);
+
+        public static event Action<Scene, LoadSceneMode> sceneLoaded;
+
+        public static Scene GetActiveScene() => s_active;
+        public static void LoadScene(string sceneName) => LoadScene(sceneName, LoadSceneMode.Single);
+        public static void LoadScene(int sceneBuildIndex) => LoadScene(sceneBuildIndex, LoadSceneMode.Single);
+        public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) =>
+            LoadScene(sceneBuildIndex >= 0 && sceneBuildIndex < s_buildScenes.Count ? s_buildScenes[sceneBuildIndex] : sceneBuildIndex.ToString(), mode);
+        public static void LoadScene(string sceneName, LoadSceneMode mode)
+        {
+            int index = s_buildScenes.IndexOf(sceneName);
+            if (index < 0) { index = s_buildScenes.Count; s_buildScenes.Add(sceneName); }
+            var scene = new Scene(sceneName, index);
+            if (mode == LoadSceneMode.Single)
+            {
+                EngineLoop.DestroyScene(false);
+                s_active = scene;
+            }
+            sceneLoaded?.Invoke(scene, mode);
+        }
+        public static AsyncOperation LoadSceneAsync(string sceneName) => LoadSceneAsync(sceneName, LoadSceneMode.Single);
+        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) { LoadScene(sceneName, mode); return new AsyncOperation(); }
+        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { LoadScene(sceneBuildIndex); return new AsyncOperation(); }
+
+        internal static void ResetState() { s_active = new Scene("", -1); sceneLoaded = null; }
+    }
+}

@@ -1,0 +1,19 @@
+// Stand-in for Unity's UnityEngine.AndroidJavaObject (engine not available here): no Java VM, so calls do nothing and return defaults.
+using System;
+
+namespace UnityEngine
+{
+    public class AndroidJavaObject : IDisposable
+    {
+        public AndroidJavaObject(string className, params object[] args) { }
+        public void Call(string methodName, params object[] args) { }
+        public ReturnType Call<ReturnType>(string methodName, params object[] args) => default;
+        public void CallStatic(string methodName, params object[] args) { }
+        public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) => default;
+        public FieldType Get<FieldType>(string fieldName) => default;
+        public FieldType GetStatic<FieldType>(string fieldName) => default;
+        public void Set<FieldType>(string fieldName, FieldType val) { }
+        public void SetStatic<FieldType>(string fieldName, FieldType val) { }
+        public void Dispose() { }
+    }
+}

@@ -1,0 +1,39 @@
+// Stand-in for Unity's UnityEngine.AudioSource (engine not available here): silent; keeps its settings and play state.
+namespace UnityEngine
+{
+    public class AudioSource : Behaviour
+    {
+        bool m_playing;
+        float m_startTime;
+        int m_startFrame;
+
+        public AudioClip clip { get; set; }
+        public float volume { get; set; } = 1f;
+        public float pitch { get; set; } = 1f;
+        public bool loop { get; set; }
+        public bool mute { get; set; }
+        public bool playOnAwake { get; set; } = true;
+        public float time => m_playing ? Time.time - m_startTime : 0f;
+        // Playing from Play() until Stop(), or until the clip's length has passed (the frame it began counts).
+        public bool isPlaying
+        {
+            get
+            {
+                if (!m_playing || clip == null) return m_playing = false;
+                if (loop || Time.frameCount == m_startFrame || Time.time - m_startTime < clip.length) return true;
+                m_playing = false;
+                return false;
+            }
+        }
+
+        public void Play()
+        {
+            if (clip == null) return;
+            m_playing = true; m_startTime = Time.time; m_startFrame = Time.frameCount;
+        }
+        public void Stop() => m_playing = false;
+        public void Pause() => m_playing = false;
+        public void PlayOneShot(AudioClip clip) { }
+        public void PlayOneShot(AudioClip clip, float volumeScale) { }
+    }
+}

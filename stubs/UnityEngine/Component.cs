@@ -1,0 +1,35 @@
+// Stand-in for Unity's UnityEngine.Component (engine not available here).
+using System;
+
+namespace UnityEngine
+{
+    public class Component : Object
+    {
+        internal GameObject m_gameObject;
+
+        public GameObject gameObject => m_gameObject;
+        public Transform transform => m_gameObject?.m_transform;
+        public string tag { get => m_gameObject.tag; set => m_gameObject.tag = value; }
+        public bool CompareTag(string tag) => m_gameObject.CompareTag(tag);
+        internal override string GetName() => m_gameObject != null ? m_gameObject.name : base.GetName();
+        internal override void SetName(string v) { if (m_gameObject != null) m_gameObject.name = v; else base.SetName(v); }
+
+        public T GetComponent<T>() => m_gameObject.GetComponent<T>();
+        public Component GetComponent(Type type) => m_gameObject.GetComponent(type);
+        public Component GetComponent(string type) => m_gameObject.GetComponent(type);
+        public T[] GetComponents<T>() => m_gameObject.GetComponents<T>();
+        public Component[] GetComponents(Type type) => m_gameObject.GetComponents(type);
+        public T GetComponentInChildren<T>() => m_gameObject.GetComponentInChildren<T>();
+        public T GetComponentInChildren<T>(bool includeInactive) => m_gameObject.GetComponentInChildren<T>(includeInactive);
+        public Component GetComponentInChildren(Type type) => m_gameObject.GetComponentInChildren(type);
+        public Component GetComponentInChildren(Type type, bool includeInactive) => m_gameObject.GetComponentInChildren(type, includeInactive);
+        public T[] GetComponentsInChildren<T>() => m_gameObject.GetComponentsInChildren<T>();
+        public T[] GetComponentsInChildren<T>(bool includeInactive) => m_gameObject.GetComponentsInChildren<T>(includeInactive);
+        public Component[] GetComponentsInChildren(Type type) => m_gameObject.GetComponentsInChildren(type);
+        public Component[] GetComponentsInChildren(Type type, bool includeInactive) => m_gameObject.GetComponentsInChildren(type, includeInactive);
+        public T GetComponentInParent<T>() => m_gameObject.GetComponentInParent<T>();
+        public Component GetComponentInParent(Type type) => m_gameObject.GetComponentInParent(type);
+        public T[] GetComponentsInParent<T>() => m_gameObject.GetComponentsInParent<T>();
+        public T[] GetComponentsInParent<T>(bool includeInactive) => m_gameObject.GetComponentsInParent<T>(includeInactive);
+    }
+}

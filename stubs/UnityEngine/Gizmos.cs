@@ -1,0 +1,11 @@
+// Stand-in for Unity's UnityEngine.Gizmos (engine not available here): draws nothing.
+namespace UnityEngine
+{
+    public class Gizmos
+    {
+        public static Color color { get; set; } = Color.white;
+        public static void DrawWireSphere(Vector3 center, float radius) { }
+        public static void DrawSphere(Vector3 center, float radius) { }
+        public static void DrawLine(Vector3 from, Vector3 to) { }
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in for Unity's UnityEngine.SphereCollider (engine not available here).
+namespace UnityEngine
+{
+    public class SphereCollider : Collider
+    {
+        public Vector3 center { get; set; }
+        public float radius { get; set; } = 0.5f;
+    }
+}
