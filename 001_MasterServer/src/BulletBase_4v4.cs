@@ -1,5 +1,4 @@
 using UnityEngine;
-using Base;
 
 public abstract class BulletBase_4v4 : MonoBehaviour
 {

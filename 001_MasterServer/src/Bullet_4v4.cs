@@ -1,5 +1,4 @@
 using UnityEngine;
-using Base;
 using System;
 
 public class Bullet_4v4 : BulletBase_4v4

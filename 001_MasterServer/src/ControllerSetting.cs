@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using GameBase;
-using TDinit;
 using UnityEngine.SceneManagement;
 public class ControllerSetting : MonoBehaviour {
   public Button m_SliderModeBtn;

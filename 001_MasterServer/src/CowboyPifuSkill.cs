@@ -1,5 +1,4 @@
 using UnityEngine;
-using Skill;
 
 public class CowboyPifuSkill : PlayerSkill{
 	private BoxCollider m_boxCollider;

@@ -72,7 +72,7 @@ public class CowboyPifuSkill_4v4 : PlayerSkill_4v4 {
             return;
         }
 
-        if (m_BehaviorControl.mfight == fightState.idle)
+        if (m_BehaviorControl.mfight == Fight.EMPTY)
         {
             return;
         }

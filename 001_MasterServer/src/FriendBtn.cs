@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Net.Game;
 
 public class FriendBtn : MonoBehaviour
 {

@@ -7,8 +7,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using RootMotion.Dynamics;
-using RootMotionDemos;
 
 public class GHost : MonoBehaviour
 {

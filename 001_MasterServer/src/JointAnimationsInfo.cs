@@ -7,8 +7,8 @@ using UnityEngine;
 [System.Serializable]
 public class JointAnimationsInfo
 {
-    public enum AnimationsType { Torque = 0, Force = 1 }
-    public enum BodyDirection { MainBodyVelocity = 0, SelfRight = 1 }
+    public enum AnimationsType { Torque = 0, Force = 1, AngleMotor = 2 }
+    public enum BodyDirection { MainBodyVelocity = 0, SelfRight = 1, Hip = 2, RelativeHip = 3 }
 
     public bool IsBodyLeftSide;
     public AnimationsType animationsType;

@@ -5,7 +5,6 @@
 using UnityEngine;
 using Lidgren.Network;
 using MSCommon;
-using MSLanguage;
 
 //收到此消息表示，客户端载入完成啦
 class M4v4ClientMsgChange4v4MapOk : base4v4ClientMsg

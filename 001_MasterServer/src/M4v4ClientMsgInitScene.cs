@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Lidgren.Network;
-using CommData;
 
 internal class M4v4ClientMsgInitScene : base4v4ClientMsg
 {

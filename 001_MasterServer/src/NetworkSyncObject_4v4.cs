@@ -1,5 +1,4 @@
 using UnityEngine;
-using Base;
 public class NetworkSyncObject_4v4 : MonoBehaviour
 {
     public bool isSync = true;//是否需要同步

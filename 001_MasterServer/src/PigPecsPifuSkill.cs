@@ -1,5 +1,4 @@
 using UnityEngine;
-using Skill;
 
 public class PigPecsPifuSkill : PlayerSkill
 {

@@ -15,6 +15,7 @@ public enum EPiFuType
     创世使者 = 9,
     路飞 = 10,
     孙悟空 = 11,
+    小猪佩奇 = 12,
 }
 
 /// <summary>

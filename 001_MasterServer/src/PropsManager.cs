@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using LitJson;
 using UnityEngine;
 using UnityEngine.UI;
-using Helpers;
 
 public class PropsManager
 {

@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Config;
-using Game.Camera;
 using Newtonsoft.Json;
 
 class SettingBtn : MonoBehaviour

@@ -3,7 +3,6 @@
  * between its forward and world +X.
  */
 using UnityEngine;
-using RootMotion.Dynamics;
 
 public class ShootAngle : MonoBehaviour {
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Base;
 
 public class SwordAI_4v4 : MonoBehaviour
 {

@@ -102,7 +102,7 @@ public class UIManager : Singleton<UIManager>
     }
     public GameObject GetInvent()
     {
-        if (xj_GameManager.getMe().GetMode() == GAMETYPE._4V4)
+        if (xj_GameManager.getMe().GetMode() == GameMode.M4v4)
             return null;
 
         GameObject prefabs = Resources.Load<GameObject>(m_invent);
@@ -132,7 +132,7 @@ public class UIManager : Singleton<UIManager>
 
     public GameObject Getliaotiantishi()
     {
-        if (xj_GameManager.getMe().GetMode() == GAMETYPE._4V4)
+        if (xj_GameManager.getMe().GetMode() == GameMode.M4v4)
             return null;
         GameObject prefabs = Resources.Load<GameObject>(m_liaotiaotishi);
         GameObject obj = GameObject.Instantiate(prefabs);

@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using GP_TIME;
-using TDinit;
 using MasterServer;
 
 public class UI_LoginName : BaseUI

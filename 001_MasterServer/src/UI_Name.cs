@@ -1,10 +1,7 @@
 using UnityEngine;
 using System;
 using UnityEngine.UI;
-using GP_TIME;
-using TDinit;
 using MasterServer;
-using Control;
 
 public class UI_Name : BaseUI
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Base;
 
 public class WeaponRefresh_4v4 : MonoBehaviour
 {

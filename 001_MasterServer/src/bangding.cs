@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Control;
-using TDinit;
 
 public class bangding : MonoBehaviour
 {

@@ -1,5 +1,4 @@
 using Lidgren.Network;
-using SimpleRadio2;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 

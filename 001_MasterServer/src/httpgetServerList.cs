@@ -41,7 +41,7 @@ public class httpgetServerList: BaseHttp
     public void Sendip()
     {
         string url = string.Empty;
-        url = "http://203.0.113.32/shengzheweiwang/"+CommonConstants.serverlistconfig();
+        url = CommonConstants.getHttpUrl()+CommonConstants.serverlistconfig();
         AsyncGetWithWebRequestEx(url, this);
     }
     public void Send()

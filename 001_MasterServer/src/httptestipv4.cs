@@ -33,7 +33,7 @@ public class httptestipv4 : BaseHttp
     public void Send()
     {
         string url = string.Empty;
-        url ="http://203.0.113.32/shengzheweiwang/"+configname;
+        url =CommonConstants.getHttpUrl()+configname;
         AsyncGetWithWebRequestEx(url, this);
     }
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Net.Sockets;
 
-using Neptune.Kcp;
 using PSERVER;
 using Lidgren.Network;
 

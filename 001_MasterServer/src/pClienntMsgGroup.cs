@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Lidgren.Network;
-using pb = Google.Protobuf;
 
 
 class pClienntMsgGroup : basePClientMsg
@@ -14,7 +13,7 @@ class pClienntMsgGroup : basePClientMsg
     float m_loopSendTime = 0;
     public pClienntMsgGroup()
     {
-        m_e_type = MSCommon.DaluandouServerMessageType.client_Grounp;
+        m_e_type = MSCommon.DaluandouServerMessageType.group;
     }
     
     public static pClienntMsgGroup getMe()

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Lidgren.Network;
 using System.Net;
-using ClientNetWork;
 
 internal class pClientMgr
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using Lidgren.Network;
-using pb = Google.Protobuf;
 
 
 class pClientMsgHuangguan : basePClientMsg

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using Lidgren.Network;
-using pb = Google.Protobuf;
 
 
 class pClientMsgOBjState : basePClientMsg

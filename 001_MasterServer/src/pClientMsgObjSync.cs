@@ -1,6 +1,5 @@
 using UnityEngine;
 using Lidgren.Network;
-using pb = Google.Protobuf;
 
 
 class pClientMsgOBjSync : basePClientMsg

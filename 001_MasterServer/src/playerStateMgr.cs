@@ -18,7 +18,7 @@ public enum e_play_State_type
     e_AiType_state_run_right,
     e_AiType_none,
     e_AiType_att,//攻击
-    e_AiType_ColdWeaponAtt,//攻击
+    e_AiType_coldWeaponAtt,//攻击
     e_AiType_dead,
     e_AiType_Idle,
     e_AiType_jump,
@@ -33,6 +33,7 @@ public enum e_play_State_type
     e_AiType_xiadun_right,
     e_AiType_jump_left,
     e_AiType_jump_right,
+    e_AiType_beiji,//被击（硬直）
     e_Ai_Type_End,
 }
 

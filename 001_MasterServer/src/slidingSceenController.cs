@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
 using DG.Tweening;
-using GameMode = xj_GameManager.GameMode;
 
 public class SlidingSceenController : MonoBehaviour
 {

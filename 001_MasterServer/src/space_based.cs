@@ -6,7 +6,6 @@
  * closing and firing through network message objects; otherwise the local methods run directly.
  */
 using UnityEngine;
-using RootMotion.Dynamics;
 
 public class Space_based : HotWeapon {
 

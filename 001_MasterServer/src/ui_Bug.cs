@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Config;
 
 public class ui_Bug : BaseUI
 {

@@ -7,7 +7,6 @@ using Newtonsoft.Json;
 using System;
 using System.Text;
 using System.Collections.Generic;
-using Config;
 
 class ui_MainScene : BaseUI ,IStoreListener
 {

@@ -1,8 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using GP_TIME;
-using TDinit;
-using Control;
 using PSERVER;
 
 public class ui_PlayerInfo : BaseUI

@@ -1,6 +1,4 @@
 using UnityEngine;
-using GP_TIME;
-using TDinit;
 
 class ui_Prompt_2 : BaseUI
 {

@@ -97,7 +97,7 @@ class ui_fightRoom : BaseUI
         daoju1.onClick.AddListener(daoju1Click);
         daoju2.onClick.AddListener(daoju2Click);
         m_EmojiBtn.onClick.AddListener(EmojiBtn_Onclick);
-        if (PropsManager.getMe().CurPropType != EnumPropType.Default)
+        if (PropsManager.getMe().CurPropType != PropType.None)
         {
             m_useRoundBg.gameObject.SetActive(true);
             SetItem(PropsManager.getMe().GetCurPropData());
@@ -215,7 +215,7 @@ class ui_fightRoom : BaseUI
 
     public void SetItem(PropsData data)
     {
-        if (PropsManager.getMe().CurPropType == EnumPropType.Default)
+        if (PropsManager.getMe().CurPropType == PropType.None)
         {
             m_useRoundBg.gameObject.SetActive(false);
         }

@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using GameBase;
-using Gameboard;
 
 public class ui_inventMessageBox : MonoBehaviour {
 

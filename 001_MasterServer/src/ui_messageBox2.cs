@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using GP_TIME;
-using TDinit;
 
 class ui_messageBox2 : BaseUI
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
-using Assets.Scripts.UI;
 namespace MasterServer
 {
 	class addFriend: basePlayerMsg

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.IO;
-using MyTool;
 using cn.sharesdk.unity3d;
 using System;
 using path = System.IO.Path;
@@ -12,6 +11,10 @@ namespace MasterServer
     class addGold : basePlayerMsg
     {
         static addGold g_stance;
+        public addGold()
+        {
+            m_e_type = e_basePlayerMsg.e_basemsg_addgold;
+        }
         public static addGold getMe()
         {
             if (g_stance == null)

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.IO;
-using MyTool;
 using cn.sharesdk.unity3d;
 using System;
 using path = System.IO.Path;

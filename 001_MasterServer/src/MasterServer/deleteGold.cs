@@ -8,6 +8,18 @@ namespace MasterServer
 	{
 		static deleteGold g_stance = null;
 		
+		public deleteGold()
+		{
+			m_e_type = e_basePlayerMsg.e_basemsg_deletegold;
+		}
+		
+		public static deleteGold getMe()
+		{
+			if (g_stance == null)
+				g_stance = new deleteGold();
+			return g_stance;
+		}
+		
 		public override void handle(JObject jo)
 		{
 			ExecuteJosnOk(jo);

@@ -1,6 +1,5 @@
 using MasterServer;
 using Newtonsoft.Json.Linq;
-using MS_Enum;
 
 namespace MasterServer
 {

@@ -57,6 +57,7 @@ namespace MasterServer
 			addMsg(MasterServer.ios_pay_Check.getMe());
 			addMsg(MasterServer.android_pay_Check.getMe());
 			addMsg(MasterServer._outRoom.getMe());
+			addMsg(MasterServer.isInRoom.getMe());
 			addMsg(MasterServer.player_exit.getMe());
 			addMsg(MasterServer.qiehuanfangjian.getMe());
 			addMsg(MasterServer.saveData.getMe());

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using System.IO;
-using MyTool;
 using cn.sharesdk.unity3d;
 using path = System.IO.Path;
 using LitJson;

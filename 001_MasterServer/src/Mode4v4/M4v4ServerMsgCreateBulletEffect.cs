@@ -1,6 +1,5 @@
 using Lidgren.Network;
 using UnityEngine;
-using GameMsg;
 namespace Mode4v4
 {
     class M4v4ServerMsgCreateBulletEffect : base4v4ServerMsg

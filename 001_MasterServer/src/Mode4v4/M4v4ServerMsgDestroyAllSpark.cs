@@ -1,6 +1,5 @@
 using Lidgren.Network;
 using UnityEngine;
-using GameMsg;
 using MSCommon;
 namespace Mode4v4
 {

@@ -1,5 +1,4 @@
 using Lidgren.Network;
-using GameMsg;
 namespace Mode4v4
 {
     class M4v4ServerMsgGameOver : base4v4ServerMsg

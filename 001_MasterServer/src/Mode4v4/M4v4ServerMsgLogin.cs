@@ -1,6 +1,5 @@
 using Lidgren.Network;
 using UnityEngine;
-using GameMsg;
 namespace Mode4v4
 {
     class M4v4ServerMsgLogin : base4v4ServerMsg

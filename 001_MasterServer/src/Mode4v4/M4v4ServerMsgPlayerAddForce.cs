@@ -1,5 +1,4 @@
 using Lidgren.Network;
-using GameMsg;
 namespace Mode4v4
 {
     class M4v4ServerMsgPlayerAddForce : base4v4ServerMsg

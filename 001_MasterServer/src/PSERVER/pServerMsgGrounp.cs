@@ -10,7 +10,7 @@ namespace PSERVER
         public pServerMsgGrounp()
         {
             // 服务器返回
-            m_e_type = MSCommon.DaluandouServerMessageType.client_Grounp;
+            m_e_type = MSCommon.DaluandouServerMessageType.group;
         }
 
         public static pServerMsgGrounp getMe()

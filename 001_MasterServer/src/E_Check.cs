@@ -1,0 +1,5 @@
+public enum E_Check
+{
+    e_no = 0,
+    e_yes = 1,
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// 辅助骨骼左肘标记
+/// </summary>
+public class Elbow_L : MonoBehaviour
+{
+}

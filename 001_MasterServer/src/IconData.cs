@@ -1,0 +1,7 @@
+/// <summary>
+/// IconData.json 的一项
+/// </summary>
+public class IconData
+{
+    public string IconPath;
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// 邀请信息
+/// </summary>
+public class Info
+{
+}

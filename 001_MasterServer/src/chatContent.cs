@@ -1,0 +1,9 @@
+/// <summary>
+/// 一条聊天
+/// </summary>
+public class chatContent
+{
+    public long time;
+    public string content;
+    public bool isself;
+}
