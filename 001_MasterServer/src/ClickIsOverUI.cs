@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 
@@ -9,18 +8,18 @@ public class ClickIsOverUI : Singleton<ClickIsOverUI>
 {
     public bool IsPointerOverUIObject(int fingerId)
     {
-        EventSystem es = EventSystem.current;
-        return es != null && es.IsPointerOverGameObject(fingerId);
+        return isOverUI();
     }
 
     public bool IsPointerOverUIObject(Vector2 screenPosition)
     {
+        return isOverUI();
+    }
+
+    //当前指针是否在 UI 物体上；没有 EventSystem 时不在
+    bool isOverUI()
+    {
         EventSystem es = EventSystem.current;
-        if (es == null) return false;
-        PointerEventData eventData = new PointerEventData(es);
-        eventData.position = screenPosition;
-        List<RaycastResult> results = new List<RaycastResult>();
-        es.RaycastAll(eventData, results);
-        return results.Count > 0;
+        return es != null && es.IsPointerOverGameObject();
     }
 }

@@ -3,19 +3,14 @@
 /// </summary>
 public static class CommonFunc
 {
-    // 按 E_WeaponType 的分段归类：e_weapon_num 之前是枪（GUN），
-    // e_weapon_num 与 e_weapon_jd_fu_num 之间是主武器（Main），e_weapon_jd_fu_num 起是近战副武器（Vice，没有子弹）
+    // e_weapon_jd_fu_num 之前是枪（有弹药，主武器，即 GUN），之后是近战副武器
     public static E_weaponFunc GetWeaponMain(E_WeaponType type)
     {
-        if (type >= E_WeaponType.e_weapon_jd_fu_num)
-        {
-            return E_weaponFunc.Vice;
-        }
-        if (type > E_WeaponType.e_weapon_num)
+        if (type < E_WeaponType.e_weapon_jd_fu_num)
         {
             return E_weaponFunc.Main;
         }
-        return E_weaponFunc.GUN;
+        return E_weaponFunc.Vice;
     }
 
     //战斗里技能按钮的图标：该皮肤的主动技能图标

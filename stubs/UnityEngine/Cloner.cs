@@ -153,6 +153,9 @@ namespace UnityEngine
                         if (v is Object ov ? ov != null : v != null) continue;
                         if (ft.IsArray) f.SetValue(comp, Array.CreateInstance(ft.GetElementType(), 0));
                         else if (IsList(ft)) f.SetValue(comp, Activator.CreateInstance(ft));
+                        else if (v == null && ft.IsClass && ft != typeof(string) && !typeof(Delegate).IsAssignableFrom(ft) && !typeof(Object).IsAssignableFrom(ft)
+                            && (ft.IsSerializable || ft == typeof(AnimationCurve) || ft == typeof(GUIStyle) || ft.Namespace == "UnityEngine.Events") && ft.GetConstructor(Type.EmptyTypes) != null)
+                            f.SetValue(comp, Activator.CreateInstance(ft)); // serialized plain classes are never null in the engine
                         else if (depth < 2 && ft == typeof(GameObject)) f.SetValue(comp, NewChild(go, f.Name));
                         else if (depth < 2 && typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract && !ft.ContainsGenericParameters)
                         {
