@@ -16,9 +16,13 @@ public class StayStanding_4v4 : MonoBehaviour
     float m_multiForceTimer;
     Rigidbody m_hip;
 
-    void Start()
+    void Awake()
     {
         m_startMultiForce = m_StandUpMultiForce;
+    }
+
+    void Start()
+    {
         Hip hip = GetComponentInChildren<Hip>();
         if (hip != null)
             m_hip = hip.GetComponent<Rigidbody>();
