@@ -1,12 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// 平衡旋转：启用时给躯干和臀部刚体加扭矩，让它们转向 mTarget 的朝向（mTarget 由移动设定左右朝向）
+/// 平衡旋转：启用时给躯干和臀部刚体加扭矩（带角速度阻尼），让它们转向 mTarget 的朝向（mTarget 由移动设定左右朝向）
 /// </summary>
 public class BalanceRotation_4v4 : MonoBehaviour
 {
     public Transform mTarget;
     public float m_TorqueForce = 50f;
+    public float m_Damping = 5f;    //角速度阻尼，防止来回摆
 
     Rigidbody[] m_bodies;
 
@@ -44,8 +45,8 @@ public class BalanceRotation_4v4 : MonoBehaviour
             if (body == null)
                 continue;
             Transform t = body.transform;
-            Vector3 torque = Vector3.Cross(t.forward, forward) + Vector3.Cross(t.up, up);
-            body.AddTorque(torque * m_TorqueForce, ForceMode.Acceleration);
+            Vector3 torque = (Vector3.Cross(t.forward, forward) + Vector3.Cross(t.up, up)) * m_TorqueForce - body.angularVelocity * m_Damping;
+            body.AddTorque(torque, ForceMode.Acceleration);
         }
     }
 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// 保持站立：启用时每个物理帧向上推臀部刚体，推力 = m_StandUpForce * m_StandUpMultiForce * m_gravityFactor。
+/// 保持站立：启用时每个物理帧向上推住下落的臀部刚体，推力上限 = m_StandUpForce * m_StandUpMultiForce * m_gravityFactor。
 /// 跳跃、下蹲等把 m_gravityFactor、m_StandUpMultiForce 清零，之后随时间恢复
 /// </summary>
 public class StayStanding_4v4 : MonoBehaviour
@@ -41,8 +41,10 @@ public class StayStanding_4v4 : MonoBehaviour
                 m_multiForceTimer = 0;
             }
         }
-        if (m_hip == null)
+        if (m_hip == null || m_hip.velocity.y >= 0f)
             return;
-        m_hip.AddForce(Vector3.up * m_StandUpForce * m_StandUpMultiForce * m_gravityFactor, ForceMode.Force);
+        //抵消臀部下落的速度，每帧最多抵消 推力 * 时间 / 质量
+        float push = Mathf.Min(-m_hip.velocity.y, m_StandUpForce * m_StandUpMultiForce * m_gravityFactor * dt / m_hip.mass);
+        m_hip.AddForce(Vector3.up * push, ForceMode.VelocityChange);
     }
 }
