@@ -157,6 +157,8 @@ namespace UnityEngine
                             && (ft.IsSerializable || ft == typeof(AnimationCurve) || ft == typeof(GUIStyle) || ft.Namespace == "UnityEngine.Events") && ft.GetConstructor(Type.EmptyTypes) != null)
                             f.SetValue(comp, Activator.CreateInstance(ft)); // serialized plain classes are never null in the engine
                         else if (depth < 2 && ft == typeof(GameObject)) f.SetValue(comp, NewChild(go, f.Name));
+                        else if (depth == 0 && typeof(Component).IsAssignableFrom(ft) && go.GetComponentInChildren(ft, true) is Component own && own != comp)
+                            f.SetValue(comp, own); // wired to the prefab's own part
                         else if (depth < 2 && typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract && !ft.ContainsGenericParameters)
                         {
                             var child = NewChild(go, f.Name);

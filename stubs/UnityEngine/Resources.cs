@@ -1,5 +1,6 @@
 // Stand-in for Unity's UnityEngine.Resources (engine not available here): reads <dataPath>/Resources;
-// a prefab is a placeholder text file naming its root's component types, one a line.
+// a prefab is a placeholder text file naming its root's component types, one a line
+// ("child/path: Type" names a child and its component).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -55,11 +56,32 @@ namespace UnityEngine
                 if (s.Length > 0 && !s.StartsWith("#")) names.Add(s);
             }
             var go = new GameObject(Path.GetFileName(path), true) { m_prefabTypes = names.ToArray() };
-            foreach (var n in names)
+            foreach (var line in names)
             {
+                // "child/path: Type" puts a named child (and its component, if one is named) under the root
+                var target = go;
+                var n = line;
+                int colon = line.IndexOf(':');
+                if (colon >= 0)
+                {
+                    foreach (var part in line.Substring(0, colon).Trim().Split('/'))
+                    {
+                        var t = target.transform.Find(part);
+                        if (t == null)
+                        {
+                            var c = new GameObject(part, false);
+                            c.m_transform.m_parent = target.m_transform;
+                            target.m_transform.m_children.Add(c.m_transform);
+                            t = c.m_transform;
+                        }
+                        target = t.gameObject;
+                    }
+                    n = line.Substring(colon + 1).Trim();
+                    if (n.Length == 0) continue;
+                }
                 var type = FindType(n);
                 if (type == null) Debug.LogWarning("Prefab '" + path + "': no component type named '" + n + "'");
-                else EngineLoop.AddComponentRaw(go, type);
+                else EngineLoop.AddComponentRaw(target, type);
             }
             s_cache[key] = go;
             return go;
