@@ -26,7 +26,7 @@ class clientMsgLogin : basePClientMsg
 
     public override void Update()
     {
-        if (!m_islogin_pclient)
+        if (m_islogin_pclient)
             return;
         if (!startlogin)
             return;

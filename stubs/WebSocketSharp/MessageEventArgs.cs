@@ -1,0 +1,20 @@
+// Stand-in for websocket-sharp's MessageEventArgs (see WebSocket.cs).
+using System;
+using System.Text;
+
+namespace WebSocketSharp
+{
+    public class MessageEventArgs : EventArgs
+    {
+        internal MessageEventArgs(bool isBinary, byte[] rawData)
+        {
+            IsBinary = isBinary;
+            RawData = rawData;
+        }
+
+        public bool IsBinary { get; }
+        public bool IsText => !IsBinary;
+        public byte[] RawData { get; }
+        public string Data => Encoding.UTF8.GetString(RawData);
+    }
+}
