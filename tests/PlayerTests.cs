@@ -99,6 +99,7 @@ public class PlayerTests : EngineTest
         root.AddComponent<NetWorkPlayer>();
         root.AddComponent<HealthHandle>();
         root.AddComponent<BeijiForce>();
+        root.AddComponent<SwordPlayPifuSkill>();
         player p = root.AddComponent<player>();
         root.SetActive(true);
         p.m_playid = id;
@@ -158,12 +159,13 @@ public class PlayerTests : EngineTest
         Assert.Equal(e_play_State_type.e_AiType_run_right, other.GetCurrentState());
     }
 
-    [Fact(Skip = "A client's player needs Prefabs/ui/PlayerName (name tag, with its Spine child) and the own one Prefabs/ui/SlidingSceenControllerUI: no placeholders yet")]
+    [Fact]
     public void OwnPlayer_SendsPositionAndRotation()
     {
         ClientMode();
         Account.getMe().setPlayId(Id);
         clientMsgLogin.getMe().m_islogin_pclient = true;
+        new GameObject("Main Camera").AddComponent<Camera>();
         BuildPlayer(Id);
 
         Frames(10);

@@ -27,7 +27,7 @@ namespace UnityEngine
             var root = CloneTree(src, map);
             foreach (var kv in map)
                 if (kv.Key is Component c && !(c is Transform)) CopyFields(c, kv.Value, map, 0);
-            if (src.m_prefabTypes != null) Fill(root, 0);
+            if (src.m_prefabTypes != null) foreach (var pt in root.GetComponentsInChildren<Transform>(true)) Fill(pt.gameObject, pt == root.m_transform ? 0 : 1); // the root and its named children
             root.name = src.name + "(Clone)";
 
             var st = src.m_transform; var t = root.m_transform;
@@ -138,7 +138,7 @@ namespace UnityEngine
             return false;
         }
 
-        // A prefab placeholder's wiring: null serialized references get new children holding what they name.
+        // A prefab placeholder's wiring (root and named children): null serialized references get new children holding what they name.
         static void Fill(GameObject go, int depth)
         {
             foreach (var comp in go.m_components.ToArray())

@@ -62,6 +62,7 @@ namespace UnityEngine
                 CallAll(UPDATE);
                 RunInvokes();
                 ResumeCoroutines(Coroutine.Wait.Frame);
+                RunStarts(); // objects made during Update start before LateUpdate
                 CallAll(LATEUPDATE);
                 ResumeCoroutines(Coroutine.Wait.EndOfFrame);
                 ProcessDestroys();
