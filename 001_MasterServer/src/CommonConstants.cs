@@ -25,7 +25,6 @@ public static class CommonConstants
     public static int m_roomId = 0;
 
     public static E_LanguageType m_LanguageType = E_LanguageType.简体中文;
-    public static ServerInfo m_ServerInfo;
 
     static bool m_loaded = false;
     static int m_loginServerPort_daluandou;
@@ -111,7 +110,6 @@ public static class CommonConstants
     public static void SetServerInfo(ServerInfo info)
     {
         if (info == null) return;
-        m_ServerInfo = info;
         loginServerIp = GetNetStyle.IsIpv6() ? info.loginIPV6 : info.loginIP;
     }
 

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// 大乱斗战斗场景：进入时切到大乱斗模式并打开战斗界面 ui_fightRoom
 /// </summary>

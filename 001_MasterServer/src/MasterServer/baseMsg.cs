@@ -7,7 +7,6 @@ namespace MasterServer
     class baseMsg
     {
         public e_baseMsg m_e_type = e_baseMsg.e_basemsg_none;
-        public baseMsg() { }
         public virtual void handle(JObject jo) { }
         public virtual void loop() { }
         public virtual void sendData(string data)

@@ -7,7 +7,6 @@ namespace _4v4
     class _4v4LSBaseMsg
     {
         public e_baseMsg m_e_type = e_baseMsg.e_basemsg_none;
-        public _4v4LSBaseMsg() { }
         public virtual void handle(JObject jo) { }
         public virtual void loop() { }
         public virtual void sendData(string data)
