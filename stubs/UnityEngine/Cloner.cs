@@ -27,7 +27,11 @@ namespace UnityEngine
             var root = CloneTree(src, map);
             foreach (var kv in map)
                 if (kv.Key is Component c && !(c is Transform)) CopyFields(c, kv.Value, map, 0);
-            if (src.m_prefabTypes != null) foreach (var pt in root.GetComponentsInChildren<Transform>(true)) Fill(pt.gameObject, pt == root.m_transform ? 0 : 1); // the root and its named children
+            if (src.m_prefabTypes != null)
+            {
+                var parts = root.GetComponentsInChildren<Component>(true); // the prefab's own parts, before any filling
+                foreach (var pt in root.GetComponentsInChildren<Transform>(true)) Fill(pt.gameObject, pt == root.m_transform ? 0 : 1, parts); // the root and its named children
+            }
             root.name = src.name + "(Clone)";
 
             var st = src.m_transform; var t = root.m_transform;
@@ -139,7 +143,7 @@ namespace UnityEngine
         }
 
         // A prefab placeholder's wiring (root and named children): null serialized references get new children holding what they name.
-        static void Fill(GameObject go, int depth)
+        static void Fill(GameObject go, int depth, Component[] parts)
         {
             foreach (var comp in go.m_components.ToArray())
             {
@@ -157,13 +161,13 @@ namespace UnityEngine
                             && (ft.IsSerializable || ft == typeof(AnimationCurve) || ft == typeof(GUIStyle) || ft.Namespace == "UnityEngine.Events") && ft.GetConstructor(Type.EmptyTypes) != null)
                             f.SetValue(comp, Activator.CreateInstance(ft)); // serialized plain classes are never null in the engine
                         else if (depth < 2 && ft == typeof(GameObject)) f.SetValue(comp, NewChild(go, f.Name));
-                        else if (depth == 0 && typeof(Component).IsAssignableFrom(ft) && go.GetComponentInChildren(ft, true) is Component own && own != comp)
+                        else if (depth == 0 && typeof(Component).IsAssignableFrom(ft) && Array.Find(parts, p => ft.IsInstanceOfType(p) && p != comp) is Component own)
                             f.SetValue(comp, own); // wired to the prefab's own part
                         else if (depth < 2 && typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract && !ft.ContainsGenericParameters)
                         {
                             var child = NewChild(go, f.Name);
                             f.SetValue(comp, ft == typeof(Transform) ? child.m_transform : EngineLoop.AddComponentRaw(child, ft));
-                            Fill(child, depth + 1);
+                            Fill(child, depth + 1, parts);
                         }
                     }
             }

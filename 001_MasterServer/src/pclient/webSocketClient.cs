@@ -285,8 +285,8 @@ namespace pclient
                 }
 
                 // With no client manager active, the frame is dequeued and discarded, so the queue
-                // still empties and the loop ends.
-                if ((Singleton<p4v4ClientMgr>.getMe().m_p2pNetClient == null
+                // still empties and the loop ends (none is left when a handler just shut the client down).
+                if (m_Queue_msg.Count > 0 && (Singleton<p4v4ClientMgr>.getMe().m_p2pNetClient == null
                     && pClientMgr.getMe().m_p2pNetClient == null)) 
                 {
                     lock (m_Queue_msg)
