@@ -58,6 +58,7 @@ namespace Servers
             public bool registered;                 // the room is registered
             public string name = string.Empty, mima = string.Empty, touxiang = string.Empty;
             public int maxplaysize = 8;
+            public DateTime createdAt;              // when a player created (named) the room
             public readonly HashSet<int> players = new HashSet<int>();
         }
 

@@ -148,7 +148,8 @@ namespace Servers
         /// <summary>A room nobody is in any more goes back to free: its name and password are dropped.</summary>
         void RoomEmptied(RoomHost rs)
         {
-            if (rs.players.Count > 0 || rs.name == string.Empty) return;
+            // a created room is kept a minute for its creator to arrive
+            if (rs.players.Count > 0 || rs.name == string.Empty || (System.DateTime.Now - rs.createdAt).TotalSeconds < 60) return;
             rs.name = rs.mima = rs.touxiang = string.Empty;
             rs.maxplaysize = 8;
             ToRoomServer(rs, e_baseMsg.e_basemsg_maxplaysize, J("maxplaysize", rs.maxplaysize));
