@@ -99,8 +99,5 @@ namespace Servers
             if (n == 0) map.Remove(id); else map[id] = n;
             return n;
         }
-
-        partial void DestroyRoom4v4(Room4v4 room);
-        partial void LeaveSeat(Room4v4 room, int playid);
     }
 }

@@ -267,7 +267,7 @@ namespace Servers
         }
 
         /// <summary>A player leaves his seat: the owner passes on, an empty room goes.</summary>
-        partial void LeaveSeat(Room4v4 r, int playid)
+        void LeaveSeat(Room4v4 r, int playid)
         {
             if (r == null) return;
             int pos = SeatOf(r, playid);
@@ -286,7 +286,7 @@ namespace Servers
             if (r != null && !r.isfight) LeaveSeat(r, playid);
         }
 
-        partial void DestroyRoom4v4(Room4v4 r)
+        void DestroyRoom4v4(Room4v4 r)
         {
             if (r.server.room == r) r.server.room = null;
             for (int i = 0; i < 8; i++)
