@@ -47,7 +47,7 @@ public class httpgetServerList: BaseHttp
     public void Send()
     {
         string url =string.Empty;
-        url="http://gameserver.example/shengzheweiwang/" + CommonConstants.serverlistconfig(); 
+        url=CommonConstants.getHttpUrl() + CommonConstants.serverlistconfig(); 
        
         AsyncGetWithWebRequestEx(url, this);
     }

@@ -73,7 +73,7 @@ public class httptestipv6 : BaseHttp
     public void Send()
     {
         string url = string.Empty;
-        url = "http://gameserver.example/shengzheweiwang/" + httptestipv4.configname;
+        url = CommonConstants.getHttpUrl() + httptestipv4.configname;
         AsyncGetWithWebRequestEx(url, this);
     }
 

@@ -26,6 +26,7 @@ namespace Servers
             try
             {
                 LoginServer login = new LoginServer(log);
+                if ((object)login is IDisposable own) started.Push(own); // its own timers, when it has a Dispose
                 foreach (int port in playerPorts)
                 {
                     started.Push(Channel("player", port, login.Player, log));
