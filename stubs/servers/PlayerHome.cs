@@ -13,7 +13,8 @@ namespace Servers
             On(e_basePlayerMsg.e_basemsg_addgold, (s, me, jo) =>
             {
                 int n = Int(jo, "gold");
-                if (n <= 0) { Error(s, e_basePlayerMsg.e_basemsg_addgold, "金币数量不对"); return; }
+                // addGold's handler takes "gold" even beside an error (an absent one zeroes the client's gold)
+                if (n <= 0) { Reply(s, e_basePlayerMsg.e_basemsg_addgold, J("errormsg", "金币数量不对", "gold", me.gold + "")); return; }
                 me.gold += n;
                 Reply(s, e_basePlayerMsg.e_basemsg_addgold, J("gold", me.gold + ""));
             });
@@ -21,7 +22,7 @@ namespace Servers
             {
                 int n = Int(jo, "gold");
                 if (n < 0) { Error(s, e_basePlayerMsg.e_basemsg_deletegold, "金币数量不对"); return; }
-                if (me.gold < n) { Error(s, e_basePlayerMsg.e_basemsg_deletegold, "金币不足"); return; }
+                if (me.gold < n) { Reply(s, e_basePlayerMsg.e_basemsg_deletegold, J("errormsg", "金币不足", "gold", me.gold + "")); return; }
                 me.gold -= n;
                 Reply(s, e_basePlayerMsg.e_basemsg_deletegold, J("gold", me.gold + ""));
             });

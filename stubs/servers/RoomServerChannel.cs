@@ -1,4 +1,5 @@
 // Stand-in for the game's login server: the room-server channel (e_baseMsg), through which daluandou room servers get their id, log in and register their room.
+using System;
 using System.Collections.Generic;
 using Newtonsoft.Json.Linq;
 
@@ -27,6 +28,19 @@ namespace Servers
                     Log("room server " + peer.RemoteIp + " gets id " + rs.id);
                     ToRoomServer(rs, type, J("id", rs.id));
                     return;
+            }
+            if (rs == null)
+            {
+                // a room server that got its id on an earlier connection keeps it
+                int known = Int(jo, "id", Int(jo, "serverid"));
+                RoomHost old;
+                if (known > 0 && (!m_roomServers.TryGetValue(known, out old) || !m_roomServerPeers.ContainsKey(old.peer)))
+                {
+                    rs = new RoomHost { id = known, peer = peer };
+                    m_roomServerPeers[peer] = rs;
+                    m_roomServers[known] = rs;
+                    m_nextServerId = Math.Max(m_nextServerId, known + 1);
+                }
             }
             if (rs == null)
             {
@@ -149,7 +163,7 @@ namespace Servers
         void RoomEmptied(RoomHost rs)
         {
             // a created room is kept a minute for its creator to arrive
-            if (rs.players.Count > 0 || rs.name == string.Empty || (System.DateTime.Now - rs.createdAt).TotalSeconds < 60) return;
+            if (rs.players.Count > 0 || rs.name == string.Empty || (DateTime.Now - rs.createdAt).TotalSeconds < 60) return;
             rs.name = rs.mima = rs.touxiang = string.Empty;
             rs.maxplaysize = 8;
             ToRoomServer(rs, e_baseMsg.e_basemsg_maxplaysize, J("maxplaysize", rs.maxplaysize));
