@@ -28,6 +28,7 @@ public class AdMobMgr : SingletonCurScene<AdMobMgr>
 
     public void Start()
     {
+        InitCount();
         Init();
         InitrewardBasedVideo();
     }

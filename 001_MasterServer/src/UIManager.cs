@@ -23,12 +23,12 @@ public class UIManager : Singleton<UIManager>
     public GameObject GetTipObj(TipType type)
     {
         GameObject prefabs = Resources.Load<GameObject>(m_tipPrab);
+        tipUI tipui = prefabs.GetComponent<tipUI>();
+        tipui.SetType(type);
 
         GameObject obj = GameObject.Instantiate(prefabs);
         obj.transform.SetParent(Canvas);
         obj.transform.localScale = new Vector3(1,1,1);
-        tipUI tipui = prefabs.GetComponent<tipUI>();
-        tipui.SetType(type);
         return obj;
     }
 

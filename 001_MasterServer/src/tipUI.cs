@@ -24,7 +24,7 @@ internal class tipUI : MonoBehaviour
 
     public float movetime = 3;
     bool flag = true;
-    private TipType type;
+    [SerializeField] private TipType type;
     public void SetType(TipType _type)
     {
         type = _type;

@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 
@@ -142,7 +143,7 @@ namespace UnityEngine
             return false;
         }
 
-        // A prefab placeholder's wiring (root and named children): null serialized references get new children holding what they name.
+        // A prefab placeholder's wiring (root and named children): null serialized references get the child named after the field, else new children holding what they name.
         static void Fill(GameObject go, int depth, Component[] parts)
         {
             foreach (var comp in go.m_components.ToArray())
@@ -155,7 +156,19 @@ namespace UnityEngine
                         var ft = f.FieldType;
                         var v = f.GetValue(comp);
                         if (v is Object ov ? ov != null : v != null) continue;
-                        if (ft.IsArray) f.SetValue(comp, Array.CreateInstance(ft.GetElementType(), 0));
+                        var et = ft.IsArray ? ft.GetElementType() : ft;
+                        var nt = (typeof(Component).IsAssignableFrom(et) || et == typeof(GameObject)) ? go.m_transform.Find(f.Name) : null;
+                        Func<Transform, object> part = x => et == typeof(GameObject) ? x.gameObject : et == typeof(Transform) ? x : (object)x.GetComponent(et);
+                        if (nt != null && ft.IsArray)
+                        {
+                            var items = nt.m_children.Select(part).Where(x => x != null).ToArray(); // an array field: the parts under the child named after it
+                            var arr = Array.CreateInstance(et, items.Length);
+                            for (int i = 0; i < items.Length; i++) arr.SetValue(items[i], i);
+                            f.SetValue(comp, arr);
+                        }
+                        else if (nt != null && part(nt) is object named)
+                            f.SetValue(comp, named); // wired to the child named after the field
+                        else if (ft.IsArray) f.SetValue(comp, Array.CreateInstance(ft.GetElementType(), 0));
                         else if (IsList(ft)) f.SetValue(comp, Activator.CreateInstance(ft));
                         else if (v == null && ft.IsClass && ft != typeof(string) && !typeof(Delegate).IsAssignableFrom(ft) && !typeof(Object).IsAssignableFrom(ft)
                             && (ft.IsSerializable || ft == typeof(AnimationCurve) || ft == typeof(GUIStyle) || ft.Namespace == "UnityEngine.Events") && ft.GetConstructor(Type.EmptyTypes) != null)
