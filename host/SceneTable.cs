@@ -1,9 +1,9 @@
 // The scenes' contents, in place of the engine's scene files (not written): for each program, the root objects a scene
 // holds, the fewest that the code looks up there once the scene has loaded. The host creates them when the scene loads.
 using System;
-using System.Collections.Generic;
 using Mode4v4;
 using UnityEngine;
+using Object = UnityEngine.Object;
 
 namespace Host
 {
@@ -24,6 +24,7 @@ namespace Host
         sealed class Row
         {
             public string program, scene;
+            public E_SceneType type; // for a scene not named in the table: the type ScenesMgr loads it as
             public Action create;
         }
 
@@ -43,26 +44,27 @@ namespace Host
             // RegRoomLoginServer and pServerMsgPlayerExitPServer change to the wait scene: ServerMgr is not DontDestroyOnLoad,
             // and its Update pumps the login server's channel there
             new Row { program = "server", scene = "ServerWaitScene", create = () => Root<ServerMgr>() },
+            // the maps, named in the map data, loaded as fight rooms (pClientMsgChangeMap): ServerMgr there too
+            new Row { program = "server", type = E_SceneType.e_FightRoom, create = () => Root<ServerMgr>() },
 
-            // the 4v4 server: M4v4ServerMgr with IsServer set, in each scene it passes through (not DontDestroyOnLoad;
-            // its Update pumps the 4v4 channel and the room traffic)
-            new Row { program = "4v4server", scene = "M4v4ServerStart", create = () => M4v4Server() },
-            new Row { program = "4v4server", scene = "ServerWaitScene", create = () => M4v4Server() },
+            // the 4v4 server: M4v4ServerMgr with IsServer set. Not DontDestroyOnLoad itself, it must outlive its change to the
+            // wait scene (a second one would bind the 4v4 port again and fail, leaving the first one's traffic unread; its
+            // loop_loginmaster checks for the wait scene it runs in): it sits on the object of ScenesMgr, which is kept.
+            new Row { program = "4v4server", scene = "M4v4ServerStart", create = () =>
+                { var go = new GameObject("M4v4ServerMgr"); go.AddComponent<ScenesMgr>(); go.AddComponent<M4v4ServerMgr>().IsServer = true; } },
             // M4v4ServerMsgLogin changes to the 4v4 map, where SingletonCurScene<M4v4Mgr> is looked up
-            new Row { program = "4v4server", scene = "4v4", create = () => { M4v4Server(); Root<M4v4Mgr>(); } },
+            new Row { program = "4v4server", scene = "4v4", create = () => Root<M4v4Mgr>() },
         };
 
         /// <summary>Creates the root objects the scene holds in this program; a scene not in the table loads empty.</summary>
         public static void Populate(string program, string scene)
         {
             foreach (var r in s_rows)
-                if (r.program == program && r.scene == scene) r.create();
-        }
-
-        /// <summary>The scenes in the table, for the help text.</summary>
-        public static IEnumerable<string> Scenes(string program)
-        {
-            foreach (var r in s_rows) if (r.program == program) yield return r.scene;
+                if (r.program == program && r.scene == scene) { r.create(); return; }
+            var mgr = Object.FindObjectOfType<ScenesMgr>();
+            if (mgr == null) return;
+            foreach (var r in s_rows)
+                if (r.program == program && r.scene == null && r.type == mgr.getCurSceneType()) { r.create(); return; }
         }
 
         static T Root<T>() where T : Component => new GameObject(typeof(T).Name).AddComponent<T>();

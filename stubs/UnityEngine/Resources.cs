@@ -1,6 +1,6 @@
 // Stand-in for Unity's UnityEngine.Resources (engine not available here): reads <dataPath>/Resources;
 // a prefab is a placeholder text file naming its root's component types, one a line
-// ("child/path: Type" names a child and its component).
+// ("child/path: Type" names a child and its component; "Type field=value" sets a serialized plain field).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -79,12 +79,30 @@ namespace UnityEngine
                     n = line.Substring(colon + 1).Trim();
                     if (n.Length == 0) continue;
                 }
-                var type = FindType(n);
-                if (type == null) Debug.LogWarning("Prefab '" + path + "': no component type named '" + n + "'");
-                else EngineLoop.AddComponentRaw(target, type);
+                // "Type field=value ...": the values the prefab keeps in the component's serialized plain fields
+                var words = n.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                var type = FindType(words[0]);
+                if (type == null) { Debug.LogWarning("Prefab '" + path + "': no component type named '" + words[0] + "'"); continue; }
+                var comp = EngineLoop.AddComponentRaw(target, type);
+                for (int i = 1; i < words.Length && comp != null; i++) SetField(path, comp, words[i]);
             }
             s_cache[key] = go;
             return go;
+        }
+
+        static void SetField(string path, Component comp, string assignment)
+        {
+            int eq = assignment.IndexOf('=');
+            string name = eq > 0 ? assignment.Substring(0, eq) : assignment;
+            for (var t = comp.GetType(); t != null; t = t.BaseType)
+            {
+                var f = t.GetField(name, BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                if (f == null || eq < 0) continue;
+                f.SetValue(comp, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, assignment.Substring(eq + 1))
+                    : Convert.ChangeType(assignment.Substring(eq + 1), f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+                return;
+            }
+            Debug.LogWarning("Prefab '" + path + "': " + comp.GetType().Name + " has no field to set from '" + assignment + "'");
         }
 
         static TextAsset LoadText(string path, string file)
