@@ -79,12 +79,13 @@ class ui_MainScene : BaseUI ,IStoreListener
     public override void OnResume(BaseContext context)
     {
         base.OnResume(context);
-        GameObject.Find("Canvas/ui_MainScene/shezhi").SetActive(true);
-        GameObject.Find("Canvas/ui_MainScene/jiaocheng").SetActive(true);
-        GameObject.Find("Canvas/ui_MainScene/friend").SetActive(true);
-        GameObject.Find("Canvas/ui_MainScene/Invite").SetActive(true);
-        GameObject.Find("Canvas/ui_MainScene/Share").SetActive(true);
-        GameObject.Find("Canvas/ui_MainScene/bug").SetActive(true);
+        transform.Find("shezhi").gameObject.SetActive(true);
+        transform.Find("jiaocheng").gameObject.SetActive(true);
+        transform.Find("friend").gameObject.SetActive(true);
+        transform.Find("Invite").gameObject.SetActive(true);
+        transform.Find("Share").gameObject.SetActive(true);
+        transform.Find("bug").gameObject.SetActive(true);
+        transform.Find("Mailbox").gameObject.SetActive(true);
     }
 
 
