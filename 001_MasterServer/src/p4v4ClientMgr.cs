@@ -243,6 +243,7 @@ class p4v4ClientMgr : Singleton<p4v4ClientMgr>
                             }
                         }
                         break;
+                    case NetIncomingMessageType.Data:
                     case NetIncomingMessageType.UnconnectedData:
                         {     //服务器返回的数据
 

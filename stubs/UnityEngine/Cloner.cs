@@ -155,7 +155,7 @@ namespace UnityEngine
                         var ft = f.FieldType;
                         var v = f.GetValue(comp);
                         if (v is Object ov ? ov != null : v != null) continue;
-                        if (ft.IsArray) f.SetValue(comp, Array.CreateInstance(ft.GetElementType(), 0));
+                        if (ft.IsArray) f.SetValue(comp, Parts(go, f.Name, ft.GetElementType()));
                         else if (IsList(ft)) f.SetValue(comp, Activator.CreateInstance(ft));
                         else if (v == null && ft.IsClass && ft != typeof(string) && !typeof(Delegate).IsAssignableFrom(ft) && !typeof(Object).IsAssignableFrom(ft)
                             && (ft.IsSerializable || ft == typeof(AnimationCurve) || ft == typeof(GUIStyle) || ft.Namespace == "UnityEngine.Events") && ft.GetConstructor(Type.EmptyTypes) != null)
@@ -171,6 +171,17 @@ namespace UnityEngine
                         }
                     }
             }
+        }
+        // An array of components: the components on the children of the child named after the field ("field/0: Type"), else empty.
+        static Array Parts(GameObject go, string field, Type et)
+        {
+            var holder = go.m_transform.Find(field);
+            var list = new List<Component>();
+            if (holder != null && typeof(Component).IsAssignableFrom(et))
+                foreach (var c in holder.m_children) { var p = c.gameObject.GetComponent(et); if (p != null) list.Add(p); }
+            var a = Array.CreateInstance(et, list.Count);
+            for (int i = 0; i < list.Count; i++) a.SetValue(list[i], i);
+            return a;
         }
         static GameObject NewChild(GameObject parent, string name)
         {

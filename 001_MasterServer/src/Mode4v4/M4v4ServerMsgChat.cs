@@ -26,6 +26,7 @@ namespace Mode4v4
 
         public override void handle(NetIncomingMessage msg)
         {
+            sendMsgToAll(msg, false);
         }
     }
 }

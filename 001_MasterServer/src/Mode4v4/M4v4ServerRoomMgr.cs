@@ -28,7 +28,7 @@ namespace Mode4v4
 
         public void shutdown()
         {
-            for (int i = 0; i < m_roomplayerMap.Count; i++)
+            for (int i = m_roomplayerMap.Count - 1; i >= 0; i--)
             {
                 m_roomplayerMap.getDataByIndex(i).onClose();
             }

@@ -1,0 +1,159 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Net;
+using System.Threading;
+using Lidgren.Network;
+using MasterServer;
+using Mode4v4;
+using MSCommon;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+// The 4v4 mode: the 4v4 server (M4v4ServerMgr's receive loop and send loop over a NetServer on 127.0.0.1) and game
+// clients (p4v4ClientMgr over NetClients) in one process. The programs share the game's statics here, so each frame
+// runs as the client (isServer false: p4v4ClientMgr.Update) and then as the server (isServer true: what
+// M4v4ServerMgr.Update and the server's p4v4ClientMgr.Update do); two clients take turns on p4v4ClientMgr.
+public class FourVFourTests : EngineTest
+{
+    const int A = 1001, B = 1002;
+    readonly bool m_wasServer = CommonConstants.isServer;
+    readonly int m_oldPlayId = Account.getMe().getPlayId();
+    readonly string m_oldSkin = DataMgr.getMe().m_Data.m_CharacterPfbPath;
+    readonly NetServer m_server;
+    readonly Dictionary<int, Client> m_clients = new Dictionary<int, Client>();
+    readonly List<NetPeer> m_peers = new List<NetPeer>();
+
+    class Client
+    {
+        public int id;
+        public NetClient net;
+        public NetConnection conn;
+        public bool login;
+    }
+    Client m_cur;
+
+    public FourVFourTests()
+    {
+        CommonConstants.isServer = false;
+        ui_4v4pipeiMgr.m_roominfo = null;
+        // a logged-in account's skin (the default one)
+        DataMgr.getMe().m_Data.m_CharacterPfbPath = "Prefabs/Character/DaLuanDouMode/Character0/Characterdefult1";
+        var config = new NetPeerConfiguration("chat") { LocalAddress = IPAddress.Loopback, Port = 0 };
+        config.EnableMessageType(NetIncomingMessageType.UnconnectedData);
+        m_server = new NetServer(config);
+        m_server.Start();
+        m_peers.Add(m_server);
+        M4v4ServerMgr mgr = Singleton<M4v4ServerMgr>.getMe();
+        UnityEngine.Object.DontDestroyOnLoad(mgr.gameObject);
+        mgr.m_p2pNet_M4v4 = m_server;
+        SceneManager.sceneLoaded += Build4v4Scene;
+    }
+
+    public override void Dispose()
+    {
+        foreach (Client c in m_clients.Values) if (c.net != null) m_peers.Add(c.net);
+        foreach (NetPeer p in m_peers) p.Shutdown("bye");
+        Singleton<M4v4ServerMgr>.getMe().m_p2pNet_M4v4 = null;
+        if (p4v4ClientMgr.getMe() != null) { p4v4ClientMgr.getMe().m_p2pNetClient = null; p4v4ClientMgr.getMe().m_connectPServer = null; }
+        M4v4ServerMsgMgr.getMe().shutdown();
+        M4v4ServerRoomMgr.reset();
+        p4v4ClientMsgMgr.getMe().shutdown();
+        p4v4ClientRoomMgr.getMe().m_roomplayerMap.Clear();
+        p2pPing.getMe().reset();
+        ui_4v4pipeiMgr.m_roominfo = null;
+        CommonConstants.isServer = m_wasServer;
+        Account.getMe().setPlayId(m_oldPlayId);
+        DataMgr.getMe().m_Data.m_CharacterPfbPath = m_oldSkin;
+        base.Dispose();
+    }
+
+    // The 4v4 scene's objects the code looks up there (the host's scene table gives them in a run).
+    static void Build4v4Scene(Scene scene, LoadSceneMode mode)
+    {
+        if (scene.name != "4v4") return;
+        var go = new GameObject("M4v4Mgr");
+        go.SetActive(false);
+        M4v4Mgr mgr = go.AddComponent<M4v4Mgr>();
+        mgr.m_RedBirthPoint = new GameObject("RedBirthPoint").transform;
+        mgr.m_BlueBirthPoint = new GameObject("BlueBirthPoint").transform;
+        go.SetActive(true);
+    }
+
+    // One frame of each program: the client on p4v4ClientMgr, then the 4v4 server.
+    void Step()
+    {
+        CommonConstants.isServer = false;
+        p2pPing.getMe().loop();
+        EngineLoop.Tick(0.02f);
+        CommonConstants.isServer = true;
+        M4v4ServerMgr.Net_Func();
+        p4v4ClientMsgMgr.getMe().loop_SendMsg();
+        M4v4ServerMsgMgr.getMe().loop();
+        M4v4Mgr arena = SingletonCurScene<M4v4Mgr>.getMe();
+        if (arena != null) arena.TimeCount();
+        CommonConstants.isServer = false;
+    }
+
+    bool Until(Func<bool> done)
+    {
+        var sw = Stopwatch.StartNew();
+        while (!done() && sw.ElapsedMilliseconds < 5000)
+        {
+            Step();
+            Thread.Sleep(2);
+        }
+        return done();
+    }
+
+    // Makes c the client that p4v4ClientMgr runs.
+    void Use(int id)
+    {
+        p4v4ClientMgr mgr = p4v4ClientMgr.getMe();
+        if (m_cur != null)
+        {
+            m_cur.net = mgr.m_p2pNetClient;
+            m_cur.conn = mgr.m_connectPServer;
+            m_cur.login = M4v4ClientMsgLogin.getMe().m_islogin;
+        }
+        if (!m_clients.TryGetValue(id, out m_cur)) m_clients[id] = m_cur = new Client { id = id };
+        mgr.m_p2pNetClient = m_cur.net;
+        mgr.m_connectPServer = m_cur.conn;
+        mgr.m_iszhongzuan = false;
+        M4v4ClientMsgLogin.getMe().m_islogin = m_cur.login;
+        M4v4ClientMsgLogin.getMe().m_islogining = m_cur.login;
+        Account.getMe().setPlayId(id);
+    }
+
+    static string RoomJson(params int[] seats)
+    {
+        var play = new List<string>();
+        for (int i = 0; i < seats.Length; i++)
+            play.Add("{\"playid\":\"" + seats[i] + "\",\"pos\":" + (i == 0 ? 0 : 4) + ",\"zhunbei\":false,\"name\":\"p" + seats[i] + "\",\"level\":1,\"touxiang\":\"\"}");
+        return "{\"id\":\"5\",\"name\":\"room\",\"mima\":\"\",\"fangzhu\":\"" + seats[0] + "\",\"play\":[" + string.Join(",", play) + "],\"ip\":\"127.0.0.1\",\"port\":PORT}";
+    }
+
+    string Reply(e_basePlayerMsg type, string data) =>
+        "{\"type\":" + (int)type + ",\"data\":" + data.Replace("PORT", m_server.Port.ToString()) + "}";
+
+    // The login server's reply that puts id in the room: the client connects to the 4v4 server and logs in.
+    void Enter(int id, e_basePlayerMsg reply, params int[] seats)
+    {
+        Use(id);
+        playermsgMgr.getMe().handle(Reply(reply, RoomJson(seats)));
+        Assert.True(Until(() => M4v4ServerRoomMgr.getMe().getPlayer(id) != null && M4v4ClientMsgLogin.getMe().m_islogin));
+    }
+
+    // L3, C1, S6, C2: the create-room reply leads to the 4v4 server; the client is admitted and enters the arena.
+    [Fact]
+    public void CreatedRoomConnectsAndLogsIn()
+    {
+        Enter(A, e_basePlayerMsg.e_4v4createroom, A);
+        M4v4ServerRoomPlayer p = M4v4ServerRoomMgr.getMe().getPlayer(A);
+        Assert.True(p.m_islogin);
+        Assert.Equal(A, p.m_netConnect_pClient.playid);
+        Assert.True(Until(() => SceneManager.GetActiveScene().name == "4v4" && ui_4v4fightRoom.getMe() != null));
+        Assert.Equal(GameMode.M4v4, xj_GameManager.getMe().GetMode());
+    }
+}
