@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Net;
+using System.Reflection;
 using System.Threading;
 using Lidgren.Network;
 using MasterServer;
@@ -33,11 +34,38 @@ public class FourVFourTests : EngineTest
         public bool login;
     }
     Client m_cur;
+    readonly List<string> m_got = new List<string>();
+
+    // Wraps a client handler to note what the client that p4v4ClientMgr runs receives over its connection
+    // (the server's own loopback runs with isServer set and is not noted).
+    class Recorder : base4v4ClientMsg
+    {
+        readonly base4v4ClientMsg m_inner;
+        readonly List<string> m_log;
+        public Recorder(base4v4ClientMsg inner, List<string> log) { m_inner = inner; m_log = log; m_e_type = inner.m_e_type; }
+        public override void handle(NetIncomingMessage msg)
+        {
+            if (!CommonConstants.isServer) m_log.Add(Account.getMe().getPlayId() + ":" + m_e_type);
+            m_inner.handle(msg);
+        }
+        public override void Update() => m_inner.Update();
+        public override void shutdown() => m_inner.shutdown();
+    }
+
+    void Record(params base4v4ClientMsg[] handlers)
+    {
+        foreach (base4v4ClientMsg h in handlers) p4v4ClientMsgMgr.getMe().addMsgHandle(new Recorder(h, m_got));
+    }
+
+    bool Got(int id, Mode4v4ServerMessageType type) => m_got.Contains(id + ":" + type);
 
     public FourVFourTests()
     {
         CommonConstants.isServer = false;
         ui_4v4pipeiMgr.m_roominfo = null;
+        // the data managers load once per process; each new game manager (one per scene here) loads them again
+        foreach (var t in new[] { typeof(skinMgr), typeof(IconDataMgr) })
+            t.GetField(t == typeof(skinMgr) ? "g_skinMgr" : "g_IconDataMgr", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         // a logged-in account's skin (the default one)
         DataMgr.getMe().m_Data.m_CharacterPfbPath = "Prefabs/Character/DaLuanDouMode/Character0/Characterdefult1";
         var config = new NetPeerConfiguration("chat") { LocalAddress = IPAddress.Loopback, Port = 0 };
@@ -78,30 +106,31 @@ public class FourVFourTests : EngineTest
         M4v4Mgr mgr = go.AddComponent<M4v4Mgr>();
         mgr.m_RedBirthPoint = new GameObject("RedBirthPoint").transform;
         mgr.m_BlueBirthPoint = new GameObject("BlueBirthPoint").transform;
+        new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
         go.SetActive(true);
     }
 
     // One frame of each program: the client on p4v4ClientMgr, then the 4v4 server.
-    void Step()
+    void Step(float dt = 0.02f)
     {
         CommonConstants.isServer = false;
         p2pPing.getMe().loop();
-        EngineLoop.Tick(0.02f);
+        EngineLoop.Tick(dt);
         CommonConstants.isServer = true;
         M4v4ServerMgr.Net_Func();
         p4v4ClientMsgMgr.getMe().loop_SendMsg();
-        M4v4ServerMsgMgr.getMe().loop();
         M4v4Mgr arena = SingletonCurScene<M4v4Mgr>.getMe();
         if (arena != null) arena.TimeCount();
+        M4v4ServerMsgMgr.getMe().loop();
         CommonConstants.isServer = false;
     }
 
-    bool Until(Func<bool> done)
+    bool Until(Func<bool> done, float dt = 0.02f)
     {
         var sw = Stopwatch.StartNew();
         while (!done() && sw.ElapsedMilliseconds < 5000)
         {
-            Step();
+            Step(dt);
             Thread.Sleep(2);
         }
         return done();
@@ -130,7 +159,7 @@ public class FourVFourTests : EngineTest
     {
         var play = new List<string>();
         for (int i = 0; i < seats.Length; i++)
-            play.Add("{\"playid\":\"" + seats[i] + "\",\"pos\":" + (i == 0 ? 0 : 4) + ",\"zhunbei\":false,\"name\":\"p" + seats[i] + "\",\"level\":1,\"touxiang\":\"\"}");
+            play.Add("{\"playid\":\"" + seats[i] + "\",\"pos\":" + (i == 0 ? 0 : 4) + ",\"zhunbei\":false,\"name\":\"p" + seats[i] + "\",\"level\":1,\"touxiang\":\"infoicon/0\"}");
         return "{\"id\":\"5\",\"name\":\"room\",\"mima\":\"\",\"fangzhu\":\"" + seats[0] + "\",\"play\":[" + string.Join(",", play) + "],\"ip\":\"127.0.0.1\",\"port\":PORT}";
     }
 
@@ -155,5 +184,87 @@ public class FourVFourTests : EngineTest
         Assert.Equal(A, p.m_netConnect_pClient.playid);
         Assert.True(Until(() => SceneManager.GetActiveScene().name == "4v4" && ui_4v4fightRoom.getMe() != null));
         Assert.Equal(GameMode.M4v4, xj_GameManager.getMe().GetMode());
+    }
+
+    // Two players in one room: A created it (seat 0, blue), B entered from the list (seat 4, red).
+    void TwoInTheRoom()
+    {
+        Enter(A, e_basePlayerMsg.e_4v4createroom, A);
+        Enter(B, e_basePlayerMsg.e_4v4enterroom, A, B);
+    }
+
+    // A plays as the owner: the start button goes to the login server, whose reply starts the 4v4 match.
+    void OwnerStarts()
+    {
+        Use(A);
+        Assert.True(Until(() => ui_4v4Pipei.getMe() != null));
+        ui_4v4Pipei.getMe().onStartGameClick();
+        playermsgMgr.getMe().handle("{\"type\":" + (int)e_basePlayerMsg.e_4v4startgame + ",\"data\":\"ok\"}");
+        Assert.True(Until(() => SingletonCurScene<M4v4Mgr>.getMe() != null && SingletonCurScene<M4v4Mgr>.getMe().GetGameStart()));
+    }
+
+    // L5, S21, C2: a second player enters from the list; each client gets the fighters from the 4v4 server.
+    [Fact]
+    public void SecondPlayerFromTheListGetsTheFighters()
+    {
+        Enter(A, e_basePlayerMsg.e_4v4createroom, A);
+        Record(M4v4ClientMsgCreatePlayer.getMe());
+        Enter(B, e_basePlayerMsg.e_4v4enterroom, A, B);
+        Assert.True(Until(() => Got(B, Mode4v4ServerMessageType.client_logic_CreatePlayer)));
+        Use(A);
+        Assert.True(Until(() => Got(A, Mode4v4ServerMessageType.client_logic_CreatePlayer)));
+        Assert.Equal(2, M4v4ServerRoomMgr.getMe().getPlayerNum());
+    }
+
+    // L10, L9, S9: the seats put A on blue and B on red on the 4v4 server; B's choice of main weapon reaches it.
+    [Fact]
+    public void SeatsGiveTeamsAndTheLoadoutReachesTheServer()
+    {
+        TwoInTheRoom();
+        Assert.True(Until(() => M4v4ServerRoomMgr.getMe().getPlayer(B).m_team == ETeam.红队));
+        Assert.Equal(ETeam.蓝队, M4v4ServerRoomMgr.getMe().getPlayer(A).m_team);
+        ui_4v4Pipei.getMe().Setweapon(0, E_WeaponType.gun_laser, false);
+        Assert.True(Until(() => M4v4ServerRoomMgr.getMe().getPlayer(B).m_WeaponMain == E_WeaponType.gun_laser));
+    }
+
+    // L7, S10: the owner's start reaches the 4v4 server, which starts the match and tells the other client.
+    [Fact]
+    public void OwnerStartsTheMatchForBoth()
+    {
+        TwoInTheRoom();
+        Record(M4v4ClientMsgGameStart.getMe());
+        OwnerStarts();
+        Use(B);
+        Assert.True(Until(() => Got(B, Mode4v4ServerMessageType.GameStart)));
+    }
+
+    // M10, S8: match chat goes through the 4v4 server to the other client.
+    [Fact]
+    public void MatchChatReachesTheOtherClient()
+    {
+        TwoInTheRoom();
+        Record(M4v4ClientMsgChat.getMe());
+        Resources.Load<GameObject>("Prefabs/ui/ui_tipChat").GetComponent<ui_tipChat>().limitcount = 12; // the prefab's setting
+        Use(A);
+        M4v4ClientMsgChat.getMe().SendStrToServer("hello");
+        Use(B);
+        Assert.True(Until(() => Got(B, Mode4v4ServerMessageType.client_logic_playTalk)));
+    }
+
+    // S11, M12, S14, E1, S17: the clock runs out; the client sees the time, then the settlement; the room closes.
+    [Fact]
+    public void ClockEndsTheMatchWithTheSettlement()
+    {
+        TwoInTheRoom();
+        OwnerStarts();
+        Use(B);
+        Record(M4v4ClientMsgGameTimeCount.getMe(), M4v4ClientMsgGameOver.getMe());
+        SingletonCurScene<M4v4Mgr>.getMe().m_GameTime = 1;
+        // the settlement shuts the client down inside its own receive loop, which then reads on: the engine logs that and goes on
+        EngineLoop.ThrowOnException = false;
+        Assert.True(Until(() => Got(B, Mode4v4ServerMessageType.GameOver)));
+        Assert.True(Got(B, Mode4v4ServerMessageType.GameTimeCount));
+        Assert.NotNull(ui_4v4settle.getMe());
+        Assert.True(Until(() => M4v4ServerRoomMgr.getMe().getPlayerNum() == 0));
     }
 }
