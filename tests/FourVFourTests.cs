@@ -267,4 +267,139 @@ public class FourVFourTests : EngineTest
         Assert.NotNull(ui_4v4settle.getMe());
         Assert.True(Until(() => M4v4ServerRoomMgr.getMe().getPlayerNum() == 0));
     }
+
+    // Runs as the 4v4 server for one call (its own scene's fighters and handlers).
+    static void AsServer(Action a)
+    {
+        CommonConstants.isServer = true;
+        try { a(); } finally { CommonConstants.isServer = false; }
+    }
+
+    // S12, M4: a hit on the server's copy of B costs HP; the other client is told B's new HP.
+    [Fact]
+    public void HitCostsHpAndTheClientsAreTold()
+    {
+        TwoInTheRoom();
+        OwnerStarts();
+        Use(B);
+        Record(M4v4ClientMsgPlayerHP.getMe());
+        Player_4v4 b = null;
+        Assert.True(Until(() => (b = p4v4ClientRoomMgr.getMe().getPlayer(B)) != null));
+        AsServer(() => b.m_healthHandle.PlayerSendTakeDamage(new DamageForce_4v4 { AttackObjType = E_AttackObjType.e_player, playerid = A, damage = 30, ForceDir = Vector3.right }));
+        Assert.True(Until(() => Got(B, Mode4v4ServerMessageType.PlayerHP)));
+        Assert.Equal(b.m_Max_Health - 30, b.getHP());
+    }
+
+    // S13, M11: a kill moves the killer's team score and streak, tells both clients, and the victim comes back after 3 s.
+    [Fact]
+    public void KillMovesTheScoreAndTheVictimRespawns()
+    {
+        TwoInTheRoom();
+        OwnerStarts();
+        Use(B);
+        Record(M4v4ClientMsgPlayerDeadUpdate.getMe(), M4v4ClientMsgResurgence.getMe());
+        AsServer(() => M4v4ServerMsgPlayerDeath.getMe().SendDeath(B, E_AttackObjType.e_player, A, E_WeaponType.None));
+        Assert.Equal(1, SingletonCurScene<M4v4Mgr>.getMe().m_BlueTeamScore);
+        Assert.Equal(1, M4v4ServerRoomMgr.getMe().getPlayer(A).m_allKillNum);
+        Assert.Equal(1, M4v4ServerRoomMgr.getMe().getPlayer(B).m_deathnum);
+        Assert.True(Until(() => Got(B, Mode4v4ServerMessageType.PlayerDeadUpdate)));
+        Assert.False(Got(B, Mode4v4ServerMessageType.PlayerResurgence));
+        Assert.True(Until(() => Got(B, Mode4v4ServerMessageType.PlayerResurgence), 0.25f));
+    }
+
+    // Gold counts only in a full match of 8: kills earn the streak (capped at 5), deaths cost up to 3, a team kill costs 1.
+    [Fact]
+    public void GoldCountsOnlyWithEightPlayers()
+    {
+        var killer = new M4v4ServerRoomPlayer();
+        var victim = new M4v4ServerRoomPlayer();
+        var go = new GameObject("M4v4Mgr");
+        M4v4Mgr arena = go.AddComponent<M4v4Mgr>();
+        killer.KillOtherTeamPlayer();
+        Assert.Equal(0, killer.m_GetGoldnum);
+        arena.m_CurGamePlayerNum = 8;
+        for (int i = 0; i < 6; i++) killer.KillOtherTeamPlayer();
+        Assert.Equal(2 + 3 + 4 + 5 + 5 + 5, killer.m_GetGoldnum);
+        for (int i = 0; i < 4; i++) victim.BeKillOtherTeam();
+        Assert.Equal(-(1 + 2 + 3 + 3), victim.m_GetGoldnum);
+        killer.KillSelfTeamPlayer();
+        Assert.Equal(23, killer.m_GetGoldnum);
+    }
+
+    // S14: with 8 players the winning side's best is MVP, the losers' best SVP, and each ladder score moves by kills and side.
+    [Fact]
+    public void GameOverPicksMvpAndMovesTheLadder()
+    {
+        var go = new GameObject("M4v4Mgr");
+        M4v4Mgr arena = go.AddComponent<M4v4Mgr>();
+        arena.m_RedBirthPoint = arena.m_BlueBirthPoint = go.transform;
+        CommonConstants.isServer = true;
+        arena.ServerStartGame();
+        var players = new List<M4v4ServerRoomPlayer>();
+        for (int i = 0; i < 8; i++)
+        {
+            var p = new M4v4ServerRoomPlayer { m_playid = 2000 + i, m_team = i < 4 ? ETeam.红队 : ETeam.蓝队, m_LadderScore = 1000 };
+            players.Add(p);
+            M4v4ServerRoomMgr.getMe().m_roomplayerMap.Add(p.m_playid, p);
+        }
+        arena.m_CurGamePlayerNum = 8;
+        players[1].m_allKillNum = 3;
+        players[5].m_allKillNum = 2;
+        arena.m_RedTeamScore = 10;
+        arena.m_BlueTeamScore = 7;
+        arena.SetGameOver();
+        CommonConstants.isServer = false;
+        Assert.True(players[1].m_isMvp);
+        Assert.True(players[5].m_isSvp);
+        Assert.False(players[0].m_isMvp || players[0].m_isSvp);
+        Assert.Equal((int)(1000 + 3 * 3 * 1.1f) - 1000, players[1].m_LadderScoreChange);
+        Assert.Equal((int)(1000 + 0 * 0.9f), players[4].m_LadderScore);
+        Assert.Equal((int)(1000 + 2 * 3 * 0.9f), players[5].m_LadderScore);
+    }
+
+    // S15, E2, F04: B leaves the running match; red has nobody left, so the match ends and A sees the settlement.
+    [Fact]
+    public void LeavingMidMatchEndsItForTheOtherSide()
+    {
+        TwoInTheRoom();
+        OwnerStarts();
+        Use(B);
+        M4v4ClientMsgPlayerExitPServer.getMe().SendExitRoomToServer();
+        Assert.True(Until(() => M4v4ServerRoomMgr.getMe().getPlayer(B) == null));
+        Use(A);
+        Record(M4v4ClientMsgGameOver.getMe());
+        EngineLoop.ThrowOnException = false; // as in the clock test: the settlement shuts the client down in its receive loop
+        Assert.True(Until(() => Got(A, Mode4v4ServerMessageType.GameOver)));
+    }
+
+    // S16, E3: B leaves the waiting room; the 4v4 server frees the seat and the room stays for A.
+    [Fact]
+    public void LeavingTheWaitingRoomFreesTheSeat()
+    {
+        TwoInTheRoom();
+        Assert.True(Until(() => ui_4v4Pipei.getMe() != null));
+        ui_4v4Pipei.getMe().onExitroom();
+        Assert.True(Until(() => M4v4ServerRoomMgr.getMe().getPlayer(B) == null));
+        Assert.NotNull(M4v4ServerRoomMgr.getMe().getPlayer(A));
+    }
+
+    // S7, C3: a client that keeps its heartbeat stays; one that goes silent is dropped after 10 s.
+    [Fact]
+    public void SilentClientIsDropped()
+    {
+        TwoInTheRoom();
+        Use(A);
+        Assert.True(Until(() => M4v4ServerRoomMgr.getMe().getPlayer(B) == null, 0.5f));
+        Assert.NotNull(M4v4ServerRoomMgr.getMe().getPlayer(A));
+    }
+
+    // L4: a search with a wrong password shows the login server's error and enters nothing.
+    [Fact]
+    public void WrongRoomPasswordShowsTheError()
+    {
+        Account.getMe().setPlayId(A);
+        playermsgMgr.getMe().handle("{\"type\":" + (int)e_basePlayerMsg.e_4v4searchroom + ",\"error\":\"密码错误\"}");
+        Assert.Equal("密码错误", ui_messageBox2.getMe()._messageBox.text);
+        Assert.Null(p4v4ClientMgr.getMe().m_p2pNetClient);
+    }
 }

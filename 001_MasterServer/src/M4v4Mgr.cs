@@ -146,6 +146,7 @@ public class M4v4Mgr : SingletonCurScene<M4v4Mgr>
     {
         m_gamestart = true;
         m_CurGamePlayerNum = Mode4v4.M4v4ServerRoomMgr.getMe().getPlayerNum();
+        RandomFIghtMgr.getMe().m_isCan = false;
 
         Singleton<WeaponMgr_4v4>.getMe().deleteAllWeapon();
 
