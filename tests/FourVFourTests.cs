@@ -257,15 +257,16 @@ public class FourVFourTests : EngineTest
     {
         TwoInTheRoom();
         OwnerStarts();
-        Use(B);
         Record(M4v4ClientMsgGameTimeCount.getMe(), M4v4ClientMsgGameOver.getMe());
         SingletonCurScene<M4v4Mgr>.getMe().m_GameTime = 1;
         // the settlement shuts the client down inside its own receive loop, which then reads on: the engine logs that and goes on
         EngineLoop.ThrowOnException = false;
-        Assert.True(Until(() => Got(B, Mode4v4ServerMessageType.GameOver)));
-        Assert.True(Got(B, Mode4v4ServerMessageType.GameTimeCount));
+        Assert.True(Until(() => Got(A, Mode4v4ServerMessageType.GameOver)));
+        Assert.True(Got(A, Mode4v4ServerMessageType.GameTimeCount));
         Assert.NotNull(ui_4v4settle.getMe());
         Assert.True(Until(() => M4v4ServerRoomMgr.getMe().getPlayerNum() == 0));
+        // closing the room drops every player, B too (its client is not running here)
+        Assert.True(Until(() => m_server.ConnectionsCount == 0));
     }
 
     // Runs as the 4v4 server for one call (its own scene's fighters and handlers).
