@@ -3,7 +3,6 @@
 using System;
 using Mode4v4;
 using UnityEngine;
-using Object = UnityEngine.Object;
 
 namespace Host
 {
@@ -24,7 +23,6 @@ namespace Host
         sealed class Row
         {
             public string program, scene;
-            public E_SceneType type; // for a scene not named in the table: the type ScenesMgr loads it as
             public Action create;
         }
 
@@ -38,20 +36,17 @@ namespace Host
             // the 4v4 map: SingletonCurScene<M4v4Mgr>.getMe() finds only what the current scene holds
             new Row { program = "client", scene = "4v4", create = () => Root<M4v4Mgr>() },
 
-            // the room server: ServerMgr (its Awake sets isServer and reads the net settings, its Update runs the start-up steps)
-            // beside CreateServerLogin, whose netloopDontdestroy pumps the master link and the room traffic
-            new Row { program = "server", scene = "ServerStart", create = () => { Root<ServerMgr>(); Root<CreateServerLogin>(); } },
-            // RegRoomLoginServer and pServerMsgPlayerExitPServer change to the wait scene: ServerMgr is not DontDestroyOnLoad,
-            // and its Update pumps the login server's channel there
-            new Row { program = "server", scene = "ServerWaitScene", create = () => Root<ServerMgr>() },
-            // the maps, named in the map data, loaded as fight rooms (pClientMsgChangeMap): ServerMgr there too
-            new Row { program = "server", type = E_SceneType.e_FightRoom, create = () => Root<ServerMgr>() },
-
-            // the 4v4 server: M4v4ServerMgr with IsServer set. Not DontDestroyOnLoad itself, it must outlive its change to the
-            // wait scene (a second one would bind the 4v4 port again and fail, leaving the first one's traffic unread; its
-            // loop_loginmaster checks for the wait scene it runs in): it sits on the object of ScenesMgr, which is kept.
-            new Row { program = "4v4server", scene = "M4v4ServerStart", create = () =>
-                { var go = new GameObject("M4v4ServerMgr"); go.AddComponent<ScenesMgr>(); go.AddComponent<M4v4ServerMgr>().IsServer = true; } },
+            // The two servers' managers change to "ServerWaitScene" (and on to the maps) without DontDestroyOnLoad, yet must
+            // outlive the change: ServerMgr keeps the server id the login server gave (msgGetServerID writes it on the instance,
+            // RegRoomLoginServer and the room reports read it back); a second M4v4ServerMgr would bind the 4v4 port again and
+            // fail, leaving the first one's traffic unread (its loop_loginmaster checks for the wait scene it runs in).
+            // So each sits on the object of ScenesMgr, which is kept (DontDestroyOnLoad of its object).
+            // The room server: ServerMgr (Awake: isServer and the net settings; Update: the start-up steps, the login server's
+            // channel) beside CreateServerLogin, whose netloopDontdestroy pumps the master link and the room traffic.
+            new Row { program = "server", scene = "ServerStart", create = () =>
+                { Kept<ServerMgr>(); Root<CreateServerLogin>(); } },
+            // the 4v4 server: M4v4ServerMgr with IsServer set; its Update pumps its own traffic and the 4v4 channel
+            new Row { program = "4v4server", scene = "M4v4ServerStart", create = () => Kept<M4v4ServerMgr>().IsServer = true },
             // M4v4ServerMsgLogin changes to the 4v4 map, where SingletonCurScene<M4v4Mgr> is looked up
             new Row { program = "4v4server", scene = "4v4", create = () => Root<M4v4Mgr>() },
         };
@@ -60,15 +55,17 @@ namespace Host
         public static void Populate(string program, string scene)
         {
             foreach (var r in s_rows)
-                if (r.program == program && r.scene == scene) { r.create(); return; }
-            var mgr = Object.FindObjectOfType<ScenesMgr>();
-            if (mgr == null) return;
-            foreach (var r in s_rows)
-                if (r.program == program && r.scene == null && r.type == mgr.getCurSceneType()) { r.create(); return; }
+                if (r.program == program && r.scene == scene) r.create();
         }
 
         static T Root<T>() where T : Component => new GameObject(typeof(T).Name).AddComponent<T>();
 
-        static void M4v4Server() => Root<M4v4ServerMgr>().IsServer = true;
+        // T on one object with ScenesMgr
+        static T Kept<T>() where T : Component
+        {
+            var go = new GameObject(typeof(T).Name);
+            go.AddComponent<ScenesMgr>();
+            return go.AddComponent<T>();
+        }
     }
 }

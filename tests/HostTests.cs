@@ -1,0 +1,136 @@
+extern alias servers;
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Reflection;
+using Lidgren.Network;
+using Mode4v4;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+// The three programs' starts through the host, against the outside servers' stand-in run in-process,
+// each to its first result.
+public class HostTests : EngineTest
+{
+    readonly IDisposable m_servers;
+    readonly bool m_wasServer = CommonConstants.isServer;
+
+    public HostTests()
+    {
+        Host.Host.RealTime = false;
+        m_servers = servers::Servers.StandIns.Start(Application.streamingAssetsPath + CommonConstants.NetConfigFile, TextWriter.Null);
+    }
+
+    public override void Dispose()
+    {
+        Application.Quit();
+        // the network the game opened, which the end of the process would close
+        var m4v4 = UnityEngine.Object.FindObjectOfType<M4v4ServerMgr>();
+        m4v4?.m_p2pNet_M4v4?.Shutdown("bye");
+        EngineLoop.Reset();
+        ResetSingletons();
+        m_servers.Dispose();
+        CommonConstants.loadNet_Json();
+        CommonConstants.isServer = m_wasServer;
+        CommonConstants.m_ServerId = CommonConstants.m_roomId = CommonConstants.ServerPort_p2p = 0;
+        base.Dispose();
+    }
+
+    // The game's own singletons (a static field of the class's own type) start anew, their sockets shut, as in a new process.
+    static void ResetSingletons()
+    {
+        foreach (Type t in typeof(ServerMgr).Assembly.GetTypes())
+        {
+            if (t.ContainsGenericParameters) continue;
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            {
+                if (f.IsInitOnly || f.IsLiteral) continue;
+                // the message managers' registries, filled again by their managers' init
+                if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(gameMap<,>))
+                {
+                    f.FieldType.GetMethod("Clear").Invoke(f.GetValue(null), null);
+                    continue;
+                }
+                if (f.FieldType != t) continue;
+                object me = f.GetValue(null);
+                if (me == null) continue;
+                foreach (FieldInfo g in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                {
+                    object v = g.GetValue(me);
+                    if (v is NetPeer peer) peer.Shutdown("bye");
+                    if (v is WebSocketSharp.WebSocket ws) ws.Close();
+                }
+                f.SetValue(null, null);
+            }
+        }
+    }
+
+    // Runs the host's frames (its wait command) until done holds or 10 s pass.
+    static bool Until(Func<bool> done)
+    {
+        var sw = Stopwatch.StartNew();
+        while (!done() && sw.ElapsedMilliseconds < 10000) Assert.StartsWith("waited", Host.Host.Execute("wait 0.2"));
+        return done();
+    }
+
+    [Fact]
+    public void ClientShowsTheServerListAndThenTheLoginScreen()
+    {
+        Host.Host.Start("client");
+
+        Assert.True(Until(() => Host.Host.Execute("list").Contains("dropdown Canvas/ui_ChooseServer/m_dropDownItem = 0 [0: ")));
+        Assert.Equal("clicked Canvas/ui_ChooseServer/m_Queding", Host.Host.Execute("click Canvas/ui_ChooseServer/m_Queding"));
+        Assert.True(Until(() => Host.Host.Execute("list").Contains("screen Canvas/ui_GameLogin")));
+        Assert.DoesNotContain("ui_ChooseServer", Host.Host.Execute("list"));
+    }
+
+    [Fact]
+    public void RoomServerRegistersItsRoomAndAnswersPings()
+    {
+        Host.Host.Start("server");
+
+        // S01, S02: a server id, the Lidgren host, the master login; S04 after its 30 s wait: login and room registration
+        FieldInfo sending = typeof(MasterServer.RegRoomLoginServer).GetField("m_sending", BindingFlags.Instance | BindingFlags.NonPublic);
+        Assert.True(Until(() => MasterServer.loginLoginServer.getMe().m_islogin && !(bool)sending.GetValue(MasterServer.RegRoomLoginServer.getMe())));
+        Assert.True(PSERVER.masterServerLogin.getMe().m_islogin);
+        Assert.Equal("ServerWaitScene", SceneManager.GetActiveScene().name);
+        // the server id the login server gave is still there in the wait scene
+        Assert.True(MasterServer.msgGetServerID.getMe().m_isGetServerID);
+        Assert.True(Singleton<ServerMgr>.getMe().m_ServerId > 0);
+
+        // S11: an unconnected ping to the room's port is answered
+        var client = new NetClient(new NetPeerConfiguration("chat") { AcceptIncomingConnections = false });
+        client.Configuration.EnableMessageType(NetIncomingMessageType.UnconnectedData);
+        client.Start();
+        try
+        {
+            NetOutgoingMessage ping = client.CreateMessage();
+            ping.Write((short)MSCommon.DaluandouServerMessageType.RequestPing);
+            client.SendUnconnectedMessage(ping, new IPEndPoint(IPAddress.Loopback, CommonConstants.getpServerPort()));
+            short reply = 0;
+            Assert.True(Until(() =>
+            {
+                NetIncomingMessage m;
+                while ((m = client.ReadMessage()) != null)
+                    if (m.MessageType == NetIncomingMessageType.UnconnectedData) reply = m.ReadInt16();
+                return reply != 0;
+            }));
+            Assert.Equal((short)MSCommon.DaluandouServerMessageType.ResponsePing, reply);
+        }
+        finally { client.Shutdown("bye"); }
+    }
+
+    [Fact]
+    public void FourVFourServerLogsIntoTheMasterAndRegistersOnItsChannel()
+    {
+        Host.Host.Start("4v4server");
+
+        Assert.True(Until(() => _4v4._4v4LSHLogin.getMe().m_islogin));
+        Assert.True(PSERVER.masterServerLogin.getMe().m_islogin);
+        Assert.Equal("ServerWaitScene", SceneManager.GetActiveScene().name);
+        // the same manager goes on serving after the scene change
+        Assert.True(UnityEngine.Object.FindObjectOfType<M4v4ServerMgr>().m_p2pNet_M4v4.Status == NetPeerStatus.Running);
+    }
+}
