@@ -20,6 +20,7 @@ public class HostTests : EngineTest
     public HostTests()
     {
         Host.Host.RealTime = false;
+        ResetSingletons();
         m_servers = servers::Servers.StandIns.Start(Application.streamingAssetsPath + CommonConstants.NetConfigFile, TextWriter.Null);
     }
 
@@ -79,6 +80,9 @@ public class HostTests : EngineTest
     public void ClientShowsTheServerListAndThenTheLoginScreen()
     {
         Host.Host.Start("client");
+        Host.Host.Frame();
+        // before the list has come, the confirm button is not interactable, and a click does not reach it (no server to join)
+        Assert.StartsWith("error:", Host.Host.Execute("click Canvas/ui_ChooseServer/m_Queding"));
 
         Assert.True(Until(() => Host.Host.Execute("list").Contains("dropdown Canvas/ui_ChooseServer/m_dropDownItem = 0 [0: ")));
         Assert.Equal("clicked Canvas/ui_ChooseServer/m_Queding", Host.Host.Execute("click Canvas/ui_ChooseServer/m_Queding"));
