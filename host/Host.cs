@@ -29,8 +29,6 @@ namespace Host
 
         sealed class Touching { public GameObject a, b; public bool trigger; }
 
-        public static string Program => s_program;
-
         /// <summary>Starts a program: "client", "server" or "4v4server".</summary>
         public static void Start(string program)
         {
