@@ -172,6 +172,10 @@ public class clientMsgMgr
             if (m_baseMsgMap.TryGetValue(type2, out BasePClientMsg))
             {
                 BasePClientMsg.handle(im);
+                if (pClientMgr.getMe().m_p2pNetClient == null)
+                {
+                    return;
+                }
                 pClientMgr.getMe().m_p2pNetClient.Recycle(im);
             }
             else

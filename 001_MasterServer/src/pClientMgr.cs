@@ -164,7 +164,7 @@ internal class pClientMgr
         onDisconnectedDaLuanDou();
         if (Singleton<xj_GameManager>.getMe().GetMode() == GameMode.Home)
         {
-            string result = inc.ReadString();
+            string result = inc != null ? inc.ReadString() : "连接房间失败！请尝试切换wifi,或使用4G。";
             if ("Connection timed out" == result)
             {
                 result = "房间已满。请重试！";
@@ -200,7 +200,7 @@ internal class pClientMgr
         if (m_p2pNetClient != null)
         {
             NetIncomingMessage msg;
-            while ((msg = m_p2pNetClient.ReadMessage()) != null)
+            while (m_p2pNetClient != null && (msg = m_p2pNetClient.ReadMessage()) != null)
             {
                 switch (msg.MessageType)
                 {

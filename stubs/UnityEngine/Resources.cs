@@ -1,6 +1,6 @@
 // Stand-in for Unity's UnityEngine.Resources (engine not available here): reads <dataPath>/Resources;
 // a prefab is a placeholder text file naming its root's component types, one a line
-// ("child/path: Type" names a child and its component).
+// ("child/path: Type" names a child and its component; "Type.field = value" sets a serialized value).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -79,6 +79,17 @@ namespace UnityEngine
                     n = line.Substring(colon + 1).Trim();
                     if (n.Length == 0) continue;
                 }
+                int eq = n.IndexOf('=');
+                if (eq > 0)
+                {
+                    // "Type.field = value" sets a serialized value on that component, as the prefab's inspector does
+                    string lhs = n.Substring(0, eq).Trim();
+                    var ct = FindType(lhs.Substring(0, lhs.LastIndexOf('.')));
+                    var f = ct?.GetField(lhs.Substring(lhs.LastIndexOf('.') + 1), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                    if (f == null) Debug.LogWarning("Prefab '" + path + "': no field '" + lhs + "'");
+                    else f.SetValue(target.GetComponent(ct), Convert.ChangeType(n.Substring(eq + 1).Trim(), f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+                    continue;
+                }
                 var type = FindType(n);
                 if (type == null) Debug.LogWarning("Prefab '" + path + "': no component type named '" + n + "'");
                 else EngineLoop.AddComponentRaw(target, type);
@@ -115,7 +126,8 @@ namespace UnityEngine
         static Type Search(string name)
         {
             Type byName = null;
-            foreach (var a in AppDomain.CurrentDomain.GetAssemblies())
+            // the program's own assemblies (a test may run several programs side by side, each in its own load context)
+            foreach (var a in System.Runtime.Loader.AssemblyLoadContext.GetLoadContext(typeof(Resources).Assembly).Assemblies)
             {
                 Type[] types;
                 try { types = a.GetTypes(); } catch (ReflectionTypeLoadException e) { types = e.Types; }

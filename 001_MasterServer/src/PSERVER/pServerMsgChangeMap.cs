@@ -39,7 +39,7 @@ namespace PSERVER
 
         public override void handle(NetIncomingMessage msg)
         {
-            sendMsgToAll(msg);
+            sendMsgToAll(msg, true);
         }
     }
 

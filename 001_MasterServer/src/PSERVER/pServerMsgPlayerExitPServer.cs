@@ -28,7 +28,7 @@ namespace PSERVER
             NetOutgoingMessage _sendMessage_language = createOutMessage();
             _sendMessage_language.Write((short)m_e_type);
             _sendMessage_language.Write(playid);
-            sendMsgToAll(_sendMessage_language);
+            sendMsgToAll(_sendMessage_language, true);
 
             MasterServer.msgplayExitRoom.getMe().send(playid, ""+ ServerMgr.getMe().m_roomId);
         }

@@ -186,11 +186,12 @@ namespace pclient
 
         void OnClose()
         {
-            lock (m_Queue_msg_isconnect)
-            {
-                m_Queue_msg_isconnect.Enqueue(0);
-            }
             shutdown();
+            // reported through the fresh instance that loop now reads
+            lock (getMe().m_Queue_msg_isconnect)
+            {
+                getMe().m_Queue_msg_isconnect.Enqueue(0);
+            }
         }
 
         /// <summary>
