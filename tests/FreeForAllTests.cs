@@ -123,6 +123,20 @@ public class FreeForAllTests : EngineTest
     }
 
     // ---------------------------------------------------------------------------------------------
+    // Find, join and play (B, C, D): one client direct over UDP, the other through the relay.
+
+    [Fact]
+    public void TwoClientsQuickMatchAndSeeEachOtherSpawn()
+    {
+        Server();
+        World a = Client(1);
+        JoinAndSpawn(a, 1);
+        Assert.Equal(Map, a.Str("Scene"));
+        Assert.Equal(Map, m_server.Str("Scene"));   // the server loaded the map too
+        Assert.Contains(m_login.FromRoom, j => (int)j["type"] == (int)e_baseMsg.e_basemsg_AddPlayer && (int)j["playid"] == 1);
+    }
+
+    // ---------------------------------------------------------------------------------------------
     // A World: one program in its own load context.
     sealed class World : IDisposable
     {
@@ -159,9 +173,25 @@ public class FreeForAllTests : EngineTest
         const string Skin = "Prefabs/Character/DaLuanDouMode/Character0/Characterdefult1";
         static string s_ping = "";
 
-        public static void StartServer(string map)
+        // What the host's scene table puts in a fight map when it loads (scenes themselves are not written).
+        static void SceneTable(UnityEngine.SceneManagement.Scene s, UnityEngine.SceneManagement.LoadSceneMode m)
+        {
+            if (s.name != FightMap) return;
+            var cam = new GameObject("Main Camera") { tag = "MainCamera" };
+            cam.AddComponent<Camera>();
+        }
+
+        const string FightMap = "FightMap1";
+
+        static void Start()
         {
             EngineLoop.ThrowOnException = true;
+            UnityEngine.SceneManagement.SceneManager.sceneLoaded += SceneTable;
+        }
+
+        public static void StartServer(string map)
+        {
+            Start();
             CommonConstants.loadNet_Json();
             var series = new SceneSeriesClass();
             series.m_SceneSeriesInfo.IsUseSceneSeries = true;
@@ -175,11 +205,12 @@ public class FreeForAllTests : EngineTest
 
         public static void StartClient(int id, int playerPort)
         {
-            EngineLoop.ThrowOnException = true;
+            Start();
             CommonConstants.loadNet_Json();
             CommonConstants.isServer = false;
             Account.getMe().setPlayId(id);
             Account.getMe()._PlayerName = "p" + id;
+            Account.getMe().m_tili = 20; // as the login gave it
             DataMgr.getMe().m_Data.m_CharacterPfbPath = Skin;
             LoginServerMgr.getMe().m_loginid = "L" + id;
             Singleton<netloopDontdestroy>.getMe();
