@@ -61,15 +61,16 @@ public class FreeForAllTests : EngineTest
         return w;
     }
 
-    // Frames every program until done holds (10 s at most).
+    // Frames every program (once at least) until done holds (10 s at most).
     bool Run(Func<bool> done, float dt = 0.02f)
     {
         var sw = Stopwatch.StartNew();
-        while (!done() && sw.ElapsedMilliseconds < 10000)
+        do
         {
             foreach (World w in m_own.OfType<World>()) w.Call("Tick", dt);
             Thread.Sleep(1);
         }
+        while (!done() && sw.ElapsedMilliseconds < 10000);
         return done();
     }
 
@@ -95,7 +96,7 @@ public class FreeForAllTests : EngineTest
     void JoinAndSpawn(World c, int id)
     {
         c.Call("QuickMatch");
-        Assert.True(Run(() => c.Str("Mine") == id.ToString()), "no own avatar for " + id);
+        Assert.True(Run(() => c.Str("Mine") == id.ToString()), "no own avatar for " + id + " in " + c.Str("Scene"));
     }
 
     // ---------------------------------------------------------------------------------------------
@@ -134,6 +135,64 @@ public class FreeForAllTests : EngineTest
         Assert.Equal(Map, a.Str("Scene"));
         Assert.Equal(Map, m_server.Str("Scene"));   // the server loaded the map too
         Assert.Contains(m_login.FromRoom, j => (int)j["type"] == (int)e_baseMsg.e_basemsg_AddPlayer && (int)j["playid"] == 1);
+    }
+
+    // B3/B4: a room created with a password takes its creator (the login server sets the room's size); entering
+    // it with a wrong password shows the login server's error and joins nothing.
+    [Fact]
+    public void RoomWithPasswordRefusesAWrongOne()
+    {
+        Server();
+        World a = Client(1), b = Client(2);
+        a.Call("CreateRoom", "secret", 2);
+        Assert.True(Run(() => a.Str("Mine") == "1"));
+        Assert.True(Run(() => m_server.Str("MaxPlay") == "2"));
+        b.Call("FindRoom", "12", "wrong");
+        Assert.True(Run(() => b.Str("Box") == "密码错误"));
+        Assert.Equal("False", b.Str("InRoom"));
+        Assert.Equal("1", m_server.Str("Players"));
+    }
+
+    // F1: the heartbeat keeps a player in the room well past its 15 s limit.
+    [Fact]
+    public void HeartbeatKeepsThePlayerInTheRoom()
+    {
+        Server();
+        World a = Client(1);
+        JoinAndSpawn(a, 1);
+        for (int i = 0; i < 1000; i++) Run(() => true);
+        Assert.Equal("", a.Str("Box"));
+        Assert.Equal("1", m_server.Str("Players"));
+    }
+
+    // The second client comes through the relay (an IPv6 network), joins mid-round and is parked; a fall ends
+    // that round with its result and reward, the next map brings both in alive; a position reaches the other
+    // client; a hit costs HP on both screens.
+    [Fact]
+    public void TwoPlayersPlayARoundThroughTheRoomServer()
+    {
+        Server();
+        World a = Client(1), b = Client(2);
+        JoinAndSpawn(a, 1);
+        b.Call("Ipv6");
+        JoinAndSpawn(b, 2);
+        Assert.True(b.Str("Relayed") == "True");
+        Assert.True(Run(() => a.Str("Players") == "1,2" && b.Str("Players") == "1,2"));
+        Assert.Equal("True", b.Str("Dead:2"));                  // joined mid-round: a spectator
+        Assert.Contains(m_login.FromRoom, j => (int)j["type"] == (int)e_baseMsg.e_basemsg_AddPlayer && (string)j["roomid"] == "12");
+
+        // the lone player falls: the round ends and the next map brings both in alive
+        m_server.Call("Damage", 1, 150);
+        Assert.True(Run(() => a.Str("Gold") == "101" && b.Str("Gold") == "101"), "no reward shown");
+        Assert.True(Run(() => a.Str("Dead:2") == "False" && b.Str("Dead:2") == "False" && a.Str("Dead:1") == "False"
+            && b.Str("Dead:1") == "False" && m_server.Str("Dead:2") == "False"), "no second round");
+
+        a.Call("MoveMine", 4f, 2f);
+        Assert.True(Run(() => b.Str("EndPos:1") == "4,2"));
+
+        m_server.Call("Damage", 2, 30);                          // a hit, where the host raises the collision
+        Assert.True(Run(() => a.Str("Hp:2") == "70" && b.Str("Hp:2") == "70"));
+
     }
 
     // ---------------------------------------------------------------------------------------------
@@ -232,6 +291,11 @@ public class FreeForAllTests : EngineTest
         public static bool PlayerChannelOpen() => playerwebsocketMgr.getMe().m_isconnect;
         public static void Ping(int port) => p2pPing.getMe().ping("127.0.0.1", port, n => s_ping = n.ToString(), false);
         public static void QuickMatch() => LoginServerMgr.getMe().pipei();
+        public static void CreateRoom(string mima, int size) => LoginServerMgr.getMe().createRoom("r", "", mima, size);
+        public static void FindRoom(string id, string mima) => LoginServerMgr.getMe().findConnectRoom(id, mima);
+        public static void Ipv6() => GetNetStyle.getMe().setIpv6(true);
+        public static void Damage(int id, int hp) => Singleton<pClientRoomMgr>.getMe().getPlayer(id).m_healthHandle.PlayerSendTakeDamage(hp, null, Vector3.right, 0);
+        public static void MoveMine(float x, float y) => Singleton<pClientRoomMgr>.getMe().getMySelf().transform.position = new Vector3(x, y, 0);
 
         public static string Get(string what)
         {
@@ -240,9 +304,24 @@ public class FreeForAllTests : EngineTest
                 case "Port": return CommonConstants.getpServerPort().ToString();
                 case "Scene": return UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
                 case "PingResult": return s_ping;
+                case "Relayed": return pClientMgr.getMe().m_iszhongzuan.ToString();
+                case "Players": return string.Join(",", Enumerable.Range(0, Singleton<pClientRoomMgr>.getMe().m_roomplayerMap.Count).Select(i => Singleton<pClientRoomMgr>.getMe().m_roomplayerMap.getKeyByIndex(i)).OrderBy(k => k));
+                case "Winner": return ui_shengli.getMe() != null ? ui_shengli.getMe()._messageBox.text : "";
+                case "Gold": return Account.getMe().m_gold.ToString();
+                case "MaxPlay": return msgsetMaxPlaySize.getMe().m_maxplaysize.ToString();
+                case "InRoom": return (pClientMgr.getMe().m_p2pNetClient != null).ToString();
+                case "Box": return ui_messageBox2.getMe()._messageBox.text;
                 case "Mine":
                     player p = Singleton<pClientRoomMgr>.getMe().getMySelf();
                     return p != null ? p.m_playid.ToString() : "";
+            }
+            string[] kv = what.Split(':');
+            player q = kv.Length > 1 ? Singleton<pClientRoomMgr>.getMe().getPlayer(int.Parse(kv[1])) : null;
+            switch (kv[0])
+            {
+                case "Dead": return q == null ? "" : q.isDead().ToString();
+                case "Hp": return q == null ? "" : q.getHP().ToString();
+                case "EndPos": return q == null ? "" : Mathf.Round(q.m_NetWorkPlayer.m_endPos.x) + "," + Mathf.Round(q.m_NetWorkPlayer.m_endPos.y);
             }
             throw new ArgumentException(what);
         }

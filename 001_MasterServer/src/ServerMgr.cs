@@ -13,7 +13,7 @@ class ServerMgr : Singleton<ServerMgr> {
     {
         CommonConstants.loadNet_Json();
         CommonConstants.isServer = true;
-
+        DontDestroyOnLoad(this); // keeps the room id and the login-server loop through the wait scene it loads
     }
     void Update()
 	{
