@@ -133,7 +133,8 @@ namespace UnityEngine
         static Type Search(string name)
         {
             Type byName = null;
-            foreach (var a in AppDomain.CurrentDomain.GetAssemblies())
+            // the program's own assemblies (a test may run several programs side by side, each in its own load context)
+            foreach (var a in System.Runtime.Loader.AssemblyLoadContext.GetLoadContext(typeof(Resources).Assembly).Assemblies)
             {
                 Type[] types;
                 try { types = a.GetTypes(); } catch (ReflectionTypeLoadException e) { types = e.Types; }
