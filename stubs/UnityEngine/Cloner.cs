@@ -155,7 +155,8 @@ namespace UnityEngine
                         var ft = f.FieldType;
                         var v = f.GetValue(comp);
                         if (v is Object ov ? ov != null : v != null) continue;
-                        if (ft.IsArray) f.SetValue(comp, Array.CreateInstance(ft.GetElementType(), 0));
+                        if (Named(go, f.Name, ft) is Object named) f.SetValue(comp, named); // a child the prefab names after the field
+                        else if (ft.IsArray) f.SetValue(comp, Array.CreateInstance(ft.GetElementType(), 0));
                         else if (IsList(ft)) f.SetValue(comp, Activator.CreateInstance(ft));
                         else if (v == null && ft.IsClass && ft != typeof(string) && !typeof(Delegate).IsAssignableFrom(ft) && !typeof(Object).IsAssignableFrom(ft)
                             && (ft.IsSerializable || ft == typeof(AnimationCurve) || ft == typeof(GUIStyle) || ft.Namespace == "UnityEngine.Events") && ft.GetConstructor(Type.EmptyTypes) != null)
@@ -171,6 +172,15 @@ namespace UnityEngine
                         }
                     }
             }
+        }
+        static Object Named(GameObject go, string name, Type ft)
+        {
+            if (ft != typeof(GameObject) && !typeof(Component).IsAssignableFrom(ft)) return null;
+            var c = go.m_transform.m_children.Find(t => t.m_gameObject.name == name);
+            if (c == null) return null;
+            if (ft == typeof(GameObject)) return c.m_gameObject;
+            if (ft.IsAbstract || ft.ContainsGenericParameters) return c.m_gameObject.GetComponent(ft);
+            return c.m_gameObject.GetComponent(ft) ?? (ft == typeof(Transform) ? c : EngineLoop.AddComponentRaw(c.m_gameObject, ft));
         }
         static GameObject NewChild(GameObject parent, string name)
         {
