@@ -187,10 +187,10 @@ public class DataTests : EngineTest
     public void LevelControl_ReadsLevelConfig()
     {
         PSERVER.LevelControl lc = PSERVER.LevelControl.getMe();
-        Assert.Equal(1, lc.m_max_level);
-        Assert.Equal(100f, lc.GetMaxExpByLevel(1));
+        Assert.Equal(30, lc.m_max_level);
+        Assert.Equal(200f, lc.GetMaxExpByLevel(2));
         Assert.Equal(0, lc.m_winaward_exp);
         Assert.Equal(lc.m_winaward_exp, lc.m_winaward_gold);
-        Assert.Throws<System.Collections.Generic.KeyNotFoundException>(() => lc.GetMaxExpByLevel(2));
+        Assert.Throws<System.Collections.Generic.KeyNotFoundException>(() => lc.GetMaxExpByLevel(31));
     }
 }

@@ -130,6 +130,11 @@ namespace UnityEngine
             if (string.IsNullOrEmpty(name)) return null;
             bool rooted = name[0] == '/';
             var parts = name.Trim('/').Split('/');
+            // a path from an active object reaches its children whether they are active or not, as in the engine
+            if (parts.Length > 1)
+                foreach (var go in EngineLoop.SceneObjects())
+                    if (go.activeInHierarchy && go.name == parts[0] && (!rooted || go.m_transform.m_parent == null)
+                        && go.m_transform.Find(name.Trim('/').Substring(parts[0].Length + 1)) is Transform c) return c.gameObject;
             foreach (var go in EngineLoop.SceneObjects())
             {
                 if (!go.activeInHierarchy || go.name != parts[parts.Length - 1]) continue;

@@ -1,0 +1,203 @@
+extern alias servers;
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Net.WebSockets;
+using System.Reflection;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using MasterServer;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using HostCmd = Host.Host;
+
+// The client's log-in, account and profile jobs, from the client's start (host -- client), driven through its screens
+// with the host's typed commands, against the outside servers' stand-ins run in-process on free ports.
+public class AccountTests : EngineTest
+{
+    readonly string m_netFile = Application.streamingAssetsPath + CommonConstants.NetConfigFile;
+    readonly string m_shipped;
+    readonly Lines m_log = new Lines();
+    readonly IDisposable m_servers;
+    readonly int m_playerPort;
+
+    public AccountTests()
+    {
+        FreshProcess();
+        m_shipped = File.ReadAllText(m_netFile);
+        // this test's own ports, so that servers others run on the shipped ones do not answer
+        int http = FreeTcp();
+        m_playerPort = FreeTcp();
+        JObject cfg = JObject.Parse(m_shipped);
+        cfg["loginServerPort_daluandou"] = FreeTcp();
+        cfg["loginServerPort_4v4"] = FreeTcp();
+        cfg["zhongzuanPort"] = FreeTcp();
+        cfg["masterServerPort"] = FreeTcp();
+        cfg["httpUrl"] = "http://127.0.0.1:" + http + "/shengzheweiwang/";
+        cfg["loginServerUrl"] = "http://127.0.0.1:" + http + "/shengzheweiwang/api?v=1";
+        cfg["serverlistconfig"] = "serverlist-account-tests.json";
+        string www = Path.Combine(Path.GetDirectoryName(typeof(servers::Servers.StandIns).Assembly.Location), "www");
+        File.WriteAllText(Path.Combine(www, "serverlist-account-tests.json"),
+            "[{\"ServerName\":\"本机\",\"DataPath\":\"/local.json\",\"loginIP\":\"127.0.0.1\",\"loginIPV6\":\"127.0.0.1\",\"loginport\":" + m_playerPort + "}]");
+        File.WriteAllText(m_netFile, cfg.ToString());
+        string config = Path.Combine(m_persistent, "net_config.json");
+        File.WriteAllText(config, cfg.ToString());
+        CommonConstants.loadNet_Json();
+        m_servers = servers::Servers.StandIns.Start(config, m_log);
+        Environment.SetEnvironmentVariable("UNITY_DEVICE_UNIQUE_IDENTIFIER", "device-" + Guid.NewGuid().ToString("N"));
+        HostCmd.RealTime = false;
+        HostCmd.Start("client");
+    }
+
+    public override void Dispose()
+    {
+        base.Dispose();
+        m_servers.Dispose();
+        File.WriteAllText(m_netFile, m_shipped);
+        CommonConstants.loadNet_Json();
+        Environment.SetEnvironmentVariable("UNITY_DEVICE_UNIQUE_IDENTIFIER", null);
+        FreshProcess();
+    }
+
+    // The game's own singletons (a static field of the class's own type) and the statics these jobs set start empty,
+    // as in a new process.
+    static void FreshProcess()
+    {
+        foreach (Type t in typeof(LoginServerMgr).Assembly.GetTypes())
+        {
+            if (t.ContainsGenericParameters) continue;
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                if (f.FieldType == t && !f.IsInitOnly && !f.IsLiteral) f.SetValue(null, null);
+        }
+        typeof(LoginServerMgr).GetField("g_getversion", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 0);
+        ui_ChooseServer.m_curServer = null;
+        CommonConstants.isServer = false;
+    }
+
+    static int FreeTcp()
+    {
+        TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+        l.Start();
+        int port = ((IPEndPoint)l.LocalEndpoint).Port;
+        l.Stop();
+        return port;
+    }
+
+    // the stand-ins' console, line by line
+    sealed class Lines : TextWriter
+    {
+        readonly List<string> m_lines = new List<string>();
+        readonly StringBuilder m_cur = new StringBuilder();
+        public override Encoding Encoding => Encoding.UTF8;
+        public override void Write(char c)
+        {
+            lock (m_lines)
+            {
+                if (c == '\n') { m_lines.Add(m_cur.ToString()); m_cur.Clear(); }
+                else if (c != '\r') m_cur.Append(c);
+            }
+        }
+        public string Find(Regex re)
+        {
+            lock (m_lines)
+                for (int i = m_lines.Count - 1; i >= 0; i--)
+                {
+                    Match m = re.Match(m_lines[i]);
+                    if (m.Success) return m.Groups[1].Value;
+                }
+            return null;
+        }
+    }
+
+    // ---- the player's hands: the host's typed commands ----
+
+    // runs frames until done holds (or 20 s pass); fails showing the screens
+    static void Until(Func<bool> done, float seconds = 20)
+    {
+        Stopwatch sw = Stopwatch.StartNew();
+        while (!done() && sw.Elapsed.TotalSeconds < seconds) HostCmd.Frame();
+        Assert.True(done(), HostCmd.Execute("list"));
+    }
+
+    static void Do(string line, string expect)
+    {
+        string answer = HostCmd.Execute(line);
+        Assert.True(answer.StartsWith(expect), line + " -> " + answer);
+    }
+    static void Click(string path) => Do("click Canvas/" + path, "clicked");
+    static void Type(string path, string text) => Do("type Canvas/" + path + " \"" + text + "\"", "Canvas/");
+    static bool Shown(string screen) => GameObject.Find("Canvas/" + screen) != null;
+    static string Text(string path) => GameObject.Find("Canvas/" + path).GetComponent<Text>().text;
+    static bool Box(string text) => Shown("ui_Prompt2") && Text("ui_Prompt2/_messageBox") == text;
+
+    string Code(string email) => m_log.Find(new Regex("verification code for " + Regex.Escape(email) + ": (\\d+)"));
+
+    // the first screens: the server list arrives, confirm opens the player channel and the login screen
+    static void ChooseServer()
+    {
+        Until(() => Shown("ui_ChooseServer") && GameObject.Find("Canvas/ui_ChooseServer/m_dropDownItem").GetComponent<Dropdown>().options.Count > 0);
+        Click("ui_ChooseServer/m_Queding");
+        Until(() => Shown("ui_GameLogin"));
+    }
+
+    static void QuickLogin()
+    {
+        Click("ui_GameLogin/m_QuickLoginBtn");
+        Until(() => Shown("ui_ConfirmLogin"));
+    }
+
+    static void EnterHome()
+    {
+        Click("ui_ConfirmLogin/m_ConfirmLoginbtn");
+        Until(() => Shown("ui_MainScene") && Shown("ui_gonggao"));
+        Click("ui_gonggao/closeBtn");
+    }
+
+    void Register(string email, string password)
+    {
+        Click("ui_GameLogin/m_EmailLoginBtn");
+        Until(() => Shown("ui_denglu"));
+        Click("ui_denglu/zhuce");
+        Until(() => Shown("ui_zhuce"));
+        Type("ui_zhuce/zhanghao", email);
+        Click("ui_zhuce/fasong");
+        Until(() => Code(email) != null && Box("验证码发送成功，请查看邮箱"));
+        Click("ui_Prompt2/ok");
+        Type("ui_zhuce/mima", password);
+        Type("ui_zhuce/yanzhengma", Code(email));
+        Click("ui_zhuce/zhuce");
+        Until(() => Shown("ui_Prompt2"));
+        Click("ui_Prompt2/ok");
+        Until(() => Shown("ui_denglu") && !Shown("ui_zhuce"));
+    }
+
+    static void EmailLogin(string email, string password)
+    {
+        Type("ui_denglu/zhanghao", email);
+        Type("ui_denglu/mima", password);
+        Click("ui_denglu/denglu");
+    }
+
+    // C01, C03, C04, C10, C17/L-3, L-6: a new device logs in with its device id and lands in Home with the default
+    // profile (guest name, first skin, an icon of the table) saved to the server; first login shows the guide after the announcement.
+    [Fact]
+    public void NewDeviceLandsInHomeWithTheDefaultProfile()
+    {
+        ChooseServer();
+        QuickLogin();
+        int id = Account.getMe().getPlayId();
+        EnterHome();
+        Assert.Equal("游客" + id, Text("ui_MainScene/PlayerDataUI/playerName"));
+        Assert.Equal("1", Text("ui_MainScene/PlayerDataUI/playerlevel"));
+        Until(() => Shown("ui_yindao"));
+        Assert.Equal("Prefabs/Character/DaLuanDouMode/Character0/Characterdefult1", DataMgr.getMe().m_Data.m_CharacterPfbPath);
+        Assert.Contains(DataMgr.getMe().m_Data.m_CurIconPath, IconDataMgr.getMe()._map_yuan_fang.Keys);
+        Assert.NotNull(m_log.Find(new Regex("(new account " + id + " for device ANDROID-device-)")));
+    }
+}
