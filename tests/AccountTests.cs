@@ -122,6 +122,7 @@ public class AccountTests : EngineTest
     {
         Stopwatch sw = Stopwatch.StartNew();
         while (!done() && sw.Elapsed.TotalSeconds < seconds) HostCmd.Frame();
+        HostCmd.Frame(); // screens just opened start (and take their listeners) before the next click
         Assert.True(done(), HostCmd.Execute("list"));
     }
 
@@ -132,7 +133,13 @@ public class AccountTests : EngineTest
     }
     static void Click(string path) => Do("click Canvas/" + path, "clicked");
     static void Type(string path, string text) => Do("type Canvas/" + path + " \"" + text + "\"", "Canvas/");
-    static bool Shown(string screen) => GameObject.Find("Canvas/" + screen) != null;
+    // open: in the screens' context table (a closed one lingers until the frame's end)
+    static bool Shown(string screen)
+    {
+        foreach (s_UIObj ui in Singleton<ContextManager>.Instance._contextStack_Ex.Values)
+            if (ui._GameObject != null && ui._GameObject.name == screen) return true;
+        return false;
+    }
     static string Text(string path) => GameObject.Find("Canvas/" + path).GetComponent<Text>().text;
     static bool Box(string text) => Shown("ui_Prompt2") && Text("ui_Prompt2/_messageBox") == text;
 
@@ -199,5 +206,126 @@ public class AccountTests : EngineTest
         Assert.Equal("Prefabs/Character/DaLuanDouMode/Character0/Characterdefult1", DataMgr.getMe().m_Data.m_CharacterPfbPath);
         Assert.Contains(DataMgr.getMe().m_Data.m_CurIconPath, IconDataMgr.getMe()._map_yuan_fang.Keys);
         Assert.NotNull(m_log.Find(new Regex("(new account " + id + " for device ANDROID-device-)")));
+    }
+
+    // C07, C05: an e-mail account is registered with the code the server sent; a wrong password shows the reply's
+    // error and the log-in screen again; the right one logs in.
+    [Fact]
+    public void RegisteredEmailLogsInAndAWrongPasswordShowsTheError()
+    {
+        ChooseServer();
+        Register("ann@example.com", "pw1");
+        EmailLogin("ann@example.com", "nope");
+        Until(() => Box("密码错误") && Shown("ui_denglu"));
+        Click("ui_Prompt2/ok");
+        EmailLogin("ann@example.com", "pw1");
+        Until(() => Shown("ui_ConfirmLogin") && !Shown("ui_denglu"));
+        Assert.True(LoginServerMgr.getMe().m_islogin);
+    }
+
+    // C08: a forgotten password is sent for the registered e-mail once its code is given; OK goes back to log-in.
+    [Fact]
+    public void ForgottenPasswordIsRecoveredWithTheCode()
+    {
+        ChooseServer();
+        Register("bob@example.com", "secret");
+        Click("ui_denglu/wangjimima");
+        Until(() => Shown("ui_zhaohuimima"));
+        Type("ui_zhaohuimima/zhanghao", "bob@example.com");
+        string first = Code("bob@example.com");
+        Click("ui_zhaohuimima/fasong");
+        Until(() => Code("bob@example.com") != first && Shown("ui_Prompt2"));
+        Click("ui_Prompt2/ok");
+        Type("ui_zhaohuimima/yanzhengma", Code("bob@example.com"));
+        Click("ui_zhaohuimima/queding");
+        Until(() => Box("密码已发送至注册邮箱，请查看邮箱!"));
+        Assert.NotNull(m_log.Find(new Regex("password of bob@example.com: (secret)")));
+        Click("ui_Prompt2/ok");
+        Until(() => Shown("ui_denglu") && !Shown("ui_zhaohuimima"));
+    }
+
+    // C09: the heartbeat runs from the first connect; when the same account logs in on another device the first is
+    // told so and OK quits the game.
+    [Fact]
+    public void SecondLoginOfTheAccountKicksTheFirst()
+    {
+        ChooseServer();
+        QuickLogin();
+        using (ClientWebSocket other = new ClientWebSocket())
+        {
+            other.ConnectAsync(new Uri("ws://127.0.0.1:" + m_playerPort), CancellationToken.None).Wait();
+            string login = new JObject { ["type"] = (int)e_basePlayerMsg.e_yx_speedlogin, ["devid"] = DeviceID.Get() }.ToString();
+            other.SendAsync(new ArraySegment<byte>(Encoding.UTF8.GetBytes(login)), WebSocketMessageType.Text, true, CancellationToken.None).Wait();
+            Until(() => Box("账号在其他地方登录！"));
+        }
+        Click("ui_Prompt2/ok");
+        Assert.True(EngineLoop.Quit);
+    }
+
+    // C11, C12: at the confirm screen, switch account logs out and shows the log-in buttons; switch server closes the
+    // channel without the lost-connection box and shows the server list, from which the player connects again.
+    [Fact]
+    public void SwitchAccountThenServer()
+    {
+        ChooseServer();
+        QuickLogin();
+        Click("ui_ConfirmLogin/m_ChangeAccontbtn");
+        Until(() => Shown("ui_GameLogin") && !LoginServerMgr.getMe().m_islogin);
+        QuickLogin();
+        Click("ui_ConfirmLogin/m_ChangeServerbtn");
+        Until(() => Shown("ui_ChooseServer") && playerwebsocketMgr.getMe().getWS() == null);
+        HostCmd.Run(0.5f);
+        Assert.False(Shown("ui_Prompt2"));
+        ChooseServer();
+    }
+
+    // C03: a dropped player channel shows the box whose OK quits.
+    [Fact]
+    public void LostChannelShowsTheBox()
+    {
+        ChooseServer();
+        m_servers.Dispose();
+        Until(() => Box("服务器连接不上，请退出游戏"));
+        Click("ui_Prompt2/ok");
+        Assert.True(EngineLoop.Quit);
+    }
+
+    // C19, C18, L-2, L-5, C06, C49: a renamed player quits (the channel closes), starts the game again, which
+    // remembers the server and the last account, logs in with it and sees the new name.
+    [Fact]
+    public void RenamedPlayerSeesTheNewNameAfterLoggingInAgain()
+    {
+        ChooseServer();
+        QuickLogin();
+        EnterHome();
+        Click("ui_MainScene/PlayerDataUI/m_IconBtn");
+        Until(() => Shown("ui_PlayerInfo"));
+        Click("ui_PlayerInfo/m_ChangeNameBtn");
+        Until(() => Shown("ui_Name"));
+        Type("ui_Name/input", "Zed");
+        // the own character that the Home scene's PlayerCreateInHome makes (its rig is not this test's): held between frames only
+        GameObject own = new GameObject("player");
+        own.SetActive(false);
+        Singleton<PlayerMgr>.getMe().SetMyselfPlayer(own.AddComponent<player>());
+        Click("ui_Name/m_yesBtn");
+        Singleton<PlayerMgr>.getMe().SetMyselfPlayer(null);
+        Assert.Equal("Zed", own.GetComponent<player>().m_name);
+        Until(() => Box("改名成功") && Text("ui_PlayerInfo/_Name") == "Zed");
+        HostCmd.Run(0.5f); // the profile and the name reach the server
+
+        Do("press Escape", "pressed");
+        Until(() => Shown("ui_Prompt"));
+        Do("release Escape", "released");
+        Click("ui_Prompt/yes");
+        Assert.True(EngineLoop.Quit);
+
+        EngineLoop.Reset();
+        FreshProcess();
+        HostCmd.Start("client");
+        ChooseServer();
+        Click("ui_GameLogin/m_LastLoginBtn");
+        Until(() => Shown("ui_ConfirmLogin"));
+        EnterHome();
+        Assert.Equal("Zed", Text("ui_MainScene/PlayerDataUI/playerName"));
     }
 }
