@@ -24,6 +24,7 @@ public class AccountTests : EngineTest
     readonly string m_netFile = Application.streamingAssetsPath + CommonConstants.NetConfigFile;
     readonly string m_shipped;
     readonly Lines m_log = new Lines();
+    static Lines s_log;
     readonly IDisposable m_servers;
     readonly int m_playerPort;
 
@@ -32,13 +33,14 @@ public class AccountTests : EngineTest
         FreshProcess();
         m_shipped = File.ReadAllText(m_netFile);
         // this test's own ports, so that servers others run on the shipped ones do not answer
-        int http = FreeTcp();
-        m_playerPort = FreeTcp();
+        int[] ports = FreePorts(6);
+        int http = ports[0];
+        m_playerPort = ports[1];
         JObject cfg = JObject.Parse(m_shipped);
-        cfg["loginServerPort_daluandou"] = FreeTcp();
-        cfg["loginServerPort_4v4"] = FreeTcp();
-        cfg["zhongzuanPort"] = FreeTcp();
-        cfg["masterServerPort"] = FreeTcp();
+        cfg["loginServerPort_daluandou"] = ports[2];
+        cfg["loginServerPort_4v4"] = ports[3];
+        cfg["zhongzuanPort"] = ports[4];
+        cfg["masterServerPort"] = ports[5];
         cfg["httpUrl"] = "http://127.0.0.1:" + http + "/shengzheweiwang/";
         cfg["loginServerUrl"] = "http://127.0.0.1:" + http + "/shengzheweiwang/api?v=1";
         cfg["serverlistconfig"] = "serverlist-account-tests.json";
@@ -49,7 +51,7 @@ public class AccountTests : EngineTest
         string config = Path.Combine(m_persistent, "net_config.json");
         File.WriteAllText(config, cfg.ToString());
         CommonConstants.loadNet_Json();
-        m_servers = servers::Servers.StandIns.Start(config, m_log);
+        m_servers = servers::Servers.StandIns.Start(config, s_log = m_log);
         Environment.SetEnvironmentVariable("UNITY_DEVICE_UNIQUE_IDENTIFIER", "device-" + Guid.NewGuid().ToString("N"));
         HostCmd.RealTime = false;
         HostCmd.Start("client");
@@ -80,13 +82,19 @@ public class AccountTests : EngineTest
         CommonConstants.isServer = false;
     }
 
-    static int FreeTcp()
+    // n distinct ports free now (held together while chosen)
+    static int[] FreePorts(int n)
     {
-        TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-        l.Start();
-        int port = ((IPEndPoint)l.LocalEndpoint).Port;
-        l.Stop();
-        return port;
+        TcpListener[] ls = new TcpListener[n];
+        int[] ports = new int[n];
+        for (int i = 0; i < n; i++)
+        {
+            ls[i] = new TcpListener(IPAddress.Loopback, 0);
+            ls[i].Start();
+            ports[i] = ((IPEndPoint)ls[i].LocalEndpoint).Port;
+        }
+        foreach (TcpListener l in ls) l.Stop();
+        return ports;
     }
 
     // the stand-ins' console, line by line
@@ -103,6 +111,7 @@ public class AccountTests : EngineTest
                 else if (c != '\r') m_cur.Append(c);
             }
         }
+        public override string ToString() { lock (m_lines) return string.Join("\n", m_lines); }
         public string Find(Regex re)
         {
             lock (m_lines)
@@ -123,13 +132,14 @@ public class AccountTests : EngineTest
         Stopwatch sw = Stopwatch.StartNew();
         while (!done() && sw.Elapsed.TotalSeconds < seconds) HostCmd.Frame();
         HostCmd.Frame(); // screens just opened start (and take their listeners) before the next click
-        Assert.True(done(), HostCmd.Execute("list"));
+        Assert.True(done(), HostCmd.Execute("list") + "\n" + s_log);
     }
 
     static void Do(string line, string expect)
     {
         string answer = HostCmd.Execute(line);
         Assert.True(answer.StartsWith(expect), line + " -> " + answer);
+        HostCmd.Frame(); // the frame of the click ends (what it closed is destroyed) before the next network pump
     }
     static void Click(string path) => Do("click Canvas/" + path, "clicked");
     static void Type(string path, string text) => Do("type Canvas/" + path + " \"" + text + "\"", "Canvas/");
@@ -307,7 +317,7 @@ public class AccountTests : EngineTest
         GameObject own = new GameObject("player");
         own.SetActive(false);
         Singleton<PlayerMgr>.getMe().SetMyselfPlayer(own.AddComponent<player>());
-        Click("ui_Name/m_yesBtn");
+        Assert.StartsWith("clicked", HostCmd.Execute("click Canvas/ui_Name/m_yesBtn"));
         Singleton<PlayerMgr>.getMe().SetMyselfPlayer(null);
         Assert.Equal("Zed", own.GetComponent<player>().m_name);
         Until(() => Box("改名成功") && Text("ui_PlayerInfo/_Name") == "Zed");
