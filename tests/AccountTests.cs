@@ -338,4 +338,70 @@ public class AccountTests : EngineTest
         EnterHome();
         Assert.Equal("Zed", Text("ui_MainScene/PlayerDataUI/playerName"));
     }
+
+    // L-7, C15, L-8: the profile shows level, exp, gold and month-card days; a new icon from the table is taken into
+    // the header's profile and saved.
+    [Fact]
+    public void ProfileShowsTheAccountAndTakesANewIcon()
+    {
+        ChooseServer();
+        QuickLogin();
+        EnterHome();
+        Click("ui_MainScene/PlayerDataUI/m_IconBtn");
+        Until(() => Shown("ui_PlayerInfo"));
+        Assert.Equal("1", Text("ui_PlayerInfo/m_Level"));
+        Assert.Equal(Account.getMe().m_gold.ToString(), Text("ui_PlayerInfo/m_Gold"));
+        Assert.Equal("0", Text("ui_PlayerInfo/m_yuekaday"));
+        Click("ui_PlayerInfo/m_ChangeIconBtn");
+        Until(() => Shown("ui_touxiang"));
+        string icon = DataMgr.getMe().m_Data.m_CurIconPath == "infoicon/2" ? "icon1" : "icon2";
+        Click("ui_touxiang/" + icon);
+        Click("ui_touxiang/yes");
+        Until(() => !Shown("ui_touxiang"));
+        Assert.Equal(IconDataMgr.getMe().map["icon/" + icon.Substring(4)], DataMgr.getMe().m_Data.m_CurIconPath);
+        Assert.Same(Resources.Load<Sprite>(IconDataMgr.getMe()._map_yuan_fang[DataMgr.getMe().m_Data.m_CurIconPath]),
+            GameObject.Find("Canvas/ui_PlayerInfo/m_Icon").GetComponent<Image>().sprite);
+    }
+
+    // C13, C10: a quick-login account binds an e-mail with its code from the profile (a wrong code is refused with the
+    // reply's error); the bind button goes, and the e-mail then logs into the same account.
+    [Fact]
+    public void QuickLoginAccountBindsAnEmail()
+    {
+        ChooseServer();
+        QuickLogin();
+        int id = Account.getMe().getPlayId();
+        EnterHome();
+        Click("ui_MainScene/PlayerDataUI/m_IconBtn");
+        Until(() => Shown("ui_PlayerInfo") && !LoginServerMgr.getMe().isbangding);
+        Click("ui_PlayerInfo/m_bangding/btn");
+        Until(() => Shown("ui_bangding"));
+        Type("ui_bangding/zhanghao", "cat@example.com");
+        Click("ui_bangding/fasong");
+        Until(() => Code("cat@example.com") != null && Shown("ui_Prompt2"));
+        Click("ui_Prompt2/ok");
+        Type("ui_bangding/mima", "pw");
+        Type("ui_bangding/yanzhengma", "0");
+        Click("ui_bangding/bangding");
+        Until(() => Box("验证码错误")); // a refused bind leaves the screen and the button for another try
+        Click("ui_Prompt2/ok");
+        Assert.True(Shown("ui_bangding") && !LoginServerMgr.getMe().isbangding);
+        Click("ui_bangding/fasong");
+        Until(() => Shown("ui_Prompt2"));
+        Click("ui_Prompt2/ok");
+        Type("ui_bangding/yanzhengma", Code("cat@example.com"));
+        Click("ui_bangding/bangding");
+        Until(() => !Shown("ui_bangding") && LoginServerMgr.getMe().isbangding);
+        Click("ui_Prompt2/ok");
+
+        using (ClientWebSocket other = new ClientWebSocket())
+        {
+            other.ConnectAsync(new Uri("ws://127.0.0.1:" + m_playerPort), CancellationToken.None).Wait();
+            string login = new JObject { ["type"] = (int)e_basePlayerMsg.e_loginaccmima, ["youxiang"] = "cat@example.com", ["mima"] = "pw" }.ToString();
+            other.SendAsync(new ArraySegment<byte>(Encoding.UTF8.GetBytes(login)), WebSocketMessageType.Text, true, CancellationToken.None).Wait();
+            byte[] buf = new byte[8192];
+            JObject reply = JObject.Parse(Encoding.UTF8.GetString(buf, 0, other.ReceiveAsync(new ArraySegment<byte>(buf), CancellationToken.None).Result.Count));
+            Assert.Equal(id + "", (string)reply["playid"]);
+        }
+    }
 }

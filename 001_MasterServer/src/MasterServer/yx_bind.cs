@@ -42,7 +42,7 @@ namespace MasterServer
 			}
 			else
 			{
-				LoginServerMgr.getMe().OnbangdingOk(errorMsg);
+				LoginServerMgr.getMe().OnbangdingError(errorMsg);
 			}
 			return string.Empty;
 		}
