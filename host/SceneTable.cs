@@ -31,8 +31,9 @@ namespace Host
         {
             // the client's first scene: its managers; CreateServerLogin.Awake makes netloopDontdestroy
             new Row { program = "client", scene = "login", create = () => { Root<xj_GameManager>(); Root<CreateServerLogin>(); } },
-            // Home: MainSceneLogin.Start opens the main screen (ui_MainScene) once the scene is there
-            new Row { program = "client", scene = "Home", create = () => Root<MainSceneLogin>() },
+            // Home: MainSceneLogin.Start opens the main screen (ui_MainScene) once the scene is there; its ad buttons
+            // read SingletonCurScene<AdMobMgr>, which only the scene holds
+            new Row { program = "client", scene = "Home", create = () => { Root<AdMobMgr>(); Root<MainSceneLogin>(); } },
             // the 4v4 map: SingletonCurScene<M4v4Mgr>.getMe() finds only what the current scene holds
             new Row { program = "client", scene = "4v4", create = () => Root<M4v4Mgr>() },
 

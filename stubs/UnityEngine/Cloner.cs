@@ -166,8 +166,8 @@ namespace UnityEngine
                             for (int i = 0; i < items.Length; i++) arr.SetValue(items[i], i);
                             f.SetValue(comp, arr);
                         }
-                        else if (nt != null && part(nt) is object named)
-                            f.SetValue(comp, named); // wired to the child named after the field
+                        else if (nt != null && (part(nt) ?? (et.IsAbstract || et.ContainsGenericParameters ? null : EngineLoop.AddComponentRaw(nt.gameObject, et))) is object named)
+                            f.SetValue(comp, named); // wired to the child named after the field (given the component if it lacks it)
                         else if (ft.IsArray) f.SetValue(comp, Array.CreateInstance(ft.GetElementType(), 0));
                         else if (IsList(ft)) f.SetValue(comp, Activator.CreateInstance(ft));
                         else if (v == null && ft.IsClass && ft != typeof(string) && !typeof(Delegate).IsAssignableFrom(ft) && !typeof(Object).IsAssignableFrom(ft)
