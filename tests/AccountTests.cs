@@ -21,37 +21,16 @@ using HostCmd = Host.Host;
 // with the host's typed commands, against the outside servers' stand-ins run in-process on free ports.
 public class AccountTests : EngineTest
 {
-    readonly string m_netFile = Application.streamingAssetsPath + CommonConstants.NetConfigFile;
-    readonly string m_shipped;
     readonly Lines m_log = new Lines();
     static Lines s_log;
-    readonly IDisposable m_servers;
+    readonly StandInServers m_servers;
     readonly int m_playerPort;
 
     public AccountTests()
     {
         FreshProcess();
-        m_shipped = File.ReadAllText(m_netFile);
-        // this test's own ports, so that servers others run on the shipped ones do not answer
-        int[] ports = FreePorts(6);
-        int http = ports[0];
-        m_playerPort = ports[1];
-        JObject cfg = JObject.Parse(m_shipped);
-        cfg["loginServerPort_daluandou"] = ports[2];
-        cfg["loginServerPort_4v4"] = ports[3];
-        cfg["zhongzuanPort"] = ports[4];
-        cfg["masterServerPort"] = ports[5];
-        cfg["httpUrl"] = "http://127.0.0.1:" + http + "/shengzheweiwang/";
-        cfg["loginServerUrl"] = "http://127.0.0.1:" + http + "/shengzheweiwang/api?v=1";
-        cfg["serverlistconfig"] = "serverlist-account-tests.json";
-        string www = Path.Combine(Path.GetDirectoryName(typeof(servers::Servers.StandIns).Assembly.Location), "www");
-        File.WriteAllText(Path.Combine(www, "serverlist-account-tests.json"),
-            "[{\"ServerName\":\"本机\",\"DataPath\":\"/local.json\",\"loginIP\":\"127.0.0.1\",\"loginIPV6\":\"127.0.0.1\",\"loginport\":" + m_playerPort + "}]");
-        File.WriteAllText(m_netFile, cfg.ToString());
-        string config = Path.Combine(m_persistent, "net_config.json");
-        File.WriteAllText(config, cfg.ToString());
-        CommonConstants.loadNet_Json();
-        m_servers = servers::Servers.StandIns.Start(config, s_log = m_log);
+        m_servers = new StandInServers(m_persistent, s_log = m_log);
+        m_playerPort = m_servers.PlayerPort;
         Environment.SetEnvironmentVariable("UNITY_DEVICE_UNIQUE_IDENTIFIER", "device-" + Guid.NewGuid().ToString("N"));
         HostCmd.RealTime = false;
         HostCmd.Start("client");
@@ -61,8 +40,6 @@ public class AccountTests : EngineTest
     {
         base.Dispose();
         m_servers.Dispose();
-        File.WriteAllText(m_netFile, m_shipped);
-        CommonConstants.loadNet_Json();
         Environment.SetEnvironmentVariable("UNITY_DEVICE_UNIQUE_IDENTIFIER", null);
         FreshProcess();
     }
@@ -80,21 +57,6 @@ public class AccountTests : EngineTest
         typeof(LoginServerMgr).GetField("g_getversion", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 0);
         ui_ChooseServer.m_curServer = null;
         CommonConstants.isServer = false;
-    }
-
-    // n distinct ports free now (held together while chosen)
-    static int[] FreePorts(int n)
-    {
-        TcpListener[] ls = new TcpListener[n];
-        int[] ports = new int[n];
-        for (int i = 0; i < n; i++)
-        {
-            ls[i] = new TcpListener(IPAddress.Loopback, 0);
-            ls[i].Start();
-            ports[i] = ((IPEndPoint)ls[i].LocalEndpoint).Port;
-        }
-        foreach (TcpListener l in ls) l.Stop();
-        return ports;
     }
 
     // the stand-ins' console, line by line

@@ -21,7 +21,7 @@ public class HostTests : EngineTest
     {
         Host.Host.RealTime = false;
         ResetSingletons();
-        m_servers = servers::Servers.StandIns.Start(Application.streamingAssetsPath + CommonConstants.NetConfigFile, TextWriter.Null);
+        m_servers = new StandInServers(m_persistent, TextWriter.Null);
     }
 
     public override void Dispose()
@@ -33,7 +33,6 @@ public class HostTests : EngineTest
         EngineLoop.Reset();
         ResetSingletons();
         m_servers.Dispose();
-        CommonConstants.loadNet_Json();
         CommonConstants.isServer = m_wasServer;
         CommonConstants.m_ServerId = CommonConstants.m_roomId = CommonConstants.ServerPort_p2p = 0;
         base.Dispose();
