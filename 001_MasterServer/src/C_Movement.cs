@@ -201,6 +201,9 @@ public class C_Movement : MonoBehaviour
                 if (doublejumpcount == 0)
                 {
                     doublejump = false;
+                    Vector3 pos = new Vector3(m_hip.position.x, (m_rightLeg.position.y + m_leftLeg.position.y) / 2, m_hip.position.z);
+                    GameObject gg = Instantiate(Resources.Load<GameObject>("Prefabs/texiao/PifuTexiao/aixing"), pos, Quaternion.identity);
+                    gg.transform.rotation = Quaternion.LookRotation(Vector3.up);
                 }
             }
         }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 
@@ -6,20 +7,25 @@ using UnityEngine.EventSystems;
 /// </summary>
 public class ClickIsOverUI : Singleton<ClickIsOverUI>
 {
+    // 这根手指是否按在 UI 上；没有 EventSystem 时不在
     public bool IsPointerOverUIObject(int fingerId)
     {
-        return isOverUI();
+        EventSystem es = EventSystem.current;
+        return es != null && es.IsPointerOverGameObject(fingerId);
     }
 
+    // 屏幕上这一点下面有没有 UI
     public bool IsPointerOverUIObject(Vector2 screenPosition)
     {
-        return isOverUI();
-    }
-
-    //当前指针是否在 UI 物体上；没有 EventSystem 时不在
-    bool isOverUI()
-    {
         EventSystem es = EventSystem.current;
-        return es != null && es.IsPointerOverGameObject();
+        if (es == null)
+        {
+            return false;
+        }
+        PointerEventData eventData = new PointerEventData(es);
+        eventData.position = screenPosition;
+        List<RaycastResult> results = new List<RaycastResult>();
+        es.RaycastAll(eventData, results);
+        return results.Count > 0;
     }
 }

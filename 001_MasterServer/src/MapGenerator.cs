@@ -20,6 +20,7 @@ public class MapGenerator : MonoBehaviour
     public bool m_changeMap;            // 有格子变空，地图显示要重建
 
     mapGezi[,] m_map;
+    GameObject[,] m_tiles;
 
     // 当前场景里的地图，没有时为 null
     public static MapGenerator getMe()
@@ -31,6 +32,46 @@ public class MapGenerator : MonoBehaviour
     {
         g_me = this;
         GenerateMap();
+        BuildTiles();
+    }
+
+    void Update()
+    {
+        if (m_changeMap)
+        {
+            m_changeMap = false;
+            BuildTiles();
+        }
+    }
+
+    // 格子和子物体对齐：非空格子有碰撞体，变空的拆掉
+    void BuildTiles()
+    {
+        if (m_tiles == null)
+        {
+            m_tiles = new GameObject[width, height];
+        }
+        for (int x = 0; x < width; x++)
+        {
+            for (int y = 0; y < height; y++)
+            {
+                bool solid = m_map[x, y].type != TileType.Empty;
+                if (solid && m_tiles[x, y] == null)
+                {
+                    GameObject t = new GameObject("tile_" + x + "_" + y);
+                    t.transform.SetParent(transform);
+                    t.transform.position = m_map[x, y].position;
+                    t.AddComponent<BoxCollider>().size = Vector3.one * m_TileSize;
+                    t.AddComponent<DynMeshCollider>();
+                    m_tiles[x, y] = t;
+                }
+                else if (!solid && m_tiles[x, y] != null)
+                {
+                    Destroy(m_tiles[x, y]);
+                    m_tiles[x, y] = null;
+                }
+            }
+        }
     }
 
     void OnDestroy()

@@ -193,10 +193,6 @@ public class pcControlMgr
             m_player.m_PlayerStateMgr.ChangeState(e_play_State_type.e_AiType_xiadun);
             ResetStandbytime();
         }
-        else
-        {
-            m_player.m_PlayerStateMgr.ChangeState(e_play_State_type.e_AiType_Idle);
-        }
     }
 
     private void ReleaseSkill()

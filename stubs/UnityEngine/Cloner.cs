@@ -161,8 +161,8 @@ namespace UnityEngine
                             && (ft.IsSerializable || ft == typeof(AnimationCurve) || ft == typeof(GUIStyle) || ft.Namespace == "UnityEngine.Events") && ft.GetConstructor(Type.EmptyTypes) != null)
                             f.SetValue(comp, Activator.CreateInstance(ft)); // serialized plain classes are never null in the engine
                         else if (depth < 2 && ft == typeof(GameObject)) f.SetValue(comp, NewChild(go, f.Name));
-                        else if (depth == 0 && typeof(Component).IsAssignableFrom(ft) && Array.Find(parts, p => ft.IsInstanceOfType(p) && p != comp) is Component own)
-                            f.SetValue(comp, own); // wired to the prefab's own part
+                        else if (depth == 0 && typeof(Component).IsAssignableFrom(ft) && ft != typeof(Transform) && Array.Find(parts, p => ft.IsInstanceOfType(p) && p != comp) is Component own)
+                            f.SetValue(comp, own); // wired to the prefab's own part (every object has a Transform: those get their own child)
                         else if (depth < 2 && typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract && !ft.ContainsGenericParameters)
                         {
                             var child = NewChild(go, f.Name);

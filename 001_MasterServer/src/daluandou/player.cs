@@ -1,7 +1,7 @@
 /*
  * 大乱斗模式的玩家，挂在布娃娃根节点上。Awake 取根上的组件和子节点的 AimBase/Aim_Target，
  * 新建并初始化普通子对象（关节动画、移动参数、攻击、输入、名字显示…）和状态机；
- * FixedUpdate 跑状态机，Update/LateUpdate 驱动输入和其他子对象，门计时倒数。
+ * FixedUpdate 跑状态机，Update/LateUpdate 驱动输入（电脑按键在 LateUpdate）和其他子对象，门计时倒数。
  * 血量只通过 getHP/setHp 读写，isDead 看死亡状态或血量为 0。
  */
 using UnityEngine;
@@ -150,10 +150,6 @@ public class player : MonoBehaviour
     {
         m_PlayerStateMgr.Update();
         m_PlayerAttack.Update();
-        if (m_isPc && canControl())
-        {
-            m_pcControlMgr.Update();
-        }
         if (!CommonConstants.isServer)
         {
             m_mobileControl.Update();
@@ -166,6 +162,11 @@ public class player : MonoBehaviour
 
     void LateUpdate()
     {
+        // 屏幕操作界面每帧先回到空闲再读触摸，电脑按键在它之后
+        if (m_isPc && canControl())
+        {
+            m_pcControlMgr.Update();
+        }
         m_CharactorNameShow.LateUpdate();
     }
 

@@ -1,0 +1,175 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Lidgren.Network;
+using MSCommon;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Xunit;
+
+// The free-for-all fighter in a match: spawned from its skin prefab, driven by the keys and touches the host presses.
+public class FighterTests : EngineTest
+{
+    protected const int Me = 3, Other = 4;
+    readonly bool m_wasServer = CommonConstants.isServer;
+    readonly int m_oldPlayId = Account.getMe().getPlayId();
+    readonly bool m_oldLogin = clientMsgLogin.getMe().m_islogin_pclient;
+    readonly NetClient m_oldClient = pClientMgr.getMe().m_p2pNetClient;
+    readonly NetServer m_oldServer = masterServer_P2PMgr.getMe().m_p2pNet;
+    readonly EControllerMode m_oldMode = DataMgr.getMe().m_Data.m_ControllerMode;
+
+    public FighterTests()
+    {
+        Queue().Clear();
+        CommonConstants.isServer = false;
+        clientMsgLogin.getMe().m_islogin_pclient = false;
+        Account.getMe().setPlayId(Me);
+        Singleton<pClientRoomMgr>.getMe().m_roomplayerMap.Clear();
+        new GameObject("Main Camera").AddComponent<Camera>();
+        new GameObject("EventSystem").AddComponent<EventSystem>();
+        // the first scene's game manager, in a match; its data loaders run once a process, so it does not wake here
+        var gm = new GameObject("xj_GameManager");
+        gm.SetActive(false);
+        typeof(Singleton<xj_GameManager>).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, gm.AddComponent<xj_GameManager>());
+        xj_GameManager.getMe().ChangeMode(GameMode.DaLuanDou);
+    }
+
+    public override void Dispose()
+    {
+        CommonConstants.isServer = m_wasServer;
+        clientMsgLogin.getMe().m_islogin_pclient = m_oldLogin;
+        Account.getMe().setPlayId(m_oldPlayId);
+        pClientMgr.getMe().m_p2pNetClient = m_oldClient;
+        masterServer_P2PMgr.getMe().m_p2pNet = m_oldServer;
+        DataMgr.getMe().m_Data.m_ControllerMode = m_oldMode;
+        Singleton<pClientRoomMgr>.getMe().m_roomplayerMap.Clear();
+        Queue().Clear();
+        base.Dispose();
+    }
+
+    protected static Queue<NetOutgoingMessage> Queue()
+    {
+        FieldInfo f = typeof(clientMsgMgr).GetField("m_NetOutgoingMessageQueue", BindingFlags.NonPublic | BindingFlags.Instance);
+        return (Queue<NetOutgoingMessage>)f.GetValue(clientMsgMgr.getMe());
+    }
+
+    // Queued room messages of one type, as raw bytes after the short type.
+    protected static List<byte[]> Sent(DaluandouServerMessageType type)
+    {
+        return Queue().Select(m => m.Data).Where(d => BitConverter.ToInt16(d, 0) == (short)type).Select(d => d.Skip(2).ToArray()).ToList();
+    }
+
+    protected static void Online()
+    {
+        clientMsgLogin.getMe().m_islogin_pclient = true;
+        pClientMgr.getMe().m_p2pNetClient = new NetClient(new NetPeerConfiguration("test"));
+    }
+
+    protected static void ServerMode()
+    {
+        CommonConstants.isServer = true;
+        masterServer_P2PMgr.getMe().m_p2pNet = new NetServer(new NetPeerConfiguration("test"));
+    }
+
+    // As the room's create-player message does: the skin prefab at the birth position.
+    protected static player Spawn(int id, string skin = "0_1", Vector3 pos = default(Vector3))
+    {
+        pClientMsgCreatePlayer.getMe().CreatePlayer(pos, id, 1, skin, "p" + id, "", false, PropType.None);
+        return Singleton<pClientRoomMgr>.getMe().getPlayer(id);
+    }
+
+    protected static void Key(KeyCode k, bool down) { Input.SetKey(k, down); }
+
+    // As the engine does on a contact: the callback on every behaviour of the object.
+    protected static void Raise(GameObject go, string callback, object arg)
+    {
+        foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
+        {
+            MethodInfo m = mb.GetType().GetMethod(callback, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            if (m != null) m.Invoke(mb, m.GetParameters().Length == 0 ? null : new[] { arg });
+        }
+    }
+
+    // A collision of go with other, touching at point with the given normal.
+    protected static void Collide(GameObject go, GameObject other, Vector3 normal, Vector3 point = default(Vector3), string callback = "OnCollisionEnter")
+    {
+        var c = new Collision
+        {
+            collider = other.GetComponent<Collider>(),
+            rigidbody = other.GetComponent<Rigidbody>(),
+            contacts = new[] { new ContactPoint { normal = normal, point = point, otherCollider = other.GetComponent<Collider>(), thisCollider = go.GetComponent<Collider>() } },
+        };
+        Raise(go, callback, c);
+    }
+
+    protected static GameObject Ground()
+    {
+        var g = new GameObject("Ground");
+        g.AddComponent<BoxCollider>();
+        return g;
+    }
+
+    [Fact]
+    public void J40_CreatePlayerMessage_SpawnsTheSkinAtItsBirthPosition_IdleAndControllable()
+    {
+        pClientMsgCreatePlayer.getMe().handle(In(m =>
+        {
+            m.Write(1);
+            m.Write(Me); m.Write(2); m.Write("me"); m.Write(""); m.Write("7_1"); m.Write(false);
+            m.Write(5f); m.Write(1f); m.Write(0f); m.Write((int)PropType.None);
+        }));
+        Frames(2);
+
+        player p = Singleton<pClientRoomMgr>.getMe().getPlayer(Me);
+        Assert.NotNull(p);
+        Assert.IsType<SwordPlayPifuSkill>(p.m_PlayerSkill);
+        Assert.Equal("me", p.m_name);
+        Assert.Equal(5f, p.getHipPosition().x, 3);
+        Assert.Equal(e_play_State_type.e_AiType_Idle, p.GetCurrentState());
+        Assert.Equal(100, p.getHP());
+        Assert.NotNull(p.m_mobileControl.mkeyController ?? (object)p.m_mobileControl.mslidingSceenController);
+    }
+
+    [Fact]
+    public void J01_PcKeys_RunJumpCrouch_PushTheRagdoll()
+    {
+        player p = Spawn(Me);
+        Frames(2);
+        Rigidbody hip = p.m_JointAnimationMgr.m_hip;
+
+        Key(KeyCode.D, true);
+        Frames(3);
+        Assert.Equal(e_play_State_type.e_AiType_run_right, p.GetCurrentState());
+        Assert.Equal(Face.right, p.m_Movement.m_face);
+        Assert.True(hip.velocity.x > 0);
+
+        Key(KeyCode.D, false);
+        Key(KeyCode.A, true);
+        float vx = hip.velocity.x;
+        Frames(3);
+        Assert.Equal(Face.left, p.m_Movement.m_face);
+        Assert.True(hip.velocity.x < vx);
+
+        Key(KeyCode.A, false);
+        float vy = hip.velocity.y;
+        Collide(p.m_JointAnimationMgr.m_leftknee.gameObject, Ground(), Vector3.up);
+        Key(KeyCode.W, true);
+        Frames(1);
+        Assert.True(hip.velocity.y > vy);
+
+        Key(KeyCode.W, false);
+        Key(KeyCode.S, true);
+        Frames(2);
+        Assert.Equal(e_play_State_type.e_AiType_xiadun, p.GetCurrentState());
+    }
+
+    // An incoming room message, written by w and read from the start.
+    protected static NetIncomingMessage In(Action<NetBuffer> w)
+    {
+        NetIncomingMessage m = new NetPeer(new NetPeerConfiguration("test")).CreateIncomingMessage(NetIncomingMessageType.Data, 64);
+        w(m);
+        m.Position = 0;
+        return m;
+    }
+}
