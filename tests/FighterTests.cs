@@ -172,4 +172,82 @@ public class FighterTests : EngineTest
         m.Position = 0;
         return m;
     }
+
+    static Touch Finger(TouchPhase phase, float x, float y, int id = 0)
+    {
+        return new Touch { fingerId = id, phase = phase, position = new Vector2(x, y) };
+    }
+
+    [Fact]
+    public void J02_KeyLayout_JoystickRuns_JumpButtonJumps_TouchOnTheUiDoesNotMoveTheStick()
+    {
+        DataMgr.getMe().m_Data.m_ControllerMode = EControllerMode.e_KeyController;
+        player p = Spawn(Me);
+        Frames(2);
+        KeyController kc = p.m_mobileControl.mkeyController;
+        Assert.NotNull(kc);
+        Assert.Null(p.m_mobileControl.mslidingSceenController);
+        Rigidbody hip = p.m_JointAnimationMgr.m_hip;
+        var stick = (RectTransform)kc.m_ScrollCircle.transform;
+        stick.position = new Vector3(150, 150, 0);
+        Frames(1);
+
+        // a touch on the jump button's image leaves the stick where it is
+        kc.m_jumpbtn.mimage.rectTransform.position = new Vector3(400, 100, 0);
+        Input.SetTouches(new[] { Finger(TouchPhase.Began, 400, 100) });
+        Frames(1);
+        Assert.Equal(150f, stick.position.x);
+
+        Input.SetTouches(new[] { Finger(TouchPhase.Began, 300, 300) });
+        Frames(1);
+        Assert.Equal(300f, stick.position.x);
+        float vx = hip.velocity.x;
+        Input.SetTouches(new[] { Finger(TouchPhase.Moved, 360, 300) });
+        Frames(3);
+        Assert.Equal(e_play_State_type.e_AiType_run_right, p.GetCurrentState());
+        Assert.True(hip.velocity.x > vx);
+
+        Input.SetTouches(new[] { Finger(TouchPhase.Ended, 360, 300) });
+        Frames(1);
+        Input.SetTouches(null);
+        Frames(1);
+        Assert.Equal(e_play_State_type.e_AiType_Idle, p.GetCurrentState());
+
+        Collide(p.m_JointAnimationMgr.m_rightknee.gameObject, Ground(), Vector3.up);
+        float vy = hip.velocity.y;
+        kc.m_jumpbtn.OnPointerDown(null);
+        Frames(1);
+        Assert.True(hip.velocity.y > vy);
+    }
+
+    [Fact]
+    public void J03_SlidingLayout_LeftHalfSlideRunsLeft_RightHalfTapPunches()
+    {
+        DataMgr.getMe().m_Data.m_ControllerMode = EControllerMode.e_slidingSceenController;
+        player p = Spawn(Me);
+        Frames(2);
+        SlidingSceenController sc = p.m_mobileControl.mslidingSceenController;
+        Assert.NotNull(sc);
+        Rigidbody hip = p.m_JointAnimationMgr.m_hip;
+
+        Input.SetTouches(new[] { Finger(TouchPhase.Began, 300, 300) });
+        Frames(1);
+        Assert.NotNull(sc.GetComponentInChildren<Leftjoystick>());
+        float vx = hip.velocity.x;
+        Input.SetTouches(new[] { Finger(TouchPhase.Moved, 100, 300) });
+        Frames(3);
+        Assert.Equal(e_play_State_type.e_AiType_run_left, p.GetCurrentState());
+        Assert.Equal(Face.left, p.m_Movement.m_face);
+        Assert.True(hip.velocity.x < vx);
+
+        // right half: slide to aim, hold to punch that way
+        Input.SetTouches(new[] { Finger(TouchPhase.Began, 1000, 300, 1) });
+        Frames(1);
+        Input.SetTouches(new[] { Finger(TouchPhase.Moved, 1120, 300, 1) });
+        Frames(1);
+        Input.SetTouches(new[] { Finger(TouchPhase.Stationary, 1120, 300, 1) });
+        Frames(30);
+        Assert.Null(sc.GetComponentInChildren<Leftjoystick>());
+        Assert.True(p.m_PlayerAttack.m_CanMakeDamageNoWeapon);
+    }
 }

@@ -33,7 +33,7 @@ public class MobileController
     public void Init()
     {
         EControllerMode eControllerMode = DataMgr.getMe().m_Data.m_ControllerMode;
-        ChangeControllerMode(m_eControllerMode);
+        ChangeControllerMode(eControllerMode);
     }
  
     public void Update()
