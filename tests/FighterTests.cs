@@ -250,4 +250,42 @@ public class FighterTests : EngineTest
         Assert.Null(sc.GetComponentInChildren<Leftjoystick>());
         Assert.True(p.m_PlayerAttack.m_CanMakeDamageNoWeapon);
     }
+
+    [Fact]
+    public void J06_J18_ClickPunches_TheFistThatLandsTakesHp_UntilDeath()
+    {
+        player me = Spawn(Me);
+        player other = Spawn(Other, "0_2", new Vector3(1.5f, 0, 0));
+        Frames(2);
+        Input.mousePosition = Camera.main.WorldToScreenPoint(me.getHipPosition() + Vector3.right);
+        GameObject fist = me.m_JointAnimationMgr.m_righthand.gameObject;
+        GameObject torso = other.m_JointAnimationMgr.m_torso.gameObject;
+
+        // a fist that touches without a punch does nothing
+        Collide(fist, torso, Vector3.left);
+        Assert.Equal(100, other.getHP());
+
+        int hits = 0;
+        while (!other.isDead() && hits < 50)
+        {
+            Frames(40);
+            Input.SetMouseButton(0, true);
+            Frames(1);
+            Input.SetMouseButton(0, false);
+            Assert.True(me.m_PlayerAttack.m_CanMakeDamageNoWeapon);
+            int hp = other.getHP();
+            Collide(fist, torso, Vector3.left);
+            hits++;
+            Assert.True(other.getHP() < hp);
+            if (!other.isDead()) Assert.Equal(e_play_State_type.e_AiType_beiji, other.GetCurrentState());
+            // the same punch lands once
+            hp = other.getHP();
+            Collide(fist, torso, Vector3.left);
+            Assert.Equal(hp, other.getHP());
+        }
+        Assert.True(hits > 1);
+        Assert.Equal(0, other.getHP());
+        Assert.Equal(e_play_State_type.e_AiType_dead, other.GetCurrentState());
+        Assert.Equal(100, me.getHP());
+    }
 }

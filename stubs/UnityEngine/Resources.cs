@@ -1,6 +1,6 @@
 // Stand-in for Unity's UnityEngine.Resources (engine not available here): reads <dataPath>/Resources;
 // a prefab is a placeholder text file naming its root's component types, one a line
-// ("child/path: Type" names a child and its component).
+// ("child/path: Type" names a child and its component; "tag=Name" in place of a type sets the object's tag).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -79,6 +79,7 @@ namespace UnityEngine
                     n = line.Substring(colon + 1).Trim();
                     if (n.Length == 0) continue;
                 }
+                if (n.StartsWith("tag=")) { target.tag = n.Substring(4); continue; } // the object's tag, as set in the editor
                 var type = FindType(n);
                 if (type == null) Debug.LogWarning("Prefab '" + path + "': no component type named '" + n + "'");
                 else EngineLoop.AddComponentRaw(target, type);
