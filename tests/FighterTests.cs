@@ -18,6 +18,8 @@ public class FighterTests : EngineTest
     readonly NetClient m_oldClient = pClientMgr.getMe().m_p2pNetClient;
     readonly NetServer m_oldServer = masterServer_P2PMgr.getMe().m_p2pNet;
     readonly EControllerMode m_oldMode = DataMgr.getMe().m_Data.m_ControllerMode;
+    static readonly FieldInfo s_gm = typeof(Singleton<xj_GameManager>).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static);
+    readonly object m_oldGm = s_gm.GetValue(null);
 
     public FighterTests()
     {
@@ -26,12 +28,14 @@ public class FighterTests : EngineTest
         clientMsgLogin.getMe().m_islogin_pclient = false;
         Account.getMe().setPlayId(Me);
         Singleton<pClientRoomMgr>.getMe().m_roomplayerMap.Clear();
-        new GameObject("Main Camera").AddComponent<Camera>();
+        var cam = new GameObject("Main Camera");
+        cam.AddComponent<Camera>();
+        cam.AddComponent<CameraAI>();
         new GameObject("EventSystem").AddComponent<EventSystem>();
         // the first scene's game manager, in a match; its data loaders run once a process, so it does not wake here
         var gm = new GameObject("xj_GameManager");
         gm.SetActive(false);
-        typeof(Singleton<xj_GameManager>).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, gm.AddComponent<xj_GameManager>());
+        s_gm.SetValue(null, gm.AddComponent<xj_GameManager>());
         xj_GameManager.getMe().ChangeMode(GameMode.DaLuanDou);
     }
 
@@ -43,6 +47,9 @@ public class FighterTests : EngineTest
         pClientMgr.getMe().m_p2pNetClient = m_oldClient;
         masterServer_P2PMgr.getMe().m_p2pNet = m_oldServer;
         DataMgr.getMe().m_Data.m_ControllerMode = m_oldMode;
+        s_gm.SetValue(null, m_oldGm);
+        // a room login another test left pending would have timed out while these ran offline
+        typeof(clientMsgLogin).GetField("time", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(clientMsgLogin.getMe(), 0f);
         Singleton<pClientRoomMgr>.getMe().m_roomplayerMap.Clear();
         Queue().Clear();
         base.Dispose();
@@ -287,5 +294,71 @@ public class FighterTests : EngineTest
         Assert.Equal(0, other.getHP());
         Assert.Equal(e_play_State_type.e_AiType_dead, other.GetCurrentState());
         Assert.Equal(100, me.getHP());
+    }
+
+    // A gun lying in the arena, as its prefab is made: body, colliders, sync, one muzzle outer and a bullet prefab.
+    static DirectGun Gun(Vector3 pos)
+    {
+        var prefabs = new GameObject("prefabs");
+        prefabs.SetActive(false);
+        var bullet = new GameObject("bullet");
+        bullet.transform.SetParent(prefabs.transform);
+        bullet.AddComponent<Rigidbody>();
+        bullet.AddComponent<SphereCollider>();
+        bullet.AddComponent<NetworkSyncObject>();
+        Bullet b = bullet.AddComponent<Bullet>();
+        b.m_IgnoreTag = new string[0];
+        b.m_IsDamageSelfPlayer = false;
+
+        var go = new GameObject("gun");
+        go.SetActive(false);
+        go.transform.position = pos;
+        go.AddComponent<Rigidbody>();
+        go.AddComponent<CapsuleCollider>();
+        go.AddComponent<SphereCollider>();
+        go.AddComponent<NetworkSyncObject>();
+        var outer = new GameObject("outer");
+        outer.transform.SetParent(go.transform);
+        DirectGun gun = go.AddComponent<DirectGun>();
+        gun.m_Missile = bullet;
+        gun.m_WeaponAtkForce = 25;
+        gun.m_MissileOuter = new[] { outer.AddComponent<ShootAngle>() };
+        go.SetActive(true);
+        return gun;
+    }
+
+    [Fact]
+    public void J07_J14_J15_TouchPicksUpTheGun_ClickFires_TheBulletTakesTheOthersHp()
+    {
+        player me = Spawn(Me);
+        player other = Spawn(Other, "0_2", new Vector3(5, 0, 0));
+        DirectGun gun = Gun(new Vector3(0.5f, 0, 0));
+        Frames(2);
+
+        // another's hand does not pick up for me; my hand does
+        Raise(gun.gameObject, "OnCollisionEnter", new Collision { collider = other.m_JointAnimationMgr.m_righthand.GetComponent<Collider>() });
+        Assert.False(gun.m_IsPlayerHand);
+        Raise(gun.gameObject, "OnCollisionEnter", new Collision { collider = me.m_JointAnimationMgr.m_righthand.GetComponent<Collider>() });
+        Assert.True(gun.m_IsPlayerHand);
+        Assert.Same(gun, me.m_BehaviorControl.m_weapon);
+        Assert.Equal(Fight.GUN, me.m_BehaviorControl.mfight);
+
+        int ammo = gun.m_Ammo;
+        Input.mousePosition = Camera.main.WorldToScreenPoint(me.getHipPosition() + Vector3.right * 3);
+        Frames(60);
+        Input.SetMouseButton(0, true);
+        Frames(1);
+        Input.SetMouseButton(0, false);
+        Frames(1);
+        Assert.Equal(ammo - 1, gun.m_Ammo);
+        Bullet shot = UnityEngine.Object.FindObjectsOfType<Bullet>().Single();
+        Assert.Equal(Me, shot.m_Playerid);
+
+        // the shooter's own body is not hit; the other's is
+        Collide(shot.gameObject, me.m_JointAnimationMgr.m_torso.gameObject, Vector3.left);
+        Assert.Equal(100, me.getHP());
+        Collide(shot.gameObject, other.m_JointAnimationMgr.m_torso.gameObject, Vector3.left);
+        Assert.True(other.getHP() < 100);
+        Assert.Contains(other.GetCurrentState(), new[] { e_play_State_type.e_AiType_beiji, e_play_State_type.e_AiType_dead });
     }
 }

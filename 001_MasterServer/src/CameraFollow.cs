@@ -48,6 +48,10 @@ public class CameraFollow : Singleton<CameraFollow>
         Debug.Log("vector2" + vector2);
         m_CameraSize_y = (vector2.y - vector1.y) / 2;
         m_CameraSize_x = (vector2.x - vector1.x) / 2;
+        if (m_leftUpPoint == null || m_rightDownPoint == null)
+        {
+            return;
+        }
         float gridWidth = m_camera.WorldToScreenPoint(m_rightDownPoint.position).x -
         m_camera.WorldToScreenPoint(m_leftUpPoint.position).x;
         float gridHeight = m_camera.WorldToScreenPoint(m_rightDownPoint.position).y -
@@ -55,10 +59,6 @@ public class CameraFollow : Singleton<CameraFollow>
         if (Screen.width > gridWidth)
         {
             NeedXFollow = false;
-        }
-        if (m_leftUpPoint == null || m_rightDownPoint == null)
-        {
-            return;
         }
         m_left = m_leftUpPoint.position.x + m_CameraSize_x;
         m_right = m_rightDownPoint.position.x - m_CameraSize_x;
