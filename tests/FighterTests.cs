@@ -361,4 +361,19 @@ public class FighterTests : EngineTest
         Assert.True(other.getHP() < 100);
         Assert.Contains(other.GetCurrentState(), new[] { e_play_State_type.e_AiType_beiji, e_play_State_type.e_AiType_dead });
     }
+
+    [Fact]
+    public void J39_ExplosionEmptiesTiles_AndTheMapDropsTheirColliders()
+    {
+        MapGenerator map = new GameObject("map").AddComponent<MapGenerator>();
+        mapGezi wall = map.getmapGezi(0, 0);
+        Assert.NotNull(map.transform.Find("tile_0_0"));
+
+        DynMeshCollider.OnCollisionEnter_Explosive(wall.position, 0.5f);
+        Assert.Equal(TileType.Empty, wall.type);
+        Frames(1);
+        Assert.False(map.m_changeMap);
+        Assert.Null(map.transform.Find("tile_0_0"));
+        Assert.NotNull(map.transform.Find("tile_5_0"));
+    }
 }
