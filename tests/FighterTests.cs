@@ -20,10 +20,14 @@ public class FighterTests : EngineTest
     readonly EControllerMode m_oldMode = DataMgr.getMe().m_Data.m_ControllerMode;
     static readonly FieldInfo s_gm = typeof(Singleton<xj_GameManager>).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static);
     readonly object m_oldGm = s_gm.GetValue(null);
+    // a room login another test left pending must not time out while these run offline
+    static readonly FieldInfo s_startlogin = typeof(clientMsgLogin).GetField("startlogin", BindingFlags.NonPublic | BindingFlags.Instance);
+    readonly object m_oldStartLogin = s_startlogin.GetValue(clientMsgLogin.getMe());
 
     public FighterTests()
     {
         Queue().Clear();
+        s_startlogin.SetValue(clientMsgLogin.getMe(), false);
         CommonConstants.isServer = false;
         clientMsgLogin.getMe().m_islogin_pclient = false;
         Account.getMe().setPlayId(Me);
@@ -48,8 +52,7 @@ public class FighterTests : EngineTest
         masterServer_P2PMgr.getMe().m_p2pNet = m_oldServer;
         DataMgr.getMe().m_Data.m_ControllerMode = m_oldMode;
         s_gm.SetValue(null, m_oldGm);
-        // a room login another test left pending would have timed out while these ran offline
-        typeof(clientMsgLogin).GetField("time", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(clientMsgLogin.getMe(), 0f);
+        s_startlogin.SetValue(clientMsgLogin.getMe(), m_oldStartLogin);
         Singleton<pClientRoomMgr>.getMe().m_roomplayerMap.Clear();
         Queue().Clear();
         base.Dispose();
