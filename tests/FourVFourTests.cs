@@ -286,9 +286,10 @@ public class FourVFourTests : EngineTest
         Record(M4v4ClientMsgPlayerHP.getMe());
         Player_4v4 b = null;
         Assert.True(Until(() => (b = p4v4ClientRoomMgr.getMe().getPlayer(B)) != null));
+        int hp = b.getHP();
         AsServer(() => b.m_healthHandle.PlayerSendTakeDamage(new DamageForce_4v4 { AttackObjType = E_AttackObjType.e_player, playerid = A, damage = 30, ForceDir = Vector3.right }));
         Assert.True(Until(() => Got(B, Mode4v4ServerMessageType.PlayerHP)));
-        Assert.Equal(b.m_Max_Health - 30, b.getHP());
+        Assert.Equal(hp - 30, b.getHP());
     }
 
     // S13, M11: a kill moves the killer's team score and streak, tells both clients, and the victim comes back after 3 s.

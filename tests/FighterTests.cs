@@ -1,0 +1,382 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Lidgren.Network;
+using MSCommon;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Xunit;
+
+// The free-for-all fighter in a match: spawned from its skin prefab, driven by the keys and touches the host presses.
+public class FighterTests : EngineTest
+{
+    protected const int Me = 3, Other = 4;
+    readonly bool m_wasServer = CommonConstants.isServer;
+    readonly int m_oldPlayId = Account.getMe().getPlayId();
+    readonly bool m_oldLogin = clientMsgLogin.getMe().m_islogin_pclient;
+    readonly NetClient m_oldClient = pClientMgr.getMe().m_p2pNetClient;
+    readonly NetServer m_oldServer = masterServer_P2PMgr.getMe().m_p2pNet;
+    readonly EControllerMode m_oldMode = DataMgr.getMe().m_Data.m_ControllerMode;
+    static readonly FieldInfo s_gm = typeof(Singleton<xj_GameManager>).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static);
+    readonly object m_oldGm = s_gm.GetValue(null);
+    // a room login another test left pending must not time out while these run offline
+    static readonly FieldInfo s_startlogin = typeof(clientMsgLogin).GetField("startlogin", BindingFlags.NonPublic | BindingFlags.Instance);
+    readonly object m_oldStartLogin = s_startlogin.GetValue(clientMsgLogin.getMe());
+
+    public FighterTests()
+    {
+        Queue().Clear();
+        s_startlogin.SetValue(clientMsgLogin.getMe(), false);
+        CommonConstants.isServer = false;
+        clientMsgLogin.getMe().m_islogin_pclient = false;
+        Account.getMe().setPlayId(Me);
+        Singleton<pClientRoomMgr>.getMe().m_roomplayerMap.Clear();
+        var cam = new GameObject("Main Camera");
+        cam.AddComponent<Camera>();
+        cam.AddComponent<CameraAI>();
+        new GameObject("EventSystem").AddComponent<EventSystem>();
+        // the first scene's game manager, in a match; its data loaders run once a process, so it does not wake here
+        var gm = new GameObject("xj_GameManager");
+        gm.SetActive(false);
+        s_gm.SetValue(null, gm.AddComponent<xj_GameManager>());
+        xj_GameManager.getMe().ChangeMode(GameMode.DaLuanDou);
+    }
+
+    public override void Dispose()
+    {
+        CommonConstants.isServer = m_wasServer;
+        clientMsgLogin.getMe().m_islogin_pclient = m_oldLogin;
+        Account.getMe().setPlayId(m_oldPlayId);
+        pClientMgr.getMe().m_p2pNetClient = m_oldClient;
+        masterServer_P2PMgr.getMe().m_p2pNet = m_oldServer;
+        DataMgr.getMe().m_Data.m_ControllerMode = m_oldMode;
+        s_gm.SetValue(null, m_oldGm);
+        s_startlogin.SetValue(clientMsgLogin.getMe(), m_oldStartLogin);
+        Singleton<pClientRoomMgr>.getMe().m_roomplayerMap.Clear();
+        Queue().Clear();
+        base.Dispose();
+    }
+
+    protected static Queue<NetOutgoingMessage> Queue()
+    {
+        FieldInfo f = typeof(clientMsgMgr).GetField("m_NetOutgoingMessageQueue", BindingFlags.NonPublic | BindingFlags.Instance);
+        return (Queue<NetOutgoingMessage>)f.GetValue(clientMsgMgr.getMe());
+    }
+
+    // Queued room messages of one type, as raw bytes after the short type.
+    protected static List<byte[]> Sent(DaluandouServerMessageType type)
+    {
+        return Queue().Select(m => m.Data).Where(d => BitConverter.ToInt16(d, 0) == (short)type).Select(d => d.Skip(2).ToArray()).ToList();
+    }
+
+    protected static void Online()
+    {
+        clientMsgLogin.getMe().m_islogin_pclient = true;
+        pClientMgr.getMe().m_p2pNetClient = new NetClient(new NetPeerConfiguration("test"));
+    }
+
+    protected static void ServerMode()
+    {
+        CommonConstants.isServer = true;
+        masterServer_P2PMgr.getMe().m_p2pNet = new NetServer(new NetPeerConfiguration("test"));
+    }
+
+    // As the room's create-player message does: the skin prefab at the birth position.
+    protected static player Spawn(int id, string skin = "0_1", Vector3 pos = default(Vector3))
+    {
+        pClientMsgCreatePlayer.getMe().CreatePlayer(pos, id, 1, skin, "p" + id, "", false, PropType.None);
+        return Singleton<pClientRoomMgr>.getMe().getPlayer(id);
+    }
+
+    protected static void Key(KeyCode k, bool down) { Input.SetKey(k, down); }
+
+    // As the engine does on a contact: the callback on every behaviour of the object.
+    protected static void Raise(GameObject go, string callback, object arg)
+    {
+        foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
+        {
+            MethodInfo m = mb.GetType().GetMethod(callback, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            if (m != null) m.Invoke(mb, m.GetParameters().Length == 0 ? null : new[] { arg });
+        }
+    }
+
+    // A collision of go with other, touching at point with the given normal.
+    protected static void Collide(GameObject go, GameObject other, Vector3 normal, Vector3 point = default(Vector3), string callback = "OnCollisionEnter")
+    {
+        var c = new Collision
+        {
+            collider = other.GetComponent<Collider>(),
+            rigidbody = other.GetComponent<Rigidbody>(),
+            contacts = new[] { new ContactPoint { normal = normal, point = point, otherCollider = other.GetComponent<Collider>(), thisCollider = go.GetComponent<Collider>() } },
+        };
+        Raise(go, callback, c);
+    }
+
+    protected static GameObject Ground()
+    {
+        var g = new GameObject("Ground");
+        g.AddComponent<BoxCollider>();
+        return g;
+    }
+
+    [Fact]
+    public void J40_CreatePlayerMessage_SpawnsTheSkinAtItsBirthPosition_IdleAndControllable()
+    {
+        pClientMsgCreatePlayer.getMe().handle(In(m =>
+        {
+            m.Write(1);
+            m.Write(Me); m.Write(2); m.Write("me"); m.Write(""); m.Write("7_1"); m.Write(false);
+            m.Write(5f); m.Write(1f); m.Write(0f); m.Write((int)PropType.None);
+        }));
+        Frames(2);
+
+        player p = Singleton<pClientRoomMgr>.getMe().getPlayer(Me);
+        Assert.NotNull(p);
+        Assert.IsType<SwordPlayPifuSkill>(p.m_PlayerSkill);
+        Assert.Equal("me", p.m_name);
+        Assert.Equal(5f, p.getHipPosition().x, 3);
+        Assert.Equal(e_play_State_type.e_AiType_Idle, p.GetCurrentState());
+        Assert.Equal(100, p.getHP());
+        Assert.NotNull(p.m_mobileControl.mkeyController ?? (object)p.m_mobileControl.mslidingSceenController);
+    }
+
+    [Fact]
+    public void J01_PcKeys_RunJumpCrouch_PushTheRagdoll()
+    {
+        player p = Spawn(Me);
+        Frames(2);
+        Rigidbody hip = p.m_JointAnimationMgr.m_hip;
+
+        Key(KeyCode.D, true);
+        Frames(3);
+        Assert.Equal(e_play_State_type.e_AiType_run_right, p.GetCurrentState());
+        Assert.Equal(Face.right, p.m_Movement.m_face);
+        Assert.True(hip.velocity.x > 0);
+
+        Key(KeyCode.D, false);
+        Key(KeyCode.A, true);
+        float vx = hip.velocity.x;
+        Frames(3);
+        Assert.Equal(Face.left, p.m_Movement.m_face);
+        Assert.True(hip.velocity.x < vx);
+
+        Key(KeyCode.A, false);
+        float vy = hip.velocity.y;
+        Collide(p.m_JointAnimationMgr.m_leftknee.gameObject, Ground(), Vector3.up);
+        Key(KeyCode.W, true);
+        Frames(1);
+        Assert.True(hip.velocity.y > vy);
+
+        Key(KeyCode.W, false);
+        Key(KeyCode.S, true);
+        Frames(2);
+        Assert.Equal(e_play_State_type.e_AiType_xiadun, p.GetCurrentState());
+    }
+
+    // An incoming room message, written by w and read from the start.
+    protected static NetIncomingMessage In(Action<NetBuffer> w)
+    {
+        NetIncomingMessage m = new NetPeer(new NetPeerConfiguration("test")).CreateIncomingMessage(NetIncomingMessageType.Data, 64);
+        w(m);
+        m.Position = 0;
+        return m;
+    }
+
+    static Touch Finger(TouchPhase phase, float x, float y, int id = 0)
+    {
+        return new Touch { fingerId = id, phase = phase, position = new Vector2(x, y) };
+    }
+
+    [Fact]
+    public void J02_KeyLayout_JoystickRuns_JumpButtonJumps_TouchOnTheUiDoesNotMoveTheStick()
+    {
+        DataMgr.getMe().m_Data.m_ControllerMode = EControllerMode.e_KeyController;
+        player p = Spawn(Me);
+        Frames(2);
+        KeyController kc = p.m_mobileControl.mkeyController;
+        Assert.NotNull(kc);
+        Assert.Null(p.m_mobileControl.mslidingSceenController);
+        Rigidbody hip = p.m_JointAnimationMgr.m_hip;
+        var stick = (RectTransform)kc.m_ScrollCircle.transform;
+        stick.position = new Vector3(150, 150, 0);
+        Frames(1);
+
+        // a touch on the jump button's image leaves the stick where it is
+        kc.m_jumpbtn.mimage.rectTransform.position = new Vector3(400, 100, 0);
+        Input.SetTouches(new[] { Finger(TouchPhase.Began, 400, 100) });
+        Frames(1);
+        Assert.Equal(150f, stick.position.x);
+
+        Input.SetTouches(new[] { Finger(TouchPhase.Began, 300, 300) });
+        Frames(1);
+        Assert.Equal(300f, stick.position.x);
+        float vx = hip.velocity.x;
+        Input.SetTouches(new[] { Finger(TouchPhase.Moved, 360, 300) });
+        Frames(3);
+        Assert.Equal(e_play_State_type.e_AiType_run_right, p.GetCurrentState());
+        Assert.True(hip.velocity.x > vx);
+
+        Input.SetTouches(new[] { Finger(TouchPhase.Ended, 360, 300) });
+        Frames(1);
+        Input.SetTouches(null);
+        Frames(1);
+        Assert.Equal(e_play_State_type.e_AiType_Idle, p.GetCurrentState());
+
+        Collide(p.m_JointAnimationMgr.m_rightknee.gameObject, Ground(), Vector3.up);
+        float vy = hip.velocity.y;
+        kc.m_jumpbtn.OnPointerDown(null);
+        Frames(1);
+        Assert.True(hip.velocity.y > vy);
+    }
+
+    [Fact]
+    public void J03_SlidingLayout_LeftHalfSlideRunsLeft_RightHalfTapPunches()
+    {
+        DataMgr.getMe().m_Data.m_ControllerMode = EControllerMode.e_slidingSceenController;
+        player p = Spawn(Me);
+        Frames(2);
+        SlidingSceenController sc = p.m_mobileControl.mslidingSceenController;
+        Assert.NotNull(sc);
+        Rigidbody hip = p.m_JointAnimationMgr.m_hip;
+
+        Input.SetTouches(new[] { Finger(TouchPhase.Began, 300, 300) });
+        Frames(1);
+        Assert.NotNull(sc.GetComponentInChildren<Leftjoystick>());
+        float vx = hip.velocity.x;
+        Input.SetTouches(new[] { Finger(TouchPhase.Moved, 100, 300) });
+        Frames(3);
+        Assert.Equal(e_play_State_type.e_AiType_run_left, p.GetCurrentState());
+        Assert.Equal(Face.left, p.m_Movement.m_face);
+        Assert.True(hip.velocity.x < vx);
+
+        // right half: slide to aim, hold to punch that way
+        Input.SetTouches(new[] { Finger(TouchPhase.Began, 1000, 300, 1) });
+        Frames(1);
+        Input.SetTouches(new[] { Finger(TouchPhase.Moved, 1120, 300, 1) });
+        Frames(1);
+        Input.SetTouches(new[] { Finger(TouchPhase.Stationary, 1120, 300, 1) });
+        Frames(30);
+        Assert.Null(sc.GetComponentInChildren<Leftjoystick>());
+        Assert.True(p.m_PlayerAttack.m_CanMakeDamageNoWeapon);
+    }
+
+    [Fact]
+    public void J06_J18_ClickPunches_TheFistThatLandsTakesHp_UntilDeath()
+    {
+        player me = Spawn(Me);
+        player other = Spawn(Other, "0_2", new Vector3(1.5f, 0, 0));
+        Frames(2);
+        Input.mousePosition = Camera.main.WorldToScreenPoint(me.getHipPosition() + Vector3.right);
+        GameObject fist = me.m_JointAnimationMgr.m_righthand.gameObject;
+        GameObject torso = other.m_JointAnimationMgr.m_torso.gameObject;
+
+        // a fist that touches without a punch does nothing
+        Collide(fist, torso, Vector3.left);
+        Assert.Equal(100, other.getHP());
+
+        int hits = 0;
+        while (!other.isDead() && hits < 50)
+        {
+            Frames(40);
+            Input.SetMouseButton(0, true);
+            Frames(1);
+            Input.SetMouseButton(0, false);
+            Assert.True(me.m_PlayerAttack.m_CanMakeDamageNoWeapon);
+            int hp = other.getHP();
+            Collide(fist, torso, Vector3.left);
+            hits++;
+            Assert.True(other.getHP() < hp);
+            if (!other.isDead()) Assert.Equal(e_play_State_type.e_AiType_beiji, other.GetCurrentState());
+            // the same punch lands once
+            hp = other.getHP();
+            Collide(fist, torso, Vector3.left);
+            Assert.Equal(hp, other.getHP());
+        }
+        Assert.True(hits > 1);
+        Assert.Equal(0, other.getHP());
+        Assert.Equal(e_play_State_type.e_AiType_dead, other.GetCurrentState());
+        Assert.Equal(100, me.getHP());
+    }
+
+    // A gun lying in the arena, as its prefab is made: body, colliders, sync, one muzzle outer and a bullet prefab.
+    static DirectGun Gun(Vector3 pos)
+    {
+        var prefabs = new GameObject("prefabs");
+        prefabs.SetActive(false);
+        var bullet = new GameObject("bullet");
+        bullet.transform.SetParent(prefabs.transform);
+        bullet.AddComponent<Rigidbody>();
+        bullet.AddComponent<SphereCollider>();
+        bullet.AddComponent<NetworkSyncObject>();
+        Bullet b = bullet.AddComponent<Bullet>();
+        b.m_IgnoreTag = new string[0];
+        b.m_IsDamageSelfPlayer = false;
+
+        var go = new GameObject("gun");
+        go.SetActive(false);
+        go.transform.position = pos;
+        go.AddComponent<Rigidbody>();
+        go.AddComponent<CapsuleCollider>();
+        go.AddComponent<SphereCollider>();
+        go.AddComponent<NetworkSyncObject>();
+        var outer = new GameObject("outer");
+        outer.transform.SetParent(go.transform);
+        DirectGun gun = go.AddComponent<DirectGun>();
+        gun.m_Missile = bullet;
+        gun.m_WeaponAtkForce = 25;
+        gun.m_MissileOuter = new[] { outer.AddComponent<ShootAngle>() };
+        go.SetActive(true);
+        return gun;
+    }
+
+    [Fact]
+    public void J07_J14_J15_TouchPicksUpTheGun_ClickFires_TheBulletTakesTheOthersHp()
+    {
+        player me = Spawn(Me);
+        player other = Spawn(Other, "0_2", new Vector3(5, 0, 0));
+        DirectGun gun = Gun(new Vector3(0.5f, 0, 0));
+        Frames(2);
+
+        // another's hand does not pick up for me; my hand does
+        Raise(gun.gameObject, "OnCollisionEnter", new Collision { collider = other.m_JointAnimationMgr.m_righthand.GetComponent<Collider>() });
+        Assert.False(gun.m_IsPlayerHand);
+        Raise(gun.gameObject, "OnCollisionEnter", new Collision { collider = me.m_JointAnimationMgr.m_righthand.GetComponent<Collider>() });
+        Assert.True(gun.m_IsPlayerHand);
+        Assert.Same(gun, me.m_BehaviorControl.m_weapon);
+        Assert.Equal(Fight.GUN, me.m_BehaviorControl.mfight);
+
+        int ammo = gun.m_Ammo;
+        Input.mousePosition = Camera.main.WorldToScreenPoint(me.getHipPosition() + Vector3.right * 3);
+        Frames(60);
+        Input.SetMouseButton(0, true);
+        Frames(1);
+        Input.SetMouseButton(0, false);
+        Frames(1);
+        Assert.Equal(ammo - 1, gun.m_Ammo);
+        Bullet shot = UnityEngine.Object.FindObjectsOfType<Bullet>().Single();
+        Assert.Equal(Me, shot.m_Playerid);
+
+        // the shooter's own body is not hit; the other's is
+        Collide(shot.gameObject, me.m_JointAnimationMgr.m_torso.gameObject, Vector3.left);
+        Assert.Equal(100, me.getHP());
+        Collide(shot.gameObject, other.m_JointAnimationMgr.m_torso.gameObject, Vector3.left);
+        Assert.True(other.getHP() < 100);
+        Assert.Contains(other.GetCurrentState(), new[] { e_play_State_type.e_AiType_beiji, e_play_State_type.e_AiType_dead });
+    }
+
+    [Fact]
+    public void J39_ExplosionEmptiesTiles_AndTheMapDropsTheirColliders()
+    {
+        MapGenerator map = new GameObject("map").AddComponent<MapGenerator>();
+        mapGezi wall = map.getmapGezi(0, 0);
+        Assert.NotNull(map.transform.Find("tile_0_0"));
+
+        DynMeshCollider.OnCollisionEnter_Explosive(wall.position, 0.5f);
+        Assert.Equal(TileType.Empty, wall.type);
+        Frames(1);
+        Assert.False(map.m_changeMap);
+        Assert.Null(map.transform.Find("tile_0_0"));
+        Assert.NotNull(map.transform.Find("tile_5_0"));
+    }
+}
