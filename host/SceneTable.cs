@@ -31,8 +31,19 @@ namespace Host
         {
             // the client's first scene: its managers; CreateServerLogin.Awake makes netloopDontdestroy
             new Row { program = "client", scene = "login", create = () => { Root<xj_GameManager>(); Root<CreateServerLogin>(); } },
-            // Home: MainSceneLogin.Start opens the main screen (ui_MainScene) once the scene is there
-            new Row { program = "client", scene = "Home", create = () => Root<MainSceneLogin>() },
+            // Home: AdMobMgr (found only in the current scene, made by nothing) before MainSceneLogin, whose Start opens the
+            // main screen; ShareMgr beside the ShareSDK its Start takes; the 3D lobby's walk-in zones (trigger boxes the
+            // player's Hip stands in: skin shop, free-for-all room list, 4v4 room list); PlayerCreateInHome, the player
+            new Row { program = "client", scene = "Home", create = () =>
+                {
+                    Root<AdMobMgr>();
+                    var share = new GameObject("ShareMgr");
+                    share.AddComponent<cn.sharesdk.unity3d.ShareSDK>();
+                    share.AddComponent<ShareMgr>();
+                    Zone<creatskinlist>(); Zone<creatroomlist>(); Zone<Open4v4UI>();
+                    Root<PlayerCreateInHome>();
+                    Root<MainSceneLogin>();
+                } },
             // the 4v4 map: SingletonCurScene<M4v4Mgr>.getMe() finds only what the current scene holds
             new Row { program = "client", scene = "4v4", create = () => Root<M4v4Mgr>() },
 
@@ -59,6 +70,14 @@ namespace Host
         }
 
         static T Root<T>() where T : Component => new GameObject(typeof(T).Name).AddComponent<T>();
+
+        // a walk-in zone: T on a trigger box, named after T
+        static void Zone<T>() where T : Component
+        {
+            var go = new GameObject(typeof(T).Name);
+            go.AddComponent<BoxCollider>().isTrigger = true;
+            go.AddComponent<T>();
+        }
 
         // T on one object with ScenesMgr
         static T Kept<T>() where T : Component

@@ -164,7 +164,7 @@ public class DataTests : EngineTest
         Assert.All(ids, id => Assert.False(string.IsNullOrEmpty(id)));
         Assert.Equal(6, ids.Distinct().Count());
         Assert.Equal(GameConfigMgr.getMe().m_gameConfig.m_AndroidProduct_3.ChineseString, ui_MainScene.product_3);
-        Assert.Null(ui.Controller);
+        Assert.NotNull(ui.Controller); // the store opens (and declines every purchase)
     }
 
     [Fact]

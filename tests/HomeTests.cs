@@ -2,9 +2,13 @@ extern alias servers;
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Collections.Concurrent;
+using System.Net.WebSockets;
 using System.Reflection;
+using System.Text;
 using System.Threading;
 using MasterServer;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -18,6 +22,7 @@ public class HomeTests : EngineTest
 
     public HomeTests()
     {
+        Host.Host.RealTime = false;
         Reset();
         m_servers = servers::Servers.StandIns.Start(Application.streamingAssetsPath + CommonConstants.NetConfigFile, TextWriter.Null);
     }
@@ -68,11 +73,7 @@ public class HomeTests : EngineTest
         Assert.True(Until(() => ws.isFirstConnect));
         LogInAgain(devid);
         SceneManager.LoadScene("Home");
-        new GameObject("AdMobMgr").AddComponent<AdMobMgr>();
-        GameObject share = new GameObject("ShareMgr");
-        share.AddComponent<cn.sharesdk.unity3d.ShareSDK>();
-        share.AddComponent<ShareMgr>();
-        new GameObject("MainSceneLogin").AddComponent<MainSceneLogin>();
+        Host.SceneTable.Populate("client", "Home");
         Frames(3);
         Assert.NotNull(ui_MainScene.getMe());
     }
@@ -94,14 +95,10 @@ public class HomeTests : EngineTest
     public void SkinBoughtWithGold_IsWornAfterLoggingInAgain_NextIsTooDear()
     {
         LogInToHome("dev-skin");
-        GameObject zone = new GameObject("creatskinlist");
-        zone.AddComponent<BoxCollider>().isTrigger = true;
-        zone.AddComponent<creatskinlist>();
-        GameObject hip = new GameObject("Hip");
-        hip.AddComponent<Hip>();
-        Collider hipCollider = hip.AddComponent<BoxCollider>();
-        MethodInfo stay = typeof(creatskinlist).GetMethod("OnTriggerStay", BindingFlags.Instance | BindingFlags.NonPublic);
-        for (int i = 0; i < 30; i++) { stay.Invoke(zone.GetComponent<creatskinlist>(), new object[] { hipCollider }); Frames(1); } // the player's hip stands in the zone
+        // the player's hip (the character's, once its prefab is there) stands in the scene's skin-shop zone
+        if (GameObject.Find("Hip") == null) { GameObject hip = new GameObject("Hip"); hip.AddComponent<Hip>(); hip.AddComponent<BoxCollider>(); }
+        Assert.Equal("trigger creatskinlist / Hip held until release", Host.Host.Execute("trigger creatskinlist Hip hold"));
+        Host.Host.Execute("wait 0.6");
         ui_Skin shop = ui_Skin.getMe();
         Assert.NotNull(shop);
 
@@ -178,5 +175,395 @@ public class HomeTests : EngineTest
         bug.bugContent.text = "the door sticks";
         Click(bug.yes);
         Assert.True(Until(() => ui_messageBox2.getMe() != null && Message() == "提交成功"));
+    }
+
+    // ---- helpers for the screens ----
+
+    static bool Flag(object o, string name) => (bool)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+    static T Shown<T>() where T : Component => UnityEngine.Object.FindObjectOfType<T>();
+    static Button ButtonAt(string path) => GameObject.Find(path).GetComponent<Button>();
+    static string Tip() => Shown<ui_proptip>()?.GetComponentInChildren<Text>()?.text;
+
+    // The second player: a raw client of the player channel speaking its JSON (the game's singletons allow one client a process).
+    sealed class OtherPlayer : IDisposable
+    {
+        readonly ClientWebSocket m_ws = new ClientWebSocket();
+        readonly BlockingCollection<JObject> m_in = new BlockingCollection<JObject>();
+        public readonly string id;
+
+        public OtherPlayer(string devid)
+        {
+            m_ws.ConnectAsync(new Uri("ws://127.0.0.1:8100"), CancellationToken.None).Wait();
+            new Thread(Read) { IsBackground = true }.Start();
+            Send(e_basePlayerMsg.e_yx_speedlogin, "devid", devid, "mobile", "test");
+            id = (string)Next(e_basePlayerMsg.e_yx_speedlogin)["playerId"];
+        }
+
+        void Read()
+        {
+            var buf = new byte[65536];
+            try
+            {
+                while (m_ws.State == WebSocketState.Open)
+                {
+                    var sb = new StringBuilder();
+                    WebSocketReceiveResult r;
+                    do { r = m_ws.ReceiveAsync(new ArraySegment<byte>(buf), CancellationToken.None).Result; sb.Append(Encoding.UTF8.GetString(buf, 0, r.Count)); }
+                    while (!r.EndOfMessage);
+                    if (r.MessageType == WebSocketMessageType.Close) break;
+                    m_in.Add(JObject.Parse(sb.ToString()));
+                }
+            }
+            catch (Exception) { }
+        }
+
+        public void Send(e_basePlayerMsg type, params string[] kv)
+        {
+            var jo = new JObject { ["type"] = (int)type, ["playid"] = id };
+            for (int i = 0; i < kv.Length; i += 2) jo[kv[i]] = kv[i + 1];
+            m_ws.SendAsync(new ArraySegment<byte>(Encoding.UTF8.GetBytes(jo.ToString())), WebSocketMessageType.Text, true, CancellationToken.None).Wait();
+        }
+
+        // The next message of that type (others skipped), the game's frames running meanwhile.
+        public JObject Next(e_basePlayerMsg type)
+        {
+            JObject got = null;
+            Assert.True(Until(() =>
+            {
+                while (got == null && m_in.TryTake(out JObject jo)) if ((int)jo["type"] == (int)type) got = jo;
+                return got != null;
+            }), "no " + type);
+            return got;
+        }
+
+        public void Dispose() { try { m_ws.CloseAsync(WebSocketCloseStatus.NormalClosure, "", CancellationToken.None).Wait(1000); } catch (Exception) { } }
+    }
+
+    // The other player's request reaches the game as the invite box; the player accepts.
+    static void AcceptRequestFrom(OtherPlayer other)
+    {
+        other.Send(e_basePlayerMsg.e_basemsg_add, "otherid", Account.getMe().getPlayId().ToString());
+        Assert.True(Until(() => Shown<ui_inventMessageBox>() != null));
+        Click(Shown<ui_inventMessageBox>().GetComponentInChildren<PromptBtn>().GetComponent<Button>());
+        other.Next(e_basePlayerMsg.e_basemsg_agree);
+        WaitFriends(1);
+    }
+
+    // The lobby's friend button; the list as the screen shows it (the names of the shown rows).
+    static string[] FriendRows()
+    {
+        if (UI_Friend.getMe() == null) Click(ui_MainScene.getMe().GetComponentInChildren<FriendBtn>().friendBtn);
+        FriendGrid[] shown = null;
+        Until(() => (shown = Array.FindAll(UI_Friend.getMe().FriendGrids, g => g.m_FriendDate != null)).Length == BufferFriend.getMe().FriendLists.Count);
+        return Array.ConvertAll(shown, g => g.m_FriendDate.Name);
+    }
+
+    // Lets the replies on their way come in (0.3 s).
+    static void Settle()
+    {
+        var sw = Stopwatch.StartNew();
+        while (sw.ElapsedMilliseconds < 300) { Frames(1); Thread.Sleep(5); }
+    }
+
+    static void WaitFriends(int n) => Assert.True(Until(() => BufferFriend.getMe().FriendLists.Count == n));
+
+    static void OpenFriendPopup()
+    {
+        FriendRows();
+        Click(UI_Friend.getMe().FriendGrids[0].GetComponent<Button>());
+        Assert.True(UI_Friend.getMe().BG2.activeSelf);
+    }
+
+    // ---- friends ----
+
+    // C28, C27: a request from another player is accepted on this client; both lists show the other.
+    [Fact]
+    public void FriendRequestAccepted_BothListsShowIt()
+    {
+        LogInToHome("dev-f1");
+        using var other = new OtherPlayer("dev-f1b");
+        AcceptRequestFrom(other);
+        WaitFriends(1);
+        Assert.Equal(new[] { "游客" + other.id }, FriendRows());
+        other.Send(e_basePlayerMsg.e_basemsg_update);
+        Assert.Contains("\"" + Account.getMe().getPlayId() + "\"", (string)other.Next(e_basePlayerMsg.e_basemsg_update)["friendonlinefreelist"]);
+    }
+
+    // C29: a friend added by typed id: the other accepts, and the list shows him.
+    [Fact]
+    public void FriendAddedByTypedId()
+    {
+        LogInToHome("dev-f2");
+        using var other = new OtherPlayer("dev-f2b");
+        FriendRows();
+        Click(UI_Friend.getMe().AddFriend);
+        UI_AddFriend add = Shown<UI_AddFriend>();
+        add.input.text = other.id;
+        Click(add.queding);
+        JObject request = other.Next(e_basePlayerMsg.e_basemsg_add);
+        other.Send(e_basePlayerMsg.e_basemsg_agree, "otherid", (string)request["myid"], "level", "1", "name", "x");
+        WaitFriends(1);
+        Assert.Equal(new[] { "游客" + other.id }, FriendRows());
+    }
+
+    // C30: a friend deleted from his popup, after the confirm box, is gone from both lists.
+    [Fact]
+    public void FriendDeleted()
+    {
+        LogInToHome("dev-f3");
+        using var other = new OtherPlayer("dev-f3b");
+        AcceptRequestFrom(other);
+        OpenFriendPopup();
+        Click(UI_Friend.getMe().BG2.GetComponent<BG2>()._delete);
+        Yes();
+        WaitFriends(0);
+        other.Send(e_basePlayerMsg.e_basemsg_update);
+        Assert.Equal("[]", (string)other.Next(e_basePlayerMsg.e_basemsg_update)["friendonlinefreelist"]);
+    }
+
+    // C31: a friend blacklisted shows as black and his requests are refused; un-blacklisted, he is gone from the list.
+    [Fact]
+    public void FriendBlacklistedAndUnBlacklisted()
+    {
+        LogInToHome("dev-f4");
+        using var other = new OtherPlayer("dev-f4b");
+        AcceptRequestFrom(other);
+        OpenFriendPopup();
+        Click(UI_Friend.getMe().BG2.GetComponent<BG2>()._heimingdan);
+        Yes();
+        Assert.True(Until(() => BufferFriend.getMe().FriendLists.Count == 1 && BufferFriend.getMe().FriendLists[0].identity == 0));
+        other.Send(e_basePlayerMsg.e_basemsg_add, "otherid", Account.getMe().getPlayId().ToString());
+        Assert.Equal("对方拒绝了你的请求", (string)other.Next(e_basePlayerMsg.e_basemsg_add)["error"]);
+
+        OpenFriendPopup();
+        Click(UI_Friend.getMe().BG2.GetComponent<BG2>()._heimingdan);
+        Yes();
+        WaitFriends(0);
+    }
+
+    // C32: following a friend who is in no room: the server's error as a tip.
+    [Fact]
+    public void FollowFriendNotInARoom_ShowsTheError()
+    {
+        LogInToHome("dev-f5");
+        using var other = new OtherPlayer("dev-f5b");
+        AcceptRequestFrom(other);
+        OpenFriendPopup();
+        Click(UI_Friend.getMe().BG2.GetComponent<BG2>()._genjin);
+        Assert.True(Until(() => Tip() == "好友不在房间中"));
+    }
+
+    // C33: a line typed in the chat reaches the friend; his answer shows in the chat.
+    [Fact]
+    public void ChatWithAFriend()
+    {
+        LogInToHome("dev-f6");
+        using var other = new OtherPlayer("dev-f6b");
+        AcceptRequestFrom(other);
+        OpenFriendPopup();
+        Click(UI_Friend.getMe().BG2.GetComponent<BG2>()._duihua);
+        ui_chat chat = ui_chat.getMe();
+        chat.input.text = "hello";
+        Click(chat.SendChatBtn);
+        Assert.Equal("hello", (string)other.Next(e_basePlayerMsg.e_basemsg_chat)["content"]);
+        other.Send(e_basePlayerMsg.e_basemsg_chat, "otherid", Account.getMe().getPlayId().ToString(), "content", "hi");
+        Assert.True(Until(() => Array.Exists(chat.GetComponentsInChildren<Text>(), t => t.text == "hi")));
+    }
+
+    // ---- referral ----
+
+    // C36: the account that invited me, typed in the mailbox screen: 100 gold on the server, the reward popup.
+    [Fact]
+    public void InviterEntered_GivesGold()
+    {
+        LogInToHome("dev-r1");
+        using var other = new OtherPlayer("dev-r1b");
+        int gold = Account.getMe().m_gold;
+        Click(ui_MainScene.getMe().transform.Find("Mailbox").GetComponent<Button>());
+        ui_inputinventbox box = Shown<ui_inputinventbox>();
+        box.input.text = other.id;
+        Click(box.btn);
+        Assert.True(Until(() => Shown<UI_ExchangeSuccess>() != null));
+        Assert.Equal(gold + 100, Account.getMe().m_gold);
+        LogInAgain("dev-r1");
+        Assert.Equal(gold + 100, Account.getMe().m_gold);
+    }
+
+    // C37: my invitees on the prize screen; a tier not yet reached cannot be claimed; "who invited me" with none opens the input box.
+    [Fact]
+    public void InviteesShown_TierNotReached_NoInviter()
+    {
+        LogInToHome("dev-r2");
+        using var other = new OtherPlayer("dev-r2b");
+        other.Send(e_basePlayerMsg.e_basemsg_inviteplayer, "otheracc", Account.getMe().getPlayId().ToString(), "nickName", "x");
+        other.Next(e_basePlayerMsg.e_basemsg_inviteplayer);
+        Click(ui_MainScene.getMe().transform.Find("Invite").GetComponent<Button>());
+        ui_InvitePrize prize = Shown<ui_InvitePrize>();
+        Assert.True(Until(() => Array.Exists(prize.GetComponentsInChildren<Inventplayer>(true), p => p.m_playerName.text == "游客" + other.id)));
+        // the invitee has not reached the level that counts: no tier can be claimed
+        PerinventInfo tier = prize.GetComponentsInChildren<PerinventInfo>(true)[0];
+        Assert.Equal("0", tier.transform.Find("inventcount/info").GetComponent<Text>().text);
+        Assert.False(tier.transform.Find("exchange").GetComponent<Button>().interactable);
+        Settle(); // the claimed tiers' reply, which needs the screen still open
+        Click(prize.GetComponentInChildren<InvitePrizeUI>().m_InviteBtn);
+        Assert.True(Until(() => Shown<ui_inputinventbox>() != null));
+    }
+
+    // ---- settings, tutorial, guide, quit ----
+
+    // L-19, L-20: volume, control mode and sniper mode set in the settings screen are in the profile after logging in again.
+    [Fact]
+    public void SettingsKeptAfterLoggingInAgain()
+    {
+        LogInToHome("dev-set");
+        Click(ui_MainScene.getMe().transform.Find("shezhi").GetComponent<Button>());
+        Setting set = Shown<ui_Setting>().GetComponentInChildren<Setting>();
+        Frames(1);
+        ControllerSetting c = set.GetComponentInChildren<ControllerSetting>();
+        Click(c.m_KeyModeBtn);
+        Click(c.m_SniperModeCloseBtn);
+        Click(set.m_SoundSettingBtn);
+        set.GetComponentInChildren<SoundSlider>().transform.Find("soundBg/Slider").GetComponent<Slider>().value = 0.25f;
+        Frames(10);
+        LogInAgain("dev-set");
+        Assert.Equal(0.25f.ToString(), DataMgr.getMe().m_Data.m_BgSoundSize);
+        Assert.Equal((int)EControllerMode.e_KeyController, (int)DataMgr.getMe().m_Data.m_ControllerMode);
+        Assert.Equal((int)ESnipermode.e_SnipermodeClose, (int)DataMgr.getMe().m_Data.m_Sniperstate);
+    }
+
+    // L-23: the tutorial pages through its images and closes.
+    [Fact]
+    public void TutorialPagesThroughAndCloses()
+    {
+        LogInToHome("dev-tut");
+        Click(ui_MainScene.getMe().transform.Find("jiaocheng").GetComponent<Button>());
+        ui_Tutorial tut = Shown<ui_Tutorial>();
+        Click(tut.btn);
+        Assert.NotNull(tut.img.sprite);
+        Click(tut.btn);
+        Click(tut.btn);
+        Frames(1);
+        Assert.Null(Shown<ui_Tutorial>());
+    }
+
+    static void Populate(Scene s, LoadSceneMode m) => Host.SceneTable.Populate("client", s.name);
+
+    // L-24: the first login's notice, once closed, opens the guide.
+    [Fact]
+    public void FirstLoginNotice_OpensTheGuide()
+    {
+        new GameObject("xj_GameManager").AddComponent<xj_GameManager>();
+        Singleton<netloopDontdestroy>.getMe();
+        playerwebsocketMgr.getMe().connent("127.0.0.1", 8100);
+        Assert.True(Until(() => playerwebsocketMgr.getMe().isFirstConnect));
+        SceneManager.LoadScene("login");
+        DataMgr.getMe().localDataPath = "local"; // the server list's DataPath, as the server choice sets it
+        LogInAgain("dev-guide");
+        SceneManager.sceneLoaded += Populate;
+        try { Click(Shown<ui_ConfirmLogin>().m_ConfirmLoginbtn); Assert.True(Until(() => Shown<UI_GongGao>() != null)); }
+        finally { SceneManager.sceneLoaded -= Populate; }
+        Assert.True(Until(() => Shown<UI_GongGao>() != null));
+        Click(Shown<UI_GongGao>().closeBtn);
+        Assert.NotNull(Shown<ui_yindao>());
+    }
+
+    // L-22: the lobby's exit button, confirmed, quits.
+    [Fact]
+    public void ExitButtonQuits()
+    {
+        LogInToHome("dev-quit");
+        Click(ui_MainScene.getMe().transform.Find("exit").GetComponent<Button>());
+        Yes();
+        Assert.True(EngineLoop.Quit);
+    }
+
+    // ---- purchase, share, analytics ----
+
+    // C23, L-15: a top-up button: the store never pays, so no gold comes.
+    [Fact]
+    public void TopUp_StoreNeverPays()
+    {
+        LogInToHome("dev-iap");
+        int gold = Account.getMe().m_gold;
+        ui_ChongZhi.ShowOrHide(true);
+        Frames(1);
+        Click(Shown<ui_ChongZhi>().GetComponentInChildren<ChongZhiBtn>().m_BuyButton);
+        Frames(5);
+        Assert.Equal(gold, Account.getMe().m_gold);
+    }
+
+    // L-18: sharing from the share screen goes to the share SDK.
+    [Fact]
+    public void ShareGoesToTheSdk()
+    {
+        LogInToHome("dev-share");
+        Click(ui_MainScene.getMe().transform.Find("Share").GetComponent<Button>());
+        ui_Share share = Shown<ui_Share>();
+        Click(share.GetComponentInChildren<PlatformBtn>().m_btn);
+        Click(share.m_ShareBtn);
+        Assert.Single(Shown<cn.sharesdk.unity3d.ShareSDK>().Shares);
+    }
+
+    // L-40: the login is reported to analytics.
+    [Fact]
+    public void LoginReportedToAnalytics()
+    {
+        TalkingDataPlugin.Calls.Clear();
+        LogInToHome("dev-td");
+        Assert.Contains(TalkingDataPlugin.Calls, c => c.StartsWith("OnLogin(" + Account.getMe().getPlayId()));
+    }
+
+    // ---- lobby, gold, rewards ----
+
+    // L-6: the lobby's header shows the account's gold and stamina.
+    [Fact]
+    public void LobbyHeaderShowsGoldAndStamina()
+    {
+        LogInToHome("dev-menu");
+        Frames(2);
+        Assert.Equal(Account.getMe().m_gold.ToString(), ui_MainScene.getMe().transform.Find("PlayerData/Gold/playerGold").GetComponent<Text>().text);
+    }
+
+    // C25, L-16: a known gift code: its gold on the server, the reward popup.
+    [Fact]
+    public void GiftCode_GoldAndRewardPopup()
+    {
+        LogInToHome("dev-gift");
+        int gold = Account.getMe().m_gold;
+        UI_Exchange.ShowOrHide(true);
+        Frames(1);
+        UI_Exchange ex = Shown<UI_Exchange>();
+        ex.input.text = "GOLD100";
+        Click(ex.ok);
+        Assert.True(Until(() => Shown<UI_ExchangeSuccess>() != null));
+        Assert.Equal(gold + 100, Account.getMe().m_gold);
+        LogInAgain("dev-gift");
+        Assert.Equal(gold + 100, Account.getMe().m_gold);
+    }
+
+    // ---- weapons and backpack ----
+
+    // C38, L-31, L-44: a weapon bought with gold in the loadout shop: gold falls on the server, the weapon is owned and in the backpack.
+    [Fact]
+    public void WeaponBoughtWithGold_InTheBackpack()
+    {
+        LogInToHome("dev-weapon");
+        int gold = Account.getMe().m_gold;
+        ui_weapon.ShowOrHide(true);
+        ui_weapon.getMe().setWeapon(0, ItemResDataMgr.getMe().Getzhuwuqi());
+        WeaponGridMall grid = null;
+        Assert.True(Until(() => (grid = Array.Find(ui_weapon.getMe().parent.GetComponentsInChildren<WeaponGridMall>(), g => g.GetComponent<Button>().interactable && !Flag(g, "isweeks") && Flag(g, "canbuy"))) != null));
+        Click(grid.GetComponent<Button>());
+        ui_buyweaponMessageBox buy = ui_buyweaponMessageBox.getMe();
+        buy._input.text = "1";
+        Click(buy.yes);
+        Assert.True(Until(() => Array.Exists(ui_weapon.getMe().parent.GetComponentsInChildren<WeaponGridMall>(), g => Flag(g, "hasitem"))));
+        Assert.True(gold > Account.getMe().m_gold);
+        ui_Backpack.ShowOrHide(true);
+        Frames(1);
+        Click(Shown<ui_Backpack>().weaponBtn);
+        Assert.True(Until(() => Shown<ui_Backpack>().GetComponentsInChildren<item_backpack>().Length > 0));
+        LogInAgain("dev-weapon");
+        Assert.True(gold > Account.getMe().m_gold);
     }
 }

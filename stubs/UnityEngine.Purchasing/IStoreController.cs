@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Purchasing.IStoreController (Unity IAP): the interface only; the stand-in's initialization never succeeds, so no controller is ever handed out.
+// Stand-in for UnityEngine.Purchasing.IStoreController (Unity IAP): the interface only; the stand-in store declines every purchase.
 namespace UnityEngine.Purchasing
 {
     public interface IStoreController
