@@ -33,8 +33,10 @@ namespace Host
             new Row { program = "client", scene = "login", create = () => { Root<xj_GameManager>(); Root<CreateServerLogin>(); } },
             // Home: MainSceneLogin.Start opens the main screen (ui_MainScene) once the scene is there
             new Row { program = "client", scene = "Home", create = () => Root<MainSceneLogin>() },
+            // the 4v4 room list's walk-in zone: a trigger box the player's Hip stands in (Open4v4UI.OnTriggerStay)
+            new Row { program = "client", scene = "Home", create = () => Root<Open4v4UI>().gameObject.AddComponent<BoxCollider>().isTrigger = true },
             // the 4v4 map: SingletonCurScene<M4v4Mgr>.getMe() finds only what the current scene holds
-            new Row { program = "client", scene = "4v4", create = () => Root<M4v4Mgr>() },
+            new Row { program = "client", scene = "4v4", create = Arena4v4 },
 
             // The two servers' managers change to "ServerWaitScene" (and on to the maps) without DontDestroyOnLoad, yet must
             // outlive the change: ServerMgr keeps the server id the login server gave (msgGetServerID writes it on the instance,
@@ -48,7 +50,7 @@ namespace Host
             // the 4v4 server: M4v4ServerMgr with IsServer set; its Update pumps its own traffic and the 4v4 channel
             new Row { program = "4v4server", scene = "M4v4ServerStart", create = () => Kept<M4v4ServerMgr>().IsServer = true },
             // M4v4ServerMsgLogin changes to the 4v4 map, where SingletonCurScene<M4v4Mgr> is looked up
-            new Row { program = "4v4server", scene = "4v4", create = () => Root<M4v4Mgr>() },
+            new Row { program = "4v4server", scene = "4v4", create = Arena4v4 },
         };
 
         /// <summary>Creates the root objects the scene holds in this program; a scene not in the table loads empty.</summary>
@@ -56,6 +58,21 @@ namespace Host
         {
             foreach (var r in s_rows)
                 if (r.program == program && r.scene == scene) r.create();
+        }
+
+        // The 4v4 map: M4v4Mgr with the teams' birth points (GetBirthPos), and the camera the fighters' name tags and
+        // controls find through Camera.main.
+        static void Arena4v4()
+        {
+            var go = new GameObject(nameof(M4v4Mgr));
+            go.SetActive(false);
+            var mgr = go.AddComponent<M4v4Mgr>();
+            mgr.m_RedBirthPoint = new GameObject("RedBirthPoint").transform;
+            mgr.m_BlueBirthPoint = new GameObject("BlueBirthPoint").transform;
+            mgr.m_RedBirthPoint.SetParent(go.transform);
+            mgr.m_BlueBirthPoint.SetParent(go.transform);
+            new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+            go.SetActive(true);
         }
 
         static T Root<T>() where T : Component => new GameObject(typeof(T).Name).AddComponent<T>();

@@ -1,6 +1,8 @@
+extern alias servers;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
 using System.Net;
 using System.Reflection;
 using System.Threading;
@@ -10,7 +12,9 @@ using Mode4v4;
 using MSCommon;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
+using _4v4;
 
 // The 4v4 mode: the 4v4 server (M4v4ServerMgr's receive loop and send loop over a NetServer on 127.0.0.1) and game
 // clients (p4v4ClientMgr over NetClients) in one process. The programs share the game's statics here, so each frame
@@ -32,6 +36,7 @@ public class FourVFourTests : EngineTest
         public NetClient net;
         public NetConnection conn;
         public bool login;
+        public playerwebsocketMgr ws;   // its player channel (lobby tests)
     }
     Client m_cur;
     readonly List<string> m_got = new List<string>();
@@ -81,6 +86,7 @@ public class FourVFourTests : EngineTest
 
     public override void Dispose()
     {
+        if (m_standIns != null) EndLobby();
         foreach (Client c in m_clients.Values) if (c.net != null) m_peers.Add(c.net);
         foreach (NetPeer p in m_peers) p.Shutdown("bye");
         Singleton<M4v4ServerMgr>.getMe().m_p2pNet_M4v4 = null;
@@ -118,6 +124,11 @@ public class FourVFourTests : EngineTest
         EngineLoop.Tick(dt);
         CommonConstants.isServer = true;
         M4v4ServerMgr.Net_Func();
+        if (m_standIns != null)
+        {
+            _4v4LSWebsocketMgr.getMe().loop();
+            _4v4LSMsgMgr.getMe().loop();
+        }
         p4v4ClientMsgMgr.getMe().loop_SendMsg();
         M4v4Mgr arena = SingletonCurScene<M4v4Mgr>.getMe();
         if (arena != null) arena.TimeCount();
@@ -145,6 +156,7 @@ public class FourVFourTests : EngineTest
             m_cur.net = mgr.m_p2pNetClient;
             m_cur.conn = mgr.m_connectPServer;
             m_cur.login = M4v4ClientMsgLogin.getMe().m_islogin;
+            if (m_standIns != null) m_cur.ws = (playerwebsocketMgr)s_ws.GetValue(null);
         }
         if (!m_clients.TryGetValue(id, out m_cur)) m_clients[id] = m_cur = new Client { id = id };
         mgr.m_p2pNetClient = m_cur.net;
@@ -153,6 +165,132 @@ public class FourVFourTests : EngineTest
         M4v4ClientMsgLogin.getMe().m_islogin = m_cur.login;
         M4v4ClientMsgLogin.getMe().m_islogining = m_cur.login;
         Account.getMe().setPlayId(id);
+        if (m_standIns != null) s_ws.SetValue(null, m_cur.ws);
+    }
+
+    // ---- the lobby against the login server's stand-in (run in-process at the ports of net_config.json) ----
+
+    IDisposable m_standIns;
+    readonly string m_oldServerIp = CommonConstants.Serverip_p2p;
+    readonly int m_oldServerPort = CommonConstants.ServerPort_p2p;
+    static readonly FieldInfo s_ws = typeof(playerwebsocketMgr).GetField("g_playerwebsocketMgr", BindingFlags.Static | BindingFlags.NonPublic);
+
+    static void SetStatic(Type t, string name, object v) =>
+        t.GetField(name, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).SetValue(null, v);
+
+    // The game's once-per-run lobby state, as a fresh start has it.
+    static void ResetLobby()
+    {
+        s_ws.SetValue(null, null);
+        SetStatic(typeof(LoginServerMgr), "_instance", null);
+        SetStatic(typeof(_4v4LSWebsocketMgr), "g_websocketMgr", null);
+        _4v4LSHLogin.getMe().m_islogin = _4v4LSHLogin.getMe().m_islogining = false;
+        SetStatic(typeof(DataMgr), "g_itemData", null);
+        SetStatic(typeof(Account), "g_logMgr", null);
+        skinMgr.skinDatas = new List<SkinData>();
+        SetStatic(typeof(ItemResDataMgr), "g_wd", null);
+        creatskinlist.flag2 = true;
+    }
+
+    // Starts the stand-in servers; the 4v4 server (m_server) registers on the 4v4 channel with the address it listens on,
+    // as M4v4ServerMgr does once the master login gave it; each player logs in on the player channel with a new device.
+    // Gives the players' ids; the last one logged in is the current client.
+    int[] Lobby(params string[] devices)
+    {
+        ResetLobby();
+        // other runs on this machine may hold the fixed ports for a while
+        var sw = Stopwatch.StartNew();
+        while (m_standIns == null)
+        {
+            try { m_standIns = servers::Servers.StandIns.Start(Application.streamingAssetsPath + CommonConstants.NetConfigFile, TextWriter.Null); }
+            catch (System.Net.Sockets.SocketException) when (sw.ElapsedMilliseconds < 60000) { Thread.Sleep(500); }
+        }
+        CommonConstants.Serverip_p2p = "127.0.0.1";
+        CommonConstants.ServerPort_p2p = m_server.Port;
+        _4v4LSWebsocketMgr.getMe().connent();
+        Assert.True(Until(() => _4v4LSHLogin.getMe().m_islogin));
+        new GameObject("xj_GameManager").AddComponent<xj_GameManager>();
+        Singleton<netloopDontdestroy>.getMe();
+        var ids = new int[devices.Length];
+        for (int i = 0; i < devices.Length; i++)
+        {
+            s_ws.SetValue(null, null);
+            playerwebsocketMgr ws = playerwebsocketMgr.getMe();
+            ws.connent("127.0.0.1", 8100);
+            Assert.True(Until(() => ws.isFirstConnect));
+            LoginServerMgr.getMe().m_islogin = false;
+            LoginServerMgr.getMe().loginWeixin(devices[i]);
+            Assert.True(Until(() => LoginServerMgr.getMe().m_islogin));
+            ids[i] = Account.getMe().getPlayId();
+            m_clients[ids[i]] = m_cur = new Client { id = ids[i], ws = ws };
+        }
+        return ids;
+    }
+
+    void EndLobby()
+    {
+        foreach (Client c in m_clients.Values) c.ws?.shutdown();
+        _4v4LSWebsocketMgr.getMe().m_ws?.Close();
+        m_standIns.Dispose();
+        ResetLobby();
+        CommonConstants.Serverip_p2p = m_oldServerIp;
+        CommonConstants.ServerPort_p2p = m_oldServerPort;
+    }
+
+    // Until the current client is admitted to the 4v4 server's room.
+    bool Admitted(int id) => Until(() => M4v4ServerRoomMgr.getMe().getPlayer(id) != null && M4v4ClientMsgLogin.getMe().m_islogin);
+
+    // L1: the player's hip stands in the 4v4 zone of Home (as the host's scene table holds it) for half a second.
+    static void WalkIntoThe4v4Zone()
+    {
+        var zone = new GameObject("Open4v4UI");
+        zone.AddComponent<Open4v4UI>();
+        zone.AddComponent<BoxCollider>().isTrigger = true;
+        var hip = new GameObject("Hip");
+        hip.AddComponent<Hip>();
+        hip.AddComponent<BoxCollider>();
+        Host.Host.RealTime = false;
+        Assert.StartsWith("trigger", Host.Host.Execute("trigger Open4v4UI Hip hold"));
+        Host.Host.Execute("wait 0.6");
+        Host.Host.Execute("release Open4v4UI Hip");
+    }
+
+    static T Child<T>(Component c, string path) where T : Component => c.transform.Find(path).GetComponent<T>();
+
+    // L1, L2, L3, L5: B opens the 4v4 room list from the Home zone; A creates a room on the creation screen; B's
+    // refreshed list shows it (name, 1/8, no lock) and B enters from the list; the 4v4 server admits both (A once its
+    // client reads the creation reply: the two share one screen here, which the arena's scene would take).
+    [Fact]
+    public void CreatedRoomIsListedAndEnteredFromTheList()
+    {
+        int[] ids = Lobby("dev-a", "dev-b");
+        int a = ids[0], b = ids[1];
+        Use(b);
+        WalkIntoThe4v4Zone();
+        ui_4v4RoomList list = ui_4v4RoomList.getMe();
+        Assert.NotNull(list);
+        room_4v4 slot = list.GetComponentsInChildren<room_4v4>()[0];
+        Assert.True(Until(() => Child<Text>(slot, "noroom").text == "——暂无房间——"));
+
+        Use(a);
+        list.chuangjian.onClick.Invoke();
+        Step();
+        ui_chuangjian4v4.getMe().roomNameField.text = "arena";
+        ui_chuangjian4v4.getMe().creatRoomBtn.onClick.Invoke();
+
+        Use(b);
+        Assert.True(Until(() =>
+        {
+            list.shuaxin.onClick.Invoke();
+            return Child<Text>(slot, "fangjianming").text == "arena";
+        }));
+        Assert.Equal("1/8", Child<Text>(slot, "wanjiarenshu/PlayerNum").text);
+        Assert.False(slot.transform.Find("suo").gameObject.activeSelf);
+        Child<Button>(slot, "enter").onClick.Invoke();
+        Assert.True(Admitted(b));
+        Use(a);
+        Assert.True(Admitted(a));
+        Assert.Equal(2, M4v4ServerRoomMgr.getMe().getPlayerNum());
     }
 
     static string RoomJson(params int[] seats)

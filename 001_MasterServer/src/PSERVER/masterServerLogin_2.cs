@@ -79,7 +79,7 @@ namespace PSERVER
 
             IPAddress internalIP;
             IPAddress externalIP = NetUtility.GetMyAddress(out internalIP);
-            IPEndPoint p2pServer = new IPEndPoint(externalIP, CommonConstants.getpServerPort());
+            IPEndPoint p2pServer = new IPEndPoint(externalIP, masterSocketMgr.getMe().m_p2pNet.Port);
             regMsg.Write(p2pServer);
             logMgr.log("login master Server 服务器 002 ");
 			sendMsgToServer(regMsg, NetDeliveryMethod.ReliableOrdered);
