@@ -37,6 +37,7 @@ public class FourVFourTests : EngineTest
         public NetConnection conn;
         public bool login;
         public playerwebsocketMgr ws;   // its player channel (lobby tests)
+        public _4v4RoomInfo room;       // its waiting room as its lobby replies gave it
     }
     Client m_cur;
     readonly List<string> m_got = new List<string>();
@@ -157,6 +158,7 @@ public class FourVFourTests : EngineTest
             m_cur.conn = mgr.m_connectPServer;
             m_cur.login = M4v4ClientMsgLogin.getMe().m_islogin;
             if (m_standIns != null) m_cur.ws = (playerwebsocketMgr)s_ws.GetValue(null);
+            m_cur.room = ui_4v4pipeiMgr.m_roominfo;
         }
         if (!m_clients.TryGetValue(id, out m_cur)) m_clients[id] = m_cur = new Client { id = id };
         mgr.m_p2pNetClient = m_cur.net;
@@ -166,6 +168,7 @@ public class FourVFourTests : EngineTest
         M4v4ClientMsgLogin.getMe().m_islogining = m_cur.login;
         Account.getMe().setPlayId(id);
         if (m_standIns != null) s_ws.SetValue(null, m_cur.ws);
+        ui_4v4pipeiMgr.m_roominfo = m_cur.room;
     }
 
     // ---- the lobby against the login server's stand-in (run in-process at the ports of net_config.json) ----
@@ -291,6 +294,198 @@ public class FourVFourTests : EngineTest
         Use(a);
         Assert.True(Admitted(a));
         Assert.Equal(2, M4v4ServerRoomMgr.getMe().getPlayerNum());
+        // C2: the arena is loaded with its fight screen, in the 4v4 mode
+        Assert.True(Until(() => SceneManager.GetActiveScene().name == "4v4" && ui_4v4fightRoom.getMe() != null));
+        Assert.Equal(GameMode.M4v4, xj_GameManager.getMe().GetMode());
+    }
+
+    static string Message() => ui_messageBox2.getMe() == null ? null : ui_messageBox2.getMe()._messageBox.text;
+
+    // A creates a room (the creation screen's call) and B enters it by its id (the list's call); both are admitted.
+    int[] TwoInALobbyRoom()
+    {
+        int[] ids = Lobby("dev-a", "dev-b");
+        Use(ids[0]);
+        _4v4CreateRoom.getMe().send("room", Account.getMe().m_touxiang, "");
+        Assert.True(Admitted(ids[0]));
+        string roomid = _4v4P_zipeiInfo.curRoomid();
+        Use(ids[1]);
+        _4v4EnterRoomById.getMe().send(roomid);
+        Assert.True(Admitted(ids[1]));
+        return ids;
+    }
+
+    // The fight screen's room button shows the waiting room once both are seated in it.
+    void OpenWaitingRoom()
+    {
+        Assert.True(Until(() => ui_4v4fightRoom.getMe() != null && ui_4v4pipeiMgr.m_roominfo != null && ui_4v4pipeiMgr.m_roominfo.play.Length == 2));
+        ui_4v4fightRoom.getMe().uipipei.onClick.Invoke();
+        Assert.True(Until(() => ui_4v4Pipei.getMe() != null && ui_4v4Pipei.isShow()));
+        Step();
+    }
+
+    // L4: B searches A's locked room by name: a wrong password shows the login server's error and connects nothing;
+    // the right one enters.
+    [Fact]
+    public void SearchByNameNeedsTheRightPassword()
+    {
+        int[] ids = Lobby("dev-a", "dev-b");
+        Use(ids[0]);
+        _4v4CreateRoom.getMe().send("locked", Account.getMe().m_touxiang, "pw");
+        Assert.True(Admitted(ids[0]));
+        Use(ids[1]);
+        ui_sousuo4v4.ShowOrHide(true);
+        Step();
+        ui_sousuo4v4.getMe().roomNameField.text = "locked";
+        ui_sousuo4v4.getMe().passwordField.text = "nope";
+        ui_sousuo4v4.getMe().enterRoomBtn.onClick.Invoke();
+        Assert.True(Until(() => Message() == "密码错误"));
+        Assert.Null(p4v4ClientMgr.getMe().m_p2pNetClient);
+        ui_sousuo4v4.ShowOrHide(true);
+        Step();
+        ui_sousuo4v4.getMe().roomNameField.text = "locked";
+        ui_sousuo4v4.getMe().passwordField.text = "pw";
+        ui_sousuo4v4.getMe().enterRoomBtn.onClick.Invoke();
+        Assert.True(Admitted(ids[1]));
+    }
+
+    // L6: quick match puts the second player in the first one's waiting room on the same 4v4 server.
+    [Fact]
+    public void QuickMatchJoinsTheWaitingRoom()
+    {
+        int[] ids = Lobby("dev-a", "dev-b");
+        foreach (int id in ids)
+        {
+            Use(id);
+            _4v4Pipei.getMe().send();
+            Assert.True(Admitted(id));
+        }
+        Assert.Equal(2, M4v4ServerRoomMgr.getMe().getPlayerNum());
+        Assert.Equal(2, ui_4v4pipeiMgr.m_roominfo.play.Length);
+    }
+
+    // L10, L9, S9: the seats put A on blue and B on red on the 4v4 server; B's choice of main weapon reaches it.
+    [Fact]
+    public void SeatsGiveTeamsAndTheLoadoutReachesTheServer()
+    {
+        int[] ids = TwoInALobbyRoom();
+        int a = ids[0], b = ids[1];
+        Assert.True(Until(() => M4v4ServerRoomMgr.getMe().getPlayer(b).m_team == ETeam.红队));
+        Assert.Equal(ETeam.蓝队, M4v4ServerRoomMgr.getMe().getPlayer(a).m_team);
+        Assert.True(Until(() => ui_4v4Pipei.getMe() != null));
+        ui_4v4Pipei.getMe().Setweapon(0, E_WeaponType.gun_laser, false);
+        Assert.True(Until(() => M4v4ServerRoomMgr.getMe().getPlayer(b).m_WeaponMain == E_WeaponType.gun_laser));
+    }
+
+    // L7, S10: the owner cannot start before the other is ready; B readies, A starts, and the 4v4 server starts the match for both.
+    [Fact]
+    public void OwnerStartsOnceTheOtherIsReady()
+    {
+        int[] ids = TwoInALobbyRoom();
+        int a = ids[0], b = ids[1];
+        Record(M4v4ClientMsgGameStart.getMe());
+        Use(a);
+        OpenWaitingRoom();
+        ui_4v4Pipei.getMe().startgame.onClick.Invoke();
+        Assert.True(Until(() => Message() == "还有玩家没有准备"));
+        Use(b);
+        OpenWaitingRoom();
+        ui_4v4Pipei.getMe().startgame.onClick.Invoke();
+        Assert.True(Until(() => Array.Exists(ui_4v4pipeiMgr.m_roominfo.play, p => p.playid == b + "" && p.zhunbei)));
+        Use(a);
+        ui_4v4Pipei.getMe().startgame.onClick.Invoke();
+        Assert.True(Until(() => SingletonCurScene<M4v4Mgr>.getMe().GetGameStart()));
+        Use(b);
+        Assert.True(Until(() => Got(b, Mode4v4ServerMessageType.GameStart)));
+    }
+
+    // L8: the owner's kick takes B out of the waiting room and off the 4v4 server; B is told why.
+    [Fact]
+    public void OwnerKicksAPlayer()
+    {
+        int[] ids = TwoInALobbyRoom();
+        int a = ids[0], b = ids[1];
+        Use(a);
+        OpenWaitingRoom();
+        ui_4v4Pipei.getMe().pipei_4v4Players[4].transform.Find("close").GetComponent<Button>().onClick.Invoke();
+        Use(b);
+        Assert.True(Until(() => Message() == "你被房主请出了房间"));
+        Assert.True(Until(() => M4v4ServerRoomMgr.getMe().getPlayer(b) == null));
+        Assert.NotNull(M4v4ServerRoomMgr.getMe().getPlayer(a));
+    }
+
+    // L8: the owner renames the room and sets a password; the other sees both; a chat line reaches him.
+    [Fact]
+    public void OwnerRenamesTheRoomAndChats()
+    {
+        int[] ids = TwoInALobbyRoom();
+        int a = ids[0], b = ids[1];
+        Use(a);
+        OpenWaitingRoom();
+        ui_4v4Pipei.getMe().roomName.text = "renamed";
+        ui_4v4Pipei.getMe().mima.onEndEdit.Invoke("secret");
+        ui_4v4Pipei.getMe().input.text = "ready?";
+        ui_4v4Pipei.getMe().SendChatBtn.onClick.Invoke();
+        Use(b);
+        Assert.True(Until(() => ui_4v4pipeiMgr.m_roominfo.name == "renamed" && ui_4v4pipeiMgr.m_roominfo.mima == "secret"));
+        OpenWaitingRoom();
+        Assert.Equal("renamed", ui_4v4Pipei.getMe().roomName.text);
+        Assert.True(Until(() => Array.Exists(ui_4v4Pipei.getMe().pipeichat.GetComponentsInChildren<Text>(), t => t.text.Contains("ready?"))));
+    }
+
+    // L11: A invites B into his room; B accepts on the invitation box and is admitted (B is still in Home, so A's
+    // client reads its own creation reply afterwards).
+    [Fact]
+    public void InvitedFriendAcceptsAndEnters()
+    {
+        int[] ids = Lobby("dev-a", "dev-b");
+        int a = ids[0], b = ids[1];
+        Use(a);
+        _4v4CreateRoom.getMe().send("room", Account.getMe().m_touxiang, "pw");
+        Thread.Sleep(200);
+        _4v4joinFriend.getMe().send(b + "");
+        Use(b);
+        ui_inventMessageBox box = null;
+        Assert.True(Until(() => (box = UnityEngine.Object.FindObjectOfType<ui_inventMessageBox>()) != null));
+        Step();
+        box.GetComponentInChildren<PromptBtn>().GetComponent<Button>().onClick.Invoke();
+        Assert.True(Admitted(b));
+        Use(a);
+        Assert.True(Admitted(a));
+    }
+
+    // S14, F03: at the end of a full match (8 players) the 4v4 server saves each ladder score and the gold on the
+    // 4v4 channel; the player sees both when he logs in again.
+    [Fact]
+    public void GameOverSavesLadderScoreAndGold()
+    {
+        int a = Lobby("dev-a")[0];
+        int gold = Account.getMe().m_gold;
+        var go = new GameObject("M4v4Mgr");
+        M4v4Mgr arena = go.AddComponent<M4v4Mgr>();
+        arena.m_RedBirthPoint = arena.m_BlueBirthPoint = go.transform;
+        CommonConstants.isServer = true;
+        arena.ServerStartGame();
+        for (int i = 0; i < 8; i++)
+        {
+            var p = new M4v4ServerRoomPlayer { m_playid = i == 0 ? a : 2000 + i, m_team = i < 4 ? ETeam.红队 : ETeam.蓝队, m_LadderScore = 1000 };
+            M4v4ServerRoomMgr.getMe().m_roomplayerMap.Add(p.m_playid, p);
+        }
+        M4v4ServerRoomPlayer me = M4v4ServerRoomMgr.getMe().getPlayer(a);
+        me.m_allKillNum = 4;
+        me.m_GetGoldnum = 9;
+        arena.m_CurGamePlayerNum = 8;
+        arena.m_RedTeamScore = 4;
+        arena.SetGameOver();
+        CommonConstants.isServer = false;
+        Assert.Equal(1000 + (int)(4 * 3 * 1.1f), me.m_LadderScore);
+        UnityEngine.Object.Destroy(go);
+        LoginServerMgr.getMe().m_islogin = false;
+        LoginServerMgr.getMe().loginWeixin("dev-a");
+        var sw = Stopwatch.StartNew();
+        while (!LoginServerMgr.getMe().m_islogin && sw.ElapsedMilliseconds < 5000) { Frames(1); Thread.Sleep(5); }
+        Assert.Equal(me.m_LadderScore, Account.getMe().m_4v4LadderScore);
+        Assert.Equal(gold + 9, Account.getMe().m_gold);
     }
 
     static string RoomJson(params int[] seats)
@@ -310,18 +505,6 @@ public class FourVFourTests : EngineTest
         Use(id);
         playermsgMgr.getMe().handle(Reply(reply, RoomJson(seats)));
         Assert.True(Until(() => M4v4ServerRoomMgr.getMe().getPlayer(id) != null && M4v4ClientMsgLogin.getMe().m_islogin));
-    }
-
-    // L3, C1, S6, C2: the create-room reply leads to the 4v4 server; the client is admitted and enters the arena.
-    [Fact]
-    public void CreatedRoomConnectsAndLogsIn()
-    {
-        Enter(A, e_basePlayerMsg.e_4v4createroom, A);
-        M4v4ServerRoomPlayer p = M4v4ServerRoomMgr.getMe().getPlayer(A);
-        Assert.True(p.m_islogin);
-        Assert.Equal(A, p.m_netConnect_pClient.playid);
-        Assert.True(Until(() => SceneManager.GetActiveScene().name == "4v4" && ui_4v4fightRoom.getMe() != null));
-        Assert.Equal(GameMode.M4v4, xj_GameManager.getMe().GetMode());
     }
 
     // Two players in one room: A created it (seat 0, blue), B entered from the list (seat 4, red).
@@ -352,28 +535,6 @@ public class FourVFourTests : EngineTest
         Use(A);
         Assert.True(Until(() => Got(A, Mode4v4ServerMessageType.client_logic_CreatePlayer)));
         Assert.Equal(2, M4v4ServerRoomMgr.getMe().getPlayerNum());
-    }
-
-    // L10, L9, S9: the seats put A on blue and B on red on the 4v4 server; B's choice of main weapon reaches it.
-    [Fact]
-    public void SeatsGiveTeamsAndTheLoadoutReachesTheServer()
-    {
-        TwoInTheRoom();
-        Assert.True(Until(() => M4v4ServerRoomMgr.getMe().getPlayer(B).m_team == ETeam.红队));
-        Assert.Equal(ETeam.蓝队, M4v4ServerRoomMgr.getMe().getPlayer(A).m_team);
-        ui_4v4Pipei.getMe().Setweapon(0, E_WeaponType.gun_laser, false);
-        Assert.True(Until(() => M4v4ServerRoomMgr.getMe().getPlayer(B).m_WeaponMain == E_WeaponType.gun_laser));
-    }
-
-    // L7, S10: the owner's start reaches the 4v4 server, which starts the match and tells the other client.
-    [Fact]
-    public void OwnerStartsTheMatchForBoth()
-    {
-        TwoInTheRoom();
-        Record(M4v4ClientMsgGameStart.getMe());
-        OwnerStarts();
-        Use(B);
-        Assert.True(Until(() => Got(B, Mode4v4ServerMessageType.GameStart)));
     }
 
     // M10, S8: match chat goes through the 4v4 server to the other client.
@@ -530,15 +691,5 @@ public class FourVFourTests : EngineTest
         Use(A);
         Assert.True(Until(() => M4v4ServerRoomMgr.getMe().getPlayer(B) == null, 0.5f));
         Assert.NotNull(M4v4ServerRoomMgr.getMe().getPlayer(A));
-    }
-
-    // L4: a search with a wrong password shows the login server's error and enters nothing.
-    [Fact]
-    public void WrongRoomPasswordShowsTheError()
-    {
-        Account.getMe().setPlayId(A);
-        playermsgMgr.getMe().handle("{\"type\":" + (int)e_basePlayerMsg.e_4v4searchroom + ",\"error\":\"密码错误\"}");
-        Assert.Equal("密码错误", ui_messageBox2.getMe()._messageBox.text);
-        Assert.Null(p4v4ClientMgr.getMe().m_p2pNetClient);
     }
 }
