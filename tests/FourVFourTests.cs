@@ -480,10 +480,14 @@ public class FourVFourTests : EngineTest
         CommonConstants.isServer = false;
         Assert.Equal(1000 + (int)(4 * 3 * 1.1f), me.m_LadderScore);
         UnityEngine.Object.Destroy(go);
-        LoginServerMgr.getMe().m_islogin = false;
-        LoginServerMgr.getMe().loginWeixin("dev-a");
+        // the saves go on the 4v4 channel, the login on the player channel: log in again until the saves are in
         var sw = Stopwatch.StartNew();
-        while (!LoginServerMgr.getMe().m_islogin && sw.ElapsedMilliseconds < 5000) { Frames(1); Thread.Sleep(5); }
+        do
+        {
+            LoginServerMgr.getMe().m_islogin = false;
+            LoginServerMgr.getMe().loginWeixin("dev-a");
+            while (!LoginServerMgr.getMe().m_islogin && sw.ElapsedMilliseconds < 5000) { Frames(1); Thread.Sleep(5); }
+        } while (Account.getMe().m_gold != gold + 9 && sw.ElapsedMilliseconds < 5000);
         Assert.Equal(me.m_LadderScore, Account.getMe().m_4v4LadderScore);
         Assert.Equal(gold + 9, Account.getMe().m_gold);
     }

@@ -133,6 +133,8 @@ public class HostTests : EngineTest
 
         Assert.True(Until(() => _4v4._4v4LSHLogin.getMe().m_islogin));
         Assert.True(PSERVER.masterServerLogin.getMe().m_islogin);
+        // it registered the port it listens on (clients are sent there), not the room server's
+        Assert.Equal(CommonConstants.getpServerM4v4Port(), CommonConstants.ServerPort_p2p);
         Assert.Equal("ServerWaitScene", SceneManager.GetActiveScene().name);
         // the same manager goes on serving after the scene change
         Assert.True(UnityEngine.Object.FindObjectOfType<M4v4ServerMgr>().m_p2pNet_M4v4.Status == NetPeerStatus.Running);
