@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
 using System.Net;
 using System.Reflection;
 using System.Threading;
@@ -10,7 +11,9 @@ using Mode4v4;
 using MSCommon;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
+using _4v4;
 
 // The 4v4 mode: the 4v4 server (M4v4ServerMgr's receive loop and send loop over a NetServer on 127.0.0.1) and game
 // clients (p4v4ClientMgr over NetClients) in one process. The programs share the game's statics here, so each frame
@@ -32,6 +35,8 @@ public class FourVFourTests : EngineTest
         public NetClient net;
         public NetConnection conn;
         public bool login;
+        public playerwebsocketMgr ws;   // its player channel (lobby tests)
+        public _4v4RoomInfo room;       // its waiting room as its lobby replies gave it
     }
     Client m_cur;
     readonly List<string> m_got = new List<string>();
@@ -81,6 +86,7 @@ public class FourVFourTests : EngineTest
 
     public override void Dispose()
     {
+        if (m_standIns != null) EndLobby();
         foreach (Client c in m_clients.Values) if (c.net != null) m_peers.Add(c.net);
         foreach (NetPeer p in m_peers) p.Shutdown("bye");
         Singleton<M4v4ServerMgr>.getMe().m_p2pNet_M4v4 = null;
@@ -118,6 +124,11 @@ public class FourVFourTests : EngineTest
         EngineLoop.Tick(dt);
         CommonConstants.isServer = true;
         M4v4ServerMgr.Net_Func();
+        if (m_standIns != null)
+        {
+            _4v4LSWebsocketMgr.getMe().loop();
+            _4v4LSMsgMgr.getMe().loop();
+        }
         p4v4ClientMsgMgr.getMe().loop_SendMsg();
         M4v4Mgr arena = SingletonCurScene<M4v4Mgr>.getMe();
         if (arena != null) arena.TimeCount();
@@ -145,6 +156,8 @@ public class FourVFourTests : EngineTest
             m_cur.net = mgr.m_p2pNetClient;
             m_cur.conn = mgr.m_connectPServer;
             m_cur.login = M4v4ClientMsgLogin.getMe().m_islogin;
+            if (m_standIns != null) m_cur.ws = (playerwebsocketMgr)s_ws.GetValue(null);
+            m_cur.room = ui_4v4pipeiMgr.m_roominfo;
         }
         if (!m_clients.TryGetValue(id, out m_cur)) m_clients[id] = m_cur = new Client { id = id };
         mgr.m_p2pNetClient = m_cur.net;
@@ -153,6 +166,323 @@ public class FourVFourTests : EngineTest
         M4v4ClientMsgLogin.getMe().m_islogin = m_cur.login;
         M4v4ClientMsgLogin.getMe().m_islogining = m_cur.login;
         Account.getMe().setPlayId(id);
+        if (m_standIns != null) s_ws.SetValue(null, m_cur.ws);
+        ui_4v4pipeiMgr.m_roominfo = m_cur.room;
+    }
+
+    // ---- the lobby against the login server's stand-in (run in-process at the ports of net_config.json) ----
+
+    StandInServers m_standIns;
+    readonly string m_oldServerIp = CommonConstants.Serverip_p2p;
+    readonly int m_oldServerPort = CommonConstants.ServerPort_p2p;
+    static readonly FieldInfo s_ws = typeof(playerwebsocketMgr).GetField("g_playerwebsocketMgr", BindingFlags.Static | BindingFlags.NonPublic);
+
+    static void SetStatic(Type t, string name, object v) =>
+        t.GetField(name, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).SetValue(null, v);
+
+    // The game's once-per-run lobby state, as a fresh start has it.
+    static void ResetLobby()
+    {
+        s_ws.SetValue(null, null);
+        SetStatic(typeof(LoginServerMgr), "_instance", null);
+        SetStatic(typeof(_4v4LSWebsocketMgr), "g_websocketMgr", null);
+        _4v4LSHLogin.getMe().m_islogin = _4v4LSHLogin.getMe().m_islogining = false;
+        SetStatic(typeof(DataMgr), "g_itemData", null);
+        SetStatic(typeof(Account), "g_logMgr", null);
+        skinMgr.skinDatas = new List<SkinData>();
+        SetStatic(typeof(ItemResDataMgr), "g_wd", null);
+        creatskinlist.flag2 = true;
+    }
+
+    // Starts the stand-in servers; the 4v4 server (m_server) registers on the 4v4 channel with the address it listens on,
+    // as M4v4ServerMgr does once the master login gave it; each player logs in on the player channel with a new device.
+    // Gives the players' ids; the last one logged in is the current client.
+    int[] Lobby(params string[] devices)
+    {
+        ResetLobby();
+        m_standIns = new StandInServers(m_persistent, TextWriter.Null);
+        CommonConstants.Serverip_p2p = "127.0.0.1";
+        CommonConstants.ServerPort_p2p = m_server.Port;
+        _4v4LSWebsocketMgr.getMe().connent();
+        Assert.True(Until(() => _4v4LSHLogin.getMe().m_islogin));
+        new GameObject("xj_GameManager").AddComponent<xj_GameManager>();
+        Singleton<netloopDontdestroy>.getMe();
+        var ids = new int[devices.Length];
+        for (int i = 0; i < devices.Length; i++)
+        {
+            s_ws.SetValue(null, null);
+            playerwebsocketMgr ws = playerwebsocketMgr.getMe();
+            ws.connent("127.0.0.1", m_standIns.PlayerPort);
+            Assert.True(Until(() => ws.isFirstConnect));
+            LoginServerMgr.getMe().m_islogin = false;
+            LoginServerMgr.getMe().loginWeixin(devices[i]);
+            Assert.True(Until(() => LoginServerMgr.getMe().m_islogin));
+            ids[i] = Account.getMe().getPlayId();
+            m_clients[ids[i]] = m_cur = new Client { id = ids[i], ws = ws };
+        }
+        return ids;
+    }
+
+    void EndLobby()
+    {
+        foreach (Client c in m_clients.Values) c.ws?.shutdown();
+        _4v4LSWebsocketMgr.getMe().m_ws?.Close();
+        m_standIns.Dispose();
+        ResetLobby();
+        CommonConstants.Serverip_p2p = m_oldServerIp;
+        CommonConstants.ServerPort_p2p = m_oldServerPort;
+    }
+
+    // Until the current client is admitted to the 4v4 server's room.
+    bool Admitted(int id) => Until(() => M4v4ServerRoomMgr.getMe().getPlayer(id) != null && M4v4ClientMsgLogin.getMe().m_islogin);
+
+    // L1: the player's hip stands in the 4v4 zone of Home (as the host's scene table holds it) for half a second.
+    static void WalkIntoThe4v4Zone()
+    {
+        var zone = new GameObject("Open4v4UI");
+        zone.AddComponent<Open4v4UI>();
+        zone.AddComponent<BoxCollider>().isTrigger = true;
+        var hip = new GameObject("Hip");
+        hip.AddComponent<Hip>();
+        hip.AddComponent<BoxCollider>();
+        Host.Host.RealTime = false;
+        Assert.StartsWith("trigger", Host.Host.Execute("trigger Open4v4UI Hip hold"));
+        Host.Host.Execute("wait 0.6");
+        Host.Host.Execute("release Open4v4UI Hip");
+    }
+
+    static T Child<T>(Component c, string path) where T : Component => c.transform.Find(path).GetComponent<T>();
+
+    // L1, L2, L3, L5: B opens the 4v4 room list from the Home zone; A creates a room on the creation screen; B's
+    // refreshed list shows it (name, 1/8, no lock) and B enters from the list; the 4v4 server admits both (A once its
+    // client reads the creation reply: the two share one screen here, which the arena's scene would take).
+    [Fact]
+    public void CreatedRoomIsListedAndEnteredFromTheList()
+    {
+        int[] ids = Lobby("dev-a", "dev-b");
+        int a = ids[0], b = ids[1];
+        Use(b);
+        WalkIntoThe4v4Zone();
+        ui_4v4RoomList list = ui_4v4RoomList.getMe();
+        Assert.NotNull(list);
+        room_4v4 slot = list.GetComponentsInChildren<room_4v4>()[0];
+        Assert.True(Until(() => Child<Text>(slot, "noroom").text == "——暂无房间——"));
+
+        Use(a);
+        list.chuangjian.onClick.Invoke();
+        Step();
+        ui_chuangjian4v4.getMe().roomNameField.text = "arena";
+        ui_chuangjian4v4.getMe().creatRoomBtn.onClick.Invoke();
+
+        Use(b);
+        Assert.True(Until(() =>
+        {
+            list.shuaxin.onClick.Invoke();
+            return Child<Text>(slot, "fangjianming").text == "arena";
+        }));
+        Assert.Equal("1/8", Child<Text>(slot, "wanjiarenshu/PlayerNum").text);
+        Assert.False(slot.transform.Find("suo").gameObject.activeSelf);
+        Child<Button>(slot, "enter").onClick.Invoke();
+        Assert.True(Admitted(b));
+        Use(a);
+        Assert.True(Admitted(a));
+        Assert.Equal(2, M4v4ServerRoomMgr.getMe().getPlayerNum());
+        // C2: the arena is loaded with its fight screen, in the 4v4 mode
+        Assert.True(Until(() => SceneManager.GetActiveScene().name == "4v4" && ui_4v4fightRoom.getMe() != null));
+        Assert.Equal(GameMode.M4v4, xj_GameManager.getMe().GetMode());
+    }
+
+    static string Message() => ui_messageBox2.getMe() == null ? null : ui_messageBox2.getMe()._messageBox.text;
+
+    // A creates a room (the creation screen's call) and B enters it by its id (the list's call); both are admitted.
+    int[] TwoInALobbyRoom()
+    {
+        int[] ids = Lobby("dev-a", "dev-b");
+        Use(ids[0]);
+        _4v4CreateRoom.getMe().send("room", Account.getMe().m_touxiang, "");
+        Assert.True(Admitted(ids[0]));
+        string roomid = _4v4P_zipeiInfo.curRoomid();
+        Use(ids[1]);
+        _4v4EnterRoomById.getMe().send(roomid);
+        Assert.True(Admitted(ids[1]));
+        return ids;
+    }
+
+    // The fight screen's room button shows the waiting room once both are seated in it.
+    void OpenWaitingRoom()
+    {
+        Assert.True(Until(() => ui_4v4fightRoom.getMe() != null && ui_4v4pipeiMgr.m_roominfo != null && ui_4v4pipeiMgr.m_roominfo.play.Length == 2));
+        ui_4v4fightRoom.getMe().uipipei.onClick.Invoke();
+        Assert.True(Until(() => ui_4v4Pipei.getMe() != null && ui_4v4Pipei.isShow()));
+        Step();
+    }
+
+    // L4: B searches A's locked room by name: a wrong password shows the login server's error and connects nothing;
+    // the right one enters.
+    [Fact]
+    public void SearchByNameNeedsTheRightPassword()
+    {
+        int[] ids = Lobby("dev-a", "dev-b");
+        Use(ids[0]);
+        _4v4CreateRoom.getMe().send("locked", Account.getMe().m_touxiang, "pw");
+        Assert.True(Admitted(ids[0]));
+        Use(ids[1]);
+        ui_sousuo4v4.ShowOrHide(true);
+        Step();
+        ui_sousuo4v4.getMe().roomNameField.text = "locked";
+        ui_sousuo4v4.getMe().passwordField.text = "nope";
+        ui_sousuo4v4.getMe().enterRoomBtn.onClick.Invoke();
+        Assert.True(Until(() => Message() == "密码错误"));
+        Assert.Null(p4v4ClientMgr.getMe().m_p2pNetClient);
+        ui_sousuo4v4.ShowOrHide(true);
+        Step();
+        ui_sousuo4v4.getMe().roomNameField.text = "locked";
+        ui_sousuo4v4.getMe().passwordField.text = "pw";
+        ui_sousuo4v4.getMe().enterRoomBtn.onClick.Invoke();
+        Assert.True(Admitted(ids[1]));
+    }
+
+    // L6: quick match puts the second player in the first one's waiting room on the same 4v4 server.
+    [Fact]
+    public void QuickMatchJoinsTheWaitingRoom()
+    {
+        int[] ids = Lobby("dev-a", "dev-b");
+        foreach (int id in ids)
+        {
+            Use(id);
+            _4v4Pipei.getMe().send();
+            Assert.True(Admitted(id));
+        }
+        Assert.Equal(2, M4v4ServerRoomMgr.getMe().getPlayerNum());
+        Assert.Equal(2, ui_4v4pipeiMgr.m_roominfo.play.Length);
+    }
+
+    // L10, L9, S9: the seats put A on blue and B on red on the 4v4 server; B's choice of main weapon reaches it.
+    [Fact]
+    public void SeatsGiveTeamsAndTheLoadoutReachesTheServer()
+    {
+        int[] ids = TwoInALobbyRoom();
+        int a = ids[0], b = ids[1];
+        Assert.True(Until(() => M4v4ServerRoomMgr.getMe().getPlayer(b).m_team == ETeam.红队));
+        Assert.Equal(ETeam.蓝队, M4v4ServerRoomMgr.getMe().getPlayer(a).m_team);
+        Assert.True(Until(() => ui_4v4Pipei.getMe() != null));
+        ui_4v4Pipei.getMe().Setweapon(0, E_WeaponType.gun_laser, false);
+        Assert.True(Until(() => M4v4ServerRoomMgr.getMe().getPlayer(b).m_WeaponMain == E_WeaponType.gun_laser));
+    }
+
+    // L7, S10: the owner cannot start before the other is ready; B readies, A starts, and the 4v4 server starts the match for both.
+    [Fact]
+    public void OwnerStartsOnceTheOtherIsReady()
+    {
+        int[] ids = TwoInALobbyRoom();
+        int a = ids[0], b = ids[1];
+        Record(M4v4ClientMsgGameStart.getMe());
+        Use(a);
+        OpenWaitingRoom();
+        ui_4v4Pipei.getMe().startgame.onClick.Invoke();
+        Assert.True(Until(() => Message() == "还有玩家没有准备"));
+        Use(b);
+        OpenWaitingRoom();
+        ui_4v4Pipei.getMe().startgame.onClick.Invoke();
+        Assert.True(Until(() => Array.Exists(ui_4v4pipeiMgr.m_roominfo.play, p => p.playid == b + "" && p.zhunbei)));
+        Use(a);
+        ui_4v4Pipei.getMe().startgame.onClick.Invoke();
+        Assert.True(Until(() => SingletonCurScene<M4v4Mgr>.getMe().GetGameStart()));
+        Use(b);
+        Assert.True(Until(() => Got(b, Mode4v4ServerMessageType.GameStart)));
+    }
+
+    // L8: the owner's kick takes B out of the waiting room and off the 4v4 server; B is told why.
+    [Fact]
+    public void OwnerKicksAPlayer()
+    {
+        int[] ids = TwoInALobbyRoom();
+        int a = ids[0], b = ids[1];
+        Use(a);
+        OpenWaitingRoom();
+        ui_4v4Pipei.getMe().pipei_4v4Players[4].transform.Find("close").GetComponent<Button>().onClick.Invoke();
+        Use(b);
+        Assert.True(Until(() => Message() == "你被房主请出了房间"));
+        Assert.True(Until(() => M4v4ServerRoomMgr.getMe().getPlayer(b) == null));
+        Assert.NotNull(M4v4ServerRoomMgr.getMe().getPlayer(a));
+    }
+
+    // L8: the owner renames the room and sets a password; the other sees both; a chat line reaches him.
+    [Fact]
+    public void OwnerRenamesTheRoomAndChats()
+    {
+        int[] ids = TwoInALobbyRoom();
+        int a = ids[0], b = ids[1];
+        Use(a);
+        OpenWaitingRoom();
+        ui_4v4Pipei.getMe().roomName.text = "renamed";
+        ui_4v4Pipei.getMe().mima.onEndEdit.Invoke("secret");
+        ui_4v4Pipei.getMe().input.text = "ready?";
+        ui_4v4Pipei.getMe().SendChatBtn.onClick.Invoke();
+        Use(b);
+        Assert.True(Until(() => ui_4v4pipeiMgr.m_roominfo.name == "renamed" && ui_4v4pipeiMgr.m_roominfo.mima == "secret"));
+        OpenWaitingRoom();
+        Assert.Equal("renamed", ui_4v4Pipei.getMe().roomName.text);
+        Assert.True(Until(() => Array.Exists(ui_4v4Pipei.getMe().pipeichat.GetComponentsInChildren<Text>(), t => t.text.Contains("ready?"))));
+    }
+
+    // L11: A invites B into his room; B accepts on the invitation box and is admitted (B is still in Home, so A's
+    // client reads its own creation reply afterwards).
+    [Fact]
+    public void InvitedFriendAcceptsAndEnters()
+    {
+        int[] ids = Lobby("dev-a", "dev-b");
+        int a = ids[0], b = ids[1];
+        Use(a);
+        _4v4CreateRoom.getMe().send("room", Account.getMe().m_touxiang, "pw");
+        Thread.Sleep(200);
+        _4v4joinFriend.getMe().send(b + "");
+        Use(b);
+        ui_inventMessageBox box = null;
+        Assert.True(Until(() => (box = UnityEngine.Object.FindObjectOfType<ui_inventMessageBox>()) != null));
+        Step();
+        box.GetComponentInChildren<PromptBtn>().GetComponent<Button>().onClick.Invoke();
+        Assert.True(Admitted(b));
+        Use(a);
+        Assert.True(Admitted(a));
+    }
+
+    // S14, F03: at the end of a full match (8 players) the 4v4 server saves each ladder score and the gold on the
+    // 4v4 channel; the player sees both when he logs in again.
+    [Fact]
+    public void GameOverSavesLadderScoreAndGold()
+    {
+        int a = Lobby("dev-a")[0];
+        int gold = Account.getMe().m_gold;
+        var go = new GameObject("M4v4Mgr");
+        M4v4Mgr arena = go.AddComponent<M4v4Mgr>();
+        arena.m_RedBirthPoint = arena.m_BlueBirthPoint = go.transform;
+        CommonConstants.isServer = true;
+        arena.ServerStartGame();
+        for (int i = 0; i < 8; i++)
+        {
+            var p = new M4v4ServerRoomPlayer { m_playid = i == 0 ? a : 2000 + i, m_team = i < 4 ? ETeam.红队 : ETeam.蓝队, m_LadderScore = 1000 };
+            M4v4ServerRoomMgr.getMe().m_roomplayerMap.Add(p.m_playid, p);
+        }
+        M4v4ServerRoomPlayer me = M4v4ServerRoomMgr.getMe().getPlayer(a);
+        me.m_allKillNum = 4;
+        me.m_GetGoldnum = 9;
+        arena.m_CurGamePlayerNum = 8;
+        arena.m_RedTeamScore = 4;
+        arena.SetGameOver();
+        CommonConstants.isServer = false;
+        Assert.Equal(1000 + (int)(4 * 3 * 1.1f), me.m_LadderScore);
+        UnityEngine.Object.Destroy(go);
+        // the saves go on the 4v4 channel, the login on the player channel: log in again until the saves are in
+        var sw = Stopwatch.StartNew();
+        do
+        {
+            LoginServerMgr.getMe().m_islogin = false;
+            LoginServerMgr.getMe().loginWeixin("dev-a");
+            while (!LoginServerMgr.getMe().m_islogin && sw.ElapsedMilliseconds < 5000) { Frames(1); Thread.Sleep(5); }
+        } while (Account.getMe().m_gold != gold + 9 && sw.ElapsedMilliseconds < 5000);
+        Assert.Equal(me.m_LadderScore, Account.getMe().m_4v4LadderScore);
+        Assert.Equal(gold + 9, Account.getMe().m_gold);
     }
 
     static string RoomJson(params int[] seats)
@@ -172,18 +502,6 @@ public class FourVFourTests : EngineTest
         Use(id);
         playermsgMgr.getMe().handle(Reply(reply, RoomJson(seats)));
         Assert.True(Until(() => M4v4ServerRoomMgr.getMe().getPlayer(id) != null && M4v4ClientMsgLogin.getMe().m_islogin));
-    }
-
-    // L3, C1, S6, C2: the create-room reply leads to the 4v4 server; the client is admitted and enters the arena.
-    [Fact]
-    public void CreatedRoomConnectsAndLogsIn()
-    {
-        Enter(A, e_basePlayerMsg.e_4v4createroom, A);
-        M4v4ServerRoomPlayer p = M4v4ServerRoomMgr.getMe().getPlayer(A);
-        Assert.True(p.m_islogin);
-        Assert.Equal(A, p.m_netConnect_pClient.playid);
-        Assert.True(Until(() => SceneManager.GetActiveScene().name == "4v4" && ui_4v4fightRoom.getMe() != null));
-        Assert.Equal(GameMode.M4v4, xj_GameManager.getMe().GetMode());
     }
 
     // Two players in one room: A created it (seat 0, blue), B entered from the list (seat 4, red).
@@ -214,28 +532,6 @@ public class FourVFourTests : EngineTest
         Use(A);
         Assert.True(Until(() => Got(A, Mode4v4ServerMessageType.client_logic_CreatePlayer)));
         Assert.Equal(2, M4v4ServerRoomMgr.getMe().getPlayerNum());
-    }
-
-    // L10, L9, S9: the seats put A on blue and B on red on the 4v4 server; B's choice of main weapon reaches it.
-    [Fact]
-    public void SeatsGiveTeamsAndTheLoadoutReachesTheServer()
-    {
-        TwoInTheRoom();
-        Assert.True(Until(() => M4v4ServerRoomMgr.getMe().getPlayer(B).m_team == ETeam.红队));
-        Assert.Equal(ETeam.蓝队, M4v4ServerRoomMgr.getMe().getPlayer(A).m_team);
-        ui_4v4Pipei.getMe().Setweapon(0, E_WeaponType.gun_laser, false);
-        Assert.True(Until(() => M4v4ServerRoomMgr.getMe().getPlayer(B).m_WeaponMain == E_WeaponType.gun_laser));
-    }
-
-    // L7, S10: the owner's start reaches the 4v4 server, which starts the match and tells the other client.
-    [Fact]
-    public void OwnerStartsTheMatchForBoth()
-    {
-        TwoInTheRoom();
-        Record(M4v4ClientMsgGameStart.getMe());
-        OwnerStarts();
-        Use(B);
-        Assert.True(Until(() => Got(B, Mode4v4ServerMessageType.GameStart)));
     }
 
     // M10, S8: match chat goes through the 4v4 server to the other client.
@@ -393,15 +689,5 @@ public class FourVFourTests : EngineTest
         Use(A);
         Assert.True(Until(() => M4v4ServerRoomMgr.getMe().getPlayer(B) == null, 0.5f));
         Assert.NotNull(M4v4ServerRoomMgr.getMe().getPlayer(A));
-    }
-
-    // L4: a search with a wrong password shows the login server's error and enters nothing.
-    [Fact]
-    public void WrongRoomPasswordShowsTheError()
-    {
-        Account.getMe().setPlayId(A);
-        playermsgMgr.getMe().handle("{\"type\":" + (int)e_basePlayerMsg.e_4v4searchroom + ",\"error\":\"密码错误\"}");
-        Assert.Equal("密码错误", ui_messageBox2.getMe()._messageBox.text);
-        Assert.Null(p4v4ClientMgr.getMe().m_p2pNetClient);
     }
 }

@@ -1,4 +1,3 @@
-extern alias servers;
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -18,13 +17,15 @@ using Xunit;
 // its own quick login, loads Home with what the scene holds, and the player clicks the screens' buttons.
 public class HomeTests : EngineTest
 {
-    readonly IDisposable m_servers;
+    readonly StandInServers m_servers;
+    static int s_playerPort;
 
     public HomeTests()
     {
         Host.Host.RealTime = false;
         Reset();
-        m_servers = servers::Servers.StandIns.Start(Application.streamingAssetsPath + CommonConstants.NetConfigFile, TextWriter.Null);
+        m_servers = new StandInServers(m_persistent, TextWriter.Null);
+        s_playerPort = m_servers.PlayerPort;
     }
 
     public override void Dispose()
@@ -69,7 +70,7 @@ public class HomeTests : EngineTest
         new GameObject("xj_GameManager").AddComponent<xj_GameManager>();
         Singleton<netloopDontdestroy>.getMe();
         playerwebsocketMgr ws = playerwebsocketMgr.getMe();
-        ws.connent("127.0.0.1", 8100);
+        ws.connent("127.0.0.1", s_playerPort);
         Assert.True(Until(() => ws.isFirstConnect));
         LogInAgain(devid);
         SceneManager.LoadScene("Home");
@@ -193,7 +194,7 @@ public class HomeTests : EngineTest
 
         public OtherPlayer(string devid)
         {
-            m_ws.ConnectAsync(new Uri("ws://127.0.0.1:8100"), CancellationToken.None).Wait();
+            m_ws.ConnectAsync(new Uri("ws://127.0.0.1:" + s_playerPort), CancellationToken.None).Wait();
             new Thread(Read) { IsBackground = true }.Start();
             Send(e_basePlayerMsg.e_yx_speedlogin, "devid", devid, "mobile", "test");
             id = (string)Next(e_basePlayerMsg.e_yx_speedlogin)["playerId"];
@@ -454,7 +455,7 @@ public class HomeTests : EngineTest
     {
         new GameObject("xj_GameManager").AddComponent<xj_GameManager>();
         Singleton<netloopDontdestroy>.getMe();
-        playerwebsocketMgr.getMe().connent("127.0.0.1", 8100);
+        playerwebsocketMgr.getMe().connent("127.0.0.1", s_playerPort);
         Assert.True(Until(() => playerwebsocketMgr.getMe().isFirstConnect));
         SceneManager.LoadScene("login");
         DataMgr.getMe().localDataPath = "local"; // the server list's DataPath, as the server choice sets it
