@@ -29,11 +29,15 @@ namespace Host
         // program, scene name, what the scene holds (where the code looks it up)
         static readonly Row[] s_rows =
         {
-            // the client's first scene: its managers; CreateServerLogin.Awake makes netloopDontdestroy
-            new Row { program = "client", scene = "login", create = () => { Root<xj_GameManager>(); Root<CreateServerLogin>(); } },
+            // the client's first scene: its managers; CreateServerLogin.Awake makes netloopDontdestroy; NetWorkplayerManager
+            // (kept) pumps the room traffic in its Update (clientMsgMgr: handlers' timers, the queued messages)
+            new Row { program = "client", scene = "login", create = () => { Root<xj_GameManager>(); Root<CreateServerLogin>(); Root<NetWorkplayerManager>(); } },
             // Home: MainSceneLogin.Start opens the main screen (ui_MainScene) once the scene is there; its ad buttons
             // read SingletonCurScene<AdMobMgr>, which only the scene holds
             new Row { program = "client", scene = "Home", create = () => { Root<AdMobMgr>(); Root<MainSceneLogin>(); } },
+            // Home's way to the free-for-all rooms: the camera, the player's character (PlayerCreateInHome) and the zone that opens the
+            // room list when his Hip stands in it (creatroomlist; host: trigger creatroomlist Hip hold)
+            new Row { program = "client", scene = "Home", create = () => { MainCamera(); Root<PlayerCreateInHome>(); Root<creatroomlist>().gameObject.AddComponent<BoxCollider>().isTrigger = true; } },
             // the 4v4 map: SingletonCurScene<M4v4Mgr>.getMe() finds only what the current scene holds
             new Row { program = "client", scene = "4v4", create = () => Root<M4v4Mgr>() },
 
@@ -44,8 +48,14 @@ namespace Host
             // So each sits on the object of ScenesMgr, which is kept (DontDestroyOnLoad of its object).
             // The room server: ServerMgr (Awake: isServer and the net settings; Update: the start-up steps, the login server's
             // channel) beside CreateServerLogin, whose netloopDontdestroy pumps the master link and the room traffic.
+            // NetWorkplayerManager pumps the server's own client side (its loopback); MapManager (kept) holds the Inspector's
+            // map series, one used series naming the fight maps the rounds rotate through (GetNextMapName picks from it)
             new Row { program = "server", scene = "ServerStart", create = () =>
-                { Kept<ServerMgr>(); Root<CreateServerLogin>(); } },
+                { Kept<ServerMgr>(); Root<CreateServerLogin>(); Root<NetWorkplayerManager>(); Root<MapManager>().m_SceneSeries.Add(Series(FightMap)); } },
+            // a fight map (the series' one), in both programs: the camera that Camera.main finds (CameraFollow, PlayerName);
+            // the birth points come from the brithPos prefab when the map has none (PlayerFallTrans.getBirthPos)
+            new Row { program = "server", scene = FightMap, create = MainCamera },
+            new Row { program = "client", scene = FightMap, create = MainCamera },
             // the 4v4 server: M4v4ServerMgr with IsServer set; its Update pumps its own traffic and the 4v4 channel
             new Row { program = "4v4server", scene = "M4v4ServerStart", create = () => Kept<M4v4ServerMgr>().IsServer = true },
             // M4v4ServerMsgLogin changes to the 4v4 map, where SingletonCurScene<M4v4Mgr> is looked up
@@ -59,7 +69,20 @@ namespace Host
                 if (r.program == program && r.scene == scene) r.create();
         }
 
+        /// <summary>The fight map the room server's series names (no scene name for one is in the code).</summary>
+        public const string FightMap = "FightMap1";
+
         static T Root<T>() where T : Component => new GameObject(typeof(T).Name).AddComponent<T>();
+
+        static void MainCamera() => new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+
+        static SceneSeriesClass Series(params string[] maps)
+        {
+            var s = new SceneSeriesClass();
+            s.m_SceneSeriesInfo.IsUseSceneSeries = true;
+            foreach (string m in maps) s.m_SceneInfoList.Add(new SceneInfo { SceneName = m, IsUseScene = true });
+            return s;
+        }
 
         // T on one object with ScenesMgr
         static T Kept<T>() where T : Component
