@@ -129,7 +129,7 @@ public class FreeForAllTests : EngineTest
     void RoomList(World c)
     {
         c.Do("trigger creatroomlist Hip hold");
-        Until(c, () => c.Shown("ui_roomlist"), "no room list");
+        Until(c, () => c.Shown("ui_roomlist") && c.Str("ListReady") == "True", "no room list");
     }
 
     // Client c quick-matched into the room and standing in the map.
@@ -241,6 +241,76 @@ public class FreeForAllTests : EngineTest
 
     const string HostMap = Host.SceneTable.FightMap;
 
+    // C39, C50: the room list shows the registered room, its players and the ping's strength (a local ping: full bars).
+    [Fact]
+    public void RoomListShowsTheRoomWithItsPing()
+    {
+        Server();
+        World a = Client(), b = Client();
+        JoinAndSpawn(a);
+        RoomList(b);
+        const string Room = "Canvas/ui_roomlist/room0/HasRoom/";
+        Assert.True(Run(() => b.Str("Sprite:" + Room + "net") == "wifi_3"), b.Str("Sprite:" + Room + "net"));
+        Assert.Equal("房间号:1", b.Str("Text:" + Room + "fangjianhao"));
+        Assert.Equal("玩家数:1/8", b.Str("Text:" + Room + "renshu"));
+    }
+
+    // F5, A5, C44: leaving from the fight's settings: the room server drops the player, the login server frees his
+    // place (the room list shows it empty) and the client is back in Home.
+    [Fact]
+    public void LeavingFromTheSettingsReturnsHome()
+    {
+        Server();
+        World a = Client();
+        JoinAndSpawn(a);
+        a.Do("click Canvas/ui_fightRoom/setting");
+        a.Do("click Canvas/ui_Setting/setting/m_exit");
+        a.Do("click Canvas/ui_Prompt/yes");
+        Assert.True(Run(() => m_server.Str("InServerRoom") == "" && a.Str("Scene") == "Home"), m_log.ToString());
+        RoomList(a);
+        Assert.True(Run(() => a.Str("Text:Canvas/ui_roomlist/room0/HasRoom/renshu") == "玩家数:0/8"));
+    }
+
+    // F3, A5: a player who does nothing for 50 s is warned, and removed at 60 s.
+    [Fact]
+    public void IdlePlayerIsWarnedThenRemoved()
+    {
+        Server();
+        World a = Client();
+        JoinAndSpawn(a);
+        Assert.True(Run(() => a.Str("Box") == "10s内不操作将会踢出游戏", 0.25f));
+        Assert.Equal(a.Str("Id"), m_server.Str("InServerRoom"));
+        Assert.True(Run(() => m_server.Str("InServerRoom") == "", 0.25f));
+    }
+
+    // F4, C45: going to the background marks the player away on the room server; coming back asks the login server
+    // whether he is still in the room, reloads the map's state and clears the mark.
+    [Fact]
+    public void BackgroundMarksAwayAndComingBackRejoins()
+    {
+        Server();
+        World a = Client();
+        JoinAndSpawn(a);
+        string id = a.Str("Id");
+        a.Call("Pause", true);
+        Assert.True(Run(() => m_server.Str("Afk:" + id) == "True"));
+        a.Call("Pause", false);
+        Assert.True(Run(() => m_server.Str("Afk:" + id) == "False"));
+        Assert.Equal(HostMap, a.Str("Scene"));
+    }
+
+    // D14: a chat line reaches the other player as a tip over the sender.
+    [Fact]
+    public void ChatReachesTheOtherPlayer()
+    {
+        Server();
+        World a = Client(), b = Client();
+        JoinAndSpawn(a);
+        JoinAndSpawn(b);
+        a.Call("Chat", "hello");
+        Assert.True(Run(() => b.Str("Chat:" + a.Str("Id")) == "hello"));
+    }
+
     // ---------------------------------------------------------------------------------------------
     // A World: one program in its own load context, with its own device id and persistent folder (the process's
     // environment is set for it before each call).
@@ -320,6 +390,11 @@ public class FreeForAllTests : EngineTest
         public static void Damage(int id, int hp) => Singleton<pClientRoomMgr>.getMe().getPlayer(id).m_healthHandle.PlayerSendTakeDamage(hp, null, Vector3.right, 0);
         public static void MoveMine(float x, float y) => Singleton<pClientRoomMgr>.getMe().getMySelf().transform.position = new Vector3(x, y, 0);
 
+        public static void Chat(string text) => pClienntMsgChat.getMe().SendStrToServer(text);
+        // the engine's call when the app goes to the background (true) and comes back (false)
+        public static void Pause(bool paused) =>
+            typeof(xj_GameManager).GetMethod("OnApplicationPause", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Singleton<xj_GameManager>.getMe(), new object[] { paused });
+
         public static string Get(string what)
         {
             switch (what)
@@ -331,6 +406,8 @@ public class FreeForAllTests : EngineTest
                 case "PingResult": return s_ping;
                 case "Relayed": return pClientMgr.getMe().m_iszhongzuan.ToString();
                 case "Players": return string.Join(",", Enumerable.Range(0, Singleton<pClientRoomMgr>.getMe().m_roomplayerMap.Count).Select(i => Singleton<pClientRoomMgr>.getMe().m_roomplayerMap.getKeyByIndex(i)).OrderBy(k => k));
+                case "InServerRoom": return string.Join(",", Enumerable.Range(0, PSERVER.pServerRoomMgr.getMe().m_roomplayerMap.Count).Select(i => PSERVER.pServerRoomMgr.getMe().m_roomplayerMap.getKeyByIndex(i)).OrderBy(k => k));
+                case "ListReady": return GameObject.Find("Canvas/ui_roomlist/quick").GetComponent<UnityEngine.UI.Button>().enabled.ToString();  // the list came
                 case "Gold": return Account.getMe().m_gold.ToString();
                 case "MaxPlay": return msgsetMaxPlaySize.getMe().m_maxplaysize.ToString();
                 case "InRoom": return (pClientMgr.getMe().m_p2pNetClient != null).ToString();
@@ -340,12 +417,18 @@ public class FreeForAllTests : EngineTest
                     return p != null ? p.m_playid.ToString() : "";
             }
             string[] kv = what.Split(':');
-            player q = kv.Length > 1 ? Singleton<pClientRoomMgr>.getMe().getPlayer(int.Parse(kv[1])) : null;
+            player q = kv.Length > 1 && int.TryParse(kv[1], out int qid) ? Singleton<pClientRoomMgr>.getMe().getPlayer(qid) : null;
             switch (kv[0])
             {
                 case "Dead": return q == null ? "" : q.isDead().ToString();
                 case "Hp": return q == null ? "" : q.getHP().ToString();
                 case "EndPos": return q == null ? "" : Mathf.Round(q.m_NetWorkPlayer.m_endPos.x) + "," + Mathf.Round(q.m_NetWorkPlayer.m_endPos.y);
+                case "Afk": return PSERVER.pServerRoomMgr.getMe().getPlayer(int.Parse(kv[1])).m_isguaji.ToString();
+                case "Chat":
+                    ui_tipChat tip = UnityEngine.Object.FindObjectsOfType<ui_tipChat>().FirstOrDefault(t => t.m_playid == int.Parse(kv[1]));
+                    return tip == null ? "" : tip.GetComponentInChildren<UnityEngine.UI.Text>().text;
+                case "Text": GameObject go = GameObject.Find(kv[1]); return go == null ? "" : go.GetComponent<UnityEngine.UI.Text>().text;
+                case "Sprite": GameObject im = GameObject.Find(kv[1]); return im == null || im.GetComponent<UnityEngine.UI.Image>().sprite == null ? "" : im.GetComponent<UnityEngine.UI.Image>().sprite.name;
                 case "Level": return PSERVER.pServerRoomMgr.getMe().getPlayer(int.Parse(kv[1])).m_level.ToString();
             }
             throw new ArgumentException(what);
