@@ -29,13 +29,15 @@ namespace Host
         // program, scene name, what the scene holds (where the code looks it up)
         static readonly Row[] s_rows =
         {
-            // the client's first scene: its managers; CreateServerLogin.Awake makes netloopDontdestroy
-            new Row { program = "client", scene = "login", create = () => { Root<xj_GameManager>(); Root<CreateServerLogin>(); } },
+            // the client's first scene: its managers; CreateServerLogin.Awake makes netloopDontdestroy; NetWorkplayerManager
+            // (kept) pumps the room traffic in its Update (clientMsgMgr: handlers' timers, the queued messages)
+            new Row { program = "client", scene = "login", create = () => { Root<xj_GameManager>(); Root<CreateServerLogin>(); Root<NetWorkplayerManager>(); } },
             // Home: AdMobMgr (found only in the current scene, made by nothing) before MainSceneLogin, whose Start opens the
             // main screen; ShareMgr beside the ShareSDK its Start takes; the 3D lobby's walk-in zones (trigger boxes the
-            // player's Hip stands in: skin shop, free-for-all room list, 4v4 room list); PlayerCreateInHome, the player
+            // player's Hip stands in: skin shop, free-for-all room list, 4v4 room list); the camera and PlayerCreateInHome, the player
             new Row { program = "client", scene = "Home", create = () =>
                 {
+                    MainCamera();
                     Root<AdMobMgr>();
                     var share = new GameObject("ShareMgr");
                     share.AddComponent<cn.sharesdk.unity3d.ShareSDK>();
@@ -54,8 +56,14 @@ namespace Host
             // So each sits on the object of ScenesMgr, which is kept (DontDestroyOnLoad of its object).
             // The room server: ServerMgr (Awake: isServer and the net settings; Update: the start-up steps, the login server's
             // channel) beside CreateServerLogin, whose netloopDontdestroy pumps the master link and the room traffic.
+            // NetWorkplayerManager pumps the server's own client side (its loopback); MapManager (kept) holds the Inspector's
+            // map series, one used series naming the fight maps the rounds rotate through (GetNextMapName picks from it)
             new Row { program = "server", scene = "ServerStart", create = () =>
-                { Kept<ServerMgr>(); Root<CreateServerLogin>(); } },
+                { Kept<ServerMgr>(); Root<CreateServerLogin>(); Root<NetWorkplayerManager>(); Root<MapManager>().m_SceneSeries.Add(Series(FightMap)); } },
+            // a fight map (the series' one), in both programs: the camera that Camera.main finds (CameraFollow, PlayerName);
+            // the birth points come from the brithPos prefab when the map has none (PlayerFallTrans.getBirthPos)
+            new Row { program = "server", scene = FightMap, create = MainCamera },
+            new Row { program = "client", scene = FightMap, create = MainCamera },
             // the 4v4 server: M4v4ServerMgr with IsServer set; its Update pumps its own traffic and the 4v4 channel
             new Row { program = "4v4server", scene = "M4v4ServerStart", create = () => Kept<M4v4ServerMgr>().IsServer = true },
             // M4v4ServerMsgLogin changes to the 4v4 map, where SingletonCurScene<M4v4Mgr> is looked up
@@ -80,11 +88,24 @@ namespace Host
             mgr.m_BlueBirthPoint = new GameObject("BlueBirthPoint").transform;
             mgr.m_RedBirthPoint.SetParent(go.transform);
             mgr.m_BlueBirthPoint.SetParent(go.transform);
-            new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+            MainCamera();
             go.SetActive(true);
         }
 
+        /// <summary>The fight map the room server's series names (no scene name for one is in the code).</summary>
+        public const string FightMap = "FightMap1";
+
         static T Root<T>() where T : Component => new GameObject(typeof(T).Name).AddComponent<T>();
+
+        static void MainCamera() => new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+
+        static SceneSeriesClass Series(params string[] maps)
+        {
+            var s = new SceneSeriesClass();
+            s.m_SceneSeriesInfo.IsUseSceneSeries = true;
+            foreach (string m in maps) s.m_SceneInfoList.Add(new SceneInfo { SceneName = m, IsUseScene = true });
+            return s;
+        }
 
         // a walk-in zone: T on a trigger box, named after T
         static void Zone<T>() where T : Component

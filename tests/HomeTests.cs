@@ -522,7 +522,7 @@ public class HomeTests : EngineTest
     {
         LogInToHome("dev-menu");
         Frames(2);
-        Assert.Equal(Account.getMe().m_gold.ToString(), ui_MainScene.getMe().transform.Find("PlayerData/Gold/playerGold").GetComponent<Text>().text);
+        Assert.Equal(Account.getMe().m_gold.ToString(), ui_MainScene.getMe().transform.Find("PlayerDataUI/Gold/playerGold").GetComponent<Text>().text);
     }
 
     // C25, L-16: a known gift code: its gold on the server, the reward popup.
