@@ -275,13 +275,8 @@ public class AccountTests : EngineTest
         Click("ui_PlayerInfo/m_ChangeNameBtn");
         Until(() => Shown("ui_Name"));
         Type("ui_Name/input", "Zed");
-        // the own character that the Home scene's PlayerCreateInHome makes (its rig is not this test's): held between frames only
-        GameObject own = new GameObject("player");
-        own.SetActive(false);
-        Singleton<PlayerMgr>.getMe().SetMyselfPlayer(own.AddComponent<player>());
-        Assert.StartsWith("clicked", HostCmd.Execute("click Canvas/ui_Name/m_yesBtn"));
-        Singleton<PlayerMgr>.getMe().SetMyselfPlayer(null);
-        Assert.Equal("Zed", own.GetComponent<player>().m_name);
+        Click("ui_Name/m_yesBtn");
+        Assert.Equal("Zed", Singleton<PlayerMgr>.getMe().getMyselfPlayer().m_name); // the character the Home scene made
         Until(() => Box("改名成功") && Text("ui_PlayerInfo/_Name") == "Zed");
         HostCmd.Run(0.5f); // the profile and the name reach the server
 
