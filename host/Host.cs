@@ -93,6 +93,7 @@ namespace Host
                         Need(a, 3); return Release(a[1], a[2]);
                     case "trigger":
                     case "collide": Need(a, 3); return Raise(a[0] == "trigger", a[1], a[2], a.Count > 3 && a[3] == "hold");
+                    case "pause": Need(a, 2); return Pause(a[1]);
                     case "wait": Need(a, 2); Run(float.Parse(a[1], CultureInfo.InvariantCulture)); return "waited " + a[1] + " s";
                     case "quit": Application.Quit(); return "quit";
                     case "help": return Help;
@@ -112,6 +113,7 @@ namespace Host
             "trigger A B [hold]        A and B touch as triggers: Enter, and with hold Stay each frame until release A B\n" +
             "collide A B [hold]        the same with OnCollision callbacks\n" +
             "release A B               A and B part: Exit\n" +
+            "pause on|off              the app goes to the background (on) or comes back (off): OnApplicationPause\n" +
             "wait SECONDS              runs the frames of that time\n" +
             "quit                      Application.Quit";
 
@@ -211,7 +213,7 @@ namespace Host
         static T Control<T>(string path) where T : Component
         {
             var go = GameObject.Find(path);
-            if (go == null) throw new HostError("nothing shown at " + path);
+            if (go == null || !go.activeInHierarchy) throw new HostError("nothing shown at " + path);
             var c = go.GetComponent<T>();
             if (c == null) throw new HostError(path + " is no " + typeof(T).Name);
             return c;
@@ -221,7 +223,7 @@ namespace Host
         {
             var b = Control<Button>(path);
             if (!b.interactable || !b.enabled) return "error: " + path + " is not interactable";
-            b.onClick.Invoke();
+            Handle(b.onClick.Invoke);
             return "clicked " + path;
         }
 
@@ -230,7 +232,7 @@ namespace Host
             var f = Control<InputField>(path);
             if (!f.interactable) return "error: " + path + " is not interactable";
             f.text = text;
-            f.onEndEdit.Invoke(f.text);
+            Handle(() => f.onEndEdit.Invoke(f.text));
             return path + " = \"" + f.text + "\"";
         }
 
@@ -241,11 +243,30 @@ namespace Host
             int index = d.options.FindIndex(o => o.text == entry);
             if (index < 0 && !int.TryParse(entry, out index)) throw new HostError(path + " has no entry '" + entry + "'");
             if (index < 0 || index >= d.options.Count) throw new HostError(path + " has no entry " + index);
-            d.value = index;
+            Handle(() => d.value = index);
             return path + " = " + d.value + ": " + d.options[d.value].text;
         }
 
+        // a control's listeners run as under the engine's event system: an exception is logged and the program goes on
+        static void Handle(Action listeners)
+        {
+            try { listeners(); }
+            catch (Exception e) when (!EngineLoop.ThrowOnException) { Debug.LogException(e.InnerException != null && e is TargetInvocationException ? e.InnerException : e); }
+        }
+
         // ---- the hands ----
+
+        // the engine's calls when the app goes to the background or comes back: OnApplicationPause(bool) on every active script
+        static string Pause(string onOff)
+        {
+            if (onOff != "on" && onOff != "off") throw new HostError("pause on|off");
+            foreach (var mb in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>())
+            {
+                var m = FindCallback(mb.GetType(), "OnApplicationPause", typeof(bool));
+                if (m != null) Handle(() => m.Invoke(mb, m.GetParameters().Length == 0 ? null : new object[] { onOff == "on" }));
+            }
+            return "paused " + onOff;
+        }
 
         static KeyCode Key(string name)
         {

@@ -350,6 +350,7 @@ public class AccountTests : EngineTest
         Click("ui_bangding/bangding");
         Until(() => !Shown("ui_bangding") && LoginServerMgr.getMe().isbangding);
         Click("ui_Prompt2/ok");
+        Do("click Canvas/ui_PlayerInfo/m_bangding/btn", "error: nothing shown");
 
         using (ClientWebSocket other = new ClientWebSocket())
         {

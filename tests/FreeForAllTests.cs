@@ -283,8 +283,8 @@ public class FreeForAllTests : EngineTest
         Assert.True(Run(() => m_server.Str("InServerRoom") == "", 0.25f));
     }
 
-    // F4, C45: going to the background marks the player away on the room server; coming back asks the login server
-    // whether he is still in the room, reloads the map's state and clears the mark.
+    // F4, C45, L-29: going to the background (the host's pause) marks the player away on the room server; coming back
+    // asks the login server whether he is still in the room, reloads the map's state and clears the mark.
     [Fact]
     public void BackgroundMarksAwayAndComingBackRejoins()
     {
@@ -292,9 +292,9 @@ public class FreeForAllTests : EngineTest
         World a = Client();
         JoinAndSpawn(a);
         string id = a.Str("Id");
-        a.Call("Pause", true);
+        a.Do("pause on");
         Assert.True(Run(() => m_server.Str("Afk:" + id) == "True"));
-        a.Call("Pause", false);
+        a.Do("pause off");
         Assert.True(Run(() => m_server.Str("Afk:" + id) == "False"));
         Assert.Equal(HostMap, a.Str("Scene"));
     }
@@ -391,9 +391,6 @@ public class FreeForAllTests : EngineTest
         public static void MoveMine(float x, float y) => Singleton<pClientRoomMgr>.getMe().getMySelf().transform.position = new Vector3(x, y, 0);
 
         public static void Chat(string text) => pClienntMsgChat.getMe().SendStrToServer(text);
-        // the engine's call when the app goes to the background (true) and comes back (false)
-        public static void Pause(bool paused) =>
-            typeof(xj_GameManager).GetMethod("OnApplicationPause", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Singleton<xj_GameManager>.getMe(), new object[] { paused });
 
         public static string Get(string what)
         {

@@ -89,6 +89,22 @@ public class HostTests : EngineTest
         Assert.DoesNotContain("ui_ChooseServer", Host.Host.Execute("list"));
     }
 
+    // As under the engine's event system: a click reaches only a shown button, and its handler's exception is logged
+    // while the program goes on.
+    [Fact]
+    public void ClickReachesOnlyShownButtonsAndOutlivesAThrowingHandler()
+    {
+        EngineLoop.ThrowOnException = false;
+        var screen = new GameObject("screen");
+        var ok = new GameObject("ok");
+        ok.transform.SetParent(screen.transform);
+        ok.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(() => throw new InvalidOperationException("handler"));
+        ok.SetActive(false);
+        Assert.Equal("error: nothing shown at screen/ok", Host.Host.Execute("click screen/ok"));
+        ok.SetActive(true);
+        Assert.Equal("clicked screen/ok", Host.Host.Execute("click screen/ok"));
+    }
+
     [Fact]
     public void RoomServerRegistersItsRoomAndAnswersPings()
     {
