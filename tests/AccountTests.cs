@@ -262,6 +262,28 @@ public class AccountTests : EngineTest
         Assert.True(EngineLoop.Quit);
     }
 
+    // C14: entering Home, a client older than the server's version is told to update.
+    [Fact]
+    public void OlderClientIsToldToUpdate()
+    {
+        m_servers.Login.m_version = "2.0";
+        ChooseServer();
+        QuickLogin();
+        Click("ui_ConfirmLogin/m_ConfirmLoginbtn");
+        Until(() => Box("您当前的版本为1.0，最新版为2.0，将前往AppStore下载最新版本。"));
+    }
+
+    // C16: with the server's time-limited event on, Home marks it (time-limited skins on sale).
+    [Fact]
+    public void TimeLimitedEventIsMarkedInHome()
+    {
+        m_servers.Login.m_timeLimitOn = true;
+        ChooseServer();
+        QuickLogin();
+        EnterHome();
+        Until(() => skinMgr.getMe().guoqing == 1);
+    }
+
     // C19, C18, L-2, L-5, C06, C49: a renamed player quits (the channel closes), starts the game again, which
     // remembers the server and the last account, logs in with it and sees the new name.
     [Fact]

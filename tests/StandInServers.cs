@@ -12,10 +12,12 @@ public sealed class StandInServers : IDisposable
 {
     readonly string m_netFile = Application.streamingAssetsPath + CommonConstants.NetConfigFile;
     readonly string m_shipped;
-    readonly IDisposable m_servers;
+    readonly servers::Servers.StandIns.All m_servers;
 
     /// <summary>The player channel's port (the server list's loginport).</summary>
     public readonly int PlayerPort;
+    /// <summary>The login server's stand-in (its settings).</summary>
+    public servers::Servers.LoginServer Login => m_servers.Login;
 
     public StandInServers(string folder, TextWriter log)
     {

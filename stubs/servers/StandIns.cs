@@ -10,7 +10,7 @@ namespace Servers
 {
     public static class StandIns
     {
-        public static IDisposable Start(string netConfigPath, TextWriter log)
+        public static All Start(string netConfigPath, TextWriter log)
         {
             log = TextWriter.Synchronized(log);
             JObject cfg = JObject.Parse(File.ReadAllText(netConfigPath));
@@ -23,9 +23,10 @@ namespace Servers
             }
 
             Stack<IDisposable> started = new Stack<IDisposable>();
+            LoginServer login;
             try
             {
-                LoginServer login = new LoginServer(log);
+                login = new LoginServer(log);
                 if ((object)login is IDisposable own) started.Push(own); // its own timers, when it has a Dispose
                 foreach (int port in playerPorts)
                 {
@@ -47,7 +48,7 @@ namespace Servers
                 Stop(started);
                 throw;
             }
-            return new All(started);
+            return new All(started) { Login = login };
         }
 
         static WebSocketServer Channel(string name, int port, IChannel channel, TextWriter log)
@@ -64,8 +65,10 @@ namespace Servers
             }
         }
 
-        sealed class All : IDisposable
+        public sealed class All : IDisposable
         {
+            /// <summary>The login server behind the channels (its settings: version, time-limited event).</summary>
+            public LoginServer Login;
             readonly Stack<IDisposable> m_started;
             public All(Stack<IDisposable> started) { m_started = started; }
             public void Dispose() { lock (m_started) Stop(m_started); }
