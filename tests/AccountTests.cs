@@ -262,6 +262,28 @@ public class AccountTests : EngineTest
         Assert.True(EngineLoop.Quit);
     }
 
+    // C14: entering Home, a client older than the server's version is told to update.
+    [Fact]
+    public void OlderClientIsToldToUpdate()
+    {
+        m_servers.Login.m_version = "2.0";
+        ChooseServer();
+        QuickLogin();
+        Click("ui_ConfirmLogin/m_ConfirmLoginbtn");
+        Until(() => Box("您当前的版本为1.0，最新版为2.0，将前往AppStore下载最新版本。"));
+    }
+
+    // C16: with the server's time-limited event on, Home marks it (time-limited skins on sale).
+    [Fact]
+    public void TimeLimitedEventIsMarkedInHome()
+    {
+        m_servers.Login.m_timeLimitOn = true;
+        ChooseServer();
+        QuickLogin();
+        EnterHome();
+        Until(() => skinMgr.getMe().guoqing == 1);
+    }
+
     // C19, C18, L-2, L-5, C06, C49: a renamed player quits (the channel closes), starts the game again, which
     // remembers the server and the last account, logs in with it and sees the new name.
     [Fact]
@@ -275,13 +297,8 @@ public class AccountTests : EngineTest
         Click("ui_PlayerInfo/m_ChangeNameBtn");
         Until(() => Shown("ui_Name"));
         Type("ui_Name/input", "Zed");
-        // the own character that the Home scene's PlayerCreateInHome makes (its rig is not this test's): held between frames only
-        GameObject own = new GameObject("player");
-        own.SetActive(false);
-        Singleton<PlayerMgr>.getMe().SetMyselfPlayer(own.AddComponent<player>());
-        Assert.StartsWith("clicked", HostCmd.Execute("click Canvas/ui_Name/m_yesBtn"));
-        Singleton<PlayerMgr>.getMe().SetMyselfPlayer(null);
-        Assert.Equal("Zed", own.GetComponent<player>().m_name);
+        Click("ui_Name/m_yesBtn");
+        Assert.Equal("Zed", Singleton<PlayerMgr>.getMe().getMyselfPlayer().m_name); // the character the Home scene made
         Until(() => Box("改名成功") && Text("ui_PlayerInfo/_Name") == "Zed");
         HostCmd.Run(0.5f); // the profile and the name reach the server
 
@@ -355,6 +372,7 @@ public class AccountTests : EngineTest
         Click("ui_bangding/bangding");
         Until(() => !Shown("ui_bangding") && LoginServerMgr.getMe().isbangding);
         Click("ui_Prompt2/ok");
+        Do("click Canvas/ui_PlayerInfo/m_bangding/btn", "error: nothing shown");
 
         using (ClientWebSocket other = new ClientWebSocket())
         {
