@@ -311,6 +311,18 @@ public class FreeForAllTests : EngineTest
         Assert.True(Run(() => b.Str("Chat:" + a.Str("Id")) == "hello"));
     }
 
+    // L-28: a line typed in the fight HUD's chat box reaches the other player with its banned words starred out.
+    [Fact]
+    public void TypedChatHasBannedWordsStarred()
+    {
+        Server();
+        World a = Client(), b = Client();
+        JoinAndSpawn(a);
+        JoinAndSpawn(b);
+        a.Do("type Canvas/ui_fightRoom/shejiao/shejiaoBG/PCtypingBtn \"you fool\"");
+        Assert.True(Run(() => b.Str("Chat:" + a.Str("Id")) == "you ****"));
+    }
+
     // ---------------------------------------------------------------------------------------------
     // A World: one program in its own load context, with its own device id and persistent folder (the process's
     // environment is set for it before each call).
