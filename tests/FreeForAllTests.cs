@@ -323,6 +323,59 @@ public class FreeForAllTests : EngineTest
         Assert.True(Run(() => b.Str("Chat:" + a.Str("Id")) == "you ****"));
     }
 
+    // Client c clicks yes on the confirm box.
+    void Yes(World c)
+    {
+        Until(c, () => c.Shown("ui_Prompt"), "no confirm box");
+        c.Do("click Canvas/ui_Prompt/yes");
+    }
+
+    // Client c accepts the request or invitation box it shows.
+    void Accept(World c)
+    {
+        Until(c, () => c.Str("Text:Canvas/ui_Invent(Clone)/_name") != "", "no invitation box");
+        c.Do("click Canvas/ui_Invent(Clone)/yes");
+    }
+
+    // C28: in the room, a clicks b's icon on the fight HUD and confirms; b accepts the request; both lists show the other.
+    [Fact]
+    public void FriendAddedFromAPlayerIcon()
+    {
+        Server();
+        World a = Client(), b = Client();
+        JoinAndSpawn(a);
+        JoinAndSpawn(b);
+        Until(a, () => a.Str("Text:Canvas/ui_fightRoom/Names/1") != "", "no second icon");
+        int i = a.Str("Text:Canvas/ui_fightRoom/Names/0") == "游客" + b.Str("Id") ? 0 : 1;
+        a.Do("click Canvas/ui_fightRoom/players/icon" + i);
+        Yes(a);
+        Accept(b);
+        Assert.True(Run(() => a.Str("Friends") == "游客" + b.Str("Id") && b.Str("Friends") == "游客" + a.Str("Id")));
+    }
+
+    // C34: b, in Home, adds a (in the room) by id; a accepts, opens the HUD's friend list and invites b; b accepts and joins a's room.
+    [Fact]
+    public void FriendInvitedIntoTheFight()
+    {
+        Server();
+        World a = Client(), b = Client();
+        JoinAndSpawn(a);
+        b.Do("click Canvas/ui_MainScene/friend/friendBtn");
+        b.Do("click Canvas/ui_Friend/AddFriend");
+        b.Do("type Canvas/ui_AddFriend/input " + a.Str("Id"));
+        b.Do("click Canvas/ui_AddFriend/queding");
+        Accept(a);
+        a.Do("click Canvas/ui_fightRoom/friend");
+        Until(a, () => a.Str("Text:Canvas/ui_fightFriendLists/scrollRect/content/grid0/m_PlayerName") == "游客" + b.Str("Id"), "no friend row");
+        a.Do("click Canvas/ui_fightFriendLists/scrollRect/content/grid0");
+        a.Do("click Canvas/ui_fightFriendLists/bg2/_yaoqing");
+        Yes(a);
+        Until(a, () => a.Str("Tip") == "请求发送成功", "no tip");
+        Accept(b);
+        Until(b, () => b.Str("Mine") == b.Str("Id"), "b not in the room");
+        Assert.Contains(b.Str("Id"), m_server.Str("InServerRoom"));
+    }
+
     // ---------------------------------------------------------------------------------------------
     // A World: one program in its own load context, with its own device id and persistent folder (the process's
     // environment is set for it before each call).
@@ -421,6 +474,8 @@ public class FreeForAllTests : EngineTest
                 case "InServerRoom": return string.Join(",", Enumerable.Range(0, PSERVER.pServerRoomMgr.getMe().m_roomplayerMap.Count).Select(i => PSERVER.pServerRoomMgr.getMe().m_roomplayerMap.getKeyByIndex(i)).OrderBy(k => k));
                 case "ListReady": return GameObject.Find("Canvas/ui_roomlist/quick").GetComponent<UnityEngine.UI.Button>().enabled.ToString();  // the list came
                 case "Gold": return Account.getMe().m_gold.ToString();
+                case "Friends": return string.Join(",", BufferFriend.getMe().FriendLists.Select(f => f.Name));
+                case "Tip": ui_proptip pt = UnityEngine.Object.FindObjectOfType<ui_proptip>(); return pt == null ? "" : pt.GetComponentInChildren<UnityEngine.UI.Text>().text;
                 case "MaxPlay": return msgsetMaxPlaySize.getMe().m_maxplaysize.ToString();
                 case "InRoom": return (pClientMgr.getMe().m_p2pNetClient != null).ToString();
                 case "Box": return Shown("ui_Prompt2") ? ui_messageBox2.getMe()._messageBox.text : "";
