@@ -192,12 +192,29 @@ public class HomeTests : EngineTest
         readonly BlockingCollection<JObject> m_in = new BlockingCollection<JObject>();
         public readonly string id;
 
-        public OtherPlayer(string devid)
+        public OtherPlayer(string devid) : this(s_playerPort)
         {
-            m_ws.ConnectAsync(new Uri("ws://127.0.0.1:" + s_playerPort), CancellationToken.None).Wait();
-            new Thread(Read) { IsBackground = true }.Start();
             Send(e_basePlayerMsg.e_yx_speedlogin, "devid", devid, "mobile", "test");
             id = (string)Next(e_basePlayerMsg.e_yx_speedlogin)["playerId"];
+        }
+
+        OtherPlayer(int port)
+        {
+            m_ws.ConnectAsync(new Uri("ws://127.0.0.1:" + port), CancellationToken.None).Wait();
+            new Thread(Read) { IsBackground = true }.Start();
+        }
+
+        // A room server on the login server's room-server channel: it gets its id, then reports n fights this player won.
+        public void WinsFights(int n)
+        {
+            using var rs = new OtherPlayer(CommonConstants.getLoginServerPort_daluandou());
+            rs.Send((e_basePlayerMsg)(int)e_baseMsg.e_basemsg_GetServerID);
+            rs.Next((e_basePlayerMsg)(int)e_baseMsg.e_basemsg_GetServerID);
+            for (int i = 0; i < n; i++)
+            {
+                rs.Send((e_basePlayerMsg)(int)e_baseMsg.e_basemsg_FightReward, "playid", id, "iswin", "True");
+                rs.Next((e_basePlayerMsg)(int)e_baseMsg.e_basemsg_FightReward);
+            }
         }
 
         void Read()
@@ -408,6 +425,27 @@ public class HomeTests : EngineTest
         Settle(); // the claimed tiers' reply, which needs the screen still open
         Click(prize.GetComponentInChildren<InvitePrizeUI>().m_InviteBtn);
         Assert.True(Until(() => Shown<ui_inputinventbox>() != null));
+    }
+
+    // C37, L-16: an invitee who reached the level that counts (won fights reported by a room server): the first tier's
+    // 100 gold is claimed on the prize screen, with the reward popup; the gold is on the server.
+    [Fact]
+    public void TierReached_ClaimGivesGold()
+    {
+        LogInToHome("dev-r3");
+        using var other = new OtherPlayer("dev-r3b");
+        other.Send(e_basePlayerMsg.e_basemsg_inviteplayer, "otheracc", Account.getMe().getPlayId().ToString(), "nickName", "x");
+        other.Next(e_basePlayerMsg.e_basemsg_inviteplayer);
+        other.WinsFights(50); // 20 exp a win: level 5
+        int gold = Account.getMe().m_gold;
+        Click(ui_MainScene.getMe().transform.Find("Invite").GetComponent<Button>());
+        Button claim = null;
+        Assert.True(Until(() => (claim = Shown<ui_InvitePrize>().GetComponentsInChildren<PerinventInfo>(true)[0].transform.Find("exchange").GetComponent<Button>()).interactable));
+        Click(claim);
+        Assert.True(Until(() => Shown<UI_ExchangeSuccess>() != null));
+        Assert.Equal(gold + 100, Account.getMe().m_gold);
+        LogInAgain("dev-r3");
+        Assert.Equal(gold + 100, Account.getMe().m_gold);
     }
 
     // ---- settings, tutorial, guide, quit ----
