@@ -563,14 +563,15 @@ public class HomeTests : EngineTest
         Assert.Equal(Account.getMe().m_gold.ToString(), ui_MainScene.getMe().transform.Find("PlayerDataUI/Gold/playerGold").GetComponent<Text>().text);
     }
 
-    // C25, L-16: a known gift code: its gold on the server, the reward popup.
+    // C25, L-16: a known gift code, typed on the exchange screen the profile opens: its gold on the server, the reward popup.
     [Fact]
     public void GiftCode_GoldAndRewardPopup()
     {
         LogInToHome("dev-gift");
         int gold = Account.getMe().m_gold;
-        UI_Exchange.ShowOrHide(true);
+        Click(ButtonAt("Canvas/ui_MainScene/PlayerDataUI/m_IconBtn"));
         Frames(1);
+        Click(ButtonAt("Canvas/ui_PlayerInfo/duihuan"));
         UI_Exchange ex = Shown<UI_Exchange>();
         ex.input.text = "GOLD100";
         Click(ex.ok);
