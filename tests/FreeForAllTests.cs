@@ -122,6 +122,9 @@ public class FreeForAllTests : EngineTest
         c.Do("click Canvas/ui_ConfirmLogin/m_ConfirmLoginbtn");
         Until(c, () => c.Shown("ui_gonggao"), "not in Home");
         c.Do("click Canvas/ui_gonggao/closeBtn");
+        // a first login's guide: its pages, then the lobby's buttons show
+        Until(c, () => c.Shown("ui_yindao"), "no guide");
+        for (int i = 0; i < 3; i++) { c.Call("Tick", 0.02f); c.Do("click Canvas/ui_yindao/btn"); }
         return c;
     }
 
