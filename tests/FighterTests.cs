@@ -299,6 +299,36 @@ public class FighterTests : EngineTest
         Assert.Equal(100, me.getHP());
     }
 
+    [Fact]
+    public void J18_ALandedPunchKnocksTheOtherBack_AndTheRoomsKnockbackMessagePushesItsCopy()
+    {
+        player me = Spawn(Me);
+        player other = Spawn(Other, "0_2", new Vector3(1.5f, 0, 0));
+        Frames(2);
+        Input.mousePosition = Camera.main.WorldToScreenPoint(me.getHipPosition() + Vector3.right);
+        Frames(40);
+        Input.SetMouseButton(0, true);
+        Frames(1);
+        Input.SetMouseButton(0, false);
+        Rigidbody torso = other.m_JointAnimationMgr.m_torso;
+        torso.velocity = Vector3.zero;
+        Collide(me.m_JointAnimationMgr.m_righthand.gameObject, torso.gameObject, Vector3.left);
+        Frames(3);
+        Assert.True(torso.velocity.x > 0.1f);
+
+        // online, the victim's copy on another screen is pushed by the room's message
+        Frames(20);
+        Online();
+        torso.velocity = Vector3.zero;
+        pclientMsgPlayerAddForce.getMe().handle(In(m =>
+        {
+            m.Write(Me); m.Write(Other); m.Write((int)torso.GetComponent<RigidBodyIndexHolder>().Index);
+            m.Write(-10f); m.Write(0f); m.Write(0f); m.Write((int)BeijiMode.e_2);
+        }));
+        Frames(3);
+        Assert.True(torso.velocity.x < -0.1f);
+    }
+
     // A gun lying in the arena, as its prefab is made: body, colliders, sync, one muzzle outer and a bullet prefab.
     static DirectGun Gun(Vector3 pos)
     {
@@ -363,6 +393,83 @@ public class FighterTests : EngineTest
         Collide(shot.gameObject, other.m_JointAnimationMgr.m_torso.gameObject, Vector3.left);
         Assert.True(other.getHP() < 100);
         Assert.Contains(other.GetCurrentState(), new[] { e_play_State_type.e_AiType_beiji, e_play_State_type.e_AiType_dead });
+    }
+
+    [Fact]
+    public void J08_KeyBThrowsTheGunThroughTheRoom_AnEmptyGunDropsASecondLater()
+    {
+        player me = Spawn(Me);
+        DirectGun gun = Gun(new Vector3(0.5f, 0, 0));
+        Frames(2);
+        Raise(gun.gameObject, "OnCollisionEnter", new Collision { collider = me.m_JointAnimationMgr.m_righthand.GetComponent<Collider>() });
+        Assert.Same(gun, me.m_BehaviorControl.m_weapon);
+
+        // B sends the throw; the room's echo throws it along the aim, and it can't be caught again at once
+        Online();
+        Key(KeyCode.B, true);
+        Frames(1);
+        Key(KeyCode.B, false);
+        byte[] thrown = Sent(MSCommon.DaluandouServerMessageType.client_logic_WeaponThrown).Single();
+        Assert.Equal(Me, BitConverter.ToInt32(thrown, 0));
+        pClientMsgThrowWeapon.getMe().handle(In(m => m.Write(thrown)));
+        Assert.Null(me.m_BehaviorControl.m_weapon);
+        Assert.Equal(Fight.EMPTY, me.m_BehaviorControl.mfight);
+        Assert.Null(gun.transform.parent);
+        Assert.False(gun.m_IsPlayerHand);
+        Assert.True(gun.m_thisWeaponRigidbody.isKinematic); // its flight comes from the room server's sync
+        clientMsgLogin.getMe().m_islogin_pclient = false;
+        Raise(gun.gameObject, "OnCollisionEnter", new Collision { collider = me.m_JointAnimationMgr.m_righthand.GetComponent<Collider>() });
+        Assert.Null(me.m_BehaviorControl.m_weapon);
+
+        // the last bullet fired, the hand lets go of the gun a second later
+        Frames(30);
+        Raise(gun.gameObject, "OnCollisionEnter", new Collision { collider = me.m_JointAnimationMgr.m_righthand.GetComponent<Collider>() });
+        Assert.Same(gun, me.m_BehaviorControl.m_weapon);
+        gun.m_Ammo = 0;
+        Queue().Clear();
+        clientMsgLogin.getMe().m_islogin_pclient = true;
+        int f = 0;
+        for (; f < 80 && Sent(MSCommon.DaluandouServerMessageType.client_logic_WeaponDropFromPlayerHand).Count == 0; f++) Frames(1);
+        Assert.InRange(f * 0.02f, 0.95f, 1.1f);
+        byte[] drop = Sent(MSCommon.DaluandouServerMessageType.client_logic_WeaponDropFromPlayerHand).Single();
+        pClientMsgWeaponDropFromPlayerHand.getMe().handle(In(m => m.Write(drop)));
+        Assert.Null(me.m_BehaviorControl.m_weapon);
+        Assert.False(gun.m_IsPlayerHand);
+        Assert.True(gun.m_collider.isTrigger);
+    }
+
+    [Fact]
+    public void J05_KeyLayoutFiresAlongTheStick_AimAssistTurnsTheShotTowardANearbyFoe()
+    {
+        DataMgr.getMe().m_Data.m_ControllerMode = EControllerMode.e_KeyController;
+        player me = Spawn(Me);
+        player other = Spawn(Other, "0_2", new Vector3(5.5f, 2, 0));
+        DirectGun gun = Gun(new Vector3(0.5f, 0, 0));
+        Frames(2);
+        KeyController kc = me.m_mobileControl.mkeyController;
+        me.m_JointAnimationMgr.m_righthand.transform.position = new Vector3(0.6f, 0.2f, 0); // the arm held out
+        Raise(gun.gameObject, "OnCollisionEnter", new Collision { collider = me.m_JointAnimationMgr.m_righthand.GetComponent<Collider>() });
+        var stick = (RectTransform)kc.m_ScrollCircle.transform;
+        stick.position = new Vector3(150, 150, 0);
+        Frames(60);
+
+        // the stick pushed right aims right; the attack button fires 3 degrees toward the foe 24 degrees above
+        Input.SetTouches(new[] { Finger(TouchPhase.Began, 200, 150) });
+        Frames(1);
+        Input.SetTouches(new[] { Finger(TouchPhase.Moved, 260, 150) });
+        Frames(1);
+        Assert.Equal(0f, Vector3.Angle(Vector3.right, me.m_BehaviorControl.mAimBase.forward), 1);
+        Input.SetTouches(new[] { Finger(TouchPhase.Ended, 260, 150) });
+        Frames(1);
+        Input.SetTouches(null);
+        kc.m_attackbtn.OnPointerDown(null);
+        Frames(1);
+        kc.m_attackbtn.OnPointerUp(null);
+        Frames(1);
+        Vector3 aim = me.m_BehaviorControl.mAimBase.forward;
+        Assert.Equal(3f, Vector3.Angle(Vector3.right, aim), 1);
+        Assert.True(aim.y > 0);
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<Bullet>());
     }
 
     [Fact]

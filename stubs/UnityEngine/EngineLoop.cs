@@ -78,7 +78,8 @@ namespace UnityEngine
         public static void Reset()
         {
             s_resetting = true;
-            try { DestroyScene(true); }
+            // an OnDestroy may make an object (a manager's getMe): destroy those too, or it outlives the reset unticked
+            try { int n; do { n = s_objects.Count; DestroyScene(true); } while (s_objects.Count > n); }
             finally
             {
                 s_resetting = false;

@@ -1,6 +1,7 @@
 // Stand-in for Unity's UnityEngine.Resources (engine not available here): reads <dataPath>/Resources;
 // a prefab is a placeholder text file naming its root's component types, one a line
-// ("child/path: Type" names a child and its component; "Type field=value" sets a serialized plain field;
+// ("child/path: Type" names a child and its component; "Type field=value" sets a serialized plain field,
+// a curve as its keys "time:value,...";
 // "tag=Name" in place of a type sets the object's tag).
 using System;
 using System.Collections.Generic;
@@ -63,6 +64,7 @@ namespace UnityEngine
                 var target = go;
                 var n = line;
                 int colon = line.IndexOf(':');
+                if (line.IndexOf('=') >= 0 && colon > line.IndexOf('=')) colon = -1; // a curve's "time:value" is no child path
                 if (colon >= 0)
                 {
                     foreach (var part in line.Substring(0, colon).Trim().Split('/'))
@@ -100,6 +102,13 @@ namespace UnityEngine
             {
                 var f = t.GetField(name, BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
                 if (f == null || eq < 0) continue;
+                string v = assignment.Substring(eq + 1);
+                if (f.FieldType == typeof(AnimationCurve)) // "time:value,time:value": the curve's keys
+                {
+                    f.SetValue(comp, new AnimationCurve(Array.ConvertAll(v.Split(','), k => new Keyframe(
+                        float.Parse(k.Split(':')[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(k.Split(':')[1], System.Globalization.CultureInfo.InvariantCulture)))));
+                    return;
+                }
                 f.SetValue(comp, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, assignment.Substring(eq + 1))
                     : Convert.ChangeType(assignment.Substring(eq + 1), f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
                 return;
