@@ -472,6 +472,48 @@ public class FighterTests : EngineTest
         Assert.Single(UnityEngine.Object.FindObjectsOfType<Bullet>());
     }
 
+    // Punches other once, as the mouse and a landed fist do; returns the HP it took.
+    static int PunchOnce(player me, player other)
+    {
+        Input.mousePosition = Camera.main.WorldToScreenPoint(me.getHipPosition() + Vector3.right);
+        Frames(40);
+        Input.SetMouseButton(0, true);
+        Frames(1);
+        Input.SetMouseButton(0, false);
+        int hp = other.getHP();
+        Collide(me.m_JointAnimationMgr.m_righthand.gameObject, other.m_JointAnimationMgr.m_torso.gameObject, Vector3.left);
+        return hp - other.getHP();
+    }
+
+    [Fact]
+    public void J19_KeyFReleasesTheBoxersSkill_HeavierFistsForItsTime_AndTheRoomsEchoGivesItToTheCopy()
+    {
+        player me = Spawn(Me, "2_1");
+        player other = Spawn(Other, "0_2", new Vector3(1.5f, 0, 0));
+        Frames(2);
+        Assert.Equal(12, PunchOnce(me, other));
+
+        Key(KeyCode.F, true);
+        Frames(1);
+        Key(KeyCode.F, false);
+        Assert.False(me.m_PlayerSkill.m_canEnterActiveSkills);
+        Assert.Equal(30, PunchOnce(me, other));
+        Frames(250);
+        Assert.Equal(12, PunchOnce(me, other));
+
+        // online the key only asks the room; its echo starts the skill on every screen's copy
+        Frames(1000);
+        Assert.True(me.m_PlayerSkill.m_canEnterActiveSkills);
+        Online();
+        Key(KeyCode.F, true);
+        Frames(1);
+        Key(KeyCode.F, false);
+        Assert.Equal(12, me.m_PlayerAttack.m_HandattackForce);
+        byte[] release = Sent(MSCommon.DaluandouServerMessageType.client_logic_ReleaseSkill).Single();
+        pClientMsgReleaseSkill.getMe().handle(In(m => m.Write(release)));
+        Assert.Equal(30, me.m_PlayerAttack.m_HandattackForce);
+    }
+
     [Fact]
     public void J39_ExplosionEmptiesTiles_AndTheMapDropsTheirColliders()
     {
