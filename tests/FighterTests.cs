@@ -515,6 +515,25 @@ public class FighterTests : EngineTest
     }
 
     [Fact]
+    public void J22_AGiantPotionIsToldToAllScreens_AndTheNextRoundSpawnsThatFighterGiant()
+    {
+        player other = Spawn(Other, "0_2");
+        Frames(2);
+        pClientMsgPlayerUseItem.getMe().handle(In(m => { m.Write(Other); m.Write((int)PropType.Big); }));
+        Assert.Contains("p4", UnityEngine.Object.FindObjectOfType<ui_proptip>()._text.text);
+        Assert.Equal(1f, other.transform.localScale.x);
+
+        // the next round: the room creates it with the prop
+        Singleton<pClientRoomMgr>.getMe().m_roomplayerMap.Clear();
+        UnityEngine.Object.Destroy(other.gameObject);
+        Frames(1);
+        pClientMsgCreatePlayer.getMe().CreatePlayer(Vector3.zero, Other, 1, "0_2", "p4", "", false, PropType.Big);
+        player giant = Singleton<pClientRoomMgr>.getMe().getPlayer(Other);
+        Assert.Equal(2f, giant.transform.localScale.x);
+        Assert.Equal(200, giant.m_Max_Health);
+    }
+
+    [Fact]
     public void J39_ExplosionEmptiesTiles_AndTheMapDropsTheirColliders()
     {
         MapGenerator map = new GameObject("map").AddComponent<MapGenerator>();
