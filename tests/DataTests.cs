@@ -75,7 +75,7 @@ public class DataTests : EngineTest
     {
         StartGame();
         ItemResDataMgr items = ItemResDataMgr.getMe();
-        Assert.Equal(E_WeaponType.GoldHoop, items.GetWeapon("6"));
+        Assert.Equal(E_WeaponType.GoldHoop, items.GetWeapon("201"));
         Assert.Equal(E_WeaponType.None, items.GetWeapon("5"));
         Assert.Equal("gun_fanbao", items.GetWeaponName(E_WeaponType.gun_fanbao));
         Assert.Equal(string.Empty, items.GetWeaponName(E_WeaponType.e_weapon_num));

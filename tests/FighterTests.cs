@@ -534,6 +534,46 @@ public class FighterTests : EngineTest
     }
 
     [Fact]
+    public void J10_TheSwordSwingsOnAClick_ItsBladeTakesItsForceInHp_OnceASwing()
+    {
+        player me = Spawn(Me);
+        player other = Spawn(Other, "0_2", new Vector3(1.5f, 0, 0));
+        var go = new GameObject("sword");
+        go.SetActive(false);
+        go.transform.position = new Vector3(0.5f, 0, 0);
+        go.AddComponent<Rigidbody>();
+        go.AddComponent<CapsuleCollider>();
+        go.AddComponent<SphereCollider>();
+        go.AddComponent<NetworkSyncObject>();
+        Sword sword = go.AddComponent<Sword>();
+        sword.m_WeaponType = E_WeaponType.GoldHoop; // a melee type (200 on)
+        sword.m_WeaponAtkForce = 20;
+        sword.m_TakedamageForceSize = 10;
+        go.SetActive(true);
+        Frames(2);
+        Raise(go, "OnCollisionEnter", new Collision { collider = me.m_JointAnimationMgr.m_righthand.GetComponent<Collider>() });
+        Assert.Equal(Fight.SWORD, me.m_BehaviorControl.mfight);
+        GameObject torso = other.m_JointAnimationMgr.m_torso.gameObject;
+
+        // a blade that touches without a swing does nothing
+        Collide(go, torso, Vector3.left);
+        Assert.Equal(100, other.getHP());
+
+        int ammo = sword.m_Ammo;
+        Input.mousePosition = Camera.main.WorldToScreenPoint(me.getHipPosition() + Vector3.right);
+        Frames(60);
+        Input.SetMouseButton(0, true);
+        Frames(1);
+        Input.SetMouseButton(0, false);
+        Frames(30);
+        Assert.Equal(ammo - 1, sword.m_Ammo);
+        Collide(go, torso, Vector3.left);
+        Assert.Equal(80, other.getHP());
+        Collide(go, torso, Vector3.left);
+        Assert.Equal(80, other.getHP());
+    }
+
+    [Fact]
     public void J39_ExplosionEmptiesTiles_AndTheMapDropsTheirColliders()
     {
         MapGenerator map = new GameObject("map").AddComponent<MapGenerator>();

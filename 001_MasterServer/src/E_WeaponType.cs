@@ -9,7 +9,7 @@ public enum E_WeaponType
     SpaceGun,
     Shooter,
     gun_laser,
-    e_weapon_jd_fu_num,         //此值及以后为近战武器(没有子弹信息)
+    e_weapon_jd_fu_num = 200,   //此值及以后为近战武器(没有子弹信息); 拾取时 200 以下为枪
     GoldHoop,
     e_weapon_num,               //武器数量, 武器格以此表示空
 }
