@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using Stopwatch = System.Diagnostics.Stopwatch;
 using System.Globalization;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Threading;
@@ -88,12 +89,14 @@ namespace Host
                     case "type": Need(a, 2); return Type(a[1], a.Count > 2 ? a[2] : "");
                     case "pick": Need(a, 3); return Pick(a[1], a[2]);
                     case "press": Need(a, 2); Input.SetKey(Key(a[1]), true); return "pressed " + a[1];
+                    case "find": Need(a, 2); return Find(a[1]);
+                    case "point": Need(a, 3); Input.mousePosition = new Vector3(Num(a[1]), Num(a[2]), 0); return "pointer at " + Input.mousePosition;
                     case "release":
                         if (a.Count == 2) { Input.SetKey(Key(a[1]), false); return "released " + a[1]; }
                         Need(a, 3); return Release(a[1], a[2]);
                     case "trigger":
                     case "collide": Need(a, 3); return Raise(a[0] == "trigger", a[1], a[2], a.Count > 3 && a[3] == "hold");
-                    case "wait": Need(a, 2); Run(float.Parse(a[1], CultureInfo.InvariantCulture)); return "waited " + a[1] + " s";
+                    case "wait": Need(a, 2); Run(Num(a[1])); return "waited " + a[1] + " s";
                     case "quit": Application.Quit(); return "quit";
                     case "help": return Help;
                     default: return "unknown command '" + a[0] + "' (help lists them)";
@@ -108,14 +111,19 @@ namespace Host
             "click PATH                clicks a button\n" +
             "type PATH TEXT            types TEXT (\"quoted\" if it has spaces) into an input field\n" +
             "pick PATH INDEX|TEXT      picks a dropdown entry\n" +
+            "point X Y                 moves the mouse pointer to screen pixel X Y (from the bottom left)\n" +
             "press KEY / release KEY   presses or releases a key (KeyCode name, e.g. Escape, Mouse0)\n" +
+            "find PATH                 the active objects at PATH (a name or its end), each as PATH#N with its position\n" +
             "trigger A B [hold]        A and B touch as triggers: Enter, and with hold Stay each frame until release A B\n" +
             "collide A B [hold]        the same with OnCollision callbacks\n" +
             "release A B               A and B part: Exit\n" +
+            "                          (A, B: a path, or PATH#N for the Nth of same-named ones, counted in the order made)\n" +
             "wait SECONDS              runs the frames of that time\n" +
             "quit                      Application.Quit";
 
         sealed class HostError : Exception { public HostError(string m) : base(m) { } }
+
+        static float Num(string s) => float.Parse(s, CultureInfo.InvariantCulture);
 
         static void Need(List<string> a, int n)
         {
@@ -255,11 +263,23 @@ namespace Host
 
         // ---- touching objects: the physics engine's callbacks, raised on request ----
 
+        // PATH, or PATH#N: the Nth (from 1) active object at PATH, in the order they were made
         static GameObject Named(string name)
         {
-            var go = GameObject.Find(name);
+            int h = name.LastIndexOf('#'), n = 1;
+            var go = h > 0 && int.TryParse(name.Substring(h + 1), out n) ? At(name.Substring(0, h)).ElementAtOrDefault(n - 1) : GameObject.Find(name);
             if (go == null) throw new HostError("no active object named " + name);
             return go;
+        }
+
+        static List<GameObject> At(string path) =>
+            UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject)
+                .Where(g => g.activeInHierarchy && ("/" + PathOf(g)).EndsWith("/" + path.TrimStart('/'))).ToList();
+
+        static string Find(string path)
+        {
+            var all = At(path);
+            return all.Count == 0 ? "no active object named " + path : string.Join("\n", all.Select((g, i) => PathOf(g) + "#" + (i + 1) + " at " + g.transform.position));
         }
 
         static string Raise(bool trigger, string an, string bn, bool hold)

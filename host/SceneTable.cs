@@ -61,9 +61,10 @@ namespace Host
             new Row { program = "server", scene = "ServerStart", create = () =>
                 { Kept<ServerMgr>(); Root<CreateServerLogin>(); Root<NetWorkplayerManager>(); Root<MapManager>().m_SceneSeries.Add(Series(FightMap)); } },
             // a fight map (the series' one), in both programs: the camera that Camera.main finds (CameraFollow, PlayerName);
-            // the birth points come from the brithPos prefab when the map has none (PlayerFallTrans.getBirthPos)
+            // the birth points come from the brithPos prefab when the map has none (PlayerFallTrans.getBirthPos); the client's
+            // EventSystem, which the PC controls ask whether the pointer is over the HUD before an attack
             new Row { program = "server", scene = FightMap, create = MainCamera },
-            new Row { program = "client", scene = FightMap, create = MainCamera },
+            new Row { program = "client", scene = FightMap, create = () => { MainCamera(); Root<UnityEngine.EventSystems.EventSystem>(); } },
             // the 4v4 server: M4v4ServerMgr with IsServer set; its Update pumps its own traffic and the 4v4 channel
             new Row { program = "4v4server", scene = "M4v4ServerStart", create = () => Kept<M4v4ServerMgr>().IsServer = true },
             // M4v4ServerMsgLogin changes to the 4v4 map, where SingletonCurScene<M4v4Mgr> is looked up

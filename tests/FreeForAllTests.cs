@@ -207,7 +207,7 @@ public class FreeForAllTests : EngineTest
 
     // The second client comes through the relay (an IPv6 network), joins mid-round and is parked; a fall ends
     // that round with its result and the login server's reward, the next map brings both in alive and keeps them
-    // past the heartbeat's limit; a position reaches the other client; a hit costs HP on both screens.
+    // past the heartbeat's limit; a position reaches the other client.
     [Fact]
     public void TwoPlayersPlayARoundThroughTheRoomServer()
     {
@@ -231,13 +231,43 @@ public class FreeForAllTests : EngineTest
         a.Call("MoveMine", 4f, 2f);
         Assert.True(Run(() => b.Str("EndPos:" + ia) == "4,2"));
 
-        m_server.Call("Damage", ib, 30);                          // a hit, where the host raises the collision
-        Assert.True(Run(() => a.Str("Hp:" + ib) == "70" && b.Str("Hp:" + ib) == "70"));
-
         for (int i = 0; i < 1000; i++) Run(() => true);           // 20 s: both stay in
         Assert.Equal("", a.Str("Box") + b.Str("Box"));
         Assert.Equal(both, m_server.Str("Players"));
     }
+
+    // D3, D17, C6, A7, C7 from typed commands: A holds the attack button; on the room server, where HP is reckoned, his
+    // fist meets B's body (the avatars share a name: #N counts them in the order made, A's first): a hit costs HP on
+    // both screens; the hit that kills ends the round with A the winner and the login server's reward on each screen.
+    [Fact]
+    public void TypedPunchesKillAndTheWinnerIsShown()
+    {
+        Server();
+        World a = Client(), b = Client();
+        string ib = b.Str("Id");
+        JoinAndSpawn(a);
+        JoinAndSpawn(b);
+        m_server.Call("Damage", int.Parse(a.Str("Id")), 150);    // the lone first round ends; the next brings both in
+        Assert.True(Run(() => a.Str("Gold") == "105" && b.Str("Dead:" + ib) == "False" && m_server.Str("Dead:" + ib) == "False"));
+        Assert.Contains("#2 at", (string)m_server.Call("Do", "find " + Fist));
+
+        // the fist lands while the punch is on (0.3 s from its echo on the server), once a punch
+        a.Do("point 900 400");
+        a.Do("press Mouse0");
+        string ia = a.Str("Id"), hit = "collide " + Fist + "#1 " + Body + "#2";
+        Assert.True(Run(() => m_server.Str("Punching:" + ia) == "True"));
+        m_server.Do(hit);
+        Assert.True(Run(() => a.Str("Hp:" + ib) == "90" && b.Str("Hp:" + ib) == "90"));
+        for (int i = 0; i < 30 && m_server.Str("Dead:" + ib) != "True"; i++)
+        {
+            Assert.True(Run(() => m_server.Str("Punching:" + ia) == "False") && Run(() => m_server.Str("Punching:" + ia) == "True"));
+            m_server.Do(hit);
+        }
+        Assert.True(Run(() => a.Str("Winner") == a.Str("Name") && b.Str("Winner") == a.Str("Name")), b.Str("Winner"));
+        Assert.True(Run(() => a.Str("Gold") == "115" && b.Str("Gold") == "110"), a.Str("Gold") + " " + b.Str("Gold"));
+    }
+
+    const string Body = "Characterdefult1(Clone)/Rigidbodies/Hip", Fist = Body + "/Torso/RightArm/RightElbow/RightHand";
 
     const string HostMap = Host.SceneTable.FightMap;
 
@@ -409,6 +439,8 @@ public class FreeForAllTests : EngineTest
                 case "InServerRoom": return string.Join(",", Enumerable.Range(0, PSERVER.pServerRoomMgr.getMe().m_roomplayerMap.Count).Select(i => PSERVER.pServerRoomMgr.getMe().m_roomplayerMap.getKeyByIndex(i)).OrderBy(k => k));
                 case "ListReady": return GameObject.Find("Canvas/ui_roomlist/quick").GetComponent<UnityEngine.UI.Button>().enabled.ToString();  // the list came
                 case "Gold": return Account.getMe().m_gold.ToString();
+                case "Name": return Account.getMe().getPlayerName();
+                case "Winner": return Shown("ui_shengli") ? ui_shengli.getMe()._messageBox.text : "";
                 case "MaxPlay": return msgsetMaxPlaySize.getMe().m_maxplaysize.ToString();
                 case "InRoom": return (pClientMgr.getMe().m_p2pNetClient != null).ToString();
                 case "Box": return Shown("ui_Prompt2") ? ui_messageBox2.getMe()._messageBox.text : "";
@@ -420,6 +452,7 @@ public class FreeForAllTests : EngineTest
             player q = kv.Length > 1 && int.TryParse(kv[1], out int qid) ? Singleton<pClientRoomMgr>.getMe().getPlayer(qid) : null;
             switch (kv[0])
             {
+                case "Punching": return q == null ? "" : q.m_PlayerAttack.m_CanMakeDamageNoWeapon.ToString();
                 case "Dead": return q == null ? "" : q.isDead().ToString();
                 case "Hp": return q == null ? "" : q.getHP().ToString();
                 case "EndPos": return q == null ? "" : Mathf.Round(q.m_NetWorkPlayer.m_endPos.x) + "," + Mathf.Round(q.m_NetWorkPlayer.m_endPos.y);
