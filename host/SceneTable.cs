@@ -61,10 +61,11 @@ namespace Host
             new Row { program = "server", scene = "ServerStart", create = () =>
                 { Kept<ServerMgr>(); Root<CreateServerLogin>(); Root<NetWorkplayerManager>(); Root<MapManager>().m_SceneSeries.Add(Series(FightMap)); } },
             // a fight map (the series' one), in both programs: the camera that Camera.main finds (CameraFollow, PlayerName);
-            // the birth points come from the brithPos prefab when the map has none (PlayerFallTrans.getBirthPos); the client's
+            // the birth points come from the brithPos prefab when the map has none (PlayerFallTrans.getBirthPos); the map's
+            // hazard, a still strip of lava that burns whoever touches it (a way to die for one alone in a round); the client's
             // EventSystem, which the PC controls ask whether the pointer is over the HUD before an attack
-            new Row { program = "server", scene = FightMap, create = MainCamera },
-            new Row { program = "client", scene = FightMap, create = () => { MainCamera(); Root<UnityEngine.EventSystems.EventSystem>(); } },
+            new Row { program = "server", scene = FightMap, create = () => { MainCamera(); Lava(); } },
+            new Row { program = "client", scene = FightMap, create = () => { MainCamera(); Lava(); Root<UnityEngine.EventSystems.EventSystem>(); } },
             // the 4v4 server: M4v4ServerMgr with IsServer set; its Update pumps its own traffic and the 4v4 channel
             new Row { program = "4v4server", scene = "M4v4ServerStart", create = () => Kept<M4v4ServerMgr>().IsServer = true },
             // M4v4ServerMsgLogin changes to the 4v4 map, where SingletonCurScene<M4v4Mgr> is looked up
@@ -95,6 +96,14 @@ namespace Host
 
         /// <summary>The fight map the room server's series names (no scene name for one is in the code).</summary>
         public const string FightMap = "FightMap1";
+
+        static void Lava()
+        {
+            var lava = Root<LavaMove>();
+            (lava.m_LavaCollider = lava.gameObject.AddComponent<BoxCollider>()).isTrigger = true;
+            lava.m_MoveTrans = lava.m_endTrans = lava.transform;
+            lava.name = "Lava";
+        }
 
         static T Root<T>() where T : Component => new GameObject(typeof(T).Name).AddComponent<T>();
 

@@ -205,7 +205,7 @@ public class FreeForAllTests : EngineTest
         Assert.Equal(a.Str("Id"), m_server.Str("Players"));
     }
 
-    // The second client comes through the relay (an IPv6 network), joins mid-round and is parked; a fall ends
+    // The second client comes through the relay (an IPv6 network), joins mid-round and is parked; the lava ends
     // that round with its result and the login server's reward, the next map brings both in alive and keeps them
     // past the heartbeat's limit; a position reaches the other client.
     [Fact]
@@ -222,8 +222,8 @@ public class FreeForAllTests : EngineTest
         Assert.True(Run(() => a.Str("Players") == both && b.Str("Players") == both));
         Assert.Equal("True", b.Str("Dead:" + ib));               // joined mid-round: a spectator
 
-        // the lone player falls: the round ends, each gets the loser's reward (5 gold), the next map brings both in alive
-        m_server.Call("Damage", ia, 150);
+        // the lone player steps into the lava: the round ends, each gets the loser's reward (5 gold), the next map brings both in alive
+        m_server.Do("trigger Lava " + Body + "#1");
         Assert.True(Run(() => a.Str("Gold") == "105" && b.Str("Gold") == "105"), "no reward shown\n" + m_log);
         Assert.True(Run(() => a.Str("Dead:" + ib) == "False" && b.Str("Dead:" + ib) == "False" && a.Str("Dead:" + ia) == "False"
             && b.Str("Dead:" + ia) == "False" && m_server.Str("Dead:" + ib) == "False"), "no second round");
@@ -247,7 +247,7 @@ public class FreeForAllTests : EngineTest
         string ib = b.Str("Id");
         JoinAndSpawn(a);
         JoinAndSpawn(b);
-        m_server.Call("Damage", int.Parse(a.Str("Id")), 150);    // the lone first round ends; the next brings both in
+        m_server.Do("trigger Lava " + Body + "#1");              // the lone first round ends; the next brings both in
         Assert.True(Run(() => a.Str("Gold") == "105" && b.Str("Dead:" + ib) == "False" && m_server.Str("Dead:" + ib) == "False"));
         Assert.Contains("#2 at", (string)m_server.Call("Do", "find " + Fist));
 
@@ -417,7 +417,6 @@ public class FreeForAllTests : EngineTest
         public static void CreateRoom(string mima, int size) => LoginServerMgr.getMe().createRoom("r", "", mima, size);
         public static void FindRoom(string id, string mima) => LoginServerMgr.getMe().findConnectRoom(id, mima);
         public static void Ipv6() => GetNetStyle.getMe().setIpv6(true);
-        public static void Damage(int id, int hp) => Singleton<pClientRoomMgr>.getMe().getPlayer(id).m_healthHandle.PlayerSendTakeDamage(hp, null, Vector3.right, 0);
         public static void MoveMine(float x, float y) => Singleton<pClientRoomMgr>.getMe().getMySelf().transform.position = new Vector3(x, y, 0);
 
         public static void Chat(string text) => pClienntMsgChat.getMe().SendStrToServer(text);
