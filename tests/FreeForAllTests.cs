@@ -162,6 +162,15 @@ public class FreeForAllTests : EngineTest
         Assert.InRange(long.Parse(c.Str("PingResult")), 0, 499);
     }
 
+    // S10, A6: a room server nobody has been in for 4 hours of game time unregisters its room and quits.
+    [Fact]
+    public void IdleRoomServerUnregistersAndQuits()
+    {
+        Server();
+        m_server.Call("FixedStep", 10f);                         // the room loop runs in FixedUpdate: 20 steps of 10 s a frame
+        Assert.True(Run(() => m_server.Str("Quit") == "True" && m_log.Has("room 1 unregistered"), 200f), m_log.ToString());
+    }
+
     // ---------------------------------------------------------------------------------------------
     // Find, join and play (B, C, D): one client direct over UDP, the other through the relay.
 
@@ -265,6 +274,7 @@ public class FreeForAllTests : EngineTest
         }
         Assert.True(Run(() => a.Str("Winner") == a.Str("Name") && b.Str("Winner") == a.Str("Name")), b.Str("Winner"));
         Assert.True(Run(() => a.Str("Gold") == "115" && b.Str("Gold") == "110"), a.Str("Gold") + " " + b.Str("Gold"));
+        Assert.Contains("player " + ia + " won: +10 gold", m_log.ToString());
     }
 
     const string Body = "Characterdefult1(Clone)/Rigidbodies/Hip", Fist = Body + "/Torso/RightArm/RightElbow/RightHand";
@@ -419,6 +429,7 @@ public class FreeForAllTests : EngineTest
         public static void Ipv6() => GetNetStyle.getMe().setIpv6(true);
         public static void MoveMine(float x, float y) => Singleton<pClientRoomMgr>.getMe().getMySelf().transform.position = new Vector3(x, y, 0);
 
+        public static void FixedStep(float seconds) => Time.fixedDeltaTime = seconds;
         public static void Chat(string text) => pClienntMsgChat.getMe().SendStrToServer(text);
         // the engine's call when the app goes to the background (true) and comes back (false)
         public static void Pause(bool paused) =>
@@ -438,6 +449,7 @@ public class FreeForAllTests : EngineTest
                 case "InServerRoom": return string.Join(",", Enumerable.Range(0, PSERVER.pServerRoomMgr.getMe().m_roomplayerMap.Count).Select(i => PSERVER.pServerRoomMgr.getMe().m_roomplayerMap.getKeyByIndex(i)).OrderBy(k => k));
                 case "ListReady": return GameObject.Find("Canvas/ui_roomlist/quick").GetComponent<UnityEngine.UI.Button>().enabled.ToString();  // the list came
                 case "Gold": return Account.getMe().m_gold.ToString();
+                case "Quit": return EngineLoop.Quit.ToString();
                 case "Name": return Account.getMe().getPlayerName();
                 case "Winner": return Shown("ui_shengli") ? ui_shengli.getMe()._messageBox.text : "";
                 case "MaxPlay": return msgsetMaxPlaySize.getMe().m_maxplaysize.ToString();

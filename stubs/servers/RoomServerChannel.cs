@@ -107,6 +107,7 @@ namespace Servers
                     a.gold += addgold;
                     a.exp += addexp;
                     while (a.exp >= a.level * 100) { a.exp -= a.level * 100; a.level++; }
+                    Log("player " + playid + (iswin ? " won" : " lost") + ": +" + addgold + " gold, +" + addexp + " exp (now " + a.gold + " gold, level " + a.level + ")");
                     ToRoomServer(rs, type, J("playerid", playid, "level", a.level, "curexp", a.exp, "gold", a.gold, "addgold", addgold, "addexp", addexp));
                     break;
                 }
