@@ -339,6 +339,27 @@ public class FreeForAllTests : EngineTest
         Assert.Equal(HostMap, a.Str("Scene"));
     }
 
+    // C43, C44: from the death screen a player switches rooms: with a second room server up (its own program, on the
+    // next free port), the login server sends him to the other room; the first one lets him go. The code keeps the
+    // screen's switch button hidden (nothing shows it), so its listener is called as its click would.
+    [Fact]
+    public void DeathScreenSwitchesToAnotherRoom()
+    {
+        Server();
+        World other = new World("server2");
+        m_worlds.Add(other);
+        other.Call("Start", "server");
+        Assert.True(Run(() => m_log.Has("room 2 registered"), 0.5f), m_log.ToString());
+        World a = Client();
+        JoinAndSpawn(a);
+        string id = a.Str("Id");
+        World first = m_server.Str("InServerRoom") == id ? m_server : other, second = first == m_server ? other : m_server;
+        first.Do("trigger Lava " + Body);
+        Assert.True(Run(() => a.Str("DeathMask") == "True"));
+        a.Call("SwitchRoom");
+        Assert.True(Run(() => second.Str("InServerRoom") == id && first.Str("InServerRoom") == "" && a.Str("Mine") == id), m_log.ToString());
+    }
+
     // D14: a chat line reaches the other player as a tip over the sender.
     [Fact]
     public void ChatReachesTheOtherPlayer()
@@ -429,6 +450,7 @@ public class FreeForAllTests : EngineTest
         public static void Ipv6() => GetNetStyle.getMe().setIpv6(true);
         public static void MoveMine(float x, float y) => Singleton<pClientRoomMgr>.getMe().getMySelf().transform.position = new Vector3(x, y, 0);
 
+        public static void SwitchRoom() => UnityEngine.Object.FindObjectOfType<UI_PlayerDeathMask>().chequhuanBtn.onClick.Invoke();
         public static void FixedStep(float seconds) => Time.fixedDeltaTime = seconds;
         public static void Chat(string text) => pClienntMsgChat.getMe().SendStrToServer(text);
         // the engine's call when the app goes to the background (true) and comes back (false)
@@ -449,6 +471,7 @@ public class FreeForAllTests : EngineTest
                 case "InServerRoom": return string.Join(",", Enumerable.Range(0, PSERVER.pServerRoomMgr.getMe().m_roomplayerMap.Count).Select(i => PSERVER.pServerRoomMgr.getMe().m_roomplayerMap.getKeyByIndex(i)).OrderBy(k => k));
                 case "ListReady": return GameObject.Find("Canvas/ui_roomlist/quick").GetComponent<UnityEngine.UI.Button>().enabled.ToString();  // the list came
                 case "Gold": return Account.getMe().m_gold.ToString();
+                case "DeathMask": return (UnityEngine.Object.FindObjectOfType<UI_PlayerDeathMask>() != null).ToString();
                 case "Quit": return EngineLoop.Quit.ToString();
                 case "Name": return Account.getMe().getPlayerName();
                 case "Winner": return Shown("ui_shengli") ? ui_shengli.getMe()._messageBox.text : "";
