@@ -360,6 +360,21 @@ public class FreeForAllTests : EngineTest
         Assert.True(Run(() => second.Str("InServerRoom") == id && first.Str("InServerRoom") == "" && a.Str("Mine") == id), m_log.ToString());
     }
 
+    // D9: the skin skill (key F) runs on the other screen and on the room server too: there it starts its 20 s
+    // cooling-down (the placeholder skin's active time is 0, so its effect ends at once).
+    [Fact]
+    public void SkinSkillRunsOnTheOtherScreen()
+    {
+        Server();
+        World a = Client(), b = Client();
+        JoinAndSpawn(a);
+        JoinAndSpawn(b);
+        string ia = a.Str("Id");
+        Assert.Equal("False", b.Str("Cooling:" + ia));
+        a.Do("press F");
+        Assert.True(Run(() => b.Str("Cooling:" + ia) == "True" && m_server.Str("Cooling:" + ia) == "True"));
+    }
+
     // D14: a chat line reaches the other player as a tip over the sender.
     [Fact]
     public void ChatReachesTheOtherPlayer()
@@ -487,6 +502,7 @@ public class FreeForAllTests : EngineTest
             switch (kv[0])
             {
                 case "Punching": return q == null ? "" : q.m_PlayerAttack.m_CanMakeDamageNoWeapon.ToString();
+                case "Cooling": return q == null ? "" : (!q.m_PlayerSkill.m_canEnterActiveSkills).ToString();
                 case "Dead": return q == null ? "" : q.isDead().ToString();
                 case "Hp": return q == null ? "" : q.getHP().ToString();
                 case "EndPos": return q == null ? "" : Mathf.Round(q.m_NetWorkPlayer.m_endPos.x) + "," + Mathf.Round(q.m_NetWorkPlayer.m_endPos.y);
