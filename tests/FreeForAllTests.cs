@@ -375,6 +375,18 @@ public class FreeForAllTests : EngineTest
         Assert.True(Run(() => b.Str("Cooling:" + ia) == "True" && m_server.Str("Cooling:" + ia) == "True"));
     }
 
+    // E4: a bomb the room server drops (the call a random map's RandBoom makes) falls at the same place on both screens.
+    [Fact]
+    public void ServerDroppedBombReachesBothScreens()
+    {
+        Server();
+        World a = Client(), b = Client();
+        JoinAndSpawn(a);
+        JoinAndSpawn(b);
+        m_server.Call("DropBomb", 3f, 4f);
+        Assert.True(Run(() => a.Str("Find:BoomDidan(Clone)") == "BoomDidan(Clone)#1 at (3.00, 4.00, 0.00)" && b.Str("Find:BoomDidan(Clone)") == a.Str("Find:BoomDidan(Clone)")));
+    }
+
     // D14: a chat line reaches the other player as a tip over the sender.
     [Fact]
     public void ChatReachesTheOtherPlayer()
@@ -466,6 +478,7 @@ public class FreeForAllTests : EngineTest
         public static void MoveMine(float x, float y) => Singleton<pClientRoomMgr>.getMe().getMySelf().transform.position = new Vector3(x, y, 0);
 
         public static void SwitchRoom() => UnityEngine.Object.FindObjectOfType<UI_PlayerDeathMask>().chequhuanBtn.onClick.Invoke();
+        public static void DropBomb(float x, float y) => pClientCreateBoomDan.getMe().SendToServer(x, y);
         public static void FixedStep(float seconds) => Time.fixedDeltaTime = seconds;
         public static void Chat(string text) => pClienntMsgChat.getMe().SendStrToServer(text);
         // the engine's call when the app goes to the background (true) and comes back (false)
@@ -502,6 +515,7 @@ public class FreeForAllTests : EngineTest
             switch (kv[0])
             {
                 case "Punching": return q == null ? "" : q.m_PlayerAttack.m_CanMakeDamageNoWeapon.ToString();
+                case "Find": return HostCmd.Execute("find " + kv[1]);
                 case "Cooling": return q == null ? "" : (!q.m_PlayerSkill.m_canEnterActiveSkills).ToString();
                 case "Dead": return q == null ? "" : q.isDead().ToString();
                 case "Hp": return q == null ? "" : q.getHP().ToString();
