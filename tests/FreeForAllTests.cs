@@ -387,6 +387,23 @@ public class FreeForAllTests : EngineTest
         Assert.True(Run(() => a.Str("Find:BoomDidan(Clone)") == "BoomDidan(Clone)#1 at (3.00, 4.00, 0.00)" && b.Str("Find:BoomDidan(Clone)") == a.Str("Find:BoomDidan(Clone)")));
     }
 
+    // D8: a player uses an item (the call the fight HUD's item makes once he owns one): the other screen shows the tip
+    // with his name; the room server keeps it for the next round, where he comes in big on both screens.
+    [Fact]
+    public void UsedItemIsToldAndTakesEffectNextRound()
+    {
+        Server();
+        World a = Client(), b = Client();
+        JoinAndSpawn(a);
+        JoinAndSpawn(b);
+        string ia = a.Str("Id");
+        a.Call("UseBig");
+        Assert.True(Run(() => b.Str("PropTip") == a.Str("Name") + "使用了巨化药剂,下一回合生效"), b.Str("PropTip"));
+        Assert.Equal("1", b.Str("Scale:" + ia));
+        m_server.Do("trigger Lava " + Body + "#1");
+        Assert.True(Run(() => a.Str("Scale:" + ia) == "2" && b.Str("Scale:" + ia) == "2"));
+    }
+
     // D14: a chat line reaches the other player as a tip over the sender.
     [Fact]
     public void ChatReachesTheOtherPlayer()
@@ -479,6 +496,7 @@ public class FreeForAllTests : EngineTest
 
         public static void SwitchRoom() => UnityEngine.Object.FindObjectOfType<UI_PlayerDeathMask>().chequhuanBtn.onClick.Invoke();
         public static void DropBomb(float x, float y) => pClientCreateBoomDan.getMe().SendToServer(x, y);
+        public static void UseBig() => pClientMsgPlayerUseItem.getMe().SendChangeSize(Account.getMe().getPlayId(), PropType.Big);
         public static void FixedStep(float seconds) => Time.fixedDeltaTime = seconds;
         public static void Chat(string text) => pClienntMsgChat.getMe().SendStrToServer(text);
         // the engine's call when the app goes to the background (true) and comes back (false)
@@ -516,6 +534,8 @@ public class FreeForAllTests : EngineTest
             {
                 case "Punching": return q == null ? "" : q.m_PlayerAttack.m_CanMakeDamageNoWeapon.ToString();
                 case "Find": return HostCmd.Execute("find " + kv[1]);
+                case "PropTip": ui_proptip tipp = UnityEngine.Object.FindObjectOfType<ui_proptip>(); return tipp == null ? "" : tipp._text.text;
+                case "Scale": return q == null ? "" : q.transform.localScale.x.ToString(System.Globalization.CultureInfo.InvariantCulture);
                 case "Cooling": return q == null ? "" : (!q.m_PlayerSkill.m_canEnterActiveSkills).ToString();
                 case "Dead": return q == null ? "" : q.isDead().ToString();
                 case "Hp": return q == null ? "" : q.getHP().ToString();
