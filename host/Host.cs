@@ -96,7 +96,7 @@ namespace Host
                         Need(a, 3); return Release(a[1], a[2]);
                     case "trigger":
                     case "collide": Need(a, 3); return Raise(a[0] == "trigger", a[1], a[2], a.Count > 3 && a[3] == "hold");
-                    case "wait": Need(a, 2); Run(Num(a[1])); return "waited " + a[1] + " s";
+                    case "wait": Need(a, 2); Run(float.Parse(a[1], CultureInfo.InvariantCulture)); return "waited " + a[1] + " s";
                     case "quit": Application.Quit(); return "quit";
                     case "help": return Help;
                     default: return "unknown command '" + a[0] + "' (help lists them)";
@@ -111,13 +111,13 @@ namespace Host
             "click PATH                clicks a button\n" +
             "type PATH TEXT            types TEXT (\"quoted\" if it has spaces) into an input field\n" +
             "pick PATH INDEX|TEXT      picks a dropdown entry\n" +
+            "find PATH                 the active objects at PATH (a name or its end), each as PATH#N with its position\n" +
             "point X Y                 moves the mouse pointer to screen pixel X Y (from the bottom left)\n" +
             "press KEY / release KEY   presses or releases a key (KeyCode name, e.g. Escape, Mouse0)\n" +
-            "find PATH                 the active objects at PATH (a name or its end), each as PATH#N with its position\n" +
             "trigger A B [hold]        A and B touch as triggers: Enter, and with hold Stay each frame until release A B\n" +
+            "                          (A, B: a path, or PATH#N for the Nth of same-named ones, counted in the order made)\n" +
             "collide A B [hold]        the same with OnCollision callbacks\n" +
             "release A B               A and B part: Exit\n" +
-            "                          (A, B: a path, or PATH#N for the Nth of same-named ones, counted in the order made)\n" +
             "wait SECONDS              runs the frames of that time\n" +
             "quit                      Application.Quit";
 
