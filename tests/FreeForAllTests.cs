@@ -517,13 +517,13 @@ public class FreeForAllTests : EngineTest
                 case "InServerRoom": return string.Join(",", Enumerable.Range(0, PSERVER.pServerRoomMgr.getMe().m_roomplayerMap.Count).Select(i => PSERVER.pServerRoomMgr.getMe().m_roomplayerMap.getKeyByIndex(i)).OrderBy(k => k));
                 case "ListReady": return GameObject.Find("Canvas/ui_roomlist/quick").GetComponent<UnityEngine.UI.Button>().enabled.ToString();  // the list came
                 case "Gold": return Account.getMe().m_gold.ToString();
+                case "MaxPlay": return msgsetMaxPlaySize.getMe().m_maxplaysize.ToString();
+                case "InRoom": return (pClientMgr.getMe().m_p2pNetClient != null).ToString();
+                case "Box": return Shown("ui_Prompt2") ? ui_messageBox2.getMe()._messageBox.text : "";
                 case "DeathMask": return (UnityEngine.Object.FindObjectOfType<UI_PlayerDeathMask>() != null).ToString();
                 case "Quit": return EngineLoop.Quit.ToString();
                 case "Name": return Account.getMe().getPlayerName();
                 case "Winner": return Shown("ui_shengli") ? ui_shengli.getMe()._messageBox.text : "";
-                case "MaxPlay": return msgsetMaxPlaySize.getMe().m_maxplaysize.ToString();
-                case "InRoom": return (pClientMgr.getMe().m_p2pNetClient != null).ToString();
-                case "Box": return Shown("ui_Prompt2") ? ui_messageBox2.getMe()._messageBox.text : "";
                 case "Mine":
                     player p = Singleton<pClientRoomMgr>.getMe().getMySelf();
                     return p != null ? p.m_playid.ToString() : "";
