@@ -165,6 +165,15 @@ public class FreeForAllTests : EngineTest
         Assert.InRange(long.Parse(c.Str("PingResult")), 0, 499);
     }
 
+    // S10, A6: a room server nobody has been in for 4 hours of game time unregisters its room and quits.
+    [Fact]
+    public void IdleRoomServerUnregistersAndQuits()
+    {
+        Server();
+        m_server.Call("FixedStep", 10f);                         // the room loop runs in FixedUpdate: 20 steps of 10 s a frame
+        Assert.True(Run(() => m_server.Str("Quit") == "True" && m_log.Has("room 1 unregistered"), 200f), m_log.ToString());
+    }
+
     // ---------------------------------------------------------------------------------------------
     // Find, join and play (B, C, D): one client direct over UDP, the other through the relay.
 
@@ -208,9 +217,9 @@ public class FreeForAllTests : EngineTest
         Assert.Equal(a.Str("Id"), m_server.Str("Players"));
     }
 
-    // The second client comes through the relay (an IPv6 network), joins mid-round and is parked; a fall ends
+    // The second client comes through the relay (an IPv6 network), joins mid-round and is parked; the lava ends
     // that round with its result and the login server's reward, the next map brings both in alive and keeps them
-    // past the heartbeat's limit; a position reaches the other client; a hit costs HP on both screens.
+    // past the heartbeat's limit; a position reaches the other client.
     [Fact]
     public void TwoPlayersPlayARoundThroughTheRoomServer()
     {
@@ -225,8 +234,8 @@ public class FreeForAllTests : EngineTest
         Assert.True(Run(() => a.Str("Players") == both && b.Str("Players") == both));
         Assert.Equal("True", b.Str("Dead:" + ib));               // joined mid-round: a spectator
 
-        // the lone player falls: the round ends, each gets the loser's reward (5 gold), the next map brings both in alive
-        m_server.Call("Damage", ia, 150);
+        // the lone player steps into the lava: the round ends, each gets the loser's reward (5 gold), the next map brings both in alive
+        m_server.Do("trigger Lava " + Body + "#1");
         Assert.True(Run(() => a.Str("Gold") == "105" && b.Str("Gold") == "105"), "no reward shown\n" + m_log);
         Assert.True(Run(() => a.Str("Dead:" + ib) == "False" && b.Str("Dead:" + ib) == "False" && a.Str("Dead:" + ia) == "False"
             && b.Str("Dead:" + ia) == "False" && m_server.Str("Dead:" + ib) == "False"), "no second round");
@@ -234,13 +243,44 @@ public class FreeForAllTests : EngineTest
         a.Call("MoveMine", 4f, 2f);
         Assert.True(Run(() => b.Str("EndPos:" + ia) == "4,2"));
 
-        m_server.Call("Damage", ib, 30);                          // a hit, where the host raises the collision
-        Assert.True(Run(() => a.Str("Hp:" + ib) == "70" && b.Str("Hp:" + ib) == "70"));
-
         for (int i = 0; i < 1000; i++) Run(() => true);           // 20 s: both stay in
         Assert.Equal("", a.Str("Box") + b.Str("Box"));
         Assert.Equal(both, m_server.Str("Players"));
     }
+
+    // D3, D17, C6, A7, C7 from typed commands: A holds the attack button; on the room server, where HP is reckoned, his
+    // fist meets B's body (the avatars share a name: #N counts them in the order made, A's first): a hit costs HP on
+    // both screens; the hit that kills ends the round with A the winner and the login server's reward on each screen.
+    [Fact]
+    public void TypedPunchesKillAndTheWinnerIsShown()
+    {
+        Server();
+        World a = Client(), b = Client();
+        string ib = b.Str("Id");
+        JoinAndSpawn(a);
+        JoinAndSpawn(b);
+        m_server.Do("trigger Lava " + Body + "#1");              // the lone first round ends; the next brings both in
+        Assert.True(Run(() => a.Str("Gold") == "105" && b.Str("Dead:" + ib) == "False" && m_server.Str("Dead:" + ib) == "False"));
+        Assert.Contains("#2 at", (string)m_server.Call("Do", "find " + Fist));
+
+        // the fist lands while the punch is on (0.3 s from its echo on the server), once a punch
+        a.Do("point 900 400");
+        a.Do("press Mouse0");
+        string ia = a.Str("Id"), hit = "collide " + Fist + "#1 " + Body + "#2";
+        Assert.True(Run(() => m_server.Str("Punching:" + ia) == "True"));
+        m_server.Do(hit);
+        Assert.True(Run(() => a.Str("Hp:" + ib) == "90" && b.Str("Hp:" + ib) == "90"));
+        for (int i = 0; i < 30 && m_server.Str("Dead:" + ib) != "True"; i++)
+        {
+            Assert.True(Run(() => m_server.Str("Punching:" + ia) == "False") && Run(() => m_server.Str("Punching:" + ia) == "True"));
+            m_server.Do(hit);
+        }
+        Assert.True(Run(() => a.Str("Winner") == a.Str("Name") && b.Str("Winner") == a.Str("Name")), b.Str("Winner"));
+        Assert.True(Run(() => a.Str("Gold") == "115" && b.Str("Gold") == "110"), a.Str("Gold") + " " + b.Str("Gold"));
+        Assert.Contains("player " + ia + " won: +10 gold", m_log.ToString());
+    }
+
+    const string Body = "Characterdefult1(Clone)/Rigidbodies/Hip", Fist = Body + "/Torso/RightArm/RightElbow/RightHand";
 
     const string HostMap = Host.SceneTable.FightMap;
 
@@ -300,6 +340,71 @@ public class FreeForAllTests : EngineTest
         a.Do("pause off");
         Assert.True(Run(() => m_server.Str("Afk:" + id) == "False"));
         Assert.Equal(HostMap, a.Str("Scene"));
+    }
+
+    // C43, C44: from the death screen a player switches rooms: with a second room server up (its own program, on the
+    // next free port), the login server sends him to the other room; the first one lets him go. The code keeps the
+    // screen's switch button hidden (nothing shows it), so its listener is called as its click would.
+    [Fact]
+    public void DeathScreenSwitchesToAnotherRoom()
+    {
+        Server();
+        World other = new World("server2");
+        m_worlds.Add(other);
+        other.Call("Start", "server");
+        Assert.True(Run(() => m_log.Has("room 2 registered"), 0.5f), m_log.ToString());
+        World a = Client();
+        JoinAndSpawn(a);
+        string id = a.Str("Id");
+        World first = m_server.Str("InServerRoom") == id ? m_server : other, second = first == m_server ? other : m_server;
+        first.Do("trigger Lava " + Body);
+        Assert.True(Run(() => a.Str("DeathMask") == "True"));
+        a.Call("SwitchRoom");
+        Assert.True(Run(() => second.Str("InServerRoom") == id && first.Str("InServerRoom") == "" && a.Str("Mine") == id), m_log.ToString());
+    }
+
+    // D9: the skin skill (key F) runs on the other screen and on the room server too: there it starts its 20 s
+    // cooling-down (the placeholder skin's active time is 0, so its effect ends at once).
+    [Fact]
+    public void SkinSkillRunsOnTheOtherScreen()
+    {
+        Server();
+        World a = Client(), b = Client();
+        JoinAndSpawn(a);
+        JoinAndSpawn(b);
+        string ia = a.Str("Id");
+        Assert.Equal("False", b.Str("Cooling:" + ia));
+        a.Do("press F");
+        Assert.True(Run(() => b.Str("Cooling:" + ia) == "True" && m_server.Str("Cooling:" + ia) == "True"));
+    }
+
+    // E4: a bomb the room server drops (the call a random map's RandBoom makes) falls at the same place on both screens.
+    [Fact]
+    public void ServerDroppedBombReachesBothScreens()
+    {
+        Server();
+        World a = Client(), b = Client();
+        JoinAndSpawn(a);
+        JoinAndSpawn(b);
+        m_server.Call("DropBomb", 3f, 4f);
+        Assert.True(Run(() => a.Str("Find:BoomDidan(Clone)") == "BoomDidan(Clone)#1 at (3.00, 4.00, 0.00)" && b.Str("Find:BoomDidan(Clone)") == a.Str("Find:BoomDidan(Clone)")));
+    }
+
+    // D8: a player uses an item (the call the fight HUD's item makes once he owns one): the other screen shows the tip
+    // with his name; the room server keeps it for the next round, where he comes in big on both screens.
+    [Fact]
+    public void UsedItemIsToldAndTakesEffectNextRound()
+    {
+        Server();
+        World a = Client(), b = Client();
+        JoinAndSpawn(a);
+        JoinAndSpawn(b);
+        string ia = a.Str("Id");
+        a.Call("UseBig");
+        Assert.True(Run(() => b.Str("PropTip") == a.Str("Name") + "使用了巨化药剂,下一回合生效"), b.Str("PropTip"));
+        Assert.Equal("1", b.Str("Scale:" + ia));
+        m_server.Do("trigger Lava " + Body + "#1");
+        Assert.True(Run(() => a.Str("Scale:" + ia) == "2" && b.Str("Scale:" + ia) == "2"));
     }
 
     // D14: a chat line reaches the other player as a tip over the sender.
@@ -455,9 +560,12 @@ public class FreeForAllTests : EngineTest
         public static void CreateRoom(string mima, int size) => LoginServerMgr.getMe().createRoom("r", "", mima, size);
         public static void FindRoom(string id, string mima) => LoginServerMgr.getMe().findConnectRoom(id, mima);
         public static void Ipv6() => GetNetStyle.getMe().setIpv6(true);
-        public static void Damage(int id, int hp) => Singleton<pClientRoomMgr>.getMe().getPlayer(id).m_healthHandle.PlayerSendTakeDamage(hp, null, Vector3.right, 0);
         public static void MoveMine(float x, float y) => Singleton<pClientRoomMgr>.getMe().getMySelf().transform.position = new Vector3(x, y, 0);
 
+        public static void SwitchRoom() => UnityEngine.Object.FindObjectOfType<UI_PlayerDeathMask>().chequhuanBtn.onClick.Invoke();
+        public static void DropBomb(float x, float y) => pClientCreateBoomDan.getMe().SendToServer(x, y);
+        public static void UseBig() => pClientMsgPlayerUseItem.getMe().SendChangeSize(Account.getMe().getPlayId(), PropType.Big);
+        public static void FixedStep(float seconds) => Time.fixedDeltaTime = seconds;
         public static void Chat(string text) => pClienntMsgChat.getMe().SendStrToServer(text);
 
         public static string Get(string what)
@@ -479,6 +587,10 @@ public class FreeForAllTests : EngineTest
                 case "MaxPlay": return msgsetMaxPlaySize.getMe().m_maxplaysize.ToString();
                 case "InRoom": return (pClientMgr.getMe().m_p2pNetClient != null).ToString();
                 case "Box": return Shown("ui_Prompt2") ? ui_messageBox2.getMe()._messageBox.text : "";
+                case "DeathMask": return (UnityEngine.Object.FindObjectOfType<UI_PlayerDeathMask>() != null).ToString();
+                case "Quit": return EngineLoop.Quit.ToString();
+                case "Name": return Account.getMe().getPlayerName();
+                case "Winner": return Shown("ui_shengli") ? ui_shengli.getMe()._messageBox.text : "";
                 case "Mine":
                     player p = Singleton<pClientRoomMgr>.getMe().getMySelf();
                     return p != null ? p.m_playid.ToString() : "";
@@ -487,6 +599,11 @@ public class FreeForAllTests : EngineTest
             player q = kv.Length > 1 && int.TryParse(kv[1], out int qid) ? Singleton<pClientRoomMgr>.getMe().getPlayer(qid) : null;
             switch (kv[0])
             {
+                case "Punching": return q == null ? "" : q.m_PlayerAttack.m_CanMakeDamageNoWeapon.ToString();
+                case "Find": return HostCmd.Execute("find " + kv[1]);
+                case "PropTip": ui_proptip tipp = UnityEngine.Object.FindObjectOfType<ui_proptip>(); return tipp == null ? "" : tipp._text.text;
+                case "Scale": return q == null ? "" : q.transform.localScale.x.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                case "Cooling": return q == null ? "" : (!q.m_PlayerSkill.m_canEnterActiveSkills).ToString();
                 case "Dead": return q == null ? "" : q.isDead().ToString();
                 case "Hp": return q == null ? "" : q.getHP().ToString();
                 case "EndPos": return q == null ? "" : Mathf.Round(q.m_NetWorkPlayer.m_endPos.x) + "," + Mathf.Round(q.m_NetWorkPlayer.m_endPos.y);
