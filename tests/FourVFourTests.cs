@@ -690,4 +690,21 @@ public class FourVFourTests : EngineTest
         Assert.True(Until(() => M4v4ServerRoomMgr.getMe().getPlayer(B) == null, 0.5f));
         Assert.NotNull(M4v4ServerRoomMgr.getMe().getPlayer(A));
     }
+
+    // E2: B leaves from the settings screen (exit, then yes): his client closes its connection and goes back to
+    // Home, in the Home mode (the lobby's avatar is a free-for-all fighter again).
+    [Fact]
+    public void LeavingFromTheSettingsGoesHome()
+    {
+        TwoInTheRoom();
+        Use(B);
+        ui_4v4fightRoom.getMe().settingBtn.onClick.Invoke();
+        Step();
+        UnityEngine.Object.FindObjectOfType<setting_4v4>().m_exit.onClick.Invoke();
+        Step();
+        ui_messageBox1.getMe().transform.Find("yes").GetComponent<Button>().onClick.Invoke();
+        Assert.True(Until(() => SceneManager.GetActiveScene().name == "Home"));
+        Assert.Equal(GameMode.Home, xj_GameManager.getMe().GetMode());
+        Assert.Null(p4v4ClientMgr.getMe().m_p2pNetClient);
+    }
 }
