@@ -707,4 +707,43 @@ public class FourVFourTests : EngineTest
         Assert.Equal(GameMode.Home, xj_GameManager.getMe().GetMode());
         Assert.Null(p4v4ClientMgr.getMe().m_p2pNetClient);
     }
+
+    // L12: A clicks B's seat avatar and confirms; the login server takes the request (B sees it once out of the 4v4
+    // mode, where the code shows no invitations).
+    [Fact]
+    public void FriendRequestFromASeat()
+    {
+        int[] ids = TwoInALobbyRoom();
+        Use(ids[0]);
+        OpenWaitingRoom();
+        Child<Button>(ui_4v4Pipei.getMe().pipei_4v4Players[4], "touxiang").onClick.Invoke();
+        Assert.Equal("是否添加对方为好友？", Message());
+        Step();
+        Child<Button>(ui_messageBox2.getMe(), "ok").onClick.Invoke();
+        Assert.True(Until(() => Array.Exists(UnityEngine.Object.FindObjectsOfType<ui_proptip>(), t => t.GetComponentInChildren<Text>().text == "好友请求已发送")));
+    }
+
+    // L13, E1: after the settlement, "again" takes A back to Home and, through the login server's reply, into the
+    // same room on the 4v4 server again.
+    [Fact]
+    public void PlayAgainAfterTheSettlement()
+    {
+        int[] ids = TwoInALobbyRoom();
+        int a = ids[0], b = ids[1];
+        Use(b);
+        OpenWaitingRoom();
+        ui_4v4Pipei.getMe().startgame.onClick.Invoke();
+        Use(a);
+        OpenWaitingRoom();
+        Assert.True(Until(() => Array.Exists(ui_4v4pipeiMgr.m_roominfo.play, p => p.playid == b + "" && p.zhunbei)));
+        ui_4v4Pipei.getMe().startgame.onClick.Invoke();
+        Assert.True(Until(() => SingletonCurScene<M4v4Mgr>.getMe().GetGameStart()));
+        SingletonCurScene<M4v4Mgr>.getMe().m_GameTime = 1;
+        EngineLoop.ThrowOnException = false; // as in the clock test
+        Assert.True(Until(() => ui_4v4settle.getMe() != null));
+        Step();
+        Assert.False(M4v4ClientMsgLogin.getMe().m_islogin);
+        ui_4v4settle.getMe().again.onClick.Invoke();
+        Assert.True(Admitted(a));
+    }
 }
