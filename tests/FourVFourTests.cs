@@ -746,4 +746,43 @@ public class FourVFourTests : EngineTest
         ui_4v4settle.getMe().again.onClick.Invoke();
         Assert.True(Admitted(a));
     }
+
+    // C3: the 4v4 server goes silent (its frames stop): after 15 s without a heartbeat reply the client says so, and
+    // its ok takes the player back to Home.
+    [Fact]
+    public void SilentServerIsDetected()
+    {
+        TwoInTheRoom();
+        Use(A);
+        Assert.True(Until(() => xj_GameManager.getMe().GetMode() == GameMode.M4v4));
+        for (int i = 0; i < 40 && Message() != "与房间断开连接，将返回大厅"; i++) EngineLoop.Tick(0.5f);
+        Assert.Equal("与房间断开连接，将返回大厅", Message());
+        Child<Button>(ui_messageBox2.getMe(), "ok").onClick.Invoke();
+        Assert.True(Until(() => SceneManager.GetActiveScene().name == "Home"));
+        Assert.Null(p4v4ClientMgr.getMe().m_p2pNetClient);
+    }
+
+    // C1 through the relay: on an IPv6 network B's client goes through the relay, which logs it into the 4v4 server;
+    // B's fighter list then comes back through it.
+    [Fact]
+    public void RelayedClientIsAdmitted()
+    {
+        int[] ids = Lobby("dev-a", "dev-b");
+        new GameObject("NetWorkplayerManager").AddComponent<NetWorkplayerManager>(); // pumps the relay's frames
+        Use(ids[0]);
+        _4v4CreateRoom.getMe().send("room", Account.getMe().m_touxiang, "");
+        Assert.True(Admitted(ids[0]));
+        string roomid = _4v4P_zipeiInfo.curRoomid();
+        Use(ids[1]);
+        GetNetStyle.getMe().setIpv6(true);
+        try
+        {
+            Record(M4v4ClientMsgCreatePlayer.getMe());
+            _4v4EnterRoomById.getMe().send(roomid);
+            Assert.True(Until(() => M4v4ServerRoomMgr.getMe().getPlayer(ids[1]) != null && M4v4ClientMsgLogin.getMe().m_islogin));
+            Assert.True(p4v4ClientMgr.getMe().m_iszhongzuan);
+            Assert.True(Until(() => Got(ids[1], Mode4v4ServerMessageType.client_logic_CreatePlayer)));
+        }
+        finally { GetNetStyle.getMe().setIpv6(false); }
+    }
 }
