@@ -783,6 +783,36 @@ public class FourVFourTests : EngineTest
             Assert.True(p4v4ClientMgr.getMe().m_iszhongzuan);
             Assert.True(Until(() => Got(ids[1], Mode4v4ServerMessageType.client_logic_CreatePlayer)));
         }
-        finally { GetNetStyle.getMe().setIpv6(false); }
+        finally
+        {
+            GetNetStyle.getMe().setIpv6(false);
+            pclient.webSocketClient.getMe().shutdown();
+            SetStatic(typeof(pclient.webSocketClient), "g_websocketMgr", null);
+        }
     }
+
+    // Runs on A's client, then until B has the message of that type.
+    void FromAToB(Action send, base4v4ClientMsg handler)
+    {
+        TwoInTheRoom();
+        OwnerStarts();
+        Record(handler);
+        Assert.True(Until(() => p4v4ClientRoomMgr.getMe().getPlayer(A) != null && p4v4ClientRoomMgr.getMe().getPlayer(B) != null));
+        send();
+        Use(B);
+        Assert.True(Until(() => Got(B, handler.m_e_type)));
+    }
+
+    // M1, S8: A's fighter reports its position and aim by itself (every 80 ms); the 4v4 server passes them to B.
+    [Fact]
+    public void PositionReachesTheOtherClient() => FromAToB(() => { for (int i = 0; i < 10; i++) Step(); }, M4v4ClientMsgPlayerPosRotition.getMe());
+
+    // M6: A switches to his second weapon on the fight screen; B's copy of A switches too.
+    [Fact]
+    public void WeaponSwitchReachesTheOtherClient() => FromAToB(() => ui_4v4fightRoom.getMe().fu.onClick.Invoke(), M4v4ClientMsgChangeWeapon.getMe());
+
+    // M8: A's skin skill goes to every client.
+    [Fact]
+    public void SkillReachesTheOtherClient() => FromAToB(() => M4v4ClientMsgReleaseSkill.getMe().SendReleaseSkill(A), M4v4ClientMsgReleaseSkill.getMe());
+
 }

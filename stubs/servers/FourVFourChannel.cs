@@ -65,7 +65,8 @@ namespace Servers
                     ToFour(fs, type, J("data", a == null ? "0" : a.score4v4 + ""));
                     break;
                 case e_baseMsg.e_4v4diaoxian:
-                    if (a != null) LeaveSeat(fs.room, a.playid);
+                    // the seat stays: the 4v4 server reports every player so when it closes the room at game over, and
+                    // "again" (e_4v4tryagain) comes back to it; clients leave seats themselves (playexit, outwaiting, dissolve)
                     ToFour(fs, type, J("data", "ok"));
                     break;
                 case e_baseMsg.e_basemsg_updataRoom:
