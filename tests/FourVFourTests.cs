@@ -380,7 +380,8 @@ public class FourVFourTests : EngineTest
         Use(a);
         OpenWaitingRoom();
         ui_4v4Pipei.getMe().startgame.onClick.Invoke();
-        Assert.True(Until(() => Message() == "还有玩家没有准备"));
+        Until(() => Message() == "还有玩家没有准备");
+        Assert.Equal("还有玩家没有准备", Message());
         Use(b);
         OpenWaitingRoom();
         ui_4v4Pipei.getMe().startgame.onClick.Invoke();

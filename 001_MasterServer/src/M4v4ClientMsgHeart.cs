@@ -18,6 +18,10 @@ internal class M4v4ClientMsgHeart : base4v4ClientMsg
         }
         return g_msglogin;
     }
+    public override void shutdown()
+    {
+        g_msglogin = null;
+    }
 
     public void SendStrToServer()
     {

@@ -35,7 +35,7 @@ public class ScenesMgr : Singleton<ScenesMgr>
         }
         m_curSceneType = sceneType;
         // Home 的物体（大厅角色）在加载时就按模式选皮肤：回大厅先回到 Home 模式
-        if (sceneType == E_SceneType.e_home_scene) Singleton<xj_GameManager>.getMe().ChangeMode(GameMode.Home);
+        if (sceneType == E_SceneType.e_home_scene) FindObjectOfType<xj_GameManager>()?.ChangeMode(GameMode.Home);
         m_loadingType = sceneType;
         m_callback = callback;
         m_loading = true;
