@@ -380,7 +380,8 @@ public class FourVFourTests : EngineTest
         Use(a);
         OpenWaitingRoom();
         ui_4v4Pipei.getMe().startgame.onClick.Invoke();
-        Assert.True(Until(() => Message() == "还有玩家没有准备"));
+        Until(() => Message() == "还有玩家没有准备");
+        Assert.Equal("还有玩家没有准备", Message());
         Use(b);
         OpenWaitingRoom();
         ui_4v4Pipei.getMe().startgame.onClick.Invoke();
@@ -690,4 +691,129 @@ public class FourVFourTests : EngineTest
         Assert.True(Until(() => M4v4ServerRoomMgr.getMe().getPlayer(B) == null, 0.5f));
         Assert.NotNull(M4v4ServerRoomMgr.getMe().getPlayer(A));
     }
+
+    // E2: B leaves from the settings screen (exit, then yes): his client closes its connection and goes back to
+    // Home, in the Home mode (the lobby's avatar is a free-for-all fighter again).
+    [Fact]
+    public void LeavingFromTheSettingsGoesHome()
+    {
+        TwoInTheRoom();
+        Use(B);
+        ui_4v4fightRoom.getMe().settingBtn.onClick.Invoke();
+        Step();
+        UnityEngine.Object.FindObjectOfType<setting_4v4>().m_exit.onClick.Invoke();
+        Step();
+        ui_messageBox1.getMe().transform.Find("yes").GetComponent<Button>().onClick.Invoke();
+        Assert.True(Until(() => SceneManager.GetActiveScene().name == "Home"));
+        Assert.Equal(GameMode.Home, xj_GameManager.getMe().GetMode());
+        Assert.Null(p4v4ClientMgr.getMe().m_p2pNetClient);
+    }
+
+    // L12: A clicks B's seat avatar and confirms; the login server takes the request (B sees it once out of the 4v4
+    // mode, where the code shows no invitations).
+    [Fact]
+    public void FriendRequestFromASeat()
+    {
+        int[] ids = TwoInALobbyRoom();
+        Use(ids[0]);
+        OpenWaitingRoom();
+        Child<Button>(ui_4v4Pipei.getMe().pipei_4v4Players[4], "touxiang").onClick.Invoke();
+        Assert.Equal("是否添加对方为好友？", Message());
+        Step();
+        Child<Button>(ui_messageBox2.getMe(), "ok").onClick.Invoke();
+        Assert.True(Until(() => Array.Exists(UnityEngine.Object.FindObjectsOfType<ui_proptip>(), t => t.GetComponentInChildren<Text>().text == "好友请求已发送")));
+    }
+
+    // L13, E1: after the settlement, "again" takes A back to Home and, through the login server's reply, into the
+    // same room on the 4v4 server again.
+    [Fact]
+    public void PlayAgainAfterTheSettlement()
+    {
+        int[] ids = TwoInALobbyRoom();
+        int a = ids[0], b = ids[1];
+        Use(b);
+        OpenWaitingRoom();
+        ui_4v4Pipei.getMe().startgame.onClick.Invoke();
+        Use(a);
+        OpenWaitingRoom();
+        Assert.True(Until(() => Array.Exists(ui_4v4pipeiMgr.m_roominfo.play, p => p.playid == b + "" && p.zhunbei)));
+        ui_4v4Pipei.getMe().startgame.onClick.Invoke();
+        Assert.True(Until(() => SingletonCurScene<M4v4Mgr>.getMe().GetGameStart()));
+        SingletonCurScene<M4v4Mgr>.getMe().m_GameTime = 1;
+        EngineLoop.ThrowOnException = false; // as in the clock test
+        Assert.True(Until(() => ui_4v4settle.getMe() != null));
+        Step();
+        Assert.False(M4v4ClientMsgLogin.getMe().m_islogin);
+        ui_4v4settle.getMe().again.onClick.Invoke();
+        Assert.True(Admitted(a));
+    }
+
+    // C3: the 4v4 server goes silent (its frames stop): after 15 s without a heartbeat reply the client says so, and
+    // its ok takes the player back to Home.
+    [Fact]
+    public void SilentServerIsDetected()
+    {
+        TwoInTheRoom();
+        Use(A);
+        Assert.True(Until(() => xj_GameManager.getMe().GetMode() == GameMode.M4v4));
+        for (int i = 0; i < 40 && Message() != "与房间断开连接，将返回大厅"; i++) EngineLoop.Tick(0.5f);
+        Assert.Equal("与房间断开连接，将返回大厅", Message());
+        Child<Button>(ui_messageBox2.getMe(), "ok").onClick.Invoke();
+        Assert.True(Until(() => SceneManager.GetActiveScene().name == "Home"));
+        Assert.Null(p4v4ClientMgr.getMe().m_p2pNetClient);
+    }
+
+    // C1 through the relay: on an IPv6 network B's client goes through the relay, which logs it into the 4v4 server;
+    // B's fighter list then comes back through it.
+    [Fact]
+    public void RelayedClientIsAdmitted()
+    {
+        int[] ids = Lobby("dev-a", "dev-b");
+        new GameObject("NetWorkplayerManager").AddComponent<NetWorkplayerManager>(); // pumps the relay's frames
+        Use(ids[0]);
+        _4v4CreateRoom.getMe().send("room", Account.getMe().m_touxiang, "");
+        Assert.True(Admitted(ids[0]));
+        string roomid = _4v4P_zipeiInfo.curRoomid();
+        Use(ids[1]);
+        GetNetStyle.getMe().setIpv6(true);
+        try
+        {
+            Record(M4v4ClientMsgCreatePlayer.getMe());
+            _4v4EnterRoomById.getMe().send(roomid);
+            Assert.True(Until(() => M4v4ServerRoomMgr.getMe().getPlayer(ids[1]) != null && M4v4ClientMsgLogin.getMe().m_islogin));
+            Assert.True(p4v4ClientMgr.getMe().m_iszhongzuan);
+            Assert.True(Until(() => Got(ids[1], Mode4v4ServerMessageType.client_logic_CreatePlayer)));
+        }
+        finally
+        {
+            GetNetStyle.getMe().setIpv6(false);
+            pclient.webSocketClient.getMe().shutdown();
+            SetStatic(typeof(pclient.webSocketClient), "g_websocketMgr", null);
+        }
+    }
+
+    // Runs on A's client, then until B has the message of that type.
+    void FromAToB(Action send, base4v4ClientMsg handler)
+    {
+        TwoInTheRoom();
+        OwnerStarts();
+        Record(handler);
+        Assert.True(Until(() => p4v4ClientRoomMgr.getMe().getPlayer(A) != null && p4v4ClientRoomMgr.getMe().getPlayer(B) != null));
+        send();
+        Use(B);
+        Assert.True(Until(() => Got(B, handler.m_e_type)));
+    }
+
+    // M1, S8: A's fighter reports its position and aim by itself (every 80 ms); the 4v4 server passes them to B.
+    [Fact]
+    public void PositionReachesTheOtherClient() => FromAToB(() => { for (int i = 0; i < 10; i++) Step(); }, M4v4ClientMsgPlayerPosRotition.getMe());
+
+    // M6: A switches to his second weapon on the fight screen; B's copy of A switches too.
+    [Fact]
+    public void WeaponSwitchReachesTheOtherClient() => FromAToB(() => ui_4v4fightRoom.getMe().fu.onClick.Invoke(), M4v4ClientMsgChangeWeapon.getMe());
+
+    // M8: A's skin skill goes to every client.
+    [Fact]
+    public void SkillReachesTheOtherClient() => FromAToB(() => M4v4ClientMsgReleaseSkill.getMe().SendReleaseSkill(A), M4v4ClientMsgReleaseSkill.getMe());
+
 }
