@@ -422,7 +422,7 @@ public class FreeForAllTests : EngineTest
             {
                 case "Dead": return q == null ? "" : q.isDead().ToString();
                 case "Hp": return q == null ? "" : q.getHP().ToString();
-                case "EndPos": return q == null ? "" : Mathf.Round(q.m_NetWorkPlayer.m_endPos.x) + "," + Mathf.Round(q.m_NetWorkPlayer.m_endPos.y);
+                case "EndPos": return q == null ? "" : Math.Round(q.m_NetWorkPlayer.m_endPos.x) + "," + Math.Round(q.m_NetWorkPlayer.m_endPos.y);
                 case "Afk": return PSERVER.pServerRoomMgr.getMe().getPlayer(int.Parse(kv[1])).m_isguaji.ToString();
                 case "Chat":
                     ui_tipChat tip = UnityEngine.Object.FindObjectsOfType<ui_tipChat>().FirstOrDefault(t => t.m_playid == int.Parse(kv[1]));

@@ -175,8 +175,8 @@ public class IslandTests : EngineTest
         var staff = new GameObject("staff");
         staff.transform.SetParent(parent.transform);
         var hoop = staff.AddComponent<GoldHoopAttack>();
-        hoop.ElongationCurve = new AnimationCurve(new Keyframe(0, 1), new Keyframe(1, 1));
-        hoop.ShortenCurve = new AnimationCurve(new Keyframe(0, 1), new Keyframe(1, 1));
+        hoop.ElongationCurve = new AnimationCurve(new Keyframe { time = 0, value = 1 }, new Keyframe { time = 1, value = 1 });
+        hoop.ShortenCurve = new AnimationCurve(new Keyframe { time = 0, value = 1 }, new Keyframe { time = 1, value = 1 });
         Frames(1);
         hoop.IsBo = true;
         Frames(4);

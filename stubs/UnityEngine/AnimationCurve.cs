@@ -16,22 +16,6 @@ namespace UnityEngine
             get => (Keyframe[])m_keys.Clone();
             set { m_keys = value != null ? (Keyframe[])value.Clone() : new Keyframe[0]; Array.Sort(m_keys, (a, b) => a.time.CompareTo(b.time)); }
         }
-        public int length => m_keys.Length;
-        public Keyframe this[int index] => m_keys[index];
-
-        public int AddKey(float time, float value) => AddKey(new Keyframe(time, value));
-        public int AddKey(Keyframe key)
-        {
-            int i = 0;
-            while (i < m_keys.Length && m_keys[i].time < key.time) i++;
-            if (i < m_keys.Length && m_keys[i].time == key.time) return -1;
-            var k = new Keyframe[m_keys.Length + 1];
-            Array.Copy(m_keys, k, i);
-            k[i] = key;
-            Array.Copy(m_keys, i, k, i + 1, m_keys.Length - i);
-            m_keys = k;
-            return i;
-        }
 
         // Hermite between the keys, as Unity does, with their tangents; held flat outside the first and last key.
         public float Evaluate(float time)

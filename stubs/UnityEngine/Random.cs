@@ -6,8 +6,6 @@ namespace UnityEngine
         static System.Random s_rng = new System.Random();
         static readonly object s_lock = new object();
 
-        public static void InitState(int seed) { lock (s_lock) s_rng = new System.Random(seed); }
-
         // Uniform in [0, 1], both ends included.
         public static float value { get { lock (s_lock) return s_rng.Next(0, 16777217) / 16777216f; } }
 
@@ -21,23 +19,5 @@ namespace UnityEngine
                 return (int)(minInclusive - (long)(s_rng.NextDouble() * ((long)minInclusive - maxExclusive)));
             }
         }
-
-        public static Vector2 insideUnitCircle
-        {
-            get
-            {
-                float angle = Range(0f, 2f * Mathf.PI), r = Mathf.Sqrt(value);
-                return new Vector2(Mathf.Cos(angle) * r, Mathf.Sin(angle) * r);
-            }
-        }
-        public static Vector3 onUnitSphere
-        {
-            get
-            {
-                float z = Range(-1f, 1f), angle = Range(0f, 2f * Mathf.PI), r = Mathf.Sqrt(1f - z * z);
-                return new Vector3(Mathf.Cos(angle) * r, Mathf.Sin(angle) * r, z);
-            }
-        }
-        public static Vector3 insideUnitSphere => onUnitSphere * Mathf.Pow(value, 1f / 3f);
     }
 }
