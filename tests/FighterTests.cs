@@ -108,7 +108,7 @@ public class FighterTests : EngineTest
         {
             collider = other.GetComponent<Collider>(),
             rigidbody = other.GetComponent<Rigidbody>(),
-            contacts = new[] { new ContactPoint { normal = normal, point = point, otherCollider = other.GetComponent<Collider>(), thisCollider = go.GetComponent<Collider>() } },
+            contacts = new[] { new ContactPoint { normal = normal, point = point, otherCollider = other.GetComponent<Collider>() } },
         };
         Raise(go, callback, c);
     }

@@ -7,11 +7,7 @@ namespace UnityEngine
         public Rigidbody rigidbody { get; set; }
         public ContactPoint[] contacts { get; set; } = new ContactPoint[0];
         public Vector3 relativeVelocity { get; set; }
-        public Vector3 impulse { get; set; }
-        public int contactCount => contacts.Length;
         public Transform transform => rigidbody != null ? rigidbody.transform : collider != null ? collider.transform : null;
         public GameObject gameObject => rigidbody != null ? rigidbody.gameObject : collider != null ? collider.gameObject : null;
-        public ContactPoint GetContact(int index) => contacts[index];
-        public int GetContacts(ContactPoint[] contacts) { int n = System.Math.Min(contacts.Length, this.contacts.Length); System.Array.Copy(this.contacts, contacts, n); return n; }
     }
 }

@@ -14,7 +14,5 @@ namespace UnityEngine
         public SoftJointLimit angularYLimit { get; set; }
         public SoftJointLimit angularZLimit { get; set; }
         public JointProjectionMode projectionMode { get; set; }
-        public float projectionDistance { get; set; } = 0.1f;
-        public float projectionAngle { get; set; } = 180f;
     }
 }

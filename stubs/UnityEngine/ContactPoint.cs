@@ -5,8 +5,6 @@ namespace UnityEngine
     {
         public Vector3 point { get; set; }
         public Vector3 normal { get; set; }
-        public Collider thisCollider { get; set; }
         public Collider otherCollider { get; set; }
-        public float separation { get; set; }
     }
 }

@@ -3,9 +3,5 @@ namespace UnityEngine
 {
     public class SpringJoint : Joint
     {
-        public float spring { get; set; } = 10f;
-        public float damper { get; set; } = 0.2f;
-        public float minDistance { get; set; }
-        public float maxDistance { get; set; }
     }
 }
