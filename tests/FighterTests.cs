@@ -279,9 +279,9 @@ public class FighterTests : EngineTest
         while (!other.isDead() && hits < 50)
         {
             Frames(40);
-            Input.SetMouseButton(0, true);
+            Input.SetKey(KeyCode.Mouse0, true);
             Frames(1);
-            Input.SetMouseButton(0, false);
+            Input.SetKey(KeyCode.Mouse0, false);
             Assert.True(me.m_PlayerAttack.m_CanMakeDamageNoWeapon);
             int hp = other.getHP();
             Collide(fist, torso, Vector3.left);
@@ -349,9 +349,9 @@ public class FighterTests : EngineTest
         int ammo = gun.m_Ammo;
         Input.mousePosition = Camera.main.WorldToScreenPoint(me.getHipPosition() + Vector3.right * 3);
         Frames(60);
-        Input.SetMouseButton(0, true);
+        Input.SetKey(KeyCode.Mouse0, true);
         Frames(1);
-        Input.SetMouseButton(0, false);
+        Input.SetKey(KeyCode.Mouse0, false);
         Frames(1);
         Assert.Equal(ammo - 1, gun.m_Ammo);
         Bullet shot = UnityEngine.Object.FindObjectsOfType<Bullet>().Single();

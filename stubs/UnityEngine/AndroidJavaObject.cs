@@ -6,15 +6,9 @@ namespace UnityEngine
     public class AndroidJavaObject : IDisposable
     {
         public AndroidJavaObject(string className, params object[] args) { }
-        public void Call(string methodName, params object[] args) { }
         public ReturnType Call<ReturnType>(string methodName, params object[] args) => default;
-        public void CallStatic(string methodName, params object[] args) { }
-        public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) => default;
-        public FieldType Get<FieldType>(string fieldName) => default;
         // a static Java object (e.g. UnityPlayer.currentActivity) exists; its calls still answer nothing
         public FieldType GetStatic<FieldType>(string fieldName) => typeof(FieldType) == typeof(AndroidJavaObject) ? (FieldType)(object)new AndroidJavaObject(fieldName) : default;
-        public void Set<FieldType>(string fieldName, FieldType val) { }
-        public void SetStatic<FieldType>(string fieldName, FieldType val) { }
         public void Dispose() { }
     }
 }

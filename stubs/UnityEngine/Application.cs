@@ -21,10 +21,8 @@ namespace UnityEngine
         public static RuntimePlatform platform =>
             OperatingSystem.IsWindows() ? RuntimePlatform.WindowsPlayer : OperatingSystem.IsMacOS() ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer;
         public static bool isPlaying => true;
-        public static bool isMobilePlatform => false;
         public static int targetFrameRate { get; set; } = -1;
         public static bool runInBackground { get; set; }
-        public static string version => "1.0";
         public static void Quit() => EngineLoop.RequestQuit();
         public static void OpenURL(string url) => Debug.Log("OpenURL " + url);
     }

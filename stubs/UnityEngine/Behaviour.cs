@@ -10,6 +10,5 @@ namespace UnityEngine
             get => m_enabled;
             set { if (m_enabled == value) return; m_enabled = value; if (m_gameObject != null) EngineLoop.RefreshActive(m_gameObject, false); }
         }
-        public bool isActiveAndEnabled => m_enabled && m_gameObject != null && m_gameObject.activeInHierarchy;
     }
 }

@@ -144,8 +144,7 @@ namespace UnityEngine
                 return null;
             }
             foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var req in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                    if (req != null && req != type && go.GetComponent(req) == null) AddComponentRaw(go, req);
+                if (rc.m_Type0 != type && go.GetComponent(rc.m_Type0) == null) AddComponentRaw(go, rc.m_Type0);
             if (type == typeof(Transform)) return go.m_transform;
             if (type == typeof(RectTransform)) { SwapToRect(go); return go.m_transform; }
             var c = (Component)Activator.CreateInstance(type, true);
@@ -334,15 +333,6 @@ namespace UnityEngine
             var m = FindMethod(mb.GetType(), name, 0);
             if (m == null) { Debug.LogError("Trying to Invoke method: " + mb.GetType().Name + "." + name + " couldn't be called."); return; }
             s_invokes.Add(new Invocation { mb = mb, name = name, m = m, at = Time.time + time, rate = rate });
-        }
-        internal static void CancelInvoke(MonoBehaviour mb, string name)
-        {
-            foreach (var i in s_invokes) if (i.mb == mb && (name == null || i.name == name)) i.cancelled = true;
-        }
-        internal static bool IsInvoking(MonoBehaviour mb, string name)
-        {
-            foreach (var i in s_invokes) if (!i.cancelled && !i.mb.m_destroyed && i.mb == mb && (name == null || i.name == name)) return true;
-            return false;
         }
         static void RunInvokes()
         {

@@ -17,10 +17,6 @@ namespace UnityEngine
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false) { EngineLoop.Register(this); }
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (var t in components) AddComponent(t);
-        }
         internal GameObject(string name, bool template)
         {
             this.name = name;
@@ -65,18 +61,12 @@ namespace UnityEngine
             foreach (var c in m_components) if (!c.m_destroyed && type.IsInstanceOfType(c)) return c;
             return null;
         }
-        public Component GetComponent(string type)
-        {
-            foreach (var c in m_components) if (!c.m_destroyed && (c.GetType().Name == type || c.GetType().FullName == type)) return c;
-            return null;
-        }
         public T[] GetComponents<T>() => Cast<T>(GetComponents(typeof(T)));
         public Component[] GetComponents(Type type) { var r = new List<Component>(); Collect(type, r); return r.ToArray(); }
         void Collect(Type type, List<Component> r) { foreach (var c in m_components) if (!c.m_destroyed && type.IsInstanceOfType(c)) r.Add(c); }
 
         public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
         public T GetComponentInChildren<T>(bool includeInactive) => (T)(object)GetComponentInChildren(typeof(T), includeInactive);
-        public Component GetComponentInChildren(Type type) => GetComponentInChildren(type, false);
         public Component GetComponentInChildren(Type type, bool includeInactive)
         {
             if (!includeInactive && !ActiveChain) return null;
@@ -91,7 +81,6 @@ namespace UnityEngine
         }
         public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
         public T[] GetComponentsInChildren<T>(bool includeInactive) => Cast<T>(GetComponentsInChildren(typeof(T), includeInactive));
-        public Component[] GetComponentsInChildren(Type type) => GetComponentsInChildren(type, false);
         public Component[] GetComponentsInChildren(Type type, bool includeInactive)
         {
             var r = new List<Component>();
@@ -115,14 +104,6 @@ namespace UnityEngine
             }
             return null;
         }
-        public T[] GetComponentsInParent<T>() => GetComponentsInParent<T>(false);
-        public T[] GetComponentsInParent<T>(bool includeInactive)
-        {
-            var r = new List<Component>();
-            for (var t = m_transform; t != null; t = t.m_parent)
-                if (includeInactive || t.m_gameObject.ActiveChain) t.m_gameObject.Collect(typeof(T), r);
-            return Cast<T>(r.ToArray());
-        }
         static T[] Cast<T>(Component[] a) { var r = new T[a.Length]; for (int i = 0; i < a.Length; i++) r[i] = (T)(object)a[i]; return r; }
 
         public static GameObject Find(string name)
@@ -144,18 +125,6 @@ namespace UnityEngine
                 if (i < 0 && (!rooted || t.m_parent == null)) return go;
             }
             return null;
-        }
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            foreach (var go in EngineLoop.SceneObjects()) if (go.activeInHierarchy && go.m_tag == tag) return go;
-            return null;
-        }
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            var r = new List<GameObject>();
-            foreach (var go in EngineLoop.SceneObjects()) if (go.activeInHierarchy && go.m_tag == tag) r.Add(go);
-            return r.ToArray();
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Input (engine not available here): no device; tests and the host set the state.
+// Stand-in for Unity's UnityEngine.Input (engine not available here): no device; tests and the host set keys, tests set touches.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -7,14 +7,11 @@ namespace UnityEngine
     {
         struct Key { public bool held; public int downFrame, upFrame; }
         static readonly Dictionary<int, Key> s_keys = new Dictionary<int, Key>();
-        static readonly Dictionary<string, float> s_axes = new Dictionary<string, float>();
         static Touch[] s_touches = new Touch[0];
 
         public static Vector3 mousePosition { get; set; }
         public static Touch[] touches => (Touch[])s_touches.Clone();
         public static int touchCount => s_touches.Length;
-        public static bool multiTouchEnabled { get; set; } = true;
-        public static Touch GetTouch(int index) => s_touches[index];
 
         public static bool GetKey(KeyCode key) => Held((int)key);
         public static bool GetKeyDown(KeyCode key) => s_keys.TryGetValue((int)key, out var k) && k.held && k.downFrame == Time.frameCount;
@@ -22,7 +19,7 @@ namespace UnityEngine
         public static bool GetMouseButton(int button) => GetKey(KeyCode.Mouse0 + button);
         public static bool GetMouseButtonDown(int button) => GetKeyDown(KeyCode.Mouse0 + button);
         public static bool GetMouseButtonUp(int button) => GetKeyUp(KeyCode.Mouse0 + button);
-        public static float GetAxis(string axisName) => s_axes.TryGetValue(axisName, out var v) ? v : 0f;
+        public static float GetAxis(string axisName) => 0f; // no stick or axis device: axes rest
         public static float GetAxisRaw(string axisName) => GetAxis(axisName);
         static bool Held(int k) => s_keys.TryGetValue(k, out var v) && v.held;
 
@@ -36,13 +33,11 @@ namespace UnityEngine
             if (pressed) k.downFrame = frame; else k.upFrame = frame;
             s_keys[(int)key] = k;
         }
-        public static void SetMouseButton(int button, bool pressed) => SetKey(KeyCode.Mouse0 + button, pressed);
-        public static void SetAxis(string axisName, float value) => s_axes[axisName] = value;
         public static void SetTouches(Touch[] touches) => s_touches = touches == null ? new Touch[0] : (Touch[])touches.Clone();
 
         internal static void ResetState()
         {
-            s_keys.Clear(); s_axes.Clear(); s_touches = new Touch[0]; mousePosition = Vector3.zero;
+            s_keys.Clear(); s_touches = new Touch[0]; mousePosition = Vector3.zero;
         }
     }
 }

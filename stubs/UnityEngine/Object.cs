@@ -35,7 +35,6 @@ namespace UnityEngine
         }
         static bool IsAsset(Object o) => (o as GameObject ?? (o as Component)?.gameObject)?.m_transform.root.m_gameObject.m_template == true;
         public static void DestroyImmediate(Object obj) { if (!IsNull(obj) && !IsAsset(obj)) EngineLoop.DestroyNow(obj); }
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) => DestroyImmediate(obj);
 
         public static void DontDestroyOnLoad(Object target)
         {

@@ -41,8 +41,6 @@ namespace UnityEngine
             return s_cache[key] = o;
         }
 
-        public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation();
-
         internal static void ClearCache() => s_cache.Clear();
 
         static GameObject LoadPrefab(string path, string file)

@@ -23,9 +23,6 @@ namespace UnityEngine
                 return s_id = Convert.ToHexString(SHA1.HashData(Encoding.UTF8.GetBytes(seed))).ToLowerInvariant();
             }
         }
-        public static string deviceModel => "PC";
-        public static string deviceName => Environment.MachineName;
-        public static string operatingSystem => Environment.OSVersion.ToString();
         public static int processorCount => Environment.ProcessorCount;
         public static int processorFrequency
         {

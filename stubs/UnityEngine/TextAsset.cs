@@ -10,7 +10,6 @@ namespace UnityEngine
         public TextAsset(string text) { m_bytes = Encoding.UTF8.GetBytes(text ?? ""); }
         internal TextAsset(byte[] bytes) { m_bytes = bytes; }
         public string text => Encoding.UTF8.GetString(m_bytes).TrimStart('\uFEFF');
-        public byte[] bytes => (byte[])m_bytes.Clone();
         public override string ToString() => text;
     }
 }

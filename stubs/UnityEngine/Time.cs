@@ -7,14 +7,10 @@ namespace UnityEngine
         internal static bool s_inFixed;
         public static float deltaTime => s_inFixed ? fixedDeltaTime : s_deltaTime;
         public static float unscaledDeltaTime => s_unscaledDeltaTime;
-        public static float smoothDeltaTime => s_deltaTime;
         public static float time => s_inFixed ? s_fixedTime : s_time;
-        public static float unscaledTime => s_unscaledTime;
-        public static float fixedTime => s_fixedTime;
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; internal set; }
         public static float realtimeSinceStartup => s_realtime;
-        public static float timeSinceLevelLoad => s_time - s_levelLoadTime;
     }
 }
