@@ -9,11 +9,7 @@ namespace UnityEngine
 
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
-        public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
-        public bool playOnAwake { get; set; } = true;
-        public float time => m_playing ? Time.time - m_startTime : 0f;
         // Playing from Play() until Stop(), or until the clip's length has passed (the frame it began counts).
         public bool isPlaying
         {
@@ -32,8 +28,5 @@ namespace UnityEngine
             m_playing = true; m_startTime = Time.time; m_startFrame = Time.frameCount;
         }
         public void Stop() => m_playing = false;
-        public void Pause() => m_playing = false;
-        public void PlayOneShot(AudioClip clip) { }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
     }
 }

@@ -6,11 +6,6 @@ namespace UnityEngine
         public float fieldOfView { get; set; } = 60f;
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
-        public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000f;
-        public float depth { get; set; }
-        public int cullingMask { get; set; } = -1;
-        public Color backgroundColor { get; set; } = new Color(0.19215687f, 0.3019608f, 0.4745098f, 0f);
         public int pixelWidth => Screen.width > 0 ? Screen.width : 1;
         public int pixelHeight => Screen.height > 0 ? Screen.height : 1;
         public float aspect => (float)pixelWidth / pixelHeight;
@@ -25,7 +20,6 @@ namespace UnityEngine
                 return all.Length > 0 ? all[0] : null;
             }
         }
-        public static Camera[] allCameras => System.Array.FindAll(FindObjectsOfType<Camera>(), c => c.enabled);
 
         float HalfHeightAt(float depth) => orthographic ? orthographicSize : depth * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
 
@@ -46,11 +40,5 @@ namespace UnityEngine
         public Vector3 ScreenToViewportPoint(Vector3 position) => new Vector3(position.x / pixelWidth, position.y / pixelHeight, position.z);
         public Vector3 WorldToScreenPoint(Vector3 position) => ViewportToScreenPoint(WorldToViewportPoint(position));
         public Vector3 ScreenToWorldPoint(Vector3 position) => ViewportToWorldPoint(ScreenToViewportPoint(position));
-        public Ray ViewportPointToRay(Vector3 position)
-        {
-            Vector3 near = ViewportToWorldPoint(new Vector3(position.x, position.y, nearClipPlane));
-            return new Ray(near, orthographic ? transform.forward : near - transform.position);
-        }
-        public Ray ScreenPointToRay(Vector3 position) => ViewportPointToRay(ScreenToViewportPoint(position));
     }
 }

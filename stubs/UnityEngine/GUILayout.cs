@@ -3,7 +3,6 @@ namespace UnityEngine
 {
     public class GUILayout
     {
-        public static void Label(string text, params GUILayoutOption[] options) { }
         public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) { }
     }
 

@@ -7,7 +7,6 @@ namespace UnityEngine
     public class GUIStyle
     {
         public GUIStyle() { }
-        public GUIStyle(GUIStyle other) { fontSize = other.fontSize; }
         public int fontSize { get; set; }
     }
 }

@@ -6,11 +6,6 @@ namespace UnityEngine
         Vector3[] m_positions = { Vector3.zero, Vector3.forward };
 
         public float startWidth { get; set; } = 1f;
-        public float endWidth { get; set; } = 1f;
-        public Color startColor { get; set; } = Color.white;
-        public Color endColor { get; set; } = Color.white;
-        public bool useWorldSpace { get; set; } = true;
-        public bool loop { get; set; }
         public int positionCount
         {
             get => m_positions.Length;
@@ -20,12 +15,6 @@ namespace UnityEngine
         {
             if (index < 0 || index >= m_positions.Length) { Debug.LogError("LineRenderer.SetPosition index out of bounds!"); return; }
             m_positions[index] = position;
-        }
-        public Vector3 GetPosition(int index) => index >= 0 && index < m_positions.Length ? m_positions[index] : Vector3.zero;
-        public void SetPositions(Vector3[] positions)
-        {
-            int n = System.Math.Min(positions.Length, m_positions.Length);
-            System.Array.Copy(positions, m_positions, n);
         }
     }
 }

@@ -15,16 +15,9 @@ namespace UnityEngine
         }
 
         public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
-        public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
 
         public bool HasProperty(string name) => m_props.ContainsKey(name);
         public Color GetColor(string name) => m_props.TryGetValue(name, out object v) && v is Color c ? c : default;
         public void SetColor(string name, Color value) => m_props[name] = value;
-        public float GetFloat(string name) => m_props.TryGetValue(name, out object v) && v is float f ? f : 0f;
-        public void SetFloat(string name, float value) => m_props[name] = value;
-        public int GetInt(string name) => (int)GetFloat(name);
-        public void SetInt(string name, int value) => SetFloat(name, value);
-        public Texture GetTexture(string name) => m_props.TryGetValue(name, out object v) ? v as Texture : null;
-        public void SetTexture(string name, Texture value) => m_props[name] = value;
     }
 }

@@ -6,8 +6,6 @@ namespace UnityEngine
         Material m_material;
 
         public bool enabled { get; set; } = true;
-        public int sortingOrder { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
         public Material sharedMaterial { get; set; }
         // As in Unity, the first read gives this renderer its own copy of the shared material.
         public Material material

@@ -15,11 +15,6 @@ namespace UnityEngine
             m_pixels = new Color[width * height];
         }
 
-        public Color GetPixel(int x, int y) => m_pixels[Clamp(y, height) * width + Clamp(x, width)];
-        public void SetPixel(int x, int y, Color color) { if (x >= 0 && x < width && y >= 0 && y < height) m_pixels[y * width + x] = color; }
-        public void Apply() { }
-        static int Clamp(int v, int n) => v < 0 ? 0 : v >= n ? n - 1 : v;
-
         // 8-bit RGBA, rows top to bottom (Unity's row 0 is the bottom).
         public byte[] EncodeToPNG()
         {
