@@ -1,5 +1,5 @@
 // Stand-in for Unity's UnityEngine.ScreenOrientation (engine not available here).
 namespace UnityEngine
 {
-    public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, Landscape = 3, LandscapeRight = 4, AutoRotation = 5 }
+    public enum ScreenOrientation { LandscapeLeft = 3, AutoRotation = 5 }
 }
