@@ -8,8 +8,6 @@ namespace UnityEngine.Events
         readonly List<UnityAction> m_calls = new List<UnityAction>();
 
         public void AddListener(UnityAction call) { m_calls.Add(call); }
-        public void RemoveListener(UnityAction call) { m_calls.Remove(call); }
-        public void RemoveAllListeners() { m_calls.Clear(); }
 
         public void Invoke()
         {

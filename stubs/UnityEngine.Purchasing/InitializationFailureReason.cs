@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Purchasing.InitializationFailureReason (Unity IAP): a plain enum.
 namespace UnityEngine.Purchasing
 {
-    public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
+    public enum InitializationFailureReason { }
 }

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Purchasing.ProductType (Unity IAP): a plain enum.
 namespace UnityEngine.Purchasing
 {
-    public enum ProductType { Consumable, NonConsumable, Subscription }
+    public enum ProductType { Consumable }
 }

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Purchasing.PurchaseFailureReason (Unity IAP): a plain enum.
 namespace UnityEngine.Purchasing
 {
-    public enum PurchaseFailureReason { PurchasingUnavailable, ExistingPurchasePending, ProductUnavailable, SignatureInvalid, UserCancelled, PaymentDeclined, DuplicateTransaction, Unknown }
+    public enum PurchaseFailureReason { ProductUnavailable, PaymentDeclined }
 }

@@ -1,5 +1,5 @@
 // Stand-in for Unity's UnityEngine.SceneManagement.LoadSceneMode (engine not available here).
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single = 0, Additive = 1 }
+    public enum LoadSceneMode { Single = 0 }
 }

@@ -14,9 +14,6 @@ namespace UnityEngine.SceneManagement
 
         public static Scene GetActiveScene() => s_active;
         public static void LoadScene(string sceneName) => LoadScene(sceneName, LoadSceneMode.Single);
-        public static void LoadScene(int sceneBuildIndex) => LoadScene(sceneBuildIndex, LoadSceneMode.Single);
-        public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) =>
-            LoadScene(sceneBuildIndex >= 0 && sceneBuildIndex < s_buildScenes.Count ? s_buildScenes[sceneBuildIndex] : sceneBuildIndex.ToString(), mode);
         public static void LoadScene(string sceneName, LoadSceneMode mode)
         {
             int index = s_buildScenes.IndexOf(sceneName);
@@ -31,7 +28,6 @@ namespace UnityEngine.SceneManagement
         }
         public static AsyncOperation LoadSceneAsync(string sceneName) => LoadSceneAsync(sceneName, LoadSceneMode.Single);
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) { LoadScene(sceneName, mode); return new AsyncOperation(); }
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { LoadScene(sceneBuildIndex); return new AsyncOperation(); }
 
         internal static void ResetState() { s_active = new Scene("", -1); sceneLoaded = null; }
     }

@@ -13,7 +13,6 @@ namespace WebSocketSharp
         }
 
         public bool IsBinary { get; }
-        public bool IsText => !IsBinary;
         public byte[] RawData { get; }
         public string Data => Encoding.UTF8.GetString(RawData);
     }

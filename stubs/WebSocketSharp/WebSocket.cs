@@ -107,7 +107,6 @@ namespace WebSocketSharp
         }
 
         public void Send(string data) => SendFrame(System.Text.Encoding.UTF8.GetBytes(data), WebSocketMessageType.Text);
-        public void Send(byte[] data) => SendFrame(data, WebSocketMessageType.Binary);
         // sent even when no callback is given (callers pass null)
         public void SendAsync(string data, Action<bool> completed) => Completed(SendFrame(System.Text.Encoding.UTF8.GetBytes(data), WebSocketMessageType.Text), completed);
         public void SendAsync(byte[] data, Action<bool> completed) => Completed(SendFrame(data, WebSocketMessageType.Binary), completed);
