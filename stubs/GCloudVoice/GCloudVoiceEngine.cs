@@ -1,4 +1,4 @@
-// Stand-in for the GCloud Voice plug-in's engine: records each call in Calls and returns the success code; joining or quitting a room completes at the next Poll; there is no voice, so OnMemberVoice is never raised.
+// Stand-in for the GCloud Voice plug-in's engine: returns the success code; joining or quitting a room completes at the next Poll; there is no voice, so OnMemberVoice is never raised.
 using System.Collections.Generic;
 
 namespace gcloud_voice
@@ -11,33 +11,29 @@ namespace gcloud_voice
         public event IGCloudVoice.QuitRoomCompleteHandler OnQuitRoomComplete;
         public event IGCloudVoice.MemberVoiceHandler OnMemberVoice;
 
-        public readonly List<string> Calls = new List<string>();
-
         readonly List<string> m_joined = new List<string>();
         readonly List<string> m_quitted = new List<string>();
 
-        int Record(string call) { Calls.Add(call); return GCLOUD_VOICE_SUCC; }
-
-        public void SetAppInfo(string appID, string appKey, string openID) { Record("SetAppInfo(" + appID + "," + openID + ")"); }
-        public void Init() { Record("Init()"); }
-        public void SetMode(GCloudVoiceMode mode) { Record("SetMode(" + mode + ")"); }
-        public void Pause() { Record("Pause()"); }
-        public void Resume() { Record("Resume()"); }
-        public int OpenMic() { return Record("OpenMic()"); }
-        public int CloseMic() { return Record("CloseMic()"); }
-        public int OpenSpeaker() { return Record("OpenSpeaker()"); }
-        public int CloseSpeaker() { return Record("CloseSpeaker()"); }
+        public void SetAppInfo(string appID, string appKey, string openID) { }
+        public void Init() { }
+        public void SetMode(GCloudVoiceMode mode) { }
+        public void Pause() { }
+        public void Resume() { }
+        public int OpenMic() { return GCLOUD_VOICE_SUCC; }
+        public int CloseMic() { return GCLOUD_VOICE_SUCC; }
+        public int OpenSpeaker() { return GCLOUD_VOICE_SUCC; }
+        public int CloseSpeaker() { return GCLOUD_VOICE_SUCC; }
 
         public int JoinTeamRoom(string roomName, int msTimeout)
         {
             m_joined.Add(roomName);
-            return Record("JoinTeamRoom(" + roomName + "," + msTimeout + ")");
+            return GCLOUD_VOICE_SUCC;
         }
 
         public int QuitRoom(string roomName, int msTimeout)
         {
             m_quitted.Add(roomName);
-            return Record("QuitRoom(" + roomName + "," + msTimeout + ")");
+            return GCLOUD_VOICE_SUCC;
         }
 
         // As the plug-in does, completions are delivered from Poll; the member id is 0, the only member.

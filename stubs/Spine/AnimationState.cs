@@ -17,7 +17,7 @@ namespace Spine
         public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop)
         {
             while (m_tracks.Count <= trackIndex) m_tracks.Add(null);
-            TrackEntry entry = new TrackEntry { trackIndex = trackIndex, animation = new Animation(animationName), loop = loop };
+            TrackEntry entry = new TrackEntry { animation = new Animation(animationName) };
             m_tracks[trackIndex] = entry;
             if (Start != null) Start(entry);
             return entry;

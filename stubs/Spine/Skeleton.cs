@@ -1,4 +1,4 @@
-// Stand-in for Spine.Skeleton (Spine runtime plug-in): a plain holder of the skin name and tint; there is no skeleton data, so a slot is made for any name asked for.
+// Stand-in for Spine.Skeleton (Spine runtime plug-in): nothing is drawn, so skin and tint are not kept; there is no skeleton data, so a slot is made for any name asked for.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -7,19 +7,17 @@ namespace Spine
     public class Skeleton
     {
         readonly Dictionary<string, Slot> m_slots = new Dictionary<string, Slot>();
-        string m_skin;
-        Color m_color = Color.white;
 
         public Slot FindSlot(string slotName)
         {
             Slot slot;
-            if (!m_slots.TryGetValue(slotName, out slot)) m_slots[slotName] = slot = new Slot(slotName);
+            if (!m_slots.TryGetValue(slotName, out slot)) m_slots[slotName] = slot = new Slot();
             return slot;
         }
 
-        public void SetSkin(string skinName) { m_skin = skinName; }
+        public void SetSkin(string skinName) { }
 
-        public void SetColor(Color color) { m_color = color; }
+        public void SetColor(Color color) { }
 
         public void SetToSetupPose() { }
     }

@@ -1,12 +1,8 @@
-// Stand-in for Spine.Slot (Spine runtime plug-in): a plain holder of a slot's name and bone.
+// Stand-in for Spine.Slot (Spine runtime plug-in): a plain holder of a slot's bone.
 namespace Spine
 {
     public class Slot
     {
-        public Slot(string name) { Name = name; Bone = new Bone(); }
-
-        public string Name { get; }
-
-        public Bone Bone { get; }
+        public Bone Bone { get; } = new Bone();
     }
 }

@@ -3,9 +3,7 @@ namespace Spine
 {
     public class TrackEntry
     {
-        public int trackIndex;
         public Animation animation;
-        public bool loop;
         internal bool m_completed;
     }
 }

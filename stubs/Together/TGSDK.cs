@@ -1,14 +1,11 @@
-// Stand-in for Together.TGSDK (the TGSDK ad plug-in): records each call in Calls; ads never load or show: preloading reports failure, CouldShowAd is false, ShowAd reports failure.
+// Stand-in for Together.TGSDK (the TGSDK ad plug-in): ads never load or show: preloading reports failure, CouldShowAd is false, ShowAd reports failure.
 using System;
-using System.Collections.Generic;
 
 namespace Together
 {
     public class TGSDK
     {
         const string NoAds = "no ads in this build";
-
-        public static readonly List<string> Calls = new List<string>();
 
         public static Action<string> PreloadAdSuccessCallback;
         public static Action<string> PreloadAdFailedCallback;
@@ -18,23 +15,20 @@ namespace Together
         public static Action<string, string, bool> AdCloseCallback;
         public static Action<string, string> AdClickCallback;
 
-        public static void Initialize(string appid) { Calls.Add("Initialize(" + appid + ")"); }
+        public static void Initialize(string appid) { }
 
         public static void PreloadAd()
         {
-            Calls.Add("PreloadAd()");
             if (PreloadAdFailedCallback != null) PreloadAdFailedCallback(NoAds);
         }
 
         public static bool CouldShowAd(string scene)
         {
-            Calls.Add("CouldShowAd(" + scene + ")");
             return false;
         }
 
         public static void ShowAd(string scene)
         {
-            Calls.Add("ShowAd(" + scene + ")");
             if (AdShowFailedCallback != null) AdShowFailedCallback(scene, string.Empty, NoAds);
         }
     }

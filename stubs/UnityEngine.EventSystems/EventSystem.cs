@@ -40,7 +40,7 @@ namespace UnityEngine.EventSystems
                 Vector3 s = rt.lossyScale, w = rt.position;
                 float x0 = w.x + r.x * s.x, y0 = w.y + r.y * s.y;
                 if (p.x >= x0 && p.x <= x0 + r.width * s.x && p.y >= y0 && p.y <= y0 + r.height * s.y)
-                    raycastResults.Add(new RaycastResult { gameObject = g.gameObject });
+                    raycastResults.Add(new RaycastResult());
             }
         }
     }

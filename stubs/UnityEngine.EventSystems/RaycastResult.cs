@@ -1,8 +1,5 @@
-// Stand-in for UnityEngine.EventSystems.RaycastResult (Unity UI package): the object a pointer raycast hit.
+// Stand-in for UnityEngine.EventSystems.RaycastResult (Unity UI package): one hit of a pointer raycast (the code only counts them).
 namespace UnityEngine.EventSystems
 {
-    public struct RaycastResult
-    {
-        public GameObject gameObject { get; set; }
-    }
+    public struct RaycastResult { }
 }

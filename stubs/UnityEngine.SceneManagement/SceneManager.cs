@@ -7,8 +7,7 @@ namespace UnityEngine.SceneManagement
 {
     public class SceneManager
     {
-        static readonly List<string> s_buildScenes = new List<string>();
-        static Scene s_active = new Scene("", -1);
+        static Scene s_active = new Scene("");
 
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
 
@@ -16,9 +15,7 @@ namespace UnityEngine.SceneManagement
         public static void LoadScene(string sceneName) => LoadScene(sceneName, LoadSceneMode.Single);
         public static void LoadScene(string sceneName, LoadSceneMode mode)
         {
-            int index = s_buildScenes.IndexOf(sceneName);
-            if (index < 0) { index = s_buildScenes.Count; s_buildScenes.Add(sceneName); }
-            var scene = new Scene(sceneName, index);
+            var scene = new Scene(sceneName);
             if (mode == LoadSceneMode.Single)
             {
                 EngineLoop.DestroyScene(false);
@@ -29,6 +26,6 @@ namespace UnityEngine.SceneManagement
         public static AsyncOperation LoadSceneAsync(string sceneName) => LoadSceneAsync(sceneName, LoadSceneMode.Single);
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) { LoadScene(sceneName, mode); return new AsyncOperation(); }
 
-        internal static void ResetState() { s_active = new Scene("", -1); sceneLoaded = null; }
+        internal static void ResetState() { s_active = new Scene(""); sceneLoaded = null; }
     }
 }

@@ -8,7 +8,6 @@ namespace UnityEngine
     {
         internal enum Wait { Frame, Seconds, Fixed, EndOfFrame, Child }
         internal MonoBehaviour m_owner;
-        internal IEnumerator m_root;
         internal string m_methodName;
         internal readonly Stack<IEnumerator> m_stack = new Stack<IEnumerator>();
         internal Wait m_wait;

@@ -23,7 +23,7 @@ namespace UnityEngine
         static int s_fixedSteps;
         static bool s_inTick, s_resetting;
 
-        sealed class Invocation { public MonoBehaviour mb; public string name; public MethodInfo m; public float at, rate; public bool cancelled; }
+        sealed class Invocation { public MonoBehaviour mb; public MethodInfo m; public float at, rate; public bool cancelled; }
 
         /// <summary>Set by Application.Quit; the host's frame loop stops on it.</summary>
         public static bool Quit { get; set; }
@@ -85,7 +85,7 @@ namespace UnityEngine
                 s_objects = new List<GameObject>(); s_behaviours = new List<MonoBehaviour>(); s_startQueue = new List<MonoBehaviour>();
                 s_coroutines = new List<Coroutine>(); s_invokes = new List<Invocation>(); s_destroys = new List<KeyValuePair<Object, float>>();
                 s_nextFixed = 0f; s_fixedSteps = 0; s_inTick = false; Quit = false;
-                Time.s_deltaTime = Time.s_unscaledDeltaTime = Time.s_time = Time.s_unscaledTime = Time.s_realtime = Time.s_fixedTime = Time.s_levelLoadTime = 0f;
+                Time.s_deltaTime = Time.s_unscaledDeltaTime = Time.s_time = Time.s_unscaledTime = Time.s_realtime = Time.s_fixedTime = 0f;
                 Time.s_inFixed = false; Time.frameCount = 0; Time.timeScale = 1f; Time.fixedDeltaTime = 0.02f;
                 Input.ResetState();
                 Resources.ClearCache();
@@ -255,7 +255,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + (mb.m_gameObject != null ? mb.m_gameObject.name : "") + "' is inactive!");
                 return null;
             }
-            var c = new Coroutine { m_owner = mb, m_root = routine, m_methodName = name };
+            var c = new Coroutine { m_owner = mb, m_methodName = name };
             c.m_stack.Push(routine);
             s_coroutines.Add(c);
             Advance(c);
@@ -332,7 +332,7 @@ namespace UnityEngine
         {
             var m = FindMethod(mb.GetType(), name, 0);
             if (m == null) { Debug.LogError("Trying to Invoke method: " + mb.GetType().Name + "." + name + " couldn't be called."); return; }
-            s_invokes.Add(new Invocation { mb = mb, name = name, m = m, at = Time.time + time, rate = rate });
+            s_invokes.Add(new Invocation { mb = mb, m = m, at = Time.time + time, rate = rate });
         }
         static void RunInvokes()
         {
@@ -413,7 +413,6 @@ namespace UnityEngine
         {
             foreach (var go in s_objects.ToArray())
                 if (!go.m_destroyed && go.m_transform.m_parent == null && (all || !go.m_dontDestroy)) DestroyNow(go);
-            Time.s_levelLoadTime = Time.s_time;
         }
     }
 }

@@ -3,7 +3,7 @@ namespace UnityEngine
 {
     public class ParticleSystem : Component
     {
-        bool m_playing, m_paused;
+        bool m_playing;
         MinMaxGradient m_startColor = new MinMaxGradient(Color.white);
         Vector3 m_shapeBox = Vector3.one;
         MinMaxGradient m_colorOverLifetime = new MinMaxGradient(Color.white);
@@ -16,13 +16,13 @@ namespace UnityEngine
         public void Play(bool withChildren)
         {
             if (!m_playing) time = 0f;
-            m_playing = true; m_paused = false;
+            m_playing = true;
             if (withChildren) foreach (var c in Children()) c.Play(false);
         }
         public void Stop() => Stop(true);
         public void Stop(bool withChildren)
         {
-            m_playing = false; m_paused = false;
+            m_playing = false;
             if (withChildren) foreach (var c in Children()) c.Stop(false);
         }
         System.Collections.Generic.IEnumerable<ParticleSystem> Children()
@@ -46,10 +46,8 @@ namespace UnityEngine
 
         public struct MinMaxGradient
         {
-            public MinMaxGradient(Color color) { this.color = color; colorMin = color; colorMax = color; }
+            public MinMaxGradient(Color color) { this.color = color; }
             public Color color { get; set; }
-            public Color colorMin { get; set; }
-            public Color colorMax { get; set; }
         }
     }
 }

@@ -20,8 +20,6 @@ namespace UnityEngine
         public CollisionDetectionMode collisionDetectionMode { get; set; }
         public Vector3 position { get => transform.position; set => transform.position = value; }
 
-        bool m_sleeping;
-
         public void MovePosition(Vector3 position) => this.position = position;
 
         Vector3 Change(Vector3 force, ForceMode mode)
@@ -38,7 +36,6 @@ namespace UnityEngine
         {
             if (isKinematic) return;
             velocity += Change(force, mode);
-            m_sleeping = false;
         }
         public void AddForce(Vector3 force) => AddForce(force, ForceMode.Force);
 
@@ -47,7 +44,6 @@ namespace UnityEngine
         {
             if (isKinematic) return;
             angularVelocity = m_angularVelocity + Change(torque, mode);
-            m_sleeping = false;
         }
         public void AddTorque(Vector3 torque) => AddTorque(torque, ForceMode.Force);
 

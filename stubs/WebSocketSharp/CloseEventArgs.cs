@@ -5,15 +5,6 @@ namespace WebSocketSharp
 {
     public class CloseEventArgs : EventArgs
     {
-        internal CloseEventArgs(ushort code, string reason, bool wasClean)
-        {
-            Code = code;
-            Reason = reason;
-            WasClean = wasClean;
-        }
-
-        public ushort Code { get; }
-        public string Reason { get; }
-        public bool WasClean { get; }
+        internal CloseEventArgs() { }
     }
 }

@@ -5,13 +5,8 @@ namespace WebSocketSharp
 {
     public class ErrorEventArgs : EventArgs
     {
-        internal ErrorEventArgs(string message, Exception exception)
-        {
-            Message = message;
-            Exception = exception;
-        }
+        internal ErrorEventArgs(string message) { Message = message; }
 
         public string Message { get; }
-        public Exception Exception { get; }
     }
 }

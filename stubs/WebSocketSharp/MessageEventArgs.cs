@@ -6,13 +6,8 @@ namespace WebSocketSharp
 {
     public class MessageEventArgs : EventArgs
     {
-        internal MessageEventArgs(bool isBinary, byte[] rawData)
-        {
-            IsBinary = isBinary;
-            RawData = rawData;
-        }
+        internal MessageEventArgs(byte[] rawData) { RawData = rawData; }
 
-        public bool IsBinary { get; }
         public byte[] RawData { get; }
         public string Data => Encoding.UTF8.GetString(RawData);
     }

@@ -46,8 +46,8 @@ namespace WebSocketSharp
             }
             catch (Exception e)
             {
-                Error("An error has occurred during the connect: " + e.Message, e);
-                OnClose?.Invoke(this, new CloseEventArgs(1006, e.Message, false));
+                Error("An error has occurred during the connect: " + e.Message);
+                OnClose?.Invoke(this, new CloseEventArgs());
                 return;
             }
             OnOpen?.Invoke(this, EventArgs.Empty);
@@ -66,23 +66,22 @@ namespace WebSocketSharp
                     }
                     data.Write(buffer, 0, r.Count);
                     if (!r.EndOfMessage) continue;
-                    var msg = new MessageEventArgs(r.MessageType == WebSocketMessageType.Binary, data.ToArray());
+                    var msg = new MessageEventArgs(data.ToArray());
                     data.SetLength(0);
                     try { OnMessage?.Invoke(this, msg); }
-                    catch (Exception e) { Error("An exception has occurred during an OnMessage event.", e); }
+                    catch (Exception) { Error("An exception has occurred during an OnMessage event."); }
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                Error("An exception has occurred while receiving.", e);
+                Error("An exception has occurred while receiving.");
             }
-            var status = ws.CloseStatus ?? WebSocketCloseStatus.Empty;
-            OnClose?.Invoke(this, new CloseEventArgs((ushort)(status == WebSocketCloseStatus.Empty ? 1006 : (int)status), ws.CloseStatusDescription ?? "", status == WebSocketCloseStatus.NormalClosure));
+            OnClose?.Invoke(this, new CloseEventArgs());
         }
 
-        void Error(string message, Exception e)
+        void Error(string message)
         {
-            try { OnError?.Invoke(this, new ErrorEventArgs(message, e)); } catch (Exception) { }
+            try { OnError?.Invoke(this, new ErrorEventArgs(message)); } catch (Exception) { }
         }
 
         bool SendFrame(byte[] data, WebSocketMessageType type)
@@ -90,7 +89,7 @@ namespace WebSocketSharp
             var ws = m_ws;
             if (ws == null || ws.State != WebSocketState.Open)
             {
-                Error("The current state of the connection is not Open.", null);
+                Error("The current state of the connection is not Open.");
                 return false;
             }
             try
@@ -99,9 +98,9 @@ namespace WebSocketSharp
                 lock (m_sendLock) ws.SendAsync(new ArraySegment<byte>(data), type, true, CancellationToken.None).GetAwaiter().GetResult();
                 return true;
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                Error("An exception has occurred while sending data.", e);
+                Error("An exception has occurred while sending data.");
                 return false;
             }
         }
@@ -117,7 +116,7 @@ namespace WebSocketSharp
             var ws = m_ws;
             if (ws == null || ws.State != WebSocketState.Open) return;
             try { ws.CloseAsync(WebSocketCloseStatus.NormalClosure, "", CancellationToken.None).Wait(3000); }
-            catch (Exception e) { Error("An exception has occurred while closing.", e); }
+            catch (Exception) { Error("An exception has occurred while closing."); }
         }
 
         public void CloseAsync() => Task.Run(Close);
