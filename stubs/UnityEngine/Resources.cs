@@ -27,11 +27,6 @@ namespace UnityEngine
                 if (go != null) return any || t == typeof(GameObject) ? go : go.GetComponent(t);
                 if (!any) return null;
             }
-            if (any || t == typeof(TextAsset))
-            {
-                var ta = LoadText(path, file);
-                if (ta != null || !any) return ta;
-            }
             if (any || t.IsAbstract || !typeof(Object).IsAssignableFrom(t)) return null;
             // sprites, clips, materials, textures...: a blank placeholder of the asked type
             string key = t.FullName + ":" + path;
@@ -103,20 +98,6 @@ namespace UnityEngine
                 return;
             }
             Debug.LogWarning("Prefab '" + path + "': " + comp.GetType().Name + " has no field to set from '" + assignment + "'");
-        }
-
-        static TextAsset LoadText(string path, string file)
-        {
-            string key = "text:" + path;
-            if (s_cache.TryGetValue(key, out var o)) return (TextAsset)o;
-            foreach (var ext in new[] { ".json", ".txt", ".bytes" })
-                if (File.Exists(file + ext))
-                {
-                    var ta = new TextAsset(File.ReadAllBytes(file + ext)) { name = Path.GetFileName(path) };
-                    s_cache[key] = ta;
-                    return ta;
-                }
-            return null;
         }
 
         internal static Type FindType(string name)
