@@ -1,12 +1,8 @@
-// Stand-in for Unity's UnityEngine.Animator (engine not available here): records the parameters and states it is given.
-using System.Collections.Generic;
-
+// Stand-in for Unity's UnityEngine.Animator (engine not available here): there is no animation, so a trigger moves nothing.
 namespace UnityEngine
 {
     public class Animator : Behaviour
     {
-        readonly Dictionary<string, object> m_params = new Dictionary<string, object>();
-
-        public void SetTrigger(string name) => m_params[name] = true;
+        public void SetTrigger(string name) { }
     }
 }

@@ -43,7 +43,6 @@ namespace UnityEngine
                 Time.s_unscaledDeltaTime = deltaTime;
                 Time.s_deltaTime = deltaTime * Time.timeScale;
                 Time.s_time += Time.s_deltaTime;
-                Time.s_unscaledTime += deltaTime;
                 Time.s_realtime += deltaTime;
                 RunStarts();
                 float fdt = Time.fixedDeltaTime;
@@ -85,7 +84,7 @@ namespace UnityEngine
                 s_objects = new List<GameObject>(); s_behaviours = new List<MonoBehaviour>(); s_startQueue = new List<MonoBehaviour>();
                 s_coroutines = new List<Coroutine>(); s_invokes = new List<Invocation>(); s_destroys = new List<KeyValuePair<Object, float>>();
                 s_nextFixed = 0f; s_fixedSteps = 0; s_inTick = false; Quit = false;
-                Time.s_deltaTime = Time.s_unscaledDeltaTime = Time.s_time = Time.s_unscaledTime = Time.s_realtime = Time.s_fixedTime = 0f;
+                Time.s_deltaTime = Time.s_unscaledDeltaTime = Time.s_time = Time.s_realtime = Time.s_fixedTime = 0f;
                 Time.s_inFixed = false; Time.frameCount = 0; Time.timeScale = 1f; Time.fixedDeltaTime = 0.02f;
                 Input.ResetState();
                 Resources.ClearCache();

@@ -3,7 +3,7 @@ namespace UnityEngine
 {
     public class Time
     {
-        internal static float s_deltaTime, s_unscaledDeltaTime, s_time, s_unscaledTime, s_realtime, s_fixedTime;
+        internal static float s_deltaTime, s_unscaledDeltaTime, s_time, s_realtime, s_fixedTime;
         internal static bool s_inFixed;
         public static float deltaTime => s_inFixed ? fixedDeltaTime : s_deltaTime;
         public static float unscaledDeltaTime => s_unscaledDeltaTime;
