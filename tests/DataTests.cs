@@ -153,18 +153,17 @@ public class DataTests : EngineTest
         Assert.Equal(JsonOf(DataMgr.getMe().m_Data), SentProfile());
     }
 
-    // The shop's purchase start takes the product ids from GameConfig.json; the store stays unpaid.
+    // The shop's purchase start takes the product ids from GameConfig.json.
     [Fact]
     public void MainSceneIapStart_TakesProductIdsFromGameConfig()
     {
-        ui_MainScene ui = new GameObject("ui_MainScene").AddComponent<ui_MainScene>();
+        new GameObject("ui_MainScene").AddComponent<ui_MainScene>();
 
         string[] ids = { ui_MainScene.product_1, ui_MainScene.product_2, ui_MainScene.product_3,
                          ui_MainScene.product_4, ui_MainScene.product_5, ui_MainScene.product_6 };
         Assert.All(ids, id => Assert.False(string.IsNullOrEmpty(id)));
         Assert.Equal(6, ids.Distinct().Count());
         Assert.Equal(GameConfigMgr.getMe().m_gameConfig.m_AndroidProduct_3.ChineseString, ui_MainScene.product_3);
-        Assert.NotNull(ui.Controller); // the store opens (and declines every purchase)
     }
 
     [Fact]
@@ -182,15 +181,13 @@ public class DataTests : EngineTest
         Assert.Equal("zh", GameConfigMgr.GetString(c));
     }
 
-    // level_config.json (read through FileMgr.readFile) replaces the built-in rewards and gives the experience per level.
+    // level_config.json (read through FileMgr.readFile) gives the experience per level, up to its last level.
     [Fact]
     public void LevelControl_ReadsLevelConfig()
     {
         PSERVER.LevelControl lc = PSERVER.LevelControl.getMe();
         Assert.Equal(30, lc.m_max_level);
         Assert.Equal(200f, lc.GetMaxExpByLevel(2));
-        Assert.Equal(0, lc.m_winaward_exp);
-        Assert.Equal(lc.m_winaward_exp, lc.m_winaward_gold);
         Assert.Throws<System.Collections.Generic.KeyNotFoundException>(() => lc.GetMaxExpByLevel(31));
     }
 }

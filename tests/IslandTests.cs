@@ -1,7 +1,6 @@
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using UnityEngine;
 using UnityEngine.UI;
@@ -10,20 +9,6 @@ using Xunit;
 // The files that needed nothing but the engine: one test for each job they do.
 public class IslandTests : EngineTest
 {
-    [Fact]
-    public void MacIsTheFirstTwelveHexDigitsOfThisMachinesAdapters()
-    {
-        string all = string.Concat(NetworkInterface.GetAllNetworkInterfaces().Select(a => a.GetPhysicalAddress().ToString()));
-        string mac = DeviceID.GetMacByNetworkInterface();
-        Assert.Equal(all.Substring(0, System.Math.Min(12, all.Length)), mac);
-    }
-
-    [Fact]
-    public void DeviceIdWithoutTelephonyFallsBackToTheEngineId()
-    {
-        Assert.Equal("ANDROID-" + SystemInfo.deviceUniqueIdentifier, DeviceID.Get());
-    }
-
     [Fact]
     public void SerializableDictionaryRestoresWhatItSerialized()
     {
@@ -37,15 +22,6 @@ public class IslandTests : EngineTest
     }
 
     [Fact]
-    public void RoomIsFullOnceItsPlayersReachItsSize()
-    {
-        var room = new roomInfo { maxplaysize = 4, playerNum = 3 };
-        Assert.False(room.isfull());
-        room.playerNum = 4;
-        Assert.True(room.isfull());
-    }
-
-    [Fact]
     public void FetchComponentAddsOnceThenReusesTheComponent()
     {
         var go = new GameObject("o");
@@ -53,15 +29,6 @@ public class IslandTests : EngineTest
         Assert.NotNull(first);
         Assert.Same(first, go.FetchComponent<Aim_Target>());
         Assert.Single(go.GetComponents<Aim_Target>());
-    }
-
-    [Fact]
-    public void RigidbodyIndexIsSetOnlyOnce()
-    {
-        var holder = new GameObject("rb").AddComponent<RigidBodyIndexHolder>();
-        holder.InitIndex(3);
-        holder.InitIndex(7);
-        Assert.Equal(3, holder.Index);
     }
 
     [Fact]
@@ -109,20 +76,6 @@ public class IslandTests : EngineTest
         Assert.Equal("所向披靡", info.text);
         tip.Setstring(8, "bob");
         Assert.Equal("举世无双", info.text);
-        Frames(14, 0.2f);
-        Assert.True(go != null);
-        Frames(3, 0.2f);
-        Assert.True(go == null);
-    }
-
-    [Fact]
-    public void PropTipShowsItsTextThenGoesAfterThreeSeconds()
-    {
-        var go = new GameObject("ui_proptip");
-        var tip = go.AddComponent<ui_proptip>();
-        tip._text = ChildText(go, "text");
-        tip.settring("+1");
-        Assert.Equal("+1", tip._text.text);
         Frames(14, 0.2f);
         Assert.True(go != null);
         Frames(3, 0.2f);

@@ -155,6 +155,24 @@ public class LoginServerTests : EngineTest
         Assert.True(Until(() => !ws.m_isconnect && ui_messageBox2.getMe()._messageBox.text == "服务器连接不上，请退出游戏"));
     }
 
+    // Quick match (LoginServerMgr.pipei) asks the login server for a room that is not full, one with a single player first.
+    [Fact]
+    public void QuickMatchAsksForARoomThatIsNotFull()
+    {
+        Singleton<netloopDontdestroy>.getMe();
+        playerwebsocketMgr ws = playerwebsocketMgr.getMe();
+        ws.connent("127.0.0.1", m_host.Port);
+        Assert.True(Until(() => ws.isFirstConnect));
+        LoginServerMgr.getMe().m_roomlists = new System.Collections.Generic.List<roomInfo>
+        {
+            new roomInfo { roomId = "full", playerNum = 1, maxplaysize = 1, ping = 10 },
+            new roomInfo { roomId = "crowded", playerNum = 3, maxplaysize = 4, ping = 10 },
+            new roomInfo { roomId = "open", playerNum = 1, maxplaysize = 4, ping = 200 },
+        };
+        Assert.True(LoginServerMgr.getMe().pipei());
+        Assert.Equal("open", (string)Next(e_basePlayerMsg.e_pipei)["roomId"]);
+    }
+
     const string Skin = "Prefabs/Character/DaLuanDouMode/Character0/Characterdefult1";
 
     // A saved profile as the login server keeps it: the default one wearing the first skin.

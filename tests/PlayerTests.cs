@@ -166,12 +166,16 @@ public class PlayerTests : EngineTest
         Account.getMe().setPlayId(Id);
         clientMsgLogin.getMe().m_islogin_pclient = true;
         new GameObject("Main Camera").AddComponent<Camera>();
-        BuildPlayer(Id);
+        BuildPlayer(Id).transform.position = new Vector3(3f, 2f, 0f);
 
         Frames(10);
 
         List<int[]> pos = Sent(DaluandouServerMessageType.client_logic_server_PlayerPosRotition, 1);
         Assert.NotEmpty(pos);
         Assert.All(pos, m => Assert.Equal(Id, m[0]));
+        // after the id, the body's place as the room reads it back
+        byte[] d = Queue().Last(m => BitConverter.ToInt16(m.Data, 0) == (short)DaluandouServerMessageType.client_logic_server_PlayerPosRotition).Data;
+        Assert.InRange(basePClientMsg.Int16ToFloat(BitConverter.ToInt16(d, 6)), 2.5f, 3.5f); // a little ahead by the hip's velocity
+        Assert.InRange(basePClientMsg.Int16ToFloat(BitConverter.ToInt16(d, 8)), 1.5f, 2.5f);
     }
 }

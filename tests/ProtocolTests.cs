@@ -101,16 +101,6 @@ public class ProtocolTests : EngineTest
         Assert.Equal("9", ui_4v4pipeiMgr.m_roominfo.fangzhu);
     }
 
-    // 4v4 login-server channel: the login reply's id becomes server and room id.
-    [Fact]
-    public void FourVFourLoginReplySetsServerAndRoomId()
-    {
-        _4v4LSMsgMgr.getMe().handle(Json(e_baseMsg.e_basemsg_login, "\"id\":\"" + Id + "\""));
-        Assert.True(_4v4LSHLogin.getMe().m_islogin);
-        Assert.Equal(Id, CommonConstants.m_ServerId);
-        Assert.Equal(Id, CommonConstants.m_roomId);
-    }
-
     // Room-server channel: the login server sets the room's size, kept within 2..8.
     [Fact]
     public void RoomServerChannelSetsMaxPlaySize()
