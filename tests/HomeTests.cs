@@ -342,7 +342,7 @@ public class HomeTests : EngineTest
         WaitFriends(0);
     }
 
-    // C32: following a friend who is in no room: the server's error as a tip.
+    // C32: following a friend who is in no room: the server's error as a tip, gone after three seconds.
     [Fact]
     public void FollowFriendNotInARoom_ShowsTheError()
     {
@@ -351,7 +351,12 @@ public class HomeTests : EngineTest
         AcceptRequestFrom(other);
         OpenFriendPopup();
         Click(UI_Friend.getMe().BG2.GetComponent<BG2>()._genjin);
-        Assert.True(Until(() => Tip() == "好友不在房间中"));
+        ui_proptip tip = null;
+        Assert.True(Until(() => (tip = Array.Find(UnityEngine.Object.FindObjectsOfType<ui_proptip>(), t => t._text.text == "好友不在房间中")) != null));
+        Frames(14, 0.2f);
+        Assert.True(tip != null);
+        Frames(2, 0.2f);
+        Assert.True(tip == null);
     }
 
     // C33: a line typed in the chat reaches the friend; his answer shows in the chat.
