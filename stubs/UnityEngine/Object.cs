@@ -15,7 +15,6 @@ namespace UnityEngine
         internal virtual string GetName() => m_name;
         internal virtual void SetName(string v) => m_name = v ?? "";
 
-        public int GetInstanceID() => m_id;
         internal void NewId() => m_id = ++s_nextId;
 
         static bool IsNull(Object o) => (object)o == null || o.m_destroyed;
