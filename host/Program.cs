@@ -15,7 +15,7 @@ namespace Host
             string program = null;
             for (int i = 0; i < args.Length; i++)
             {
-                // --data DIR: this instance's persistent data folder (PlayerPrefs, saved files), so clients can run side by side
+                // --data DIR: this instance's persistent data folder (saved files), so clients can run side by side
                 if (args[i] == "--data" && i + 1 < args.Length) Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", args[++i]);
                 else if (program == null) program = args[i];
                 else { Usage(); return 2; }
