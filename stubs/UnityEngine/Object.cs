@@ -15,7 +15,6 @@ namespace UnityEngine
         internal virtual string GetName() => m_name;
         internal virtual void SetName(string v) => m_name = v ?? "";
 
-        public int GetInstanceID() => m_id;
         internal void NewId() => m_id = ++s_nextId;
 
         static bool IsNull(Object o) => (object)o == null || o.m_destroyed;
@@ -35,7 +34,6 @@ namespace UnityEngine
         }
         static bool IsAsset(Object o) => (o as GameObject ?? (o as Component)?.gameObject)?.m_transform.root.m_gameObject.m_template == true;
         public static void DestroyImmediate(Object obj) { if (!IsNull(obj) && !IsAsset(obj)) EngineLoop.DestroyNow(obj); }
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) => DestroyImmediate(obj);
 
         public static void DontDestroyOnLoad(Object target)
         {

@@ -6,14 +6,8 @@ namespace WebSocketSharp
 {
     public class MessageEventArgs : EventArgs
     {
-        internal MessageEventArgs(bool isBinary, byte[] rawData)
-        {
-            IsBinary = isBinary;
-            RawData = rawData;
-        }
+        internal MessageEventArgs(byte[] rawData) { RawData = rawData; }
 
-        public bool IsBinary { get; }
-        public bool IsText => !IsBinary;
         public byte[] RawData { get; }
         public string Data => Encoding.UTF8.GetString(RawData);
     }
