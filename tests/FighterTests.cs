@@ -307,9 +307,9 @@ public class FighterTests : EngineTest
         Frames(2);
         Input.mousePosition = Camera.main.WorldToScreenPoint(me.getHipPosition() + Vector3.right);
         Frames(40);
-        Input.SetMouseButton(0, true);
+        Input.SetKey(KeyCode.Mouse0, true);
         Frames(1);
-        Input.SetMouseButton(0, false);
+        Input.SetKey(KeyCode.Mouse0, false);
         Rigidbody torso = other.m_JointAnimationMgr.m_torso;
         torso.velocity = Vector3.zero;
         Collide(me.m_JointAnimationMgr.m_righthand.gameObject, torso.gameObject, Vector3.left);
@@ -477,9 +477,9 @@ public class FighterTests : EngineTest
     {
         Input.mousePosition = Camera.main.WorldToScreenPoint(me.getHipPosition() + Vector3.right);
         Frames(40);
-        Input.SetMouseButton(0, true);
+        Input.SetKey(KeyCode.Mouse0, true);
         Frames(1);
-        Input.SetMouseButton(0, false);
+        Input.SetKey(KeyCode.Mouse0, false);
         int hp = other.getHP();
         Collide(me.m_JointAnimationMgr.m_righthand.gameObject, other.m_JointAnimationMgr.m_torso.gameObject, Vector3.left);
         return hp - other.getHP();
@@ -562,9 +562,9 @@ public class FighterTests : EngineTest
         int ammo = sword.m_Ammo;
         Input.mousePosition = Camera.main.WorldToScreenPoint(me.getHipPosition() + Vector3.right);
         Frames(60);
-        Input.SetMouseButton(0, true);
+        Input.SetKey(KeyCode.Mouse0, true);
         Frames(1);
-        Input.SetMouseButton(0, false);
+        Input.SetKey(KeyCode.Mouse0, false);
         Frames(30);
         Assert.Equal(ammo - 1, sword.m_Ammo);
         Collide(go, torso, Vector3.left);

@@ -3,6 +3,8 @@ namespace UnityEngine
 {
     public struct Keyframe
     {
+        public Keyframe(float time, float value) : this() { this.time = time; this.value = value; }
+
         public float time { get; set; }
         public float value { get; set; }
         public float inTangent { get; set; }
