@@ -11,6 +11,7 @@ using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using UnityEngine.EventSystems;
 
 namespace Host
 {
@@ -88,11 +89,11 @@ namespace Host
                     case "click": Need(a, 2); return Click(a[1]);
                     case "type": Need(a, 2); return Type(a[1], a.Count > 2 ? a[2] : "");
                     case "pick": Need(a, 3); return Pick(a[1], a[2]);
-                    case "press": Need(a, 2); Input.SetKey(Key(a[1]), true); return "pressed " + a[1];
+                    case "press": Need(a, 2); if (!Held(a[1], true)) Input.SetKey(Key(a[1]), true); return "pressed " + a[1];
                     case "find": Need(a, 2); return Find(a[1]);
                     case "point": Need(a, 3); Input.mousePosition = new Vector3(Num(a[1]), Num(a[2]), 0); return "pointer at " + Input.mousePosition;
                     case "release":
-                        if (a.Count == 2) { Input.SetKey(Key(a[1]), false); return "released " + a[1]; }
+                        if (a.Count == 2) { if (!Held(a[1], false)) Input.SetKey(Key(a[1]), false); return "released " + a[1]; }
                         Need(a, 3); return Release(a[1], a[2]);
                     case "trigger":
                     case "collide": Need(a, 3); return Raise(a[0] == "trigger", a[1], a[2], a.Count > 3 && a[3] == "hold");
@@ -114,7 +115,7 @@ namespace Host
             "pick PATH INDEX|TEXT      picks a dropdown entry\n" +
             "find PATH                 the active objects at PATH (a name or its end), each as PATH#N with its position\n" +
             "point X Y                 moves the mouse pointer to screen pixel X Y (from the bottom left)\n" +
-            "press KEY / release KEY   presses or releases a key (KeyCode name, e.g. Escape, Mouse0)\n" +
+            "press KEY / release KEY   presses or releases a key (KeyCode name, e.g. Escape, Mouse0) or holds a shown on-screen button (PATH)\n" +
             "trigger A B [hold]        A and B touch as triggers: Enter, and with hold Stay each frame until release A B\n" +
             "                          (A, B: a path, or PATH#N for the Nth of same-named ones, counted in the order made)\n" +
             "collide A B [hold]        the same with OnCollision callbacks\n" +
@@ -274,6 +275,15 @@ namespace Host
                 if (m != null) Handle(() => m.Invoke(mb, m.GetParameters().Length == 0 ? null : new object[] { onOff == "on" }));
             }
             return "paused " + onOff;
+        }
+
+        // an on-screen control held by a finger (the event system's pointer down / up), where no key has the name
+        static bool Held(string path, bool down)
+        {
+            if (Enum.TryParse(path, true, out KeyCode _) || GameObject.Find(path) is not GameObject go || !go.activeInHierarchy) return false;
+            foreach (var h in go.GetComponents<IEventSystemHandler>())
+                Handle(() => { if (down && h is IPointerDownHandler d) d.OnPointerDown(null); if (!down && h is IPointerUpHandler u) u.OnPointerUp(null); });
+            return true;
         }
 
         static KeyCode Key(string name)

@@ -79,8 +79,8 @@ namespace Host
                 if (r.program == program && r.scene == scene) r.create();
         }
 
-        // The 4v4 map: M4v4Mgr with the teams' birth points (GetBirthPos), and the camera the fighters' name tags and
-        // controls find through Camera.main.
+        // The 4v4 map: M4v4Mgr with the teams' birth points (GetBirthPos), and the camera (with its shake and state
+        // manager) the fighters' name tags and controls find through Camera.main.
         static void Arena4v4()
         {
             var go = new GameObject(nameof(M4v4Mgr));
@@ -91,6 +91,8 @@ namespace Host
             mgr.m_RedBirthPoint.SetParent(go.transform);
             mgr.m_BlueBirthPoint.SetParent(go.transform);
             MainCamera();
+            Camera.main.gameObject.AddComponent<ScreenShake_4v4>();   // a blow shakes the camera through CameraAI_4v4
+            Camera.main.gameObject.AddComponent<CameraAI_4v4>();
             go.SetActive(true);
         }
 

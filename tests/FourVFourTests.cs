@@ -103,17 +103,10 @@ public class FourVFourTests : EngineTest
         base.Dispose();
     }
 
-    // The 4v4 scene's objects the code looks up there (the host's scene table gives them in a run).
+    // The 4v4 scene's objects the code looks up there, from the host's scene table.
     static void Build4v4Scene(Scene scene, LoadSceneMode mode)
     {
-        if (scene.name != "4v4") return;
-        var go = new GameObject("M4v4Mgr");
-        go.SetActive(false);
-        M4v4Mgr mgr = go.AddComponent<M4v4Mgr>();
-        mgr.m_RedBirthPoint = new GameObject("RedBirthPoint").transform;
-        mgr.m_BlueBirthPoint = new GameObject("BlueBirthPoint").transform;
-        new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
-        go.SetActive(true);
+        if (scene.name == "4v4") Host.SceneTable.Populate("client", "4v4");
     }
 
     // One frame of each program: the client on p4v4ClientMgr, then the 4v4 server.
@@ -587,6 +580,35 @@ public class FourVFourTests : EngineTest
         AsServer(() => b.m_healthHandle.PlayerSendTakeDamage(new DamageForce_4v4 { AttackObjType = E_AttackObjType.e_player, playerid = A, damage = 30, ForceDir = Vector3.right }));
         Assert.True(Until(() => Got(B, Mode4v4ServerMessageType.PlayerHP)));
         Assert.Equal(hp - 30, b.getHP());
+    }
+
+    // M3, M4, S8, S12: A holds the attack button of its button controls (as typed on the host); the 4v4 server runs A's
+    // attack, and A's fist touching B's body there costs B HP.
+    [Fact]
+    public void AttackButtonAndFistOnBodyCostHp()
+    {
+        TwoInTheRoom();
+        OwnerStarts();
+        Use(A);
+        EControllerMode mode = DataMgr.getMe().m_Data.m_ControllerMode;
+        DataMgr.getMe().m_Data.m_ControllerMode = EControllerMode.e_KeyController;   // the player's setting: button controls
+        try
+        {
+            Player_4v4 a = null, b = null;
+            Assert.True(Until(() => (a = p4v4ClientRoomMgr.getMe().getPlayer(A)) != null && (b = p4v4ClientRoomMgr.getMe().getPlayer(B)) != null
+                && a.m_mobileControl.mkeyController != null && a.m_PlayerAttack.CanAttack()));
+            int hp = b.getHP();
+            Host.Host.Execute("press m_attackbtn");
+            Assert.True(Until(() => a.m_PlayerAttack.m_CanMakeDamageNoWeapon));
+            Host.Host.Execute("release m_attackbtn");
+            string hand = a.transform.Find("Rigidbodies/RightHand").name, body = "Torso";
+            string said = null;
+            AsServer(() => said = Host.Host.Execute("collide " + hand + "#1 " + body + "#2"));
+            Assert.StartsWith("collision", said);
+            Assert.True(Until(() => b.getHP() < hp), said);
+            Assert.False(a.m_PlayerAttack.m_CanMakeDamageNoWeapon);   // one hit per blow
+        }
+        finally { DataMgr.getMe().m_Data.m_ControllerMode = mode; }
     }
 
     // S13, M11: a kill moves the killer's team score and streak, tells both clients, and the victim comes back after 3 s.

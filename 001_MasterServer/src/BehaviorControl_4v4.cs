@@ -367,7 +367,7 @@ public class BehaviorControl_4v4 : MonoBehaviour
         mAimTart = m_player.m_AimTarget;
         m_BalanceRotation = m_player.m_BalanceRotation;
         mcollisionforground = this.GetComponentsInChildren<x_PunchForce>();
-        m_SetRigidbodysPara = this.GetComponent<SetRigidbodysPara>();
+        m_SetRigidbodysPara = m_player.m_SetRigidbodysPara;
         m_hip = mjointAnimationMgr.m_hip;
         m_rightLeg = mjointAnimationMgr.m_rightLeg;
         m_leftArm = mjointAnimationMgr.m_leftArm;

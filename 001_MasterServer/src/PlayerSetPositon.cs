@@ -6,9 +6,9 @@ using UnityEngine;
 
 public class PlayerSetPositon
 {
-    private player m_player;
+    private Component m_player;   // a free-for-all or a 4v4 fighter
     private Transform m_HipTrans;
-    public PlayerSetPositon(player player) {
+    public PlayerSetPositon(Component player) {
         m_player = player;
         m_HipTrans = m_player.transform.Find("Rigidbodies/Hip");
     }

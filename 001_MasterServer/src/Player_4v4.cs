@@ -143,7 +143,7 @@ public class Player_4v4 : MonoBehaviour
         m_BehaviorControl = GetComponent<BehaviorControl_4v4>();
         m_BalanceRotation = GetComponent<BalanceRotation_4v4>();
         m_BeijiForce = GetComponent<BeijiForce_4v4>();
-        m_SetRigidbodysPara = GetComponent<SetRigidbodysPara>();
+        m_SetRigidbodysPara = new SetRigidbodysPara(this);   // plain classes, as the free-for-all fighter makes them
         m_StepChangeControl = GetComponent<StepChangeControl_4v4>();
         m_BodyDetect = GetComponent<BodyDetect_4v4>();
         m_BalanceLeg = GetComponent<BalanceLeg_4v4>();
@@ -155,7 +155,7 @@ public class Player_4v4 : MonoBehaviour
         m_itemBackpack = GetComponent<ItemBackpack_4v4>();
         m_PlayerSkill = GetComponent<PlayerSkill_4v4>();
         m_Outcontrol = GetComponent<C_Outcontrol_4v4>();
-        m_PlayerSetPositon = GetComponent<PlayerSetPositon>();
+        m_PlayerSetPositon = new PlayerSetPositon(this);
         // GetComponentInChildren returns null when no child carries the component, and reading
         // .transform then throws, so these three child markers must exist under the player.
         m_Target = GetComponentInChildren<RotateTarget>().transform;

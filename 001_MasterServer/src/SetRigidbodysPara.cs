@@ -7,11 +7,11 @@ using UnityEngine;
 public class SetRigidbodysPara
 {
     private Rigidbody[] m_rigidbodys;
-    private player m_player;
+    private Component m_player;   // a free-for-all or a 4v4 fighter
     public float m_headBalanceHeight = 1.9f;
     private float m_maxAngularVelocity = 500;
 
-    public SetRigidbodysPara(player player)
+    public SetRigidbodysPara(Component player)
     {
         m_player = player;
 

@@ -174,8 +174,8 @@ namespace UnityEngine
                             && (ft.IsSerializable || ft == typeof(AnimationCurve) || ft == typeof(GUIStyle) || ft.Namespace == "UnityEngine.Events") && ft.GetConstructor(Type.EmptyTypes) != null)
                             f.SetValue(comp, Activator.CreateInstance(ft)); // serialized plain classes are never null in the engine
                         else if (depth < 2 && ft == typeof(GameObject)) f.SetValue(comp, NewChild(go, f.Name));
-                        else if (depth == 0 && typeof(Component).IsAssignableFrom(ft) && ft != typeof(Transform) && Array.Find(parts, p => ft.IsInstanceOfType(p) && p != comp) is Component own)
-                            f.SetValue(comp, own); // wired to the prefab's own part (every object has a Transform: those get their own child)
+                        else if (depth <= 1 && typeof(Component).IsAssignableFrom(ft) && ft != typeof(Transform) && Array.Find(parts, p => ft.IsInstanceOfType(p) && p != comp && (depth == 0 || p.transform.parent == null)) is Component own)
+                            f.SetValue(comp, own); // wired to the prefab's own part; a named child's, to a part on the root (every object has a Transform: those get their own child)
                         else if (depth < 2 && typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract && !ft.ContainsGenericParameters)
                         {
                             var child = NewChild(go, f.Name);
