@@ -611,6 +611,27 @@ public class FourVFourTests : EngineTest
         finally { DataMgr.getMe().m_Data.m_ControllerMode = mode; }
     }
 
+    // S18, M13: the 4v4 server drops a weapon from the map's pad once the match runs; both clients are told, and the
+    // weapon lies at the pad.
+    [Fact]
+    public void WeaponDropsOnThePadForBothClients()
+    {
+        TwoInTheRoom();
+        Record(M4v4ClientMsgCreateWeaponModel.getMe());
+        OwnerStarts();
+        // the pad's timer on the 4v4 server (its frames run here as the client's)
+        var pad = UnityEngine.Object.FindObjectOfType<WeaponRefresh_4v4>();
+        float x = pad.transform.position.x;
+        AsServer(() => typeof(WeaponRefresh_4v4).GetMethod("SendCreate", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(pad, null));
+        Use(B);
+        Assert.True(Until(() => Got(B, Mode4v4ServerMessageType.CreateWeaponModel)));
+        WeaponModel_4v4 weapon = Assert.Single(WeaponMgr_4v4.getMe().m_WeaponBaseMap.Values);
+        Assert.Equal(E_WeaponType.gun_fanbao, weapon.m_WeaponType);
+        Assert.Equal(x, weapon.transform.position.x, 1);
+        Use(A);
+        Assert.True(Until(() => Got(A, Mode4v4ServerMessageType.CreateWeaponModel)));
+    }
+
     // S13, M11: a kill moves the killer's team score and streak, tells both clients, and the victim comes back after 3 s.
     [Fact]
     public void KillMovesTheScoreAndTheVictimRespawns()
