@@ -79,8 +79,8 @@ namespace Host
                 if (r.program == program && r.scene == scene) r.create();
         }
 
-        // The 4v4 map: M4v4Mgr with the teams' birth points (GetBirthPos), and the camera the fighters' name tags and
-        // controls find through Camera.main.
+        // The 4v4 map: M4v4Mgr with the teams' birth points (GetBirthPos), and the camera (with its shake and state
+        // manager) the fighters' name tags and controls find through Camera.main.
         static void Arena4v4()
         {
             var go = new GameObject(nameof(M4v4Mgr));
@@ -91,6 +91,20 @@ namespace Host
             mgr.m_RedBirthPoint.SetParent(go.transform);
             mgr.m_BlueBirthPoint.SetParent(go.transform);
             MainCamera();
+            Camera.main.gameObject.AddComponent<ScreenShake_4v4>();   // a blow shakes the camera through CameraAI_4v4
+            Camera.main.gameObject.AddComponent<CameraAI_4v4>();
+            // a weapon pad, named by its sync number (NetObjMgr_4v4 reads the names), where the 4v4 server drops weapons;
+            // WeaponMgr_4v4 with the weapons' models it makes them from
+            var pad = new GameObject("1");
+            pad.AddComponent<NetworkSyncObject_4v4>().isSync = false;
+            var refresh = pad.AddComponent<WeaponRefresh_4v4>();
+            refresh.m_fallpoint = pad.transform;
+            refresh.m_E_WeaponTypes.Add(E_WeaponType.gun_fanbao);
+            var weapons = new GameObject(nameof(WeaponMgr_4v4));
+            weapons.SetActive(false);
+            weapons.AddComponent<WeaponMgr_4v4>().m_WeaponModel = new[] { Resources.Load<WeaponModel_4v4>("Prefabs/Weapon4v4/gun_fanbao") };
+            weapons.SetActive(true);
+            Root<NetObjMgr_4v4>();
             go.SetActive(true);
         }
 
