@@ -31,7 +31,7 @@ namespace Host
         {
             // the client's first scene: its managers; CreateServerLogin.Awake makes netloopDontdestroy; NetWorkplayerManager
             // (kept) pumps the room traffic in its Update (clientMsgMgr: handlers' timers, the queued messages)
-            new Row { program = "client", scene = "login", create = () => { Root<xj_GameManager>(); Root<CreateServerLogin>(); Root<NetWorkplayerManager>(); } },
+            new Row { program = "client", scene = "login", create = () => { Root<xj_GameManager>(); Root<CreateServerLogin>(); Root<NetWorkplayerManager>(); Weapons(); } },
             // Home: AdMobMgr (found only in the current scene, made by nothing) before MainSceneLogin, whose Start opens the
             // main screen; ShareMgr beside the ShareSDK its Start takes; the 3D lobby's walk-in zones (trigger boxes the
             // player's Hip stands in: skin shop, free-for-all room list, 4v4 room list); the camera and PlayerCreateInHome, the player
@@ -59,11 +59,11 @@ namespace Host
             // NetWorkplayerManager pumps the server's own client side (its loopback); MapManager (kept) holds the Inspector's
             // map series, one used series naming the fight maps the rounds rotate through (GetNextMapName picks from it)
             new Row { program = "server", scene = "ServerStart", create = () =>
-                { Kept<ServerMgr>(); Root<CreateServerLogin>(); Root<NetWorkplayerManager>(); Root<MapManager>().m_SceneSeries.Add(Series(FightMap)); } },
+                { Kept<ServerMgr>(); Root<CreateServerLogin>(); Root<NetWorkplayerManager>(); Root<MapManager>().m_SceneSeries.Add(Series(FightMap)); Weapons(); } },
             // a fight map (the series' one), in both programs: the camera that Camera.main finds (CameraFollow, PlayerName);
-            // the birth points come from the brithPos prefab when the map has none (PlayerFallTrans.getBirthPos)
-            new Row { program = "server", scene = FightMap, create = MainCamera },
-            new Row { program = "client", scene = FightMap, create = MainCamera },
+            // brithPos, the birth points PlayerFallTrans.getBirthPos finds by name, some also the FallTrans that drop weapons
+            new Row { program = "server", scene = FightMap, create = FightMapRoots },
+            new Row { program = "client", scene = FightMap, create = FightMapRoots },
             // the 4v4 server: M4v4ServerMgr with IsServer set; its Update pumps its own traffic and the 4v4 channel
             new Row { program = "4v4server", scene = "M4v4ServerStart", create = () => Kept<M4v4ServerMgr>().IsServer = true },
             // M4v4ServerMsgLogin changes to the 4v4 map, where SingletonCurScene<M4v4Mgr> is looked up
@@ -89,6 +89,23 @@ namespace Host
             mgr.m_RedBirthPoint.SetParent(go.transform);
             mgr.m_BlueBirthPoint.SetParent(go.transform);
             MainCamera();
+            go.SetActive(true);
+        }
+
+        static void FightMapRoots()
+        {
+            MainCamera();
+            UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Prefabs/Character/DaLuanDouMode/brithPos")).name = "brithPos";
+        }
+
+        // In the first scene (kept by its Awake): WeaponMgr with the Inspector's m_WeaponKu, the weapon prefabs that
+        // dropped weapons are made from (pClientMsgDropWeapon, on the room server's side and each client's)
+        public static void Weapons()
+        {
+            var go = new GameObject(nameof(WeaponMgr));
+            go.SetActive(false);
+            go.AddComponent<WeaponMgr>().m_WeaponKu = new[] { Resources.Load<GameObject>("Prefabs/Weapon/DaLuanDouMode/HotWeapon/gun_fanbao"),
+                Resources.Load<GameObject>("Prefabs/Weapon/DaLuanDouMode/ColdWeapon/GoldHoop") };
             go.SetActive(true);
         }
 

@@ -8,8 +8,8 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
 
-// The free-for-all fighter in a match: spawned from its skin prefab, driven by the keys and touches the host presses.
-public class FighterTests : EngineTest
+// A free-for-all match on one engine: the fighters spawned from their skin prefabs, the keys and touches the host presses.
+public abstract class MatchTest : EngineTest
 {
     protected const int Me = 3, Other = 4;
     readonly bool m_wasServer = CommonConstants.isServer;
@@ -24,7 +24,7 @@ public class FighterTests : EngineTest
     static readonly FieldInfo s_startlogin = typeof(clientMsgLogin).GetField("startlogin", BindingFlags.NonPublic | BindingFlags.Instance);
     readonly object m_oldStartLogin = s_startlogin.GetValue(clientMsgLogin.getMe());
 
-    public FighterTests()
+    protected MatchTest()
     {
         Queue().Clear();
         s_startlogin.SetValue(clientMsgLogin.getMe(), false);
@@ -120,6 +120,19 @@ public class FighterTests : EngineTest
         return g;
     }
 
+    // An incoming room message, written by w and read from the start.
+    protected static NetIncomingMessage In(Action<NetBuffer> w)
+    {
+        NetIncomingMessage m = new NetPeer(new NetPeerConfiguration("test")).CreateIncomingMessage(NetIncomingMessageType.Data, 64);
+        w(m);
+        m.Position = 0;
+        return m;
+    }
+}
+
+// The free-for-all fighter in a match.
+public class FighterTests : MatchTest
+{
     [Fact]
     public void J40_CreatePlayerMessage_SpawnsTheSkinAtItsBirthPosition_IdleAndControllable()
     {
@@ -172,15 +185,6 @@ public class FighterTests : EngineTest
         Key(KeyCode.S, true);
         Frames(2);
         Assert.Equal(e_play_State_type.e_AiType_xiadun, p.GetCurrentState());
-    }
-
-    // An incoming room message, written by w and read from the start.
-    protected static NetIncomingMessage In(Action<NetBuffer> w)
-    {
-        NetIncomingMessage m = new NetPeer(new NetPeerConfiguration("test")).CreateIncomingMessage(NetIncomingMessageType.Data, 64);
-        w(m);
-        m.Position = 0;
-        return m;
     }
 
     static Touch Finger(TouchPhase phase, float x, float y, int id = 0)

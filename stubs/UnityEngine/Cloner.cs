@@ -31,7 +31,7 @@ namespace UnityEngine
             if (src.m_prefabTypes != null)
             {
                 var parts = root.GetComponentsInChildren<Component>(true); // the prefab's own parts, before any filling
-                foreach (var pt in root.GetComponentsInChildren<Transform>(true)) Fill(pt.gameObject, pt == root.m_transform ? 0 : 1, parts); // the root and its named children
+                foreach (var pt in root.GetComponentsInChildren<Transform>(true)) Fill(pt.gameObject, pt == root.m_transform ? 0 : 1, parts, src.m_prefabTypes); // the root and its named children
             }
             root.name = src.name + "(Clone)";
 
@@ -143,8 +143,8 @@ namespace UnityEngine
             return false;
         }
 
-        // A prefab placeholder's wiring (root and named children): null serialized references get the child named after the field, else new children holding what they name.
-        static void Fill(GameObject go, int depth, Component[] parts)
+        // A prefab placeholder's wiring (root and named children): null serialized references get the child named after the field, else new children holding what they name ("field=" leaves one empty).
+        static void Fill(GameObject go, int depth, Component[] parts, string[] lines)
         {
             foreach (var comp in go.m_components.ToArray())
             {
@@ -156,6 +156,7 @@ namespace UnityEngine
                         var ft = f.FieldType;
                         var v = f.GetValue(comp);
                         if (v is Object ov ? ov != null : v != null) continue;
+                        if (Array.Exists(lines, l => (l + " ").Contains(" " + f.Name + "= "))) continue; // "field=": left empty in the editor
                         var et = ft.IsArray ? ft.GetElementType() : ft;
                         var nt = (typeof(Component).IsAssignableFrom(et) || et == typeof(GameObject)) ? go.m_transform.Find(f.Name) : null;
                         Func<Transform, object> part = x => et == typeof(GameObject) ? x.gameObject : et == typeof(Transform) ? x : (object)x.GetComponent(et);
@@ -180,7 +181,7 @@ namespace UnityEngine
                         {
                             var child = NewChild(go, f.Name);
                             f.SetValue(comp, ft == typeof(Transform) ? child.m_transform : EngineLoop.AddComponentRaw(child, ft));
-                            Fill(child, depth + 1, parts);
+                            Fill(child, depth + 1, parts, lines);
                         }
                     }
             }

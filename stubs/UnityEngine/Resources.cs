@@ -1,7 +1,7 @@
 // Stand-in for Unity's UnityEngine.Resources (engine not available here): reads <dataPath>/Resources;
 // a prefab is a placeholder text file naming its root's component types, one a line
 // ("child/path: Type" names a child and its component; "Type field=value" sets a serialized plain field,
-// a curve as its keys "time:value,...";
+// a curve as its keys "time:value,...", a list as its items "a,b,...", "field=" leaves a reference empty;
 // "tag=Name" in place of a type sets the object's tag).
 using System;
 using System.Collections.Generic;
@@ -103,18 +103,27 @@ namespace UnityEngine
                 var f = t.GetField(name, BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
                 if (f == null || eq < 0) continue;
                 string v = assignment.Substring(eq + 1);
+                if (v.Length == 0) return; // "field=": a reference left empty (Cloner's wiring skips it)
                 if (f.FieldType == typeof(AnimationCurve)) // "time:value,time:value": the curve's keys
                 {
                     f.SetValue(comp, new AnimationCurve(Array.ConvertAll(v.Split(','), k => new Keyframe(
                         float.Parse(k.Split(':')[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(k.Split(':')[1], System.Globalization.CultureInfo.InvariantCulture)))));
                     return;
                 }
-                f.SetValue(comp, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, assignment.Substring(eq + 1))
-                    : Convert.ChangeType(assignment.Substring(eq + 1), f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+                if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)) // "a,b,...": a list's items
+                {
+                    var list = (System.Collections.IList)Activator.CreateInstance(f.FieldType);
+                    foreach (var item in v.Split(',')) list.Add(Value(f.FieldType.GetGenericArguments()[0], item));
+                    f.SetValue(comp, list);
+                    return;
+                }
+                f.SetValue(comp, Value(f.FieldType, v));
                 return;
             }
             Debug.LogWarning("Prefab '" + path + "': " + comp.GetType().Name + " has no field to set from '" + assignment + "'");
         }
+
+        static object Value(Type t, string v) => t.IsEnum ? Enum.Parse(t, v) : Convert.ChangeType(v, t, System.Globalization.CultureInfo.InvariantCulture);
 
         static TextAsset LoadText(string path, string file)
         {
