@@ -30,4 +30,35 @@ public class WeaponTests : MatchTest
         Assert.Contains(w.m_WeaponType, new[] { E_WeaponType.gun_fanbao, E_WeaponType.GoldHoop });
         Assert.Equal(w.m_WeaponType == E_WeaponType.GoldHoop, w is GoldHoop);
     }
+
+    [Fact]
+    public void J11_TheGoldenStaffThrustsOnAClick_GrowsPushesWhatIsAheadOnce_AndShrinksBack()
+    {
+        player me = Spawn(Me);
+        player other = Spawn(Other, "0_2", new Vector3(3f, 0, 0));
+        Host.SceneTable.Weapons();
+        GoldHoop staff = (GoldHoop)WeaponMgr.getMe().createWeapon(1, E_WeaponType.GoldHoop, new Vector3(0.5f, 0, 0), Quaternion.Euler(0, 90, 0));
+        Frames(2);
+        Raise(staff.gameObject, "OnCollisionEnter", new Collision { collider = me.m_JointAnimationMgr.m_righthand.GetComponent<Collider>() });
+        Assert.Equal(Fight.SWORD, me.m_BehaviorControl.mfight);
+        Transform rod = staff.transform.GetChild(0);
+        float length = rod.localScale.y, height = staff.GetComponent<CapsuleCollider>().height;
+
+        Input.mousePosition = Camera.main.WorldToScreenPoint(me.getHipPosition() + Vector3.right * 3);
+        Frames(60);
+        Input.SetMouseButton(0, true);
+        Frames(1);
+        Input.SetMouseButton(0, false);
+        Frames(3);
+        Assert.True(rod.localScale.y > length && staff.GetComponent<CapsuleCollider>().height > height);
+
+        // the body straight ahead of the staff is pushed along it; the thrust then ends
+        Rigidbody torso = other.m_JointAnimationMgr.m_torso;
+        torso.transform.position = staff.transform.position + staff.transform.forward * 2;
+        Collide(staff.gameObject, torso.gameObject, -staff.transform.forward);
+        Assert.True(Vector3.Dot(torso.velocity, staff.transform.forward) > 10);
+        Frames(30);
+        Assert.Equal(length, rod.localScale.y);
+        Assert.Equal(height, staff.GetComponent<CapsuleCollider>().height);
+    }
 }
