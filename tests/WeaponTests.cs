@@ -61,4 +61,37 @@ public class WeaponTests : MatchTest
         Assert.Equal(length, rod.localScale.y);
         Assert.Equal(height, staff.GetComponent<CapsuleCollider>().height);
     }
+
+    [Fact]
+    public void J12_TheBlinkDaggerLeavesAStillAfterimageOfItsHolder_ThatFadesAway()
+    {
+        player me = Spawn(Me);
+        var go = new GameObject("dagger");
+        go.SetActive(false);
+        go.transform.position = new Vector3(0.5f, 0, 0);
+        go.AddComponent<Rigidbody>();
+        go.AddComponent<CapsuleCollider>();
+        go.AddComponent<SphereCollider>();
+        go.AddComponent<NetworkSyncObject>();
+        go.AddComponent<GHost>();
+        go.AddComponent<BlinkDagger>().m_WeaponType = E_WeaponType.GoldHoop; // a melee type (200 on)
+        go.SetActive(true);
+        Frames(2);
+        Raise(go, "OnCollisionEnter", new Collision { collider = me.m_JointAnimationMgr.m_righthand.GetComponent<Collider>() });
+        Input.mousePosition = Camera.main.WorldToScreenPoint(me.getHipPosition() + Vector3.right * 3);
+        Frames(60);
+        Input.SetMouseButton(0, true);
+        Frames(1);
+        Input.SetMouseButton(0, false);
+        Frames(1);
+
+        GameObject ghost = GameObject.Find(me.name + "(Clone)");
+        Assert.NotNull(ghost);
+        Assert.Empty(ghost.GetComponentsInChildren<Rigidbody>());
+        Assert.Empty(ghost.GetComponentsInChildren<MonoBehaviour>());
+        Assert.DoesNotContain(ghost.GetComponentsInChildren<Collider>(), c => c.enabled);
+        Assert.Same(me, Singleton<pClientRoomMgr>.getMe().getPlayer(Me));
+        Frames(30);
+        Assert.Null(GameObject.Find(me.name + "(Clone)"));
+    }
 }
