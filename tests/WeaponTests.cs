@@ -94,4 +94,65 @@ public class WeaponTests : MatchTest
         Frames(30);
         Assert.Null(GameObject.Find(me.name + "(Clone)"));
     }
+
+    [Fact]
+    public void J13_TheFlyingSwordCirclesTheHolder_FliesAheadWhileAttackIsHeld_HitsTheOther_NotMe_ComesBack()
+    {
+        DataMgr.getMe().m_Data.m_ControllerMode = EControllerMode.e_KeyController;
+        player me = Spawn(Me);
+        player other = Spawn(Other, "0_2", new Vector3(3f, 0, 0));
+        var prefabs = new GameObject("prefabs");
+        prefabs.SetActive(false);
+        var orbit = new GameObject("SwordpointRote");
+        orbit.transform.SetParent(prefabs.transform);
+        var blade = new GameObject("blade");
+        blade.transform.SetParent(orbit.transform);
+        blade.AddComponent<CapsuleCollider>().isTrigger = true;
+        blade.AddComponent<FlySwordGhost>();
+        blade.AddComponent<FlySwordSync>();
+
+        var go = new GameObject("flysword");
+        go.SetActive(false);
+        go.transform.position = new Vector3(0.5f, 0, 0);
+        go.AddComponent<Rigidbody>();
+        go.AddComponent<CapsuleCollider>();
+        go.AddComponent<SphereCollider>();
+        go.AddComponent<NetworkSyncObject>();
+        FlySword sword = go.AddComponent<FlySword>();
+        sword.m_WeaponType = E_WeaponType.GoldHoop; // a melee type (200 on)
+        sword.m_swordpointRoteprefab = orbit.AddComponent<SwordpointRote>();
+        sword.m_SwordObj = new GameObject("SwordObj");
+        sword.m_SwordObj.transform.SetParent(go.transform);
+        sword.m_HandEffect = new GameObject("HandEffect");
+        sword.m_HandEffect.transform.SetParent(go.transform);
+        go.SetActive(true);
+        Frames(2);
+        Raise(go, "OnCollisionEnter", new Collision { collider = me.m_JointAnimationMgr.m_righthand.GetComponent<Collider>() });
+        Online(); // the blade's flight goes to the room
+        Frames(2);
+        Assert.False(sword.m_SwordObj.activeSelf);
+        Assert.True(sword.m_HandEffect.activeSelf);
+        FlySwordGhost flying = sword.m_FlySwordGhost;
+        Assert.NotNull(flying);
+        Frames(10);
+        Assert.NotNull(flying.transform.parent); // it circles the hip until the attack button is held
+
+        KeyController kc = me.m_mobileControl.mkeyController;
+        kc.m_attackbtn.OnPointerDown(null);
+        Vector3 from = flying.transform.position;
+        Frames(10);
+        Assert.Null(flying.transform.parent);
+        Assert.True(Vector3.Distance(from, flying.transform.position) > 0.5f);
+        Assert.NotEmpty(Sent(DaluandouServerMessageType.client_logic_FlySwordSync)); // the others' screens follow it
+
+        // a hit (HP are the room server's): the other reels, I do not
+        Raise(flying.gameObject, "OnTriggerStay", me.m_JointAnimationMgr.m_torso.GetComponent<Collider>());
+        Assert.NotEqual(e_play_State_type.e_AiType_beiji, me.GetCurrentState());
+        Raise(flying.gameObject, "OnTriggerStay", other.m_JointAnimationMgr.m_torso.GetComponent<Collider>());
+        Assert.Equal(e_play_State_type.e_AiType_beiji, other.GetCurrentState());
+
+        kc.m_attackbtn.OnPointerUp(null); // called back
+        Frames(60);
+        Assert.NotNull(flying.transform.parent);
+    }
 }
