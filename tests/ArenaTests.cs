@@ -25,4 +25,30 @@ public class ArenaTests : MatchTest
         Raise(portal, "OnTriggerStay", torso);
         Assert.Equal(-10f, me.getHipPosition().x);
     }
+
+    [Fact]
+    public void J37_ADamageZoneHurtsOnceAnInterval_AKillZoneKills()
+    {
+        player me = Spawn(Me);
+        var spikes = new GameObject("spikes");
+        spikes.AddComponent<BoxCollider>().isTrigger = true;
+        spikes.AddComponent<TouchDamage>().TakeDamageSize = 10;
+        Collider torso = me.m_JointAnimationMgr.m_torso.GetComponent<Collider>();
+        Frames(1);
+
+        Raise(spikes, "OnTriggerStay", torso);
+        Frames(1);
+        Raise(spikes, "OnTriggerStay", torso);
+        Assert.Equal(90, me.getHP());
+        Frames(10);
+        Raise(spikes, "OnTriggerStay", torso);
+        Assert.Equal(80, me.getHP());
+
+        Frames(100); // the hit's stun passes
+        var lava = new GameObject("lava");
+        lava.AddComponent<BoxCollider>();
+        lava.AddComponent<TouchDeath>();
+        Collide(lava, me.m_JointAnimationMgr.m_torso.gameObject, Vector3.up);
+        Assert.True(me.isDead());
+    }
 }
