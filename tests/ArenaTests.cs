@@ -1,3 +1,5 @@
+using System.Linq;
+using MSCommon;
 using UnityEngine;
 using Xunit;
 
@@ -50,5 +52,45 @@ public class ArenaTests : MatchTest
         lava.AddComponent<TouchDeath>();
         Collide(lava, me.m_JointAnimationMgr.m_torso.gameObject, Vector3.up);
         Assert.True(me.isDead());
+    }
+
+    [Fact]
+    public void J30_TheRoomServerTimesTheFan_EveryScreenTurnsItOnAndOff_ItBlowsWhatStandsInIt()
+    {
+        // a timed fan as a map holds it: its sync object is named after its scene index
+        Online();
+        ServerMode();
+        var stand = new GameObject("fan");
+        var go = new GameObject("7");
+        go.transform.SetParent(stand.transform);
+        go.AddComponent<NetworkSyncObject>();
+        go.AddComponent<AudioSource>();
+        Wind fan = go.AddComponent<Wind>();
+        fan._FanType = E_FanType.eFanType_TimingOpen;
+        fan._box = go.AddComponent<BoxCollider>();
+        fan._box.isTrigger = true;
+        fan.m_particleSystem = go.AddComponent<ParticleSystem>();
+        fan.m_Windsoundeffect = go.AddComponent<SoundEffet>();
+        NetWorkplayerManager.getMe().ChangeSenceResertObject();
+        NetWorkplayerManager.getMe().enabled = false; // its frame would send the queued messages: they are read here
+        Frames(2);
+
+        // the server's frame sends "open" at once (the timer starts full), "close" after the close time
+        byte[] open = Sent(DaluandouServerMessageType.client_logic_ObjectState).Single();
+        pClientMsgOBjState.getMe().handle(In(m => m.Write(open)));
+        Assert.True(fan._box.enabled && fan.m_particleSystem.isPlaying);
+
+        var crate = new GameObject("crate");
+        crate.transform.position = new Vector3(2, 0, 0);
+        Rigidbody body = crate.AddComponent<Rigidbody>();
+        Raise(go, "OnTriggerStay", crate.AddComponent<BoxCollider>());
+        Frames(1);
+        Assert.True(body.velocity.x > 0);
+
+        Queue().Clear();
+        Frames(260);
+        byte[] close = Sent(DaluandouServerMessageType.client_logic_ObjectState).Single();
+        pClientMsgOBjState.getMe().handle(In(m => m.Write(close)));
+        Assert.False(fan._box.enabled || fan.m_particleSystem.isPlaying);
     }
 }
