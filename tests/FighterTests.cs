@@ -591,4 +591,27 @@ public class FighterTests : MatchTest
         Assert.Null(map.transform.Find("tile_0_0"));
         Assert.NotNull(map.transform.Find("tile_5_0"));
     }
+
+    [Fact]
+    public void J42_NameTagRidesAboveTheHead_HpArrowFollowsHp_TheRoomsCrownOnItsHolderOnly()
+    {
+        player me = Spawn(Me);
+        player other = Spawn(Other, "0_2", new Vector3(3, 0, 0));
+        Frames(2);
+        PlayerName tag = me.m_CharactorNameShow.m_CharactorNameText;
+        Assert.Equal("p3", tag.m_nametext.text);
+        Assert.Equal(me.m_JointAnimationMgr.m_head.transform.position.y + 0.7f, tag.transform.position.y, 3);
+        Assert.Equal("jiantou_1", tag.skeletonAnimation.AnimationName);
+
+        me.m_healthHandle.setHp(50);
+        Frames(1);
+        Assert.Equal("jiantou_2", tag.skeletonAnimation.AnimationName);
+        me.m_healthHandle.setHp(20);
+        Frames(1);
+        Assert.Equal("jiantou_3", tag.skeletonAnimation.AnimationName);
+
+        pClientMsgHuangguan.getMe().handle(In(m => m.Write(Other)));
+        Assert.True(other.m_CharactorNameShow.m_CharactorNameText.m_Huangguan.gameObject.activeSelf);
+        Assert.False(tag.m_Huangguan.gameObject.activeSelf);
+    }
 }
