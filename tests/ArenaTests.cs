@@ -93,4 +93,38 @@ public class ArenaTests : MatchTest
         pClientMsgOBjState.getMe().handle(In(m => m.Write(close)));
         Assert.False(fan._box.enabled || fan.m_particleSystem.isPlaying);
     }
+
+    [Fact]
+    public void J31_TheFlameJetsEyesGlowOnTheServersWord_HalfASecondLaterItsFlameBurns_ThenGoesOut()
+    {
+        Online();
+        ServerMode();
+        var go = new GameObject("8");
+        go.AddComponent<NetworkSyncObject>();
+        go.AddComponent<AudioSource>();
+        FlamingGear jet = go.AddComponent<FlamingGear>();
+        jet.m_collider = go.AddComponent<BoxCollider>();
+        jet.m_collider.enabled = false;
+        jet.m_EyeParticleSystem = new GameObject("eye").AddComponent<ParticleSystem>();
+        jet.m_particleSystem = go.AddComponent<ParticleSystem>();
+        jet.m_FlamingSoundEffet = go.AddComponent<SoundEffet>();
+        NetWorkplayerManager.getMe().ChangeSenceResertObject();
+        NetWorkplayerManager.getMe().enabled = false; // its frame would send the queued messages: they are read here
+        Frames(2);
+
+        byte[] open = Sent(DaluandouServerMessageType.client_logic_ObjectState).Single();
+        pClientMsgOBjState.getMe().handle(In(m => m.Write(open)));
+        Frames(1);
+        Assert.True(jet.m_EyeParticleSystem.isPlaying);
+        Assert.False(jet.m_collider.enabled);
+        Frames(30);
+        Assert.True(jet.m_collider.enabled && jet.m_particleSystem.isPlaying);
+
+        Queue().Clear();
+        Frames(230);
+        byte[] close = Sent(DaluandouServerMessageType.client_logic_ObjectState).Single();
+        pClientMsgOBjState.getMe().handle(In(m => m.Write(close)));
+        Frames(30);
+        Assert.False(jet.m_collider.enabled || jet.m_particleSystem.isPlaying || jet.m_EyeParticleSystem.isPlaying);
+    }
 }
