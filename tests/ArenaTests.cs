@@ -127,4 +127,22 @@ public class ArenaTests : MatchTest
         Frames(30);
         Assert.False(jet.m_collider.enabled || jet.m_particleSystem.isPlaying || jet.m_EyeParticleSystem.isPlaying);
     }
+
+    [Fact]
+    public void J32_ACrateSwellsForItsTime_ThenExplodesOnTheScreenAndIsGone()
+    {
+        var go = new GameObject("crate");
+        go.transform.position = new Vector3(2, 1, 0);
+        go.AddComponent<Rigidbody>();
+        go.AddComponent<BoxCollider>();
+        go.AddComponent<NetworkSyncObject>();
+        ExplosionCase crate = go.AddComponent<ExplosionCase>();
+
+        Frames(100);
+        Assert.True(go.transform.localScale.x > 1);
+        Assert.Null(GameObject.Find("baozha_rpg(Clone)"));
+        Frames(60);
+        Assert.Equal(new Vector3(2, 1, 0), GameObject.Find("baozha_rpg(Clone)").transform.position);
+        Assert.True(crate == null);
+    }
 }
