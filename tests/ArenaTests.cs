@@ -145,4 +145,25 @@ public class ArenaTests : MatchTest
         Assert.Equal(new Vector3(2, 1, 0), GameObject.Find("baozha_rpg(Clone)").transform.position);
         Assert.True(crate == null);
     }
+
+    [Fact]
+    public void J35_TheRoomServerMovesAPlatformToItsFirstPoint_ThenRoundItsPoints_WaitingAtEach()
+    {
+        var go = new GameObject("platform");
+        LoopMove platform = go.AddComponent<LoopMove>();
+        platform.moveSpeed = 5;
+        platform.Points = new[] { new PointInfo { vec = new Vector3(2, 0, 0), time = 1 }, new PointInfo { vec = new Vector3(2, 4, 0), time = 1 } };
+        Frames(50);
+        Assert.Equal(Vector3.zero, go.transform.position); // a client's copy follows the server's sync only
+
+        ServerMode();
+        Frames(25);
+        Assert.Equal(new Vector3(2, 0, 0), go.transform.position);
+        Frames(40);
+        Assert.Equal(new Vector3(2, 0, 0), go.transform.position);
+        Frames(60);
+        Assert.True(go.transform.position.y > 3.9f);
+        Frames(120);
+        Assert.True(go.transform.position.y < 0.1f);
+    }
 }
