@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using MSCommon;
 using UnityEngine;
@@ -165,5 +166,37 @@ public class ArenaTests : MatchTest
         Assert.True(go.transform.position.y > 3.9f);
         Frames(120);
         Assert.True(go.transform.position.y < 0.1f);
+    }
+
+    [Fact]
+    public void J34_TheRoomServerReleasesBalloons_EachScreenMakesOneAtItsPointWithTheChosenPicture()
+    {
+        // the map's balloon kind (SenceObjManager's m_SenceObjKu) and BalloonMgr's points and pictures, as the editor sets them
+        var kinds = new GameObject("SenceObjManager");
+        kinds.SetActive(false);
+        var prefabs = new GameObject("prefabs");
+        prefabs.SetActive(false);
+        var balloon = new GameObject("Balloon");
+        balloon.transform.SetParent(prefabs.transform);
+        balloon.AddComponent<SenceObj>().m_SenceObjType = E_SenceObjType.Balloon;
+        new GameObject("picture").AddComponent<SpriteRenderer>().transform.SetParent(balloon.transform);
+        kinds.AddComponent<SenceObjManager>().m_SenceObjKu = new[] { balloon };
+        kinds.SetActive(true);
+        Online();
+        ServerMode();
+        var mgrGo = new GameObject("BalloonMgr");
+        mgrGo.SetActive(false);
+        BalloonMgr mgr = mgrGo.AddComponent<BalloonMgr>();
+        mgr.m_SpawnPos = Enumerable.Range(0, 9).Select(i => new GameObject("p" + i) { transform = { position = new Vector3(i, 8, 0) } }.transform).ToArray();
+        mgr.m_BalloonImage = new[] { new Sprite { name = "red" }, new Sprite { name = "blue" } };
+        mgrGo.SetActive(true);
+        Frames(2);
+
+        byte[] made = Sent(DaluandouServerMessageType.client_logic_server_createobj).First();
+        clientMsgCreateOBj.getMe().handle(In(m => m.Write(made)));
+        SenceObj one = UnityEngine.Object.FindObjectsOfType<SenceObj>().Single(o => o.gameObject.activeInHierarchy);
+        Assert.Equal(BitConverter.ToInt64(made, 0), one.m_uuid);
+        Assert.Equal(8f, one.transform.position.y);
+        Assert.Equal(mgr.m_BalloonImage[BitConverter.ToInt32(made, 8 + 7 * 4 + 4)], one.GetComponentInChildren<SpriteRenderer>().sprite);
     }
 }
