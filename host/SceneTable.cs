@@ -31,7 +31,7 @@ namespace Host
         {
             // the client's first scene: its managers; CreateServerLogin.Awake makes netloopDontdestroy; NetWorkplayerManager
             // (kept) pumps the room traffic in its Update (clientMsgMgr: handlers' timers, the queued messages)
-            new Row { program = "client", scene = "login", create = () => { Root<xj_GameManager>(); Root<CreateServerLogin>(); Root<NetWorkplayerManager>(); Weapons(); } },
+            new Row { program = "client", scene = "login", create = () => { Root<xj_GameManager>(); Root<CreateServerLogin>(); Root<NetWorkplayerManager>(); } },
             // Home: AdMobMgr (found only in the current scene, made by nothing) before MainSceneLogin, whose Start opens the
             // main screen; ShareMgr beside the ShareSDK its Start takes; the 3D lobby's walk-in zones (trigger boxes the
             // player's Hip stands in: skin shop, free-for-all room list, 4v4 room list); the camera and PlayerCreateInHome, the player
@@ -59,15 +59,23 @@ namespace Host
             // NetWorkplayerManager pumps the server's own client side (its loopback); MapManager (kept) holds the Inspector's
             // map series, one used series naming the fight maps the rounds rotate through (GetNextMapName picks from it)
             new Row { program = "server", scene = "ServerStart", create = () =>
-                { Kept<ServerMgr>(); Root<CreateServerLogin>(); Root<NetWorkplayerManager>(); Root<MapManager>().m_SceneSeries.Add(Series(FightMap)); Weapons(); } },
+                { Kept<ServerMgr>(); Root<CreateServerLogin>(); Root<NetWorkplayerManager>(); Root<MapManager>().m_SceneSeries.Add(Series(FightMap)); } },
             // a fight map (the series' one), in both programs: the camera that Camera.main finds (CameraFollow, PlayerName);
-            // brithPos, the birth points PlayerFallTrans.getBirthPos finds by name, some also the FallTrans that drop weapons
-            new Row { program = "server", scene = FightMap, create = FightMapRoots },
-            new Row { program = "client", scene = FightMap, create = FightMapRoots },
+            // the birth points come from the brithPos prefab when the map has none (PlayerFallTrans.getBirthPos)
+            new Row { program = "server", scene = FightMap, create = MainCamera },
+            new Row { program = "client", scene = FightMap, create = MainCamera },
             // the 4v4 server: M4v4ServerMgr with IsServer set; its Update pumps its own traffic and the 4v4 channel
             new Row { program = "4v4server", scene = "M4v4ServerStart", create = () => Kept<M4v4ServerMgr>().IsServer = true },
             // M4v4ServerMsgLogin changes to the 4v4 map, where SingletonCurScene<M4v4Mgr> is looked up
             new Row { program = "4v4server", scene = "4v4", create = Arena4v4 },
+
+            // the weapon prefabs, in each first scene (WeaponMgr keeps itself); a fight map's brithPos, which
+            // PlayerFallTrans.getBirthPos finds by name (else it makes one from the prefab at each call), with its
+            // FallTrans that drop weapons on the room server
+            new Row { program = "client", scene = "login", create = Weapons },
+            new Row { program = "server", scene = "ServerStart", create = Weapons },
+            new Row { program = "server", scene = FightMap, create = BirthPoints },
+            new Row { program = "client", scene = FightMap, create = BirthPoints },
         };
 
         /// <summary>Creates the root objects the scene holds in this program; a scene not in the table loads empty.</summary>
@@ -89,23 +97,6 @@ namespace Host
             mgr.m_RedBirthPoint.SetParent(go.transform);
             mgr.m_BlueBirthPoint.SetParent(go.transform);
             MainCamera();
-            go.SetActive(true);
-        }
-
-        static void FightMapRoots()
-        {
-            MainCamera();
-            UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Prefabs/Character/DaLuanDouMode/brithPos")).name = "brithPos";
-        }
-
-        // In the first scene (kept by its Awake): WeaponMgr with the Inspector's m_WeaponKu, the weapon prefabs that
-        // dropped weapons are made from (pClientMsgDropWeapon, on the room server's side and each client's)
-        public static void Weapons()
-        {
-            var go = new GameObject(nameof(WeaponMgr));
-            go.SetActive(false);
-            go.AddComponent<WeaponMgr>().m_WeaponKu = new[] { Resources.Load<GameObject>("Prefabs/Weapon/DaLuanDouMode/HotWeapon/gun_fanbao"),
-                Resources.Load<GameObject>("Prefabs/Weapon/DaLuanDouMode/ColdWeapon/GoldHoop") };
             go.SetActive(true);
         }
 
@@ -139,5 +130,17 @@ namespace Host
             go.AddComponent<ScenesMgr>();
             return go.AddComponent<T>();
         }
+
+        // WeaponMgr with the Inspector's m_WeaponKu: the weapon prefabs dropped weapons are made from (pClientMsgDropWeapon)
+        public static void Weapons()
+        {
+            var go = new GameObject(nameof(WeaponMgr));
+            go.SetActive(false);
+            go.AddComponent<WeaponMgr>().m_WeaponKu = new[] { Resources.Load<GameObject>("Prefabs/Weapon/DaLuanDouMode/HotWeapon/gun_fanbao"),
+                Resources.Load<GameObject>("Prefabs/Weapon/DaLuanDouMode/ColdWeapon/GoldHoop") };
+            go.SetActive(true);
+        }
+
+        static void BirthPoints() => UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Prefabs/Character/DaLuanDouMode/brithPos")).name = "brithPos";
     }
 }
