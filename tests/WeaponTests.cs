@@ -46,9 +46,9 @@ public class WeaponTests : MatchTest
 
         Input.mousePosition = Camera.main.WorldToScreenPoint(me.getHipPosition() + Vector3.right * 3);
         Frames(60);
-        Input.SetMouseButton(0, true);
+        Input.SetKey(KeyCode.Mouse0, true);
         Frames(1);
-        Input.SetMouseButton(0, false);
+        Input.SetKey(KeyCode.Mouse0, false);
         Frames(3);
         Assert.True(rod.localScale.y > length && staff.GetComponent<CapsuleCollider>().height > height);
 
@@ -80,9 +80,9 @@ public class WeaponTests : MatchTest
         Raise(go, "OnCollisionEnter", new Collision { collider = me.m_JointAnimationMgr.m_righthand.GetComponent<Collider>() });
         Input.mousePosition = Camera.main.WorldToScreenPoint(me.getHipPosition() + Vector3.right * 3);
         Frames(60);
-        Input.SetMouseButton(0, true);
+        Input.SetKey(KeyCode.Mouse0, true);
         Frames(1);
-        Input.SetMouseButton(0, false);
+        Input.SetKey(KeyCode.Mouse0, false);
         Frames(1);
 
         GameObject ghost = GameObject.Find(me.name + "(Clone)");

@@ -94,6 +94,8 @@ namespace UnityEngine
             return go;
         }
 
+        static object Value(Type t, string v) => t.IsEnum ? Enum.Parse(t, v) : Convert.ChangeType(v, t, System.Globalization.CultureInfo.InvariantCulture);
+
         static void SetField(string path, Component comp, string assignment)
         {
             int eq = assignment.IndexOf('=');
@@ -122,8 +124,6 @@ namespace UnityEngine
             }
             Debug.LogWarning("Prefab '" + path + "': " + comp.GetType().Name + " has no field to set from '" + assignment + "'");
         }
-
-        static object Value(Type t, string v) => t.IsEnum ? Enum.Parse(t, v) : Convert.ChangeType(v, t, System.Globalization.CultureInfo.InvariantCulture);
 
         static TextAsset LoadText(string path, string file)
         {
