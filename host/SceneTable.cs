@@ -70,6 +70,14 @@ namespace Host
             new Row { program = "4v4server", scene = "M4v4ServerStart", create = () => Kept<M4v4ServerMgr>().IsServer = true },
             // M4v4ServerMsgLogin changes to the 4v4 map, where SingletonCurScene<M4v4Mgr> is looked up
             new Row { program = "4v4server", scene = "4v4", create = Arena4v4 },
+
+            // the weapon prefabs, in each first scene (WeaponMgr keeps itself); a fight map's brithPos, which
+            // PlayerFallTrans.getBirthPos finds by name (else it makes one from the prefab at each call), with its
+            // FallTrans that drop weapons on the room server
+            new Row { program = "client", scene = "login", create = Weapons },
+            new Row { program = "server", scene = "ServerStart", create = Weapons },
+            new Row { program = "server", scene = FightMap, create = BirthPoints },
+            new Row { program = "client", scene = FightMap, create = BirthPoints },
         };
 
         /// <summary>Creates the root objects the scene holds in this program; a scene not in the table loads empty.</summary>
@@ -146,5 +154,17 @@ namespace Host
             go.AddComponent<ScenesMgr>();
             return go.AddComponent<T>();
         }
+
+        // WeaponMgr with the Inspector's m_WeaponKu: the weapon prefabs dropped weapons are made from (pClientMsgDropWeapon)
+        public static void Weapons()
+        {
+            var go = new GameObject(nameof(WeaponMgr));
+            go.SetActive(false);
+            go.AddComponent<WeaponMgr>().m_WeaponKu = new[] { Resources.Load<GameObject>("Prefabs/Weapon/DaLuanDouMode/HotWeapon/gun_fanbao"),
+                Resources.Load<GameObject>("Prefabs/Weapon/DaLuanDouMode/ColdWeapon/GoldHoop") };
+            go.SetActive(true);
+        }
+
+        static void BirthPoints() => UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Prefabs/Character/DaLuanDouMode/brithPos")).name = "brithPos";
     }
 }

@@ -1,0 +1,202 @@
+using System;
+using System.Linq;
+using MSCommon;
+using UnityEngine;
+using Xunit;
+
+// The arena's objects, as a fight map holds them, with the fighters the host's contacts reach.
+public class ArenaTests : MatchTest
+{
+    [Fact]
+    public void J38_APortalMovesTheFighterToItsOtherEnd_ThenWaitsASecondBeforeTheNext()
+    {
+        player me = Spawn(Me);
+        var portal = new GameObject("Portal");
+        portal.AddComponent<BoxCollider>().isTrigger = true;
+        Portal p = portal.AddComponent<Portal>();
+        p.m_PortalPos = new GameObject("PortalPos").transform;
+        p.m_PortalPos.position = new Vector3(10, 5, 0);
+        Collider torso = me.m_JointAnimationMgr.m_torso.GetComponent<Collider>();
+        Frames(60); // the spawn's own cool-down (1 s) runs out
+
+        Raise(portal, "OnTriggerStay", torso);
+        Assert.Equal(new Vector3(10, 5, 0), me.getHipPosition());
+        p.m_PortalPos.position = new Vector3(-10, 0, 0);
+        Raise(portal, "OnTriggerStay", torso);
+        Assert.Equal(10f, me.getHipPosition().x);
+        Frames(60);
+        Raise(portal, "OnTriggerStay", torso);
+        Assert.Equal(-10f, me.getHipPosition().x);
+    }
+
+    [Fact]
+    public void J37_ADamageZoneHurtsOnceAnInterval_AKillZoneKills()
+    {
+        player me = Spawn(Me);
+        var spikes = new GameObject("spikes");
+        spikes.AddComponent<BoxCollider>().isTrigger = true;
+        spikes.AddComponent<TouchDamage>().TakeDamageSize = 10;
+        Collider torso = me.m_JointAnimationMgr.m_torso.GetComponent<Collider>();
+        Frames(1);
+
+        Raise(spikes, "OnTriggerStay", torso);
+        Frames(1);
+        Raise(spikes, "OnTriggerStay", torso);
+        Assert.Equal(90, me.getHP());
+        Frames(10);
+        Raise(spikes, "OnTriggerStay", torso);
+        Assert.Equal(80, me.getHP());
+
+        Frames(100); // the hit's stun passes
+        var lava = new GameObject("lava");
+        lava.AddComponent<BoxCollider>();
+        lava.AddComponent<TouchDeath>();
+        Collide(lava, me.m_JointAnimationMgr.m_torso.gameObject, Vector3.up);
+        Assert.True(me.isDead());
+    }
+
+    [Fact]
+    public void J30_TheRoomServerTimesTheFan_EveryScreenTurnsItOnAndOff_ItBlowsWhatStandsInIt()
+    {
+        // a timed fan as a map holds it: its sync object is named after its scene index
+        Online();
+        ServerMode();
+        var stand = new GameObject("fan");
+        var go = new GameObject("7");
+        go.transform.SetParent(stand.transform);
+        go.AddComponent<NetworkSyncObject>();
+        go.AddComponent<AudioSource>();
+        Wind fan = go.AddComponent<Wind>();
+        fan._FanType = E_FanType.eFanType_TimingOpen;
+        fan._box = go.AddComponent<BoxCollider>();
+        fan._box.isTrigger = true;
+        fan.m_particleSystem = go.AddComponent<ParticleSystem>();
+        fan.m_Windsoundeffect = go.AddComponent<SoundEffet>();
+        NetWorkplayerManager.getMe().ChangeSenceResertObject();
+        NetWorkplayerManager.getMe().enabled = false; // its frame would send the queued messages: they are read here
+        Frames(2);
+
+        // the server's frame sends "open" at once (the timer starts full), "close" after the close time
+        byte[] open = Sent(DaluandouServerMessageType.client_logic_ObjectState).Single();
+        pClientMsgOBjState.getMe().handle(In(m => m.Write(open)));
+        Assert.True(fan._box.enabled && fan.m_particleSystem.isPlaying);
+
+        var crate = new GameObject("crate");
+        crate.transform.position = new Vector3(2, 0, 0);
+        Rigidbody body = crate.AddComponent<Rigidbody>();
+        Raise(go, "OnTriggerStay", crate.AddComponent<BoxCollider>());
+        Frames(1);
+        Assert.True(body.velocity.x > 0);
+
+        Queue().Clear();
+        Frames(260);
+        byte[] close = Sent(DaluandouServerMessageType.client_logic_ObjectState).Single();
+        pClientMsgOBjState.getMe().handle(In(m => m.Write(close)));
+        Assert.False(fan._box.enabled || fan.m_particleSystem.isPlaying);
+    }
+
+    [Fact]
+    public void J31_TheFlameJetsEyesGlowOnTheServersWord_HalfASecondLaterItsFlameBurns_ThenGoesOut()
+    {
+        Online();
+        ServerMode();
+        var go = new GameObject("8");
+        go.AddComponent<NetworkSyncObject>();
+        go.AddComponent<AudioSource>();
+        FlamingGear jet = go.AddComponent<FlamingGear>();
+        jet.m_collider = go.AddComponent<BoxCollider>();
+        jet.m_collider.enabled = false;
+        jet.m_EyeParticleSystem = new GameObject("eye").AddComponent<ParticleSystem>();
+        jet.m_particleSystem = go.AddComponent<ParticleSystem>();
+        jet.m_FlamingSoundEffet = go.AddComponent<SoundEffet>();
+        NetWorkplayerManager.getMe().ChangeSenceResertObject();
+        NetWorkplayerManager.getMe().enabled = false; // its frame would send the queued messages: they are read here
+        Frames(2);
+
+        byte[] open = Sent(DaluandouServerMessageType.client_logic_ObjectState).Single();
+        pClientMsgOBjState.getMe().handle(In(m => m.Write(open)));
+        Frames(1);
+        Assert.True(jet.m_EyeParticleSystem.isPlaying);
+        Assert.False(jet.m_collider.enabled);
+        Frames(30);
+        Assert.True(jet.m_collider.enabled && jet.m_particleSystem.isPlaying);
+
+        Queue().Clear();
+        Frames(230);
+        byte[] close = Sent(DaluandouServerMessageType.client_logic_ObjectState).Single();
+        pClientMsgOBjState.getMe().handle(In(m => m.Write(close)));
+        Frames(30);
+        Assert.False(jet.m_collider.enabled || jet.m_particleSystem.isPlaying || jet.m_EyeParticleSystem.isPlaying);
+    }
+
+    [Fact]
+    public void J32_ACrateSwellsForItsTime_ThenExplodesOnTheScreenAndIsGone()
+    {
+        var go = new GameObject("crate");
+        go.transform.position = new Vector3(2, 1, 0);
+        go.AddComponent<Rigidbody>();
+        go.AddComponent<BoxCollider>();
+        go.AddComponent<NetworkSyncObject>();
+        ExplosionCase crate = go.AddComponent<ExplosionCase>();
+
+        Frames(100);
+        Assert.True(go.transform.localScale.x > 1);
+        Assert.Null(GameObject.Find("baozha_rpg(Clone)"));
+        Frames(60);
+        Assert.Equal(new Vector3(2, 1, 0), GameObject.Find("baozha_rpg(Clone)").transform.position);
+        Assert.True(crate == null);
+    }
+
+    [Fact]
+    public void J35_TheRoomServerMovesAPlatformToItsFirstPoint_ThenRoundItsPoints_WaitingAtEach()
+    {
+        var go = new GameObject("platform");
+        LoopMove platform = go.AddComponent<LoopMove>();
+        platform.moveSpeed = 5;
+        platform.Points = new[] { new PointInfo { vec = new Vector3(2, 0, 0), time = 1 }, new PointInfo { vec = new Vector3(2, 4, 0), time = 1 } };
+        Frames(50);
+        Assert.Equal(Vector3.zero, go.transform.position); // a client's copy follows the server's sync only
+
+        ServerMode();
+        Frames(25);
+        Assert.Equal(new Vector3(2, 0, 0), go.transform.position);
+        Frames(40);
+        Assert.Equal(new Vector3(2, 0, 0), go.transform.position);
+        Frames(60);
+        Assert.True(go.transform.position.y > 3.9f);
+        Frames(120);
+        Assert.True(go.transform.position.y < 0.1f);
+    }
+
+    [Fact]
+    public void J34_TheRoomServerReleasesBalloons_EachScreenMakesOneAtItsPointWithTheChosenPicture()
+    {
+        // the map's balloon kind (SenceObjManager's m_SenceObjKu) and BalloonMgr's points and pictures, as the editor sets them
+        var kinds = new GameObject("SenceObjManager");
+        kinds.SetActive(false);
+        var prefabs = new GameObject("prefabs");
+        prefabs.SetActive(false);
+        var balloon = new GameObject("Balloon");
+        balloon.transform.SetParent(prefabs.transform);
+        balloon.AddComponent<SenceObj>().m_SenceObjType = E_SenceObjType.Balloon;
+        new GameObject("picture").AddComponent<SpriteRenderer>().transform.SetParent(balloon.transform);
+        kinds.AddComponent<SenceObjManager>().m_SenceObjKu = new[] { balloon };
+        kinds.SetActive(true);
+        Online();
+        ServerMode();
+        var mgrGo = new GameObject("BalloonMgr");
+        mgrGo.SetActive(false);
+        BalloonMgr mgr = mgrGo.AddComponent<BalloonMgr>();
+        mgr.m_SpawnPos = Enumerable.Range(0, 9).Select(i => new GameObject("p" + i) { transform = { position = new Vector3(i, 8, 0) } }.transform).ToArray();
+        mgr.m_BalloonImage = new[] { new Sprite { name = "red" }, new Sprite { name = "blue" } };
+        mgrGo.SetActive(true);
+        Frames(2);
+
+        byte[] made = Sent(DaluandouServerMessageType.client_logic_server_createobj).First();
+        clientMsgCreateOBj.getMe().handle(In(m => m.Write(made)));
+        SenceObj one = UnityEngine.Object.FindObjectsOfType<SenceObj>().Single(o => o.gameObject.activeInHierarchy);
+        Assert.Equal(BitConverter.ToInt64(made, 0), one.m_uuid);
+        Assert.Equal(8f, one.transform.position.y);
+        Assert.Equal(mgr.m_BalloonImage[BitConverter.ToInt32(made, 8 + 7 * 4 + 4)], one.GetComponentInChildren<SpriteRenderer>().sprite);
+    }
+}

@@ -1,0 +1,158 @@
+using System.Linq;
+using Lidgren.Network;
+using MSCommon;
+using UnityEngine;
+using Xunit;
+
+// Weapons in a free-for-all match: those the arena drops, and each kind's own way of hitting.
+public class WeaponTests : MatchTest
+{
+    [Fact]
+    public void J09_TheMapsDropPointsDropWeapons_OnTheRoomServer_EachArrivesOnceAsItsPrefab()
+    {
+        // the room server's weapon store (first scene) and the fight map as the host loads them
+        Online();
+        ServerMode();
+        Host.SceneTable.Weapons();
+        Host.SceneTable.Populate("server", Host.SceneTable.FightMap);
+        Frames(4, 1f);
+        Assert.Empty(Sent(DaluandouServerMessageType.client_logic_WeaponDropped)); // the first after 5 s
+        Frames(2, 1f);
+        byte[] drop = Sent(DaluandouServerMessageType.client_logic_WeaponDropped).First();
+
+        // every screen makes it from the prefab of its type, at the drop point; a repeat of the message makes none
+        NetIncomingMessage In1() => In(m => m.Write(drop));
+        pClientMsgDropWeapon.getMe().handle(In1());
+        pClientMsgDropWeapon.getMe().handle(In1());
+        WeaponBase w = Object.FindObjectsOfType<WeaponBase>().Single();
+        Assert.Equal(System.BitConverter.ToInt64(drop, 0), w.m_uuid);
+        Assert.Same(w, WeaponMgr.getMe().FindWeaponById(w.m_uuid));
+        Assert.Contains(w.m_WeaponType, new[] { E_WeaponType.gun_fanbao, E_WeaponType.GoldHoop });
+        Assert.Equal(w.m_WeaponType == E_WeaponType.GoldHoop, w is GoldHoop);
+    }
+
+    [Fact]
+    public void J11_TheGoldenStaffThrustsOnAClick_GrowsPushesWhatIsAheadOnce_AndShrinksBack()
+    {
+        player me = Spawn(Me);
+        player other = Spawn(Other, "0_2", new Vector3(3f, 0, 0));
+        Host.SceneTable.Weapons();
+        GoldHoop staff = (GoldHoop)WeaponMgr.getMe().createWeapon(1, E_WeaponType.GoldHoop, new Vector3(0.5f, 0, 0), Quaternion.Euler(0, 90, 0));
+        Frames(2);
+        Raise(staff.gameObject, "OnCollisionEnter", new Collision { collider = me.m_JointAnimationMgr.m_righthand.GetComponent<Collider>() });
+        Assert.Equal(Fight.SWORD, me.m_BehaviorControl.mfight);
+        Transform rod = staff.transform.GetChild(0);
+        float length = rod.localScale.y, height = staff.GetComponent<CapsuleCollider>().height;
+
+        Input.mousePosition = Camera.main.WorldToScreenPoint(me.getHipPosition() + Vector3.right * 3);
+        Frames(60);
+        Input.SetKey(KeyCode.Mouse0, true);
+        Frames(1);
+        Input.SetKey(KeyCode.Mouse0, false);
+        Frames(3);
+        Assert.True(rod.localScale.y > length && staff.GetComponent<CapsuleCollider>().height > height);
+
+        // the body straight ahead of the staff is pushed along it; the thrust then ends
+        Rigidbody torso = other.m_JointAnimationMgr.m_torso;
+        torso.transform.position = staff.transform.position + staff.transform.forward * 2;
+        Collide(staff.gameObject, torso.gameObject, -staff.transform.forward);
+        Assert.True(Vector3.Dot(torso.velocity, staff.transform.forward) > 10);
+        Frames(30);
+        Assert.Equal(length, rod.localScale.y);
+        Assert.Equal(height, staff.GetComponent<CapsuleCollider>().height);
+    }
+
+    [Fact]
+    public void J12_TheBlinkDaggerLeavesAStillAfterimageOfItsHolder_ThatFadesAway()
+    {
+        player me = Spawn(Me);
+        var go = new GameObject("dagger");
+        go.SetActive(false);
+        go.transform.position = new Vector3(0.5f, 0, 0);
+        go.AddComponent<Rigidbody>();
+        go.AddComponent<CapsuleCollider>();
+        go.AddComponent<SphereCollider>();
+        go.AddComponent<NetworkSyncObject>();
+        go.AddComponent<GHost>();
+        go.AddComponent<BlinkDagger>().m_WeaponType = E_WeaponType.GoldHoop; // a melee type (200 on)
+        go.SetActive(true);
+        Frames(2);
+        Raise(go, "OnCollisionEnter", new Collision { collider = me.m_JointAnimationMgr.m_righthand.GetComponent<Collider>() });
+        Input.mousePosition = Camera.main.WorldToScreenPoint(me.getHipPosition() + Vector3.right * 3);
+        Frames(60);
+        Input.SetKey(KeyCode.Mouse0, true);
+        Frames(1);
+        Input.SetKey(KeyCode.Mouse0, false);
+        Frames(1);
+
+        GameObject ghost = GameObject.Find(me.name + "(Clone)");
+        Assert.NotNull(ghost);
+        Assert.Empty(ghost.GetComponentsInChildren<Rigidbody>());
+        Assert.Empty(ghost.GetComponentsInChildren<MonoBehaviour>());
+        Assert.DoesNotContain(ghost.GetComponentsInChildren<Collider>(), c => c.enabled);
+        Assert.Same(me, Singleton<pClientRoomMgr>.getMe().getPlayer(Me));
+        Frames(30);
+        Assert.Null(GameObject.Find(me.name + "(Clone)"));
+    }
+
+    [Fact]
+    public void J13_TheFlyingSwordCirclesTheHolder_FliesAheadWhileAttackIsHeld_HitsTheOther_NotMe_ComesBack()
+    {
+        DataMgr.getMe().m_Data.m_ControllerMode = EControllerMode.e_KeyController;
+        player me = Spawn(Me);
+        player other = Spawn(Other, "0_2", new Vector3(3f, 0, 0));
+        var prefabs = new GameObject("prefabs");
+        prefabs.SetActive(false);
+        var orbit = new GameObject("SwordpointRote");
+        orbit.transform.SetParent(prefabs.transform);
+        var blade = new GameObject("blade");
+        blade.transform.SetParent(orbit.transform);
+        blade.AddComponent<CapsuleCollider>().isTrigger = true;
+        blade.AddComponent<FlySwordGhost>();
+        blade.AddComponent<FlySwordSync>();
+
+        var go = new GameObject("flysword");
+        go.SetActive(false);
+        go.transform.position = new Vector3(0.5f, 0, 0);
+        go.AddComponent<Rigidbody>();
+        go.AddComponent<CapsuleCollider>();
+        go.AddComponent<SphereCollider>();
+        go.AddComponent<NetworkSyncObject>();
+        FlySword sword = go.AddComponent<FlySword>();
+        sword.m_WeaponType = E_WeaponType.GoldHoop; // a melee type (200 on)
+        sword.m_swordpointRoteprefab = orbit.AddComponent<SwordpointRote>();
+        sword.m_SwordObj = new GameObject("SwordObj");
+        sword.m_SwordObj.transform.SetParent(go.transform);
+        sword.m_HandEffect = new GameObject("HandEffect");
+        sword.m_HandEffect.transform.SetParent(go.transform);
+        go.SetActive(true);
+        Frames(2);
+        Raise(go, "OnCollisionEnter", new Collision { collider = me.m_JointAnimationMgr.m_righthand.GetComponent<Collider>() });
+        Online(); // the blade's flight goes to the room
+        Frames(2);
+        Assert.False(sword.m_SwordObj.activeSelf);
+        Assert.True(sword.m_HandEffect.activeSelf);
+        FlySwordGhost flying = sword.m_FlySwordGhost;
+        Assert.NotNull(flying);
+        Frames(10);
+        Assert.NotNull(flying.transform.parent); // it circles the hip until the attack button is held
+
+        KeyController kc = me.m_mobileControl.mkeyController;
+        kc.m_attackbtn.OnPointerDown(null);
+        Vector3 from = flying.transform.position;
+        Frames(10);
+        Assert.Null(flying.transform.parent);
+        Assert.True(Vector3.Distance(from, flying.transform.position) > 0.5f);
+        Assert.NotEmpty(Sent(DaluandouServerMessageType.client_logic_FlySwordSync)); // the others' screens follow it
+
+        // a hit (HP are the room server's): the other reels, I do not
+        Raise(flying.gameObject, "OnTriggerStay", me.m_JointAnimationMgr.m_torso.GetComponent<Collider>());
+        Assert.NotEqual(e_play_State_type.e_AiType_beiji, me.GetCurrentState());
+        Raise(flying.gameObject, "OnTriggerStay", other.m_JointAnimationMgr.m_torso.GetComponent<Collider>());
+        Assert.Equal(e_play_State_type.e_AiType_beiji, other.GetCurrentState());
+
+        kc.m_attackbtn.OnPointerUp(null); // called back
+        Frames(60);
+        Assert.NotNull(flying.transform.parent);
+    }
+}
