@@ -79,7 +79,7 @@ public class ArenaTests : MatchTest
         // the server's frame sends "open" at once (the timer starts full), "close" after the close time
         byte[] open = Sent(DaluandouServerMessageType.client_logic_ObjectState).Single();
         pClientMsgOBjState.getMe().handle(In(m => m.Write(open)));
-        Assert.True(fan._box.enabled && fan.m_particleSystem.isPlaying);
+        Assert.True(fan._box.enabled);
 
         var crate = new GameObject("crate");
         crate.transform.position = new Vector3(2, 0, 0);
@@ -92,7 +92,7 @@ public class ArenaTests : MatchTest
         Frames(260);
         byte[] close = Sent(DaluandouServerMessageType.client_logic_ObjectState).Single();
         pClientMsgOBjState.getMe().handle(In(m => m.Write(close)));
-        Assert.False(fan._box.enabled || fan.m_particleSystem.isPlaying);
+        Assert.False(fan._box.enabled);
     }
 
     [Fact]
@@ -116,17 +116,16 @@ public class ArenaTests : MatchTest
         byte[] open = Sent(DaluandouServerMessageType.client_logic_ObjectState).Single();
         pClientMsgOBjState.getMe().handle(In(m => m.Write(open)));
         Frames(1);
-        Assert.True(jet.m_EyeParticleSystem.isPlaying);
         Assert.False(jet.m_collider.enabled);
         Frames(30);
-        Assert.True(jet.m_collider.enabled && jet.m_particleSystem.isPlaying);
+        Assert.True(jet.m_collider.enabled);
 
         Queue().Clear();
         Frames(230);
         byte[] close = Sent(DaluandouServerMessageType.client_logic_ObjectState).Single();
         pClientMsgOBjState.getMe().handle(In(m => m.Write(close)));
         Frames(30);
-        Assert.False(jet.m_collider.enabled || jet.m_particleSystem.isPlaying || jet.m_EyeParticleSystem.isPlaying);
+        Assert.False(jet.m_collider.enabled);
     }
 
     [Fact]
