@@ -1,4 +1,3 @@
-extern alias servers;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -22,52 +21,22 @@ using HostCmd = Host.Host;
 // 127.0.0.1 and the outside servers' stand-ins (stubs/servers) on free ports; the clients driven by typed commands.
 public class FreeForAllTests : EngineTest
 {
-    readonly string m_file = Application.streamingAssetsPath + CommonConstants.NetConfigFile;
-    readonly string m_shipped;
     readonly List<World> m_worlds = new List<World>();
-    readonly IDisposable m_servers;
+    readonly StandInServers m_servers;
     readonly Lines m_log = new Lines();
     World m_server;
 
     public FreeForAllTests()
     {
-        m_shipped = File.ReadAllText(m_file);
         // this test's own ports (the room server's too), so that servers others run on the shipped ones do not answer
-        int[] ports = FreePorts(7);
-        JObject cfg = JObject.Parse(m_shipped);
-        cfg["loginServerPort_daluandou"] = ports[0];
-        cfg["loginServerPort_4v4"] = ports[1];
-        cfg["zhongzuanPort"] = ports[2];
-        cfg["masterServerPort"] = ports[3];
-        cfg["pServerPort"] = ports[4];
-        cfg["httpUrl"] = "http://127.0.0.1:" + ports[5] + "/shengzheweiwang/";
-        cfg["loginServerUrl"] = "http://127.0.0.1:" + ports[5] + "/shengzheweiwang/api?v=1";
-        cfg["serverlistconfig"] = "serverlist-ffa-tests.json";
-        string www = Path.Combine(Path.GetDirectoryName(typeof(servers::Servers.StandIns).Assembly.Location), "www");
-        File.WriteAllText(Path.Combine(www, "serverlist-ffa-tests.json"),
-            "[{\"ServerName\":\"本机\",\"DataPath\":\"/local.json\",\"loginIP\":\"127.0.0.1\",\"loginIPV6\":\"127.0.0.1\",\"loginport\":" + ports[6] + "}]");
-        File.WriteAllText(m_file, cfg.ToString());
-        string config = Path.Combine(m_persistent, "net_config.json");
-        File.WriteAllText(config, cfg.ToString());
-        m_servers = servers::Servers.StandIns.Start(config, m_log);
+        m_servers = new StandInServers(m_persistent, m_log);
     }
 
     public override void Dispose()
     {
         foreach (World w in Enumerable.Reverse(m_worlds)) w.Dispose();
         m_servers.Dispose();
-        File.WriteAllText(m_file, m_shipped);
-        CommonConstants.loadNet_Json();
         base.Dispose();
-    }
-
-    static int[] FreePorts(int n)
-    {
-        var ls = new TcpListener[n];
-        for (int i = 0; i < n; i++) { ls[i] = new TcpListener(IPAddress.Loopback, 0); ls[i].Start(); }
-        int[] ports = ls.Select(l => ((IPEndPoint)l.LocalEndpoint).Port).ToArray();
-        foreach (TcpListener l in ls) l.Stop();
-        return ports;
     }
 
     // the stand-ins' console, line by line
