@@ -44,16 +44,10 @@ public class AccountTests : EngineTest
         FreshProcess();
     }
 
-    // The game's own singletons (a static field of the class's own type) and the statics these jobs set start empty,
-    // as in a new process.
+    // The game's own singletons and the statics these jobs set start empty, as in a new process.
     static void FreshProcess()
     {
-        foreach (Type t in typeof(LoginServerMgr).Assembly.GetTypes())
-        {
-            if (t.ContainsGenericParameters) continue;
-            foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-                if (f.FieldType == t && !f.IsInitOnly && !f.IsLiteral) f.SetValue(null, null);
-        }
+        ResetSingletons();
         typeof(LoginServerMgr).GetField("g_getversion", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 0);
         ui_ChooseServer.m_curServer = null;
         CommonConstants.isServer = false;

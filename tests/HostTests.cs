@@ -38,35 +38,6 @@ public class HostTests : EngineTest
         base.Dispose();
     }
 
-    // The game's own singletons (a static field of the class's own type) start anew, their sockets shut, as in a new process.
-    static void ResetSingletons()
-    {
-        foreach (Type t in typeof(ServerMgr).Assembly.GetTypes())
-        {
-            if (t.ContainsGenericParameters) continue;
-            foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-            {
-                if (f.IsInitOnly || f.IsLiteral) continue;
-                // the message managers' registries, filled again by their managers' init
-                if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(gameMap<,>))
-                {
-                    f.FieldType.GetMethod("Clear").Invoke(f.GetValue(null), null);
-                    continue;
-                }
-                if (f.FieldType != t) continue;
-                object me = f.GetValue(null);
-                if (me == null) continue;
-                foreach (FieldInfo g in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                {
-                    object v = g.GetValue(me);
-                    if (v is NetPeer peer) peer.Shutdown("bye");
-                    if (v is WebSocketSharp.WebSocket ws) ws.Close();
-                }
-                f.SetValue(null, null);
-            }
-        }
-    }
-
     // Runs the host's frames (its wait command) until done holds or 10 s pass.
     static bool Until(Func<bool> done)
     {
