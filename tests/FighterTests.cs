@@ -120,6 +120,19 @@ public abstract class MatchTest : EngineTest
         return g;
     }
 
+    // A weapon's body as its prefab holds it, inactive at pos until its weapon component is added.
+    protected static GameObject WeaponBody(string name, Vector3 pos)
+    {
+        var go = new GameObject(name);
+        go.SetActive(false);
+        go.transform.position = pos;
+        go.AddComponent<Rigidbody>();
+        go.AddComponent<CapsuleCollider>();
+        go.AddComponent<SphereCollider>();
+        go.AddComponent<NetworkSyncObject>();
+        return go;
+    }
+
     // An incoming room message, written by w and read from the start.
     protected static NetIncomingMessage In(Action<NetBuffer> w)
     {
@@ -347,13 +360,7 @@ public class FighterTests : MatchTest
         b.m_IgnoreTag = new string[0];
         b.m_IsDamageSelfPlayer = false;
 
-        var go = new GameObject("gun");
-        go.SetActive(false);
-        go.transform.position = pos;
-        go.AddComponent<Rigidbody>();
-        go.AddComponent<CapsuleCollider>();
-        go.AddComponent<SphereCollider>();
-        go.AddComponent<NetworkSyncObject>();
+        var go = WeaponBody("gun", pos);
         var outer = new GameObject("outer");
         outer.transform.SetParent(go.transform);
         DirectGun gun = go.AddComponent<DirectGun>();
@@ -542,13 +549,7 @@ public class FighterTests : MatchTest
     {
         player me = Spawn(Me);
         player other = Spawn(Other, "0_2", new Vector3(1.5f, 0, 0));
-        var go = new GameObject("sword");
-        go.SetActive(false);
-        go.transform.position = new Vector3(0.5f, 0, 0);
-        go.AddComponent<Rigidbody>();
-        go.AddComponent<CapsuleCollider>();
-        go.AddComponent<SphereCollider>();
-        go.AddComponent<NetworkSyncObject>();
+        var go = WeaponBody("sword", new Vector3(0.5f, 0, 0));
         Sword sword = go.AddComponent<Sword>();
         sword.m_WeaponType = E_WeaponType.GoldHoop; // a melee type (200 on)
         sword.m_WeaponAtkForce = 20;

@@ -66,13 +66,7 @@ public class WeaponTests : MatchTest
     public void J12_TheBlinkDaggerLeavesAStillAfterimageOfItsHolder_ThatFadesAway()
     {
         player me = Spawn(Me);
-        var go = new GameObject("dagger");
-        go.SetActive(false);
-        go.transform.position = new Vector3(0.5f, 0, 0);
-        go.AddComponent<Rigidbody>();
-        go.AddComponent<CapsuleCollider>();
-        go.AddComponent<SphereCollider>();
-        go.AddComponent<NetworkSyncObject>();
+        var go = WeaponBody("dagger", new Vector3(0.5f, 0, 0));
         go.AddComponent<GHost>();
         go.AddComponent<BlinkDagger>().m_WeaponType = E_WeaponType.GoldHoop; // a melee type (200 on)
         go.SetActive(true);
@@ -111,13 +105,7 @@ public class WeaponTests : MatchTest
         blade.AddComponent<FlySwordGhost>();
         blade.AddComponent<FlySwordSync>();
 
-        var go = new GameObject("flysword");
-        go.SetActive(false);
-        go.transform.position = new Vector3(0.5f, 0, 0);
-        go.AddComponent<Rigidbody>();
-        go.AddComponent<CapsuleCollider>();
-        go.AddComponent<SphereCollider>();
-        go.AddComponent<NetworkSyncObject>();
+        var go = WeaponBody("flysword", new Vector3(0.5f, 0, 0));
         FlySword sword = go.AddComponent<FlySword>();
         sword.m_WeaponType = E_WeaponType.GoldHoop; // a melee type (200 on)
         sword.m_swordpointRoteprefab = orbit.AddComponent<SwordpointRote>();
