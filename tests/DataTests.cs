@@ -20,9 +20,6 @@ public class DataTests : EngineTest
         base.Dispose();
     }
 
-    static void SetStatic(Type t, string field, object value) =>
-        t.GetField(field, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).SetValue(null, value);
-
     // The managers load once per run of the game; each test starts them afresh.
     static void ResetManagers()
     {

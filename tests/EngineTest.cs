@@ -22,6 +22,10 @@ public abstract class EngineTest : IDisposable
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", m_persistent);
     }
 
+    // Sets a static field of the game's, public or not (its singletons and caches start afresh).
+    protected static void SetStatic(Type t, string name, object v) =>
+        t.GetField(name, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).SetValue(null, v);
+
     // Runs n frames of dt seconds each.
     protected static void Frames(int n, float dt = 0.02f)
     {

@@ -170,9 +170,6 @@ public class FourVFourTests : EngineTest
     readonly int m_oldServerPort = CommonConstants.ServerPort_p2p;
     static readonly FieldInfo s_ws = typeof(playerwebsocketMgr).GetField("g_playerwebsocketMgr", BindingFlags.Static | BindingFlags.NonPublic);
 
-    static void SetStatic(Type t, string name, object v) =>
-        t.GetField(name, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).SetValue(null, v);
-
     // The game's once-per-run lobby state, as a fresh start has it.
     static void ResetLobby()
     {

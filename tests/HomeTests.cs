@@ -36,9 +36,6 @@ public class HomeTests : EngineTest
         base.Dispose();
     }
 
-    static void SetStatic(Type t, string name, object v) =>
-        t.GetField(name, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).SetValue(null, v);
-
     // The game's own once-per-run state, as a fresh start has it.
     static void Reset()
     {

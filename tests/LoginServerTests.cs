@@ -53,8 +53,6 @@ public class LoginServerTests : EngineTest
         base.Dispose();
     }
 
-    static void SetStatic(Type t, string name, object v) => t.GetField(name, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, v);
-
     // Points the settings file's key at the test server.
     void Settings(params (string key, object value)[] kv)
     {
