@@ -3,10 +3,13 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
+using System.Net.WebSockets;
+using System.Text;
 using System.Reflection;
 using System.Threading;
 using Lidgren.Network;
 using MasterServer;
+using Newtonsoft.Json.Linq;
 using Mode4v4;
 using MSCommon;
 using UnityEngine;
@@ -436,6 +439,51 @@ public class FourVFourTests : EngineTest
         Assert.True(Admitted(b));
         Use(a);
         Assert.True(Admitted(a));
+    }
+
+    // C35: A invites his friend B, who is in a free-for-all fight (the friends the 4v4 list lets one invite), from the
+    // waiting room: an empty seat's invite, the friend list's row, its invite, yes. B accepts on the invitation box,
+    // which closes, and is admitted (the two share one game manager here: B's is in the free-for-all mode).
+    [Fact]
+    public void FriendInvitedFromTheWaitingRoomEnters()
+    {
+        int[] ids = Lobby("dev-a", "dev-b");
+        int a = ids[0], b = ids[1];
+        addFriend.getMe().send(a + "");
+        // a room server reports B in its room on the room-server channel
+        using var rs = new ClientWebSocket();
+        rs.ConnectAsync(new Uri("ws://127.0.0.1:" + CommonConstants.getLoginServerPort_daluandou()), CancellationToken.None).Wait();
+        foreach (e_baseMsg type in new[] { e_baseMsg.e_basemsg_GetServerID, e_baseMsg.e_basemsg_regRoom, e_baseMsg.e_basemsg_AddPlayer })
+            rs.SendAsync(new ArraySegment<byte>(Encoding.UTF8.GetBytes(new JObject { ["type"] = (int)type, ["playid"] = b }.ToString())), WebSocketMessageType.Text, true, CancellationToken.None).Wait();
+        Use(a);
+        Assert.True(Until(() => UnityEngine.Object.FindObjectOfType<ui_inventMessageBox>() != null));
+        Step();
+        UnityEngine.Object.FindObjectOfType<ui_inventMessageBox>().GetComponentInChildren<PromptBtn>().GetComponent<Button>().onClick.Invoke();
+        _4v4CreateRoom.getMe().send("room", Account.getMe().m_touxiang, "");
+        Assert.True(Admitted(a));
+        Assert.True(Until(() => ui_4v4fightRoom.getMe() != null));
+        ui_4v4fightRoom.getMe().uipipei.onClick.Invoke();
+        Assert.True(Until(() => ui_4v4Pipei.getMe() != null && ui_4v4Pipei.isShow()));
+        Step();
+        Child<Button>(ui_4v4Pipei.getMe().pipei_4v4Players[1], "invent").onClick.Invoke();
+        Assert.True(Until(() => ui_4_4FriendLists.getMe() != null && ui_4_4FriendLists.getMe().FriendGrids[0].m_FriendDate != null));
+        Step();
+        ui_4_4FriendLists.getMe().FriendGrids[0].GetComponent<Button>().onClick.Invoke();
+        Step();
+        ui_4_4FriendLists.getMe().bg2._yaoqing.onClick.Invoke();
+        Step();
+        ui_messageBox1.getMe().transform.Find("yes").GetComponent<Button>().onClick.Invoke();
+        Assert.True(Until(() => Array.Exists(UnityEngine.Object.FindObjectsOfType<ui_proptip>(), t => t.GetComponentInChildren<Text>().text == "请求发送成功")));
+
+        Use(b);
+        xj_GameManager.getMe().ChangeMode(GameMode.DaLuanDou);
+        ui_inventMessageBox box = null;
+        Assert.True(Until(() => (box = UnityEngine.Object.FindObjectOfType<ui_inventMessageBox>()) != null));
+        Step();
+        box.GetComponentInChildren<PromptBtn>().GetComponent<Button>().onClick.Invoke();
+        Step();
+        Assert.True(box == null);
+        Assert.True(Admitted(b));
     }
 
     // S14, F03: at the end of a full match (8 players) the 4v4 server saves each ladder score and the gold on the

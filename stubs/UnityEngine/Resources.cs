@@ -1,7 +1,8 @@
 // Stand-in for Unity's UnityEngine.Resources (engine not available here): reads <dataPath>/Resources;
 // a prefab is a placeholder text file naming its root's component types, one a line
 // ("child/path: Type" names a child and its component; "Type field=value" sets a serialized plain field,
-// a curve as its keys "time:value,...", a list as its items "a,b,...", "field=" leaves a reference empty;
+// a curve as its keys "time:value,...", a list as its items "a,b,...", "field=" leaves a reference empty,
+// "field=<root's name>" points a GameObject reference at the root;
 // "tag=Name" in place of a type sets the object's tag).
 using System;
 using System.Collections.Generic;
@@ -99,6 +100,7 @@ namespace UnityEngine
                 if (f == null || eq < 0) continue;
                 string v = assignment.Substring(eq + 1);
                 if (v.Length == 0) return; // "field=": a reference left empty (Cloner's wiring skips it)
+                if (f.FieldType == typeof(GameObject) && v == comp.transform.root.name) { f.SetValue(comp, comp.transform.root.gameObject); return; } // "field=<root's name>": a reference to the prefab's root
                 if (f.FieldType == typeof(AnimationCurve)) // "time:value,time:value": the curve's keys
                 {
                     f.SetValue(comp, new AnimationCurve(Array.ConvertAll(v.Split(','), k => new Keyframe(
