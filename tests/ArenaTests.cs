@@ -1,12 +1,78 @@
 using System;
 using System.Linq;
 using MSCommon;
+using Spine.Unity;
 using UnityEngine;
 using Xunit;
 
 // The arena's objects, as a fight map holds them, with the fighters the host's contacts reach.
 public class ArenaTests : MatchTest
 {
+    // A map's synced object as a scene holds it: named after its scene index, under its stand, asleep until its components are all there.
+    static GameObject MapObject(string index)
+    {
+        var go = new GameObject(index);
+        go.SetActive(false);
+        go.transform.SetParent(new GameObject("stand").transform);
+        go.AddComponent<NetworkSyncObject>();
+        return go;
+    }
+
+    // The scene wakes the object and the room registers the map's synced objects.
+    static void Wake(GameObject go)
+    {
+        go.SetActive(true);
+        NetWorkplayerManager.getMe().ChangeSenceResertObject();
+        NetWorkplayerManager.getMe().enabled = false; // its frame would send the queued messages: they are read here
+    }
+
+    static Transform Mark(float x, float y) => new GameObject("mark") { transform = { position = new Vector3(x, y, 0) } }.transform;
+
+    // The room's echo of the last queued message of a type, handled as every screen handles it.
+    static void Echo(DaluandouServerMessageType type, basePClientMsg handler)
+    {
+        byte[] last = Sent(type).Last();
+        Queue().Clear();
+        handler.handle(In(m => m.Write(last)));
+    }
+
+    [Fact]
+    public void J24_TheRoomServerSwimsTheSharkToItsMark_ItLeapsWithASplashOnTheEcho_AtNoHpItIsGoneAndDropsAWeapon()
+    {
+        Online();
+        ServerMode();
+        GameObject go = MapObject("11");
+        go.transform.position = new Vector3(1, 0, 0);
+        new GameObject("model").AddComponent<SkeletonAnimation>().transform.SetParent(go.transform);
+        BossShark shark = go.AddComponent<BossShark>();
+        shark.m_MoveSpeed = 5;
+        shark.m_UpSpeed = 5;
+        shark.m_Left = Mark(0, 0); shark.m_EndLeft = Mark(-10, 0); shark.m_Right = Mark(10, 0); shark.m_EndRight = Mark(20, 0);
+        shark.m_LeftUp = Mark(0, 5); shark.m_RightUp = Mark(10, 5);
+        shark.m_Fin = new GameObject("fin").transform;
+        shark.m_MeshRender = go.AddComponent<MeshRenderer>();
+        shark.m_WaterEffectSound = go.AddComponent<SoundEffet>();
+        shark.m_E_WeaponTypes.Add(E_WeaponType.gun_laser);
+        Wake(go);
+
+        Frames(15); // it swims left past its mark: the server calls the leap
+        Assert.True(go.transform.position.x < 0.1f);
+        Assert.Equal((byte)E_SharkState.e_LeftUp, Sent(DaluandouServerMessageType.client_logic_server_BossShark).Last()[9]);
+        Echo(DaluandouServerMessageType.client_logic_server_BossShark, pClientMsgBossShark.getMe());
+        Assert.False(shark.m_Fin.gameObject.activeSelf);
+        Assert.True(shark.m_MeshRender.enabled);
+        Frames(60);
+        Assert.NotNull(GameObject.Find("WaterSplash(Clone)"));
+        Assert.True(go.transform.position.y > 4.9f);
+        Assert.Equal((byte)E_SharkState.e_LeftDown, Sent(DaluandouServerMessageType.client_logic_server_BossShark).Last()[9]);
+
+        shark.ReduceHp(100);
+        Echo(DaluandouServerMessageType.client_logic_server_BossShark, pClientMsgBossShark.getMe());
+        Frames(1);
+        Assert.True(shark == null);
+        Assert.Equal((int)E_WeaponType.gun_laser, BitConverter.ToInt32(Sent(DaluandouServerMessageType.client_logic_WeaponDropped).Single(), 8));
+    }
+
     [Fact]
     public void J38_APortalMovesTheFighterToItsOtherEnd_ThenWaitsASecondBeforeTheNext()
     {
