@@ -264,4 +264,33 @@ public class ArenaTests : MatchTest
         Assert.Equal(8f, one.transform.position.y);
         Assert.Equal(mgr.m_BalloonImage[BitConverter.ToInt32(made, 8 + 7 * 4 + 4)], one.GetComponentInChildren<SpriteRenderer>().sprite);
     }
+
+    [Fact]
+    public void J25_TheRoomServerHasTheSnowmanThrow_EveryScreenMakesTheBall_ItFliesAndHurtsAFighterItHits()
+    {
+        ServerMode();
+        player me = Spawn(Me, pos: new Vector3(-4, 0, 0));
+        GameObject go = MapObject("12");
+        go.AddComponent<SkeletonAnimation>();
+        go.AddComponent<BoxCollider>();
+        BossSnowMan snowman = go.AddComponent<BossSnowMan>();
+        snowman.m_MoveObj = Mark(5, 0);
+        Wake(go);
+
+        Frames(52); // a second in, the server calls the throw
+        Echo(DaluandouServerMessageType.client_logic_server_BossSnowMan, pClientMsgBossSnowMan.getMe());
+        Assert.Equal("geimeimei", go.GetComponent<SkeletonAnimation>().AnimationName);
+        SnowAI ball = UnityEngine.Object.FindObjectOfType<SnowAI>();
+        Assert.Same(ball.GetComponent<NetworkSyncObject>(), NetWorkplayerManager.getMe().GetNetSyncableObjectByID(ball.GetComponent<NetworkSyncObject>().m_Index));
+        Frames(60); // it grows in the hands for a second, then flies
+        Assert.True(ball.transform.position.x < -0.5f);
+        Assert.True(ball.transform.localScale.x > 1);
+
+        Collide(ball.gameObject, me.m_JointAnimationMgr.m_torso.gameObject, Vector3.right);
+        Frames(1);
+        Assert.Equal(70, me.getHP());
+        Assert.True(ball == null);
+        Assert.NotNull(GameObject.Find("xuebaoza(Clone)"));
+        Assert.Single(Sent(DaluandouServerMessageType.client_logic_ObjDestroy));
+    }
 }
