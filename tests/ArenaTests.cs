@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using MSCommon;
 using Spine.Unity;
 using UnityEngine;
@@ -292,5 +293,39 @@ public class ArenaTests : MatchTest
         Assert.True(ball == null);
         Assert.NotNull(GameObject.Find("xuebaoza(Clone)"));
         Assert.Single(Sent(DaluandouServerMessageType.client_logic_ObjDestroy));
+    }
+
+    [Fact]
+    public void J26_TheRoomServerTimesTheTortoisesFire_OnTheEchoItBreathesFireThenWalksOnTwoSecondsLater()
+    {
+        ServerMode();
+        GameObject go = MapObject("13");
+        new GameObject("model").AddComponent<SkeletonAnimation>().transform.SetParent(go.transform);
+        BossTortoise tortoise = go.AddComponent<BossTortoise>();
+        tortoise.m_LeftPos = Mark(-3, 0);
+        tortoise.m_RightPos = Mark(3, 0);
+        tortoise.m_MoveSpeed = 2;
+        tortoise.m_AttackRate = 0.5f;
+        tortoise.m_MoveSoundEffet = go.AddComponent<SoundEffet>();
+        tortoise.m_FlamingSoundEffet = go.AddComponent<SoundEffet>();
+        Wake(go);
+
+        Frames(26); // it walks left; half a second in, near the middle, the server calls the attack
+        Assert.Equal((byte)E_TortoiseState.e_Attack, Sent(DaluandouServerMessageType.client_logic_server_BossLavaTortoise).Last()[9]);
+        Echo(DaluandouServerMessageType.client_logic_server_BossLavaTortoise, pClientMsgBossLavaTortoise.getMe());
+        SkeletonAnimation spine = go.GetComponentInChildren<SkeletonAnimation>();
+        Assert.StartsWith("paly0", spine.AnimationName);
+        // the attack animation's event, as Spine raises it
+        var fire = (Delegate)typeof(Spine.AnimationState).GetField("Event", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(spine.state);
+        fire.DynamicInvoke(spine.state.GetCurrent(0), new Spine.Event());
+        Assert.True(GameObject.Find("Fire(Clone)").transform.eulerAngles.z > 90); // toward its walking side, the left
+        float x = go.transform.position.x;
+
+        Frames(101);
+        Assert.Equal(x, go.transform.position.x);
+        Assert.Equal((byte)E_TortoiseState.e_MoveLeft, Sent(DaluandouServerMessageType.client_logic_server_BossLavaTortoise).Last()[9]);
+        Echo(DaluandouServerMessageType.client_logic_server_BossLavaTortoise, pClientMsgBossLavaTortoise.getMe());
+        Frames(5);
+        Assert.True(go.transform.position.x < x);
     }
 }
