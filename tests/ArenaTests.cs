@@ -328,4 +328,46 @@ public class ArenaTests : MatchTest
         Frames(5);
         Assert.True(go.transform.position.x < x);
     }
+
+    [Fact]
+    public void J27_TheRoomServerCyclesTheRobot_OnTheEchoesItTurnsItsGear_FiresTwoEyeLasers_ThenAMissileThatFliesAndLands()
+    {
+        ServerMode();
+        GameObject go = MapObject("14");
+        var model = new GameObject("Robot");
+        model.transform.SetParent(go.transform);
+        model.AddComponent<SkeletonAnimation>();
+        new GameObject("gear").transform.SetParent(model.transform);
+        go.AddComponent<BoxCollider>();
+        go.AddComponent<Robot>();
+        Wake(go);
+        DaluandouServerMessageType robot = DaluandouServerMessageType.client_logic_server_BossRobot;
+        SkeletonAnimation spine = model.GetComponent<SkeletonAnimation>();
+
+        Frames(1); // it tells every screen the ids of its lasers and missile
+        byte[] ids = Sent(robot).Single();
+        Echo(robot, pClientMsgBossRobot.getMe());
+        Frames(52);
+        Echo(robot, pClientMsgBossRobot.getMe());
+        Assert.Equal("gear animation", spine.AnimationName);
+        Frames(200);
+        Echo(robot, pClientMsgBossRobot.getMe());
+        Assert.Equal("head animation", spine.AnimationName);
+        LaserLight[] lasers = UnityEngine.Object.FindObjectsOfType<LaserLight>();
+        Assert.Equal(2, lasers.Length);
+        Assert.NotNull(NetWorkplayerManager.getMe().GetNetSyncableObjectByID((int)BitConverter.ToInt64(ids, 9)));
+        Frames(250);
+        Echo(robot, pClientMsgBossRobot.getMe());
+        MissileAI missile = UnityEngine.Object.FindObjectOfType<MissileAI>();
+        Assert.Same(missile.GetComponent<NetworkSyncObject>(), NetWorkplayerManager.getMe().GetNetSyncableObjectByID((int)BitConverter.ToInt64(ids, 25)));
+        float x = missile.transform.position.x;
+        Frames(10);
+        Assert.True(missile.transform.position.x < x);
+        GameObject ground = Ground();
+        ground.tag = "Ground";
+        Collide(missile.gameObject, ground, Vector3.up);
+        Echo(DaluandouServerMessageType.client_logic_ObjDestroy, pClientMsgNetObjDestroy.getMe());
+        Frames(2);
+        Assert.True(missile == null);
+    }
 }
