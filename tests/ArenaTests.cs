@@ -370,4 +370,41 @@ public class ArenaTests : MatchTest
         Frames(2);
         Assert.True(missile == null);
     }
+
+    [Fact]
+    public void J28_TheRoomServerFliesThePlaneAndCallsItsVolleys_EachScreenFiresTheBullets_OneHurtsTheFighterItHits()
+    {
+        ServerMode();
+        player me = Spawn(Me, pos: new Vector3(-6, 0, 0));
+        GameObject go = MapObject("15");
+        go.transform.position = new Vector3(0, 6, 0);
+        new GameObject("model").AddComponent<SkeletonAnimation>().transform.SetParent(go.transform);
+        PlaneBoss plane = go.AddComponent<PlaneBoss>();
+        plane.m_OneStepbulletCount = 2;
+        plane.m_OneStepbulletWave = 1;
+        plane.m_leftpatrolPos = Mark(-5, 6);
+        plane.m_rightpatrolPos = Mark(5, 6);
+        plane.m_FlySpeed = 3;
+        Wake(go);
+        DaluandouServerMessageType boss = DaluandouServerMessageType.client_logic_server_BossPlane;
+        SkeletonAnimation spine = go.GetComponentInChildren<SkeletonAnimation>();
+
+        Frames(52); // a second in: patrol left
+        Echo(boss, pClientMsgPlaneBoss.getMe());
+        Assert.Equal("feiji1", spine.AnimationName);
+        Frames(153);
+        Assert.Equal(new Vector3(-5, 6, 0), go.transform.position);
+        Echo(boss, pClientMsgPlaneBoss.getMe()); // the left cannon's volley
+        Assert.Equal("feiji2", spine.AnimationName);
+        Frames(20);
+        PlaneBullet[] bullets = UnityEngine.Object.FindObjectsOfType<PlaneBullet>();
+        Assert.Equal(2, bullets.Length);
+        Assert.NotEqual(new Vector3(-5, 6, 0), bullets[0].transform.position);
+
+        Collide(bullets[0].gameObject, me.m_JointAnimationMgr.m_torso.gameObject, Vector3.right);
+        Frames(1);
+        Assert.Equal(90, me.getHP());
+        Assert.True(bullets[0] == null);
+        Assert.NotNull(GameObject.Find("Plane_Bullet_DestroyEffect(Clone)"));
+    }
 }
