@@ -407,4 +407,31 @@ public class ArenaTests : MatchTest
         Assert.True(bullets[0] == null);
         Assert.NotNull(GameObject.Find("Plane_Bullet_DestroyEffect(Clone)"));
     }
+
+    [Fact]
+    public void J29_TheRoomServerSetsTheSnakeOnTheNearestFighter_OnTheEchoItChasesDragsAndBites()
+    {
+        ServerMode();
+        player me = Spawn(Me, pos: new Vector3(3, 0, 0));
+        GameObject go = MapObject("16");
+        Rigidbody head = go.AddComponent<Rigidbody>();
+        SnakeAI snake = go.AddComponent<SnakeAI>();
+        snake.m_mainRig = head;
+        snake.m_rigs = new[] { new GameObject("body").AddComponent<Rigidbody>() };
+        snake.m_movementSpeed = 100;
+        go.AddComponent<SnakeFly>().m_mainRig = head;
+        Wake(go);
+
+        Frames(30); // half a second in, the server names its target
+        Assert.Equal(Me, BitConverter.ToInt32(Sent(DaluandouServerMessageType.client_logic_SetSnakeTarget).Last(), 8));
+        Echo(DaluandouServerMessageType.client_logic_SetSnakeTarget, pClientMsgSnakeTarget.getMe());
+        Assert.Same(me.m_PlayerRigidBodyMgr.m_HipRigidBody, snake.m_target);
+
+        go.transform.position = me.getHipPosition() + new Vector3(0.5f, 0, 0); // it has reached the fighter
+        Rigidbody hip = me.m_PlayerRigidBodyMgr.m_HipRigidBody;
+        float vy = hip.velocity.y;
+        Frames(25);
+        Assert.True(hip.velocity.y < vy);
+        Assert.Equal(99, me.getHP());
+    }
 }
