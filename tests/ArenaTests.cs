@@ -434,4 +434,80 @@ public class ArenaTests : MatchTest
         Assert.True(hip.velocity.y < vy);
         Assert.Equal(99, me.getHP());
     }
+
+    [Fact]
+    public void J33_EachScreenDropsBallsFromItsPoints_OneFallsAndIsGoneSoonAfterItHits_AFireballRollsDownTheSlope()
+    {
+        var mgrGo = new GameObject("FallingBallMgr");
+        mgrGo.SetActive(false);
+        FallingBallMgr falling = mgrGo.AddComponent<FallingBallMgr>();
+        falling.m_startSpawnBall = 1;
+        falling.m_SpawnCount = 2;
+        falling.m_SpawnBallRate = 3;
+        falling.m_SpawnPos = new[] { Mark(0, 10) };
+        DownhillBallMgr downhill = mgrGo.AddComponent<DownhillBallMgr>();
+        downhill.m_SpawnPos = Mark(-8, 6);
+        downhill.m_startSpawnBall = 1;
+        downhill.m_SpawnCount = 1;
+        downhill.m_SpawnBallRate = 4;
+        mgrGo.SetActive(true);
+
+        Frames(52);
+        FallingBall ball = UnityEngine.Object.FindObjectOfType<FallingBall>();
+        FireBall fire = UnityEngine.Object.FindObjectOfType<FireBall>();
+        Assert.Equal(new Vector3(-8, 6, 0), fire.transform.position);
+        Frames(10);
+        Assert.True(ball.transform.position.y < 10); // it falls along its tilted heading
+        Assert.True(fire.GetComponent<Rigidbody>().angularVelocity.z > 0);
+
+        Collide(ball.gameObject, Ground(), Vector3.up);
+        Frames(15);
+        Assert.True(ball == null);
+        Frames(140);
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<FallingBall>()); // the next, three seconds on
+    }
+
+    [Fact]
+    public void J33_TheRoomServerRollsOutFireballs_EachScreenMakesOneOfTheMapsKind_AFastBulletShattersIt()
+    {
+        var kinds = new GameObject("SenceObjManager");
+        kinds.SetActive(false);
+        var prefabs = new GameObject("prefabs");
+        prefabs.SetActive(false);
+        var fireball = new GameObject("fireball");
+        fireball.transform.SetParent(prefabs.transform);
+        fireball.AddComponent<SenceObj>().m_SenceObjType = (E_SenceObjType)2;
+        fireball.AddComponent<Rigidbody>();
+        fireball.AddComponent<FireBall>().m_rotateSpeed = 300;
+        fireball.AddComponent<FireBallCanBeBreak>().m_relativeVelocity = 10;
+        kinds.AddComponent<SenceObjManager>().m_SenceObjKu = new[] { fireball };
+        kinds.SetActive(true);
+        ServerMode();
+        var mgr = new GameObject("FireBallMgr");
+        mgr.transform.position = new Vector3(4, 8, 0);
+        mgr.SetActive(false);
+        FireBallMgr roll = mgr.AddComponent<FireBallMgr>();
+        roll.m_fireBallType = (E_SenceObjType)2;
+        roll.m_SpawnCount = 3;
+        roll.m_SpawnBallRate = 3;
+        mgr.SetActive(true);
+        Frames(2);
+
+        Echo(DaluandouServerMessageType.client_logic_server_createobj, clientMsgCreateOBj.getMe());
+        FireBall one = UnityEngine.Object.FindObjectsOfType<FireBall>().Single(o => o.gameObject.activeInHierarchy);
+        Assert.Equal(new Vector3(4, 8, 0), one.transform.position);
+        CommonConstants.isServer = false; // a client's screen shows the shattering
+        Frames(5);
+        Assert.True(one.GetComponent<Rigidbody>().angularVelocity.z > 0);
+
+        var bullet = new GameObject("bullet") { tag = "bullet" };
+        bullet.AddComponent<SphereCollider>();
+        Raise(one.gameObject, "OnCollisionEnter", new Collision { collider = bullet.GetComponent<Collider>(), relativeVelocity = new Vector3(5, 0, 0) });
+        Frames(15);
+        Assert.False(one == null);
+        Raise(one.gameObject, "OnCollisionEnter", new Collision { collider = bullet.GetComponent<Collider>(), relativeVelocity = new Vector3(20, 0, 0) });
+        Frames(15);
+        Assert.True(one == null);
+        Assert.NotNull(GameObject.Find("CFXM2_WWExplosion(Clone)"));
+    }
 }
