@@ -510,4 +510,75 @@ public class ArenaTests : MatchTest
         Assert.True(one == null);
         Assert.NotNull(GameObject.Find("CFXM2_WWExplosion(Clone)"));
     }
+
+    [Fact]
+    public void J36_ConveyorsCarryWhatStandsOnThem_TheSpringPadLaunchesAStandingFighter()
+    {
+        player me = Spawn(Me);
+        Frames(2);
+        var track = new GameObject("track");
+        track.AddComponent<BoxCollider>();
+        track.AddComponent<Track>();
+        var crate = new GameObject("crate");
+        crate.transform.position = new Vector3(0, 1, 0);
+        Rigidbody body = crate.AddComponent<Rigidbody>();
+        crate.AddComponent<BoxCollider>();
+        Collide(track, crate, Vector3.down, new Vector3(0, 0.5f, 0), "OnCollisionStay");
+        Assert.True(body.velocity.x < 0); // on top it runs left
+
+        var belt = new GameObject("belt");
+        belt.AddComponent<BoxCollider>();
+        belt.AddComponent<Transfer>().m_leftForce = 1000;
+        Rigidbody hip = me.m_PlayerRigidBodyMgr.m_HipRigidBody;
+        float vx = hip.velocity.x;
+        Collide(belt, me.m_JointAnimationMgr.m_leftknee.gameObject, Vector3.down, default, "OnCollisionStay");
+        Assert.True(hip.velocity.x > vx); // the whole fighter, not only the foot that touches it
+
+        var pad = new GameObject("pad");
+        pad.transform.position = new Vector3(0, -5, 0);
+        pad.AddComponent<BoxCollider>();
+        Sprint spring = pad.AddComponent<Sprint>();
+        spring.m_fixpoint = Mark(0, -6).gameObject;
+        spring.m_Tanhuang = new GameObject("tanhuang");
+        spring.m_Point = new GameObject("point");
+        spring.m_SpriteForce = 50000;
+        Frames(1);
+        float vy = hip.velocity.y; // a fighter standing on it for over 0.2 s
+        for (int i = 0; i < 11; i++)
+            Collide(pad, me.m_JointAnimationMgr.m_leftknee.gameObject, Vector3.down, default, "OnCollisionStay");
+        Assert.True(hip.velocity.y > vy + 10);
+    }
+
+    [Fact]
+    public void J36_WaterFloatsTheFighter_MudSlowsItUntilItLeaves_IceRecordsItself()
+    {
+        player me = Spawn(Me);
+        Frames(2);
+        Collider foot = me.m_JointAnimationMgr.m_leftknee.GetComponent<Collider>();
+        var water = new GameObject("water");
+        water.AddComponent<BoxCollider>().isTrigger = true;
+        water.AddComponent<Buoyancy>();
+        Raise(water, "OnTriggerStay", foot);
+        Assert.True(me.m_Movement.m_IsInWater);
+        Assert.Equal(0, me.m_StayStanding.m_gravityFactor);
+        Raise(water, "OnTriggerExit", foot);
+        Assert.False(me.m_Movement.m_IsInWater);
+
+        var mud = new GameObject("mud");
+        mud.AddComponent<BoxCollider>().isTrigger = true;
+        mud.AddComponent<Deceleration>();
+        float run = me.m_Movement.m_HorizonralexternalForce, jump = me.m_Movement.m_jumpForce;
+        Raise(mud, "OnTriggerEnter", foot);
+        Raise(mud, "OnTriggerEnter", me.m_JointAnimationMgr.m_rightknee.GetComponent<Collider>()); // once, not for each foot
+        Assert.Equal(run * 0.1f, me.m_Movement.m_HorizonralexternalForce, 3);
+        Assert.Equal(jump * 0.2f, me.m_Movement.m_jumpForce, 3);
+        Raise(mud, "OnTriggerExit", foot);
+        Assert.Equal(run, me.m_Movement.m_HorizonralexternalForce);
+
+        var ice = new GameObject("ice");
+        ice.AddComponent<BoxCollider>().isTrigger = true;
+        Ice slab = ice.AddComponent<Ice>();
+        Raise(ice, "OnTriggerStay", foot);
+        Assert.Same(slab, me.m_Outcontrol.m_ice);
+    }
 }
