@@ -581,4 +581,39 @@ public class ArenaTests : MatchTest
         Raise(ice, "OnTriggerStay", foot);
         Assert.Same(slab, me.m_Outcontrol.m_ice);
     }
+
+    [Fact]
+    public void J39_IceInTheMapShowsItsChunksWithTheirSoundOnAScreen_NotOnTheRoomServer()
+    {
+        GameObject Ice(string name)
+        {
+            var go = new GameObject(name);
+            go.SetActive(false);
+            go.AddComponent<FracturedObject>();
+            for (int i = 0; i < 2; i++)
+            {
+                var chunk = new GameObject("chunk" + i);
+                chunk.transform.SetParent(go.transform);
+                chunk.AddComponent<FracturedChunk>();
+                chunk.AddComponent<MeshRenderer>().enabled = false;
+            }
+            var whole = new GameObject("whole");
+            whole.transform.SetParent(go.transform);
+            whole.AddComponent<MeshRenderer>();
+            go.AddComponent<FracturedObjectCustom>();
+            go.SetActive(true);
+            return go;
+        }
+
+        GameObject onScreen = Ice("ice");
+        Frames(2);
+        Assert.False(onScreen.transform.Find("whole").GetComponent<MeshRenderer>().enabled);
+        Assert.Null(onScreen.GetComponent<FracturedObject>());
+        Assert.All(onScreen.GetComponentsInChildren<MeshRenderer>().Take(2), r => Assert.True(r.enabled && r.GetComponent<SoundEffet>() != null));
+
+        ServerMode();
+        GameObject onServer = Ice("ice");
+        Frames(2);
+        Assert.True(onServer.transform.Find("whole").GetComponent<MeshRenderer>().enabled);
+    }
 }
