@@ -38,14 +38,16 @@ public class ArenaTests : MatchTest
     }
 
     [Fact]
-    public void J24_TheRoomServerSwimsTheSharkToItsMark_ItLeapsWithASplashOnTheEcho_AtNoHpItIsGoneAndDropsAWeapon()
+    public void J24_TheRoomServerSwimsTheSharkToItsMark_ItLeapsWithASplashOnTheEcho_APunchThatTakesItsLastHpEndsItAndDropsAWeapon()
     {
-        Online();
         ServerMode();
+        player me = Spawn(Me, pos: new Vector3(-1.5f, 0, 0));
         GameObject go = MapObject("11");
         go.transform.position = new Vector3(1, 0, 0);
         new GameObject("model").AddComponent<SkeletonAnimation>().transform.SetParent(go.transform);
+        go.AddComponent<BoxCollider>();
         BossShark shark = go.AddComponent<BossShark>();
+        shark.m_MaxHp = 5;
         shark.m_MoveSpeed = 5;
         shark.m_UpSpeed = 5;
         shark.m_Left = Mark(0, 0); shark.m_EndLeft = Mark(-10, 0); shark.m_Right = Mark(10, 0); shark.m_EndRight = Mark(20, 0);
@@ -67,7 +69,9 @@ public class ArenaTests : MatchTest
         Assert.True(go.transform.position.y > 4.9f);
         Assert.Equal((byte)E_SharkState.e_LeftDown, Sent(DaluandouServerMessageType.client_logic_server_BossShark).Last()[9]);
 
-        shark.ReduceHp(100);
+        // a fighter's punch, as its screen sends it, lands on the shark
+        pClientMsgPlayerAttack.getMe().handle(In(m => { m.Write(Me); m.Write((int)Fight.EMPTY); m.Write(1f); m.Write(0f); }));
+        Collide(me.m_JointAnimationMgr.m_righthand.gameObject, go, Vector3.left);
         Echo(DaluandouServerMessageType.client_logic_server_BossShark, pClientMsgBossShark.getMe());
         Frames(1);
         Assert.True(shark == null);
