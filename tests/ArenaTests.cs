@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using Lidgren.Network;
 using MSCommon;
 using Spine.Unity;
 using UnityEngine;
@@ -29,12 +30,15 @@ public class ArenaTests : MatchTest
 
     static Transform Mark(float x, float y) => new GameObject("mark") { transform = { position = new Vector3(x, y, 0) } }.transform;
 
-    // The room's echo of the last queued message of a type, handled as every screen handles it.
-    static void Echo(DaluandouServerMessageType type, basePClientMsg handler)
+    // The room server's frame hands it the last queued message of a type, which its handler relays: to every screen, and to the server's own where it plays it too.
+    static byte[] Relay(DaluandouServerMessageType type, PSERVER.basePServerMsg room)
     {
         byte[] last = Sent(type).Last();
         Queue().Clear();
-        handler.handle(In(m => m.Write(last)));
+        NetIncomingMessage m = In(w => { w.Write((short)type); w.Write(last); });
+        m.ReadInt16();
+        room.handle(m);
+        return last;
     }
 
     [Fact]
@@ -61,7 +65,7 @@ public class ArenaTests : MatchTest
         Frames(15); // it swims left past its mark: the server calls the leap
         Assert.True(go.transform.position.x < 0.1f);
         Assert.Equal((byte)E_SharkState.e_LeftUp, Sent(DaluandouServerMessageType.client_logic_server_BossShark).Last()[9]);
-        Echo(DaluandouServerMessageType.client_logic_server_BossShark, pClientMsgBossShark.getMe());
+        Relay(DaluandouServerMessageType.client_logic_server_BossShark, PSERVER.pServerMsgBossShark.getMe());
         Assert.False(shark.m_Fin.gameObject.activeSelf);
         Assert.True(shark.m_MeshRender.enabled);
         Frames(60);
@@ -72,7 +76,7 @@ public class ArenaTests : MatchTest
         // a fighter's punch, as its screen sends it, lands on the shark
         pClientMsgPlayerAttack.getMe().handle(In(m => { m.Write(Me); m.Write((int)Fight.EMPTY); m.Write(1f); m.Write(0f); }));
         Collide(me.m_JointAnimationMgr.m_righthand.gameObject, go, Vector3.left);
-        Echo(DaluandouServerMessageType.client_logic_server_BossShark, pClientMsgBossShark.getMe());
+        Relay(DaluandouServerMessageType.client_logic_server_BossShark, PSERVER.pServerMsgBossShark.getMe());
         Frames(1);
         Assert.True(shark == null);
         Assert.Equal((int)E_WeaponType.gun_laser, BitConverter.ToInt32(Sent(DaluandouServerMessageType.client_logic_WeaponDropped).Single(), 8));
@@ -148,8 +152,7 @@ public class ArenaTests : MatchTest
         Frames(2);
 
         // the server's frame sends "open" at once (the timer starts full), "close" after the close time
-        byte[] open = Sent(DaluandouServerMessageType.client_logic_ObjectState).Single();
-        pClientMsgOBjState.getMe().handle(In(m => m.Write(open)));
+        Relay(DaluandouServerMessageType.client_logic_ObjectState, PSERVER.pServerMsgOBjState.getMe());
         Assert.True(fan._box.enabled);
 
         var crate = new GameObject("crate");
@@ -159,10 +162,8 @@ public class ArenaTests : MatchTest
         Frames(1);
         Assert.True(body.velocity.x > 0);
 
-        Queue().Clear();
         Frames(260);
-        byte[] close = Sent(DaluandouServerMessageType.client_logic_ObjectState).Single();
-        pClientMsgOBjState.getMe().handle(In(m => m.Write(close)));
+        Relay(DaluandouServerMessageType.client_logic_ObjectState, PSERVER.pServerMsgOBjState.getMe());
         Assert.False(fan._box.enabled);
     }
 
@@ -184,17 +185,14 @@ public class ArenaTests : MatchTest
         NetWorkplayerManager.getMe().enabled = false; // its frame would send the queued messages: they are read here
         Frames(2);
 
-        byte[] open = Sent(DaluandouServerMessageType.client_logic_ObjectState).Single();
-        pClientMsgOBjState.getMe().handle(In(m => m.Write(open)));
+        Relay(DaluandouServerMessageType.client_logic_ObjectState, PSERVER.pServerMsgOBjState.getMe());
         Frames(1);
         Assert.False(jet.m_collider.enabled);
         Frames(30);
         Assert.True(jet.m_collider.enabled);
 
-        Queue().Clear();
         Frames(230);
-        byte[] close = Sent(DaluandouServerMessageType.client_logic_ObjectState).Single();
-        pClientMsgOBjState.getMe().handle(In(m => m.Write(close)));
+        Relay(DaluandouServerMessageType.client_logic_ObjectState, PSERVER.pServerMsgOBjState.getMe());
         Frames(30);
         Assert.False(jet.m_collider.enabled);
     }
@@ -262,8 +260,7 @@ public class ArenaTests : MatchTest
         mgrGo.SetActive(true);
         Frames(2);
 
-        byte[] made = Sent(DaluandouServerMessageType.client_logic_server_createobj).First();
-        clientMsgCreateOBj.getMe().handle(In(m => m.Write(made)));
+        byte[] made = Relay(DaluandouServerMessageType.client_logic_server_createobj, PSERVER.clientServerMsgCreateOBj.getMe());
         SenceObj one = UnityEngine.Object.FindObjectsOfType<SenceObj>().Single(o => o.gameObject.activeInHierarchy);
         Assert.Equal(BitConverter.ToInt64(made, 0), one.m_uuid);
         Assert.Equal(8f, one.transform.position.y);
@@ -283,7 +280,7 @@ public class ArenaTests : MatchTest
         Wake(go);
 
         Frames(52); // a second in, the server calls the throw
-        Echo(DaluandouServerMessageType.client_logic_server_BossSnowMan, pClientMsgBossSnowMan.getMe());
+        Relay(DaluandouServerMessageType.client_logic_server_BossSnowMan, PSERVER.pServerMsgBossSnowMan.getMe());
         Assert.Equal("geimeimei", go.GetComponent<SkeletonAnimation>().AnimationName);
         SnowAI ball = UnityEngine.Object.FindObjectOfType<SnowAI>();
         Assert.Same(ball.GetComponent<NetworkSyncObject>(), NetWorkplayerManager.getMe().GetNetSyncableObjectByID(ball.GetComponent<NetworkSyncObject>().m_Index));
@@ -316,7 +313,7 @@ public class ArenaTests : MatchTest
 
         Frames(26); // it walks left; half a second in, near the middle, the server calls the attack
         Assert.Equal((byte)E_TortoiseState.e_Attack, Sent(DaluandouServerMessageType.client_logic_server_BossLavaTortoise).Last()[9]);
-        Echo(DaluandouServerMessageType.client_logic_server_BossLavaTortoise, pClientMsgBossLavaTortoise.getMe());
+        Relay(DaluandouServerMessageType.client_logic_server_BossLavaTortoise, PSERVER.pServerMsgBossLavaTortoise.getMe());
         SkeletonAnimation spine = go.GetComponentInChildren<SkeletonAnimation>();
         Assert.StartsWith("paly0", spine.AnimationName);
         // the attack animation's event, as Spine raises it
@@ -328,7 +325,7 @@ public class ArenaTests : MatchTest
         Frames(101);
         Assert.Equal(x, go.transform.position.x);
         Assert.Equal((byte)E_TortoiseState.e_MoveLeft, Sent(DaluandouServerMessageType.client_logic_server_BossLavaTortoise).Last()[9]);
-        Echo(DaluandouServerMessageType.client_logic_server_BossLavaTortoise, pClientMsgBossLavaTortoise.getMe());
+        Relay(DaluandouServerMessageType.client_logic_server_BossLavaTortoise, PSERVER.pServerMsgBossLavaTortoise.getMe());
         Frames(5);
         Assert.True(go.transform.position.x < x);
     }
@@ -350,18 +347,18 @@ public class ArenaTests : MatchTest
 
         Frames(1); // it tells every screen the ids of its lasers and missile
         byte[] ids = Sent(robot).Single();
-        Echo(robot, pClientMsgBossRobot.getMe());
+        Relay(robot, PSERVER.pServerMsgBossRobot.getMe());
         Frames(52);
-        Echo(robot, pClientMsgBossRobot.getMe());
+        Relay(robot, PSERVER.pServerMsgBossRobot.getMe());
         Assert.Equal("gear animation", spine.AnimationName);
         Frames(200);
-        Echo(robot, pClientMsgBossRobot.getMe());
+        Relay(robot, PSERVER.pServerMsgBossRobot.getMe());
         Assert.Equal("head animation", spine.AnimationName);
         LaserLight[] lasers = UnityEngine.Object.FindObjectsOfType<LaserLight>();
         Assert.Equal(2, lasers.Length);
         Assert.NotNull(NetWorkplayerManager.getMe().GetNetSyncableObjectByID((int)BitConverter.ToInt64(ids, 9)));
         Frames(250);
-        Echo(robot, pClientMsgBossRobot.getMe());
+        Relay(robot, PSERVER.pServerMsgBossRobot.getMe());
         MissileAI missile = UnityEngine.Object.FindObjectOfType<MissileAI>();
         Assert.Same(missile.GetComponent<NetworkSyncObject>(), NetWorkplayerManager.getMe().GetNetSyncableObjectByID((int)BitConverter.ToInt64(ids, 25)));
         float x = missile.transform.position.x;
@@ -370,7 +367,7 @@ public class ArenaTests : MatchTest
         GameObject ground = Ground();
         ground.tag = "Ground";
         Collide(missile.gameObject, ground, Vector3.up);
-        Echo(DaluandouServerMessageType.client_logic_ObjDestroy, pClientMsgNetObjDestroy.getMe());
+        Relay(DaluandouServerMessageType.client_logic_ObjDestroy, PSERVER.pServerMsgNetObjDestroy.getMe());
         Frames(2);
         Assert.True(missile == null);
     }
@@ -394,11 +391,11 @@ public class ArenaTests : MatchTest
         SkeletonAnimation spine = go.GetComponentInChildren<SkeletonAnimation>();
 
         Frames(52); // a second in: patrol left
-        Echo(boss, pClientMsgPlaneBoss.getMe());
+        Relay(boss, PSERVER.pServerMsgPlaneBoss.getMe());
         Assert.Equal("feiji1", spine.AnimationName);
         Frames(153);
         Assert.Equal(new Vector3(-5, 6, 0), go.transform.position);
-        Echo(boss, pClientMsgPlaneBoss.getMe()); // the left cannon's volley
+        Relay(boss, PSERVER.pServerMsgPlaneBoss.getMe()); // the left cannon's volley
         Assert.Equal("feiji2", spine.AnimationName);
         Frames(20);
         PlaneBullet[] bullets = UnityEngine.Object.FindObjectsOfType<PlaneBullet>();
@@ -428,7 +425,7 @@ public class ArenaTests : MatchTest
 
         Frames(30); // half a second in, the server names its target
         Assert.Equal(Me, BitConverter.ToInt32(Sent(DaluandouServerMessageType.client_logic_SetSnakeTarget).Last(), 8));
-        Echo(DaluandouServerMessageType.client_logic_SetSnakeTarget, pClientMsgSnakeTarget.getMe());
+        Relay(DaluandouServerMessageType.client_logic_SetSnakeTarget, PSERVER.pServerMsgSnakeTarget.getMe());
         Assert.Same(me.m_PlayerRigidBodyMgr.m_HipRigidBody, snake.m_target);
 
         go.transform.position = me.getHipPosition() + new Vector3(0.5f, 0, 0); // it has reached the fighter
@@ -497,7 +494,7 @@ public class ArenaTests : MatchTest
         mgr.SetActive(true);
         Frames(2);
 
-        Echo(DaluandouServerMessageType.client_logic_server_createobj, clientMsgCreateOBj.getMe());
+        Relay(DaluandouServerMessageType.client_logic_server_createobj, PSERVER.clientServerMsgCreateOBj.getMe());
         FireBall one = UnityEngine.Object.FindObjectsOfType<FireBall>().Single(o => o.gameObject.activeInHierarchy);
         Assert.Equal(new Vector3(4, 8, 0), one.transform.position);
         CommonConstants.isServer = false; // a client's screen shows the shattering

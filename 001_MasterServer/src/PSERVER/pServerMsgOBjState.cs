@@ -27,7 +27,7 @@ namespace PSERVER
 
         override public void handle(NetIncomingMessage msg)
         {
-            sendMsgToAllOkPlayer(msg);
+            sendMsgToAllOkPlayer(msg, true);
         }
 
     }
