@@ -341,6 +341,10 @@ public class ArenaTests : MatchTest
         new GameObject("gear").transform.SetParent(model.transform);
         go.AddComponent<BoxCollider>();
         go.AddComponent<Robot>();
+        RobotMove walk = go.AddComponent<RobotMove>();
+        walk.Points = new[] { new PointInfo { vec = new Vector3(-2, 0, 0), time = 30 } };
+        walk.moveSpeed = 4;
+        walk.m_moveSoundEffet = go.AddComponent<SoundEffet>();
         Wake(go);
         DaluandouServerMessageType robot = DaluandouServerMessageType.client_logic_server_BossRobot;
         SkeletonAnimation spine = model.GetComponent<SkeletonAnimation>();
@@ -351,6 +355,7 @@ public class ArenaTests : MatchTest
         Frames(52);
         Relay(robot, PSERVER.pServerMsgBossRobot.getMe());
         Assert.Equal("gear animation", spine.AnimationName);
+        Assert.Equal(new Vector3(-2, 0, 0), go.transform.position); // the server walks it to its first point
         Frames(200);
         Relay(robot, PSERVER.pServerMsgBossRobot.getMe());
         Assert.Equal("head animation", spine.AnimationName);
