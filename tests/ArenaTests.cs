@@ -147,8 +147,7 @@ public class ArenaTests : MatchTest
         fan._box.isTrigger = true;
         fan.m_particleSystem = go.AddComponent<ParticleSystem>();
         fan.m_Windsoundeffect = go.AddComponent<SoundEffet>();
-        NetWorkplayerManager.getMe().ChangeSenceResertObject();
-        NetWorkplayerManager.getMe().enabled = false; // its frame would send the queued messages: they are read here
+        Wake(go);
         Frames(2);
 
         // the server's frame sends "open" at once (the timer starts full), "close" after the close time
@@ -181,8 +180,7 @@ public class ArenaTests : MatchTest
         jet.m_EyeParticleSystem = new GameObject("eye").AddComponent<ParticleSystem>();
         jet.m_particleSystem = go.AddComponent<ParticleSystem>();
         jet.m_FlamingSoundEffet = go.AddComponent<SoundEffet>();
-        NetWorkplayerManager.getMe().ChangeSenceResertObject();
-        NetWorkplayerManager.getMe().enabled = false; // its frame would send the queued messages: they are read here
+        Wake(go);
         Frames(2);
 
         Relay(DaluandouServerMessageType.client_logic_ObjectState, PSERVER.pServerMsgOBjState.getMe());
