@@ -102,7 +102,7 @@ namespace Host
             Camera.main.gameObject.AddComponent<ScreenShake_4v4>();   // a blow shakes the camera through CameraAI_4v4
             Camera.main.gameObject.AddComponent<CameraAI_4v4>();
             // a weapon pad, named by its sync number (NetObjMgr_4v4 reads the names), where the 4v4 server drops weapons;
-            // WeaponMgr_4v4 with the weapons' models it makes them from
+            // WeaponMgr_4v4 with the weapons' models it makes them from and the weapons a fighter holds once he picks one up
             var pad = new GameObject("1");
             pad.AddComponent<NetworkSyncObject_4v4>().isSync = false;
             var refresh = pad.AddComponent<WeaponRefresh_4v4>();
@@ -110,7 +110,9 @@ namespace Host
             refresh.m_E_WeaponTypes.Add(E_WeaponType.gun_fanbao);
             var weapons = new GameObject(nameof(WeaponMgr_4v4));
             weapons.SetActive(false);
-            weapons.AddComponent<WeaponMgr_4v4>().m_WeaponModel = new[] { Resources.Load<WeaponModel_4v4>("Prefabs/Weapon4v4/gun_fanbao") };
+            var mgr4v4 = weapons.AddComponent<WeaponMgr_4v4>();
+            mgr4v4.m_WeaponModel = new[] { Resources.Load<WeaponModel_4v4>("Prefabs/Weapon4v4/gun_fanbao"), Resources.Load<WeaponModel_4v4>("Prefabs/Weapon4v4/GoldHoop") };
+            mgr4v4.m_WeaponKu = new[] { Resources.Load<WeaponBase_4v4>("Prefabs/Weapon4v4/HotWeapon/gun_fanbao"), Resources.Load<WeaponBase_4v4>("Prefabs/Weapon4v4/ColdWeapon/GoldHoop") };
             weapons.SetActive(true);
             Root<NetObjMgr_4v4>();
             go.SetActive(true);

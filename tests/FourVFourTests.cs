@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Reflection;
 using System.Threading;
@@ -593,7 +594,10 @@ public class FourVFourTests : EngineTest
         {
             Player_4v4 a = null, b = null;
             Assert.True(Until(() => (a = p4v4ClientRoomMgr.getMe().getPlayer(A)) != null && (b = p4v4ClientRoomMgr.getMe().getPlayer(B)) != null
-                && a.m_mobileControl.mkeyController != null && a.m_PlayerAttack.CanAttack()));
+                && a.m_mobileControl.mkeyController != null));
+            // bare hands: the second slot (the shared scene here gives the loadout's gun to the first)
+            ui_4v4fightRoom.getMe().fu.onClick.Invoke();
+            Assert.True(Until(() => a.m_itemBackpack.GetCurWeaponindex() == 2 && a.m_BehaviorControl.mfight == Fight.EMPTY && a.m_PlayerAttack.CanAttack()));
             int hp = b.getHP();
             Host.Host.Execute("press m_attackbtn");
             Assert.True(Until(() => a.m_PlayerAttack.m_CanMakeDamageNoWeapon));
@@ -617,16 +621,81 @@ public class FourVFourTests : EngineTest
         Record(M4v4ClientMsgCreateWeaponModel.getMe());
         OwnerStarts();
         // the pad's timer on the 4v4 server (its frames run here as the client's)
-        var pad = UnityEngine.Object.FindObjectOfType<WeaponRefresh_4v4>();
-        float x = pad.transform.position.x;
-        AsServer(() => typeof(WeaponRefresh_4v4).GetMethod("SendCreate", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(pad, null));
+        float x = UnityEngine.Object.FindObjectOfType<WeaponRefresh_4v4>().transform.position.x;
         Use(B);
-        Assert.True(Until(() => Got(B, Mode4v4ServerMessageType.CreateWeaponModel)));
-        WeaponModel_4v4 weapon = Assert.Single(WeaponMgr_4v4.getMe().m_WeaponBaseMap.Values);
+        WeaponModel_4v4 weapon = PadWeapon();
+        Assert.True(Got(B, Mode4v4ServerMessageType.CreateWeaponModel));
         Assert.Equal(E_WeaponType.gun_fanbao, weapon.m_WeaponType);
         Assert.Equal(x, weapon.transform.position.x, 1);
         Use(A);
         Assert.True(Until(() => Got(A, Mode4v4ServerMessageType.CreateWeaponModel)));
+    }
+
+    // The 4v4 server's pad drops a weapon (its timer, once) and the clients have it; gives it.
+    // (The programs share one scene here, so the fighters' loadouts, given again on each program's copy of the start,
+    // throw weapons of their own on the floor.)
+    WeaponModel_4v4 PadWeapon()
+    {
+        var pad = UnityEngine.Object.FindObjectOfType<WeaponRefresh_4v4>();
+        Step();
+        var before = WeaponMgr_4v4.getMe().m_WeaponBaseMap.Keys.ToList();
+        AsServer(() => typeof(WeaponRefresh_4v4).GetMethod("SendCreate", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(pad, null));
+        WeaponModel_4v4 weapon = null;
+        Assert.True(Until(() => (weapon = WeaponMgr_4v4.getMe().m_WeaponBaseMap.Values.FirstOrDefault(w => !before.Contains(w.m_uuid))) != null));
+        return weapon;
+    }
+
+    // NAME#N, as the host's find lists the objects of that name (weapons in hands and on the floor share names)
+    static string Numbered(GameObject go) =>
+        go.name + "#" + (UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.gameObject.activeInHierarchy && t.name == go.name).ToList().IndexOf(go.transform) + 1);
+
+    static Player_4v4 Fighter(int id) => p4v4ClientRoomMgr.getMe().getPlayer(id);
+
+    // A stands on the pad's weapon (typed on A's client: trigger Hip#1 gun_fanbao(Clone)) until his client picks it up.
+    void PickUpFromThePad()
+    {
+        TwoInTheRoom();
+        OwnerStarts();
+        Use(A);
+        Assert.True(Until(() => Fighter(A) != null && Fighter(B) != null));
+        WeaponBase_4v4 held = Fighter(A).m_itemBackpack.GetWeapon(1);
+        WeaponModel_4v4 weapon = PadWeapon();
+        Assert.StartsWith("trigger", Host.Host.Execute("trigger Hip#1 " + Numbered(weapon.gameObject)));
+        Assert.True(Until(() => Fighter(A).m_itemBackpack.GetWeapon(1) != held && weapon == null));
+    }
+
+    // M5, S8: A stands a second on the pad's weapon; the 4v4 server tells B's client that A picked it up, A holds
+    // the gun and the weapon has left the pad.
+    [Fact]
+    public void StandingOnAWeaponPicksItUp()
+    {
+        Record(M4v4ClientMsgPickUpWeapon.getMe());
+        PickUpFromThePad();
+        Use(B);
+        Assert.True(Until(() => Got(B, Mode4v4ServerMessageType.PickUpWeapon)));
+        Assert.Equal(E_WeaponType.gun_fanbao, Fighter(A).m_itemBackpack.GetWeapon(1).m_WeaponType);
+        Assert.Equal(Fight.GUN, Fighter(A).m_BehaviorControl.mfight);
+    }
+
+    // M7, S18: a gun picked up into a full slot throws the one held: it lands on the floor of every client, away
+    // from any pad, and after 10 s on the 4v4 server it is gone from B's client too.
+    [Fact]
+    public void ThrownWeaponLandsAndExpires()
+    {
+        PickUpFromThePad();
+        WeaponModel_4v4 pad = PadWeapon();
+        var before = WeaponMgr_4v4.getMe().m_WeaponBaseMap.Keys.ToList();
+        Record(M4v4ClientMsgCreateWeaponModel.getMe(), M4v4ClientMsgNetObjDestroy.getMe());
+        Host.Host.Execute("trigger Hip#1 " + Numbered(pad.gameObject));
+        Use(B);
+        WeaponModel_4v4 thrown = null;
+        Assert.True(Until(() => (thrown = WeaponMgr_4v4.getMe().m_WeaponBaseMap.Values.FirstOrDefault(w => !before.Contains(w.m_uuid))) != null));
+        Assert.True(Got(B, Mode4v4ServerMessageType.CreateWeaponModel));
+        int uuid = thrown.m_uuid;
+        // the 4v4 server's frames for 10 s
+        for (int i = 0; i < 21; i++) AsServer(() => EngineLoop.Tick(0.5f));
+        Assert.True(Until(() => Got(B, Mode4v4ServerMessageType.client_logic_ObjDestroy)));
+        Assert.True(Until(() => WeaponMgr_4v4.getMe().FindWeaponModelById(uuid) == null));
     }
 
     // S13, M11: a kill moves the killer's team score and streak, tells both clients, and the victim comes back after 3 s.
