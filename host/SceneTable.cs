@@ -100,7 +100,12 @@ namespace Host
             mgr.m_BlueBirthPoint.SetParent(go.transform);
             MainCamera();
             Camera.main.gameObject.AddComponent<ScreenShake_4v4>();   // a blow shakes the camera through CameraAI_4v4
-            Camera.main.gameObject.AddComponent<CameraAI_4v4>();
+            Camera.main.gameObject.AddComponent<CameraAI_4v4>().m_IsCameraNeedFollow = true;
+            // it follows the player's hip on both axes, kept within the map's corners (without them it stays at 0, 0)
+            var follow = Camera.main.gameObject.AddComponent<CameraFollow_4v4>();
+            follow.NeedXFollow = follow.NeedYFollow = true;
+            (follow.m_leftUpPoint = new GameObject("LeftUpPoint").transform).position = new Vector3(-50, 30, 0);
+            (follow.m_rightDownPoint = new GameObject("RightDownPoint").transform).position = new Vector3(50, -30, 0);
             // a weapon pad, named by its sync number (NetObjMgr_4v4 reads the names), where the 4v4 server drops weapons;
             // WeaponMgr_4v4 with the weapons' models it makes them from and the weapons a fighter holds once he picks one up
             var pad = new GameObject("1");

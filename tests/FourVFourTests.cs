@@ -698,6 +698,81 @@ public class FourVFourTests : EngineTest
         Assert.True(Until(() => WeaponMgr_4v4.getMe().FindWeaponModelById(uuid) == null));
     }
 
+    // M9, S8: A picks an emoji on the fight screen's emoji panel (its button m_EmojiBtn shows and hides it); it reaches
+    // B's client and the panel closes.
+    [Fact]
+    public void EmojiReachesTheOtherClient()
+    {
+        TwoInTheRoom();
+        OwnerStarts();
+        Record(M4v4ClienntMsgSendEmoji.getMe());
+        Use(A);
+        Assert.StartsWith("click", Host.Host.Execute("click m_EmojiUI/emojis/1"));
+        Use(B);
+        Assert.True(Until(() => Got(B, Mode4v4ServerMessageType.SendEmoji)));
+        Assert.False(ui_4v4fightRoom.getMe().m_EmojiUI.gameObject.activeSelf);
+    }
+
+    // M14, M2: A holds the jump button of his button controls; his fighter jumps and the 4v4 server passes the state to B.
+    [Fact]
+    public void JumpButtonStateReachesTheOtherClient()
+    {
+        TwoInTheRoom();
+        OwnerStarts();
+        Record(M4v4ClientMsgChangeState.getMe());
+        Use(A);
+        EControllerMode mode = DataMgr.getMe().m_Data.m_ControllerMode;
+        DataMgr.getMe().m_Data.m_ControllerMode = EControllerMode.e_KeyController;
+        try
+        {
+            Assert.True(Until(() => Fighter(A) != null && Fighter(B) != null && Fighter(A).m_mobileControl.mkeyController != null));
+            Host.Host.Execute("press m_jumpbtn");
+            Assert.True(Until(() => Fighter(A).m_PlayerStateMgr.getCurStateType() == e_play_State_type.e_AiType_jump));
+            Host.Host.Execute("release m_jumpbtn");
+            Use(B);
+            Assert.True(Until(() => Got(B, Mode4v4ServerMessageType.client_logic_ChangeState)));
+        }
+        finally { DataMgr.getMe().m_Data.m_ControllerMode = mode; }
+    }
+
+    // M15: the 4v4 map's camera follows the player's own fighter.
+    [Fact]
+    public void CameraFollowsTheOwnFighter()
+    {
+        TwoInTheRoom();
+        OwnerStarts();
+        Use(A);
+        Assert.True(Until(() => Fighter(A) != null));
+        for (int i = 0; i < 30; i++) Step();   // the fighter is put on its birth point 0.5 s after it is made
+        Rigidbody hip = Fighter(A).GetComponentInChildren<Hip>().GetComponent<Rigidbody>();
+        hip.position = new Vector3(30, 5, 0);
+        Assert.True(Until(() => Camera.main.transform.position.x > 25 && Camera.main.transform.position.y > 4));
+    }
+
+    // S12 with a weapon: A picks up a staff lying on the floor, takes it in hand (second slot) and swings it on
+    // B: the 4v4 server takes the staff's damage from B's HP.
+    [Fact]
+    public void StaffHitCostsItsDamage()
+    {
+        TwoInTheRoom();
+        OwnerStarts();
+        Use(A);
+        Assert.True(Until(() => Fighter(A) != null && Fighter(B) != null));
+        M4v4ClientMsgCreateWeaponModel.getMe().SendWeaponModelToAllClient((int)CreateUUID.CreateID(), E_WeaponType.GoldHoop, Vector3.zero, 0);
+        WeaponModel_4v4 staff = null;
+        Assert.True(Until(() => (staff = WeaponMgr_4v4.getMe().m_WeaponBaseMap.Values.FirstOrDefault(w => w.m_WeaponType == E_WeaponType.GoldHoop)) != null));
+        Host.Host.Execute("trigger Hip#1 " + Numbered(staff.gameObject));
+        Assert.True(Until(() => Fighter(A).m_itemBackpack.GetWeapon(2) != null));
+        ui_4v4fightRoom.getMe().fu.onClick.Invoke();
+        Assert.True(Until(() => Fighter(A).m_BehaviorControl.mfight == Fight.SWORD && Fighter(A).m_PlayerAttack.CanAttack()));
+        int hp = Fighter(B).getHP();
+        Fighter(A).m_PlayerAttack.NetAttack(Vector3.right);
+        Assert.True(Until(() => Fighter(A).m_PlayerAttack.m_CanMakeDamageNoWeapon));
+        AsServer(() => Host.Host.Execute("collide RightHand#1 Torso#2"));
+        Assert.True(Until(() => Fighter(B).getHP() < hp));
+        Assert.Equal(hp - 20, Fighter(B).getHP());
+    }
+
     // S13, M11: a kill moves the killer's team score and streak, tells both clients, and the victim comes back after 3 s.
     [Fact]
     public void KillMovesTheScoreAndTheVictimRespawns()

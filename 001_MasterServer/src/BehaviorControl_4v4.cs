@@ -629,7 +629,7 @@ public class BehaviorControl_4v4 : MonoBehaviour
         // PickUpWeapon, it neither parents nor joints the weapon.
         m_weapon = weaponBase;
         ResetAttackInfo();
-        m_HasWeapon = true;
+        m_HasWeapon = weaponBase != null;   // an empty slot leaves the hands empty
         
     }
     public void ResetAttackInfo()
