@@ -698,6 +698,23 @@ public class FourVFourTests : EngineTest
         Assert.True(Until(() => WeaponMgr_4v4.getMe().FindWeaponModelById(uuid) == null));
     }
 
+    // S21, C2: a weapon lies on the pad when B's client asks for the map's state (as its map's start does on
+    // entering); the 4v4 server brings it up to date with the weapon and the map's synced objects. (The programs
+    // share one scene here, so B's loading of the map would clear the server's floor: B asks once more.)
+    [Fact]
+    public void JoinerGetsTheWeaponsOnTheFloor()
+    {
+        TwoInTheRoom();
+        Use(A);
+        Assert.True(Until(() => Fighter(A) != null && Fighter(B) != null));
+        Use(B);
+        Assert.True(Until(() => Fighter(A) != null && Fighter(B) != null));
+        PadWeapon();
+        Record(M4v4ClientMsgDropWeapon.getMe(), M4v4ClientMsgResetSyncObject.getMe());
+        M4v4ClientMsgInitScene.getMe().send();
+        Assert.True(Until(() => Got(B, Mode4v4ServerMessageType.DropWeapon) && Got(B, Mode4v4ServerMessageType.ResetSyncObject)));
+    }
+
     // M9, S8: A picks an emoji on the fight screen's emoji panel (its button m_EmojiBtn shows and hides it); it reaches
     // B's client and the panel closes.
     [Fact]
