@@ -715,6 +715,29 @@ public class FourVFourTests : EngineTest
         Assert.True(Until(() => Got(B, Mode4v4ServerMessageType.DropWeapon) && Got(B, Mode4v4ServerMessageType.ResetSyncObject)));
     }
 
+    // S19, M13: a weapon on the pad slides on the 4v4 server; its next sync (every 0.1 s) tells the clients where it is.
+    [Fact]
+    public void MovedObjectIsSyncedToTheClients()
+    {
+        TwoInTheRoom();
+        OwnerStarts();
+        // both clients up to date first (the programs share the map's objects here, and a client's catch-up
+        // clears what it was not told of)
+        Use(B);
+        Assert.True(Until(() => Fighter(A) != null && Fighter(B) != null));
+        Use(A);
+        for (int i = 0; i < 10; i++) Step();
+        WeaponModel_4v4 weapon = PadWeapon();
+        AsServer(() => EngineLoop.Tick(0.2f));
+        Record(M4v4ClientMsgOBjSync.getMe());
+        Vector3 moved = weapon.transform.position + new Vector3(2, -1, 0);
+        weapon.GetComponent<Rigidbody>().position = weapon.transform.position = moved;
+        AsServer(() => EngineLoop.Tick(0.2f));
+        Assert.True(Until(() => Got(A, Mode4v4ServerMessageType.client_logic_ObjectUpdate)));
+        Assert.Equal(moved.x, weapon.GetComponent<NetworkSyncObject_4v4>().m_EndPos.x, 1);
+        Assert.Equal(moved.y, weapon.GetComponent<NetworkSyncObject_4v4>().m_EndPos.y, 1);
+    }
+
     // M9, S8: A picks an emoji on the fight screen's emoji panel (its button m_EmojiBtn shows and hides it); it reaches
     // B's client and the panel closes.
     [Fact]
