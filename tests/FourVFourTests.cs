@@ -581,9 +581,11 @@ public class FourVFourTests : EngineTest
     }
 
     // M3, M4, S8, S12: A holds the attack button of its button controls (as typed on the host); the 4v4 server runs A's
-    // attack, and A's fist touching B's body there costs B HP.
-    [Fact]
-    public void AttackButtonAndFistOnBodyCostHp()
+    // attack, and A's fist (or knee: a kick) touching B's body there costs B HP.
+    [Theory]
+    [InlineData("RightHand")]
+    [InlineData("RightKnee")]
+    public void AttackButtonAndFistOnBodyCostHp(string limb)
     {
         TwoInTheRoom();
         OwnerStarts();
@@ -602,7 +604,7 @@ public class FourVFourTests : EngineTest
             Host.Host.Execute("press m_attackbtn");
             Assert.True(Until(() => a.m_PlayerAttack.m_CanMakeDamageNoWeapon));
             Host.Host.Execute("release m_attackbtn");
-            string hand = a.transform.Find("Rigidbodies/RightHand").name, body = "Torso";
+            string hand = a.transform.Find("Rigidbodies/" + limb).name, body = "Torso";
             string said = null;
             AsServer(() => said = Host.Host.Execute("collide " + hand + "#1 " + body + "#2"));
             Assert.StartsWith("collision", said);
