@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.WebSockets;
 using System.Text;
@@ -628,9 +629,11 @@ public class FourVFourTests : EngineTest
     }
 
     // M3, M4, S8, S12: A holds the attack button of its button controls (as typed on the host); the 4v4 server runs A's
-    // attack, and A's fist touching B's body there costs B HP.
-    [Fact]
-    public void AttackButtonAndFistOnBodyCostHp()
+    // attack, and A's fist (or knee: a kick) touching B's body there costs B HP.
+    [Theory]
+    [InlineData("RightHand")]
+    [InlineData("RightKnee")]
+    public void AttackButtonAndFistOnBodyCostHp(string limb)
     {
         TwoInTheRoom();
         OwnerStarts();
@@ -641,12 +644,15 @@ public class FourVFourTests : EngineTest
         {
             Player_4v4 a = null, b = null;
             Assert.True(Until(() => (a = p4v4ClientRoomMgr.getMe().getPlayer(A)) != null && (b = p4v4ClientRoomMgr.getMe().getPlayer(B)) != null
-                && a.m_mobileControl.mkeyController != null && a.m_PlayerAttack.CanAttack()));
+                && a.m_mobileControl.mkeyController != null));
+            // bare hands: the second slot (the shared scene here gives the loadout's gun to the first)
+            ui_4v4fightRoom.getMe().fu.onClick.Invoke();
+            Assert.True(Until(() => a.m_itemBackpack.GetCurWeaponindex() == 2 && a.m_BehaviorControl.mfight == Fight.EMPTY && a.m_PlayerAttack.CanAttack()));
             int hp = b.getHP();
             Host.Host.Execute("press m_attackbtn");
             Assert.True(Until(() => a.m_PlayerAttack.m_CanMakeDamageNoWeapon));
             Host.Host.Execute("release m_attackbtn");
-            string hand = a.transform.Find("Rigidbodies/RightHand").name, body = "Torso";
+            string hand = a.transform.Find("Rigidbodies/" + limb).name, body = "Torso";
             string said = null;
             AsServer(() => said = Host.Host.Execute("collide " + hand + "#1 " + body + "#2"));
             Assert.StartsWith("collision", said);
@@ -665,16 +671,196 @@ public class FourVFourTests : EngineTest
         Record(M4v4ClientMsgCreateWeaponModel.getMe());
         OwnerStarts();
         // the pad's timer on the 4v4 server (its frames run here as the client's)
-        var pad = UnityEngine.Object.FindObjectOfType<WeaponRefresh_4v4>();
-        float x = pad.transform.position.x;
-        AsServer(() => typeof(WeaponRefresh_4v4).GetMethod("SendCreate", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(pad, null));
+        float x = UnityEngine.Object.FindObjectOfType<WeaponRefresh_4v4>().transform.position.x;
         Use(B);
-        Assert.True(Until(() => Got(B, Mode4v4ServerMessageType.CreateWeaponModel)));
-        WeaponModel_4v4 weapon = Assert.Single(WeaponMgr_4v4.getMe().m_WeaponBaseMap.Values);
+        WeaponModel_4v4 weapon = PadWeapon();
+        Assert.True(Got(B, Mode4v4ServerMessageType.CreateWeaponModel));
         Assert.Equal(E_WeaponType.gun_fanbao, weapon.m_WeaponType);
         Assert.Equal(x, weapon.transform.position.x, 1);
         Use(A);
         Assert.True(Until(() => Got(A, Mode4v4ServerMessageType.CreateWeaponModel)));
+    }
+
+    // The 4v4 server's pad drops a weapon (its timer, once) and the clients have it; gives it.
+    // (The programs share one scene here, so the fighters' loadouts, given again on each program's copy of the start,
+    // throw weapons of their own on the floor.)
+    WeaponModel_4v4 PadWeapon()
+    {
+        var pad = UnityEngine.Object.FindObjectOfType<WeaponRefresh_4v4>();
+        Step();
+        var before = WeaponMgr_4v4.getMe().m_WeaponBaseMap.Keys.ToList();
+        AsServer(() => typeof(WeaponRefresh_4v4).GetMethod("SendCreate", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(pad, null));
+        WeaponModel_4v4 weapon = null;
+        Assert.True(Until(() => (weapon = WeaponMgr_4v4.getMe().m_WeaponBaseMap.Values.FirstOrDefault(w => !before.Contains(w.m_uuid))) != null));
+        return weapon;
+    }
+
+    // NAME#N, as the host's find lists the objects of that name (weapons in hands and on the floor share names)
+    static string Numbered(GameObject go) =>
+        go.name + "#" + (UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.gameObject.activeInHierarchy && t.name == go.name).ToList().IndexOf(go.transform) + 1);
+
+    static Player_4v4 Fighter(int id) => p4v4ClientRoomMgr.getMe().getPlayer(id);
+
+    // A stands on the pad's weapon (typed on A's client: trigger Hip#1 gun_fanbao(Clone)) until his client picks it up.
+    void PickUpFromThePad()
+    {
+        TwoInTheRoom();
+        OwnerStarts();
+        Use(A);
+        Assert.True(Until(() => Fighter(A) != null && Fighter(B) != null));
+        WeaponBase_4v4 held = Fighter(A).m_itemBackpack.GetWeapon(1);
+        WeaponModel_4v4 weapon = PadWeapon();
+        Assert.StartsWith("trigger", Host.Host.Execute("trigger Hip#1 " + Numbered(weapon.gameObject)));
+        Assert.True(Until(() => Fighter(A).m_itemBackpack.GetWeapon(1) != held && weapon == null));
+    }
+
+    // M5, S8: A stands a second on the pad's weapon; the 4v4 server tells B's client that A picked it up, A holds
+    // the gun and the weapon has left the pad.
+    [Fact]
+    public void StandingOnAWeaponPicksItUp()
+    {
+        Record(M4v4ClientMsgPickUpWeapon.getMe());
+        PickUpFromThePad();
+        Use(B);
+        Assert.True(Until(() => Got(B, Mode4v4ServerMessageType.PickUpWeapon)));
+        Assert.Equal(E_WeaponType.gun_fanbao, Fighter(A).m_itemBackpack.GetWeapon(1).m_WeaponType);
+        Assert.Equal(Fight.GUN, Fighter(A).m_BehaviorControl.mfight);
+    }
+
+    // M7, S18: a gun picked up into a full slot throws the one held: it lands on the floor of every client, away
+    // from any pad, and after 10 s on the 4v4 server it is gone from B's client too.
+    [Fact]
+    public void ThrownWeaponLandsAndExpires()
+    {
+        PickUpFromThePad();
+        WeaponModel_4v4 pad = PadWeapon();
+        var before = WeaponMgr_4v4.getMe().m_WeaponBaseMap.Keys.ToList();
+        Record(M4v4ClientMsgCreateWeaponModel.getMe(), M4v4ClientMsgNetObjDestroy.getMe());
+        Host.Host.Execute("trigger Hip#1 " + Numbered(pad.gameObject));
+        Use(B);
+        WeaponModel_4v4 thrown = null;
+        Assert.True(Until(() => (thrown = WeaponMgr_4v4.getMe().m_WeaponBaseMap.Values.FirstOrDefault(w => !before.Contains(w.m_uuid))) != null));
+        Assert.True(Got(B, Mode4v4ServerMessageType.CreateWeaponModel));
+        int uuid = thrown.m_uuid;
+        // the 4v4 server's frames for 10 s
+        for (int i = 0; i < 21; i++) AsServer(() => EngineLoop.Tick(0.5f));
+        Assert.True(Until(() => Got(B, Mode4v4ServerMessageType.client_logic_ObjDestroy)));
+        Assert.True(Until(() => WeaponMgr_4v4.getMe().FindWeaponModelById(uuid) == null));
+    }
+
+    // S21, C2: a weapon lies on the pad when B's client asks for the map's state (as its map's start does on
+    // entering); the 4v4 server brings it up to date with the weapon and the map's synced objects. (The programs
+    // share one scene here, so B's loading of the map would clear the server's floor: B asks once more.)
+    [Fact]
+    public void JoinerGetsTheWeaponsOnTheFloor()
+    {
+        TwoInTheRoom();
+        Use(A);
+        Assert.True(Until(() => Fighter(A) != null && Fighter(B) != null));
+        Use(B);
+        Assert.True(Until(() => Fighter(A) != null && Fighter(B) != null));
+        PadWeapon();
+        Record(M4v4ClientMsgDropWeapon.getMe(), M4v4ClientMsgResetSyncObject.getMe());
+        M4v4ClientMsgInitScene.getMe().send();
+        Assert.True(Until(() => Got(B, Mode4v4ServerMessageType.DropWeapon) && Got(B, Mode4v4ServerMessageType.ResetSyncObject)));
+    }
+
+    // S19, M13: a weapon on the pad slides on the 4v4 server; its next sync (every 0.1 s) tells the clients where it is.
+    [Fact]
+    public void MovedObjectIsSyncedToTheClients()
+    {
+        TwoInTheRoom();
+        OwnerStarts();
+        // both clients up to date first (the programs share the map's objects here, and a client's catch-up
+        // clears what it was not told of)
+        Use(B);
+        Assert.True(Until(() => Fighter(A) != null && Fighter(B) != null));
+        Use(A);
+        for (int i = 0; i < 10; i++) Step();
+        WeaponModel_4v4 weapon = PadWeapon();
+        AsServer(() => EngineLoop.Tick(0.2f));
+        Record(M4v4ClientMsgOBjSync.getMe());
+        Vector3 moved = weapon.transform.position + new Vector3(2, -1, 0);
+        weapon.GetComponent<Rigidbody>().position = weapon.transform.position = moved;
+        AsServer(() => EngineLoop.Tick(0.2f));
+        Assert.True(Until(() => Got(A, Mode4v4ServerMessageType.client_logic_ObjectUpdate)));
+        Assert.Equal(moved.x, weapon.GetComponent<NetworkSyncObject_4v4>().m_EndPos.x, 1);
+        Assert.Equal(moved.y, weapon.GetComponent<NetworkSyncObject_4v4>().m_EndPos.y, 1);
+    }
+
+    // M9, S8: A picks an emoji on the fight screen's emoji panel (its button m_EmojiBtn shows and hides it); it reaches
+    // B's client and the panel closes.
+    [Fact]
+    public void EmojiReachesTheOtherClient()
+    {
+        TwoInTheRoom();
+        OwnerStarts();
+        Record(M4v4ClienntMsgSendEmoji.getMe());
+        Use(A);
+        Assert.StartsWith("click", Host.Host.Execute("click m_EmojiUI/emojis/1"));
+        Use(B);
+        Assert.True(Until(() => Got(B, Mode4v4ServerMessageType.SendEmoji)));
+        Assert.False(ui_4v4fightRoom.getMe().m_EmojiUI.gameObject.activeSelf);
+    }
+
+    // M14, M2: A holds the jump button of his button controls; his fighter jumps and the 4v4 server passes the state to B.
+    [Fact]
+    public void JumpButtonStateReachesTheOtherClient()
+    {
+        TwoInTheRoom();
+        OwnerStarts();
+        Record(M4v4ClientMsgChangeState.getMe());
+        Use(A);
+        EControllerMode mode = DataMgr.getMe().m_Data.m_ControllerMode;
+        DataMgr.getMe().m_Data.m_ControllerMode = EControllerMode.e_KeyController;
+        try
+        {
+            Assert.True(Until(() => Fighter(A) != null && Fighter(B) != null && Fighter(A).m_mobileControl.mkeyController != null));
+            Host.Host.Execute("press m_jumpbtn");
+            Assert.True(Until(() => Fighter(A).m_PlayerStateMgr.getCurStateType() == e_play_State_type.e_AiType_jump));
+            Host.Host.Execute("release m_jumpbtn");
+            Use(B);
+            Assert.True(Until(() => Got(B, Mode4v4ServerMessageType.client_logic_ChangeState)));
+        }
+        finally { DataMgr.getMe().m_Data.m_ControllerMode = mode; }
+    }
+
+    // M15: the 4v4 map's camera follows the player's own fighter.
+    [Fact]
+    public void CameraFollowsTheOwnFighter()
+    {
+        TwoInTheRoom();
+        OwnerStarts();
+        Use(A);
+        Assert.True(Until(() => Fighter(A) != null));
+        for (int i = 0; i < 30; i++) Step();   // the fighter is put on its birth point 0.5 s after it is made
+        Rigidbody hip = Fighter(A).GetComponentInChildren<Hip>().GetComponent<Rigidbody>();
+        hip.position = new Vector3(30, 5, 0);
+        Assert.True(Until(() => Camera.main.transform.position.x > 25 && Camera.main.transform.position.y > 4));
+    }
+
+    // S12 with a weapon: A picks up a staff lying on the floor, takes it in hand (second slot) and swings it on
+    // B: the 4v4 server takes the staff's damage from B's HP.
+    [Fact]
+    public void StaffHitCostsItsDamage()
+    {
+        TwoInTheRoom();
+        OwnerStarts();
+        Use(A);
+        Assert.True(Until(() => Fighter(A) != null && Fighter(B) != null));
+        M4v4ClientMsgCreateWeaponModel.getMe().SendWeaponModelToAllClient((int)CreateUUID.CreateID(), E_WeaponType.GoldHoop, Vector3.zero, 0);
+        WeaponModel_4v4 staff = null;
+        Assert.True(Until(() => (staff = WeaponMgr_4v4.getMe().m_WeaponBaseMap.Values.FirstOrDefault(w => w.m_WeaponType == E_WeaponType.GoldHoop)) != null));
+        Host.Host.Execute("trigger Hip#1 " + Numbered(staff.gameObject));
+        Assert.True(Until(() => Fighter(A).m_itemBackpack.GetWeapon(2) != null));
+        ui_4v4fightRoom.getMe().fu.onClick.Invoke();
+        Assert.True(Until(() => Fighter(A).m_BehaviorControl.mfight == Fight.SWORD && Fighter(A).m_PlayerAttack.CanAttack()));
+        int hp = Fighter(B).getHP();
+        Fighter(A).m_PlayerAttack.NetAttack(Vector3.right);
+        Assert.True(Until(() => Fighter(A).m_PlayerAttack.m_CanMakeDamageNoWeapon));
+        AsServer(() => Host.Host.Execute("collide RightHand#1 Torso#2"));
+        Assert.True(Until(() => Fighter(B).getHP() < hp));
+        Assert.Equal(hp - 20, Fighter(B).getHP());
     }
 
     // S13, M11: a kill moves the killer's team score and streak, tells both clients, and the victim comes back after 3 s.
