@@ -615,4 +615,41 @@ public class FighterTests : MatchTest
         Assert.True(other.m_CharactorNameShow.m_CharactorNameText.m_Huangguan.gameObject.activeSelf);
         Assert.False(tag.m_Huangguan.gameObject.activeSelf);
     }
+
+    [Fact]
+    public void J20_TheSwordImmortalsSkillSendsItsSwordsAtTheOther_TheirTouchHurtsOnceASecond_ThenHuntNoMore()
+    {
+        player me = Spawn(Me, "7_1");
+        player other = Spawn(Other, "0_2", new Vector3(4, 0, 0));
+        Frames(2);
+        SwordAI[] swords = me.GetComponentInChildren<SwordMgr>().swords;
+        Assert.Equal(3, swords.Length);
+        Vector3 hip = other.m_JointAnimationMgr.m_hip.position;
+        float far = Vector3.Distance(swords[0].transform.position, hip);
+
+        Key(KeyCode.F, true);
+        Frames(1);
+        Key(KeyCode.F, false);
+        Frames(10);
+        Assert.All(swords, s => Assert.Same(other, s.attackTarget));
+        Assert.True(Vector3.Distance(swords[0].transform.position, hip) < far - 1);
+
+        GameObject blade = swords[0].gameObject;
+        Raise(blade, "OnTriggerEnter", me.m_JointAnimationMgr.m_torso.GetComponent<Collider>());
+        Assert.Equal(100, me.getHP());
+        Raise(blade, "OnTriggerEnter", other.m_JointAnimationMgr.m_torso.GetComponent<Collider>());
+        Frames(1);
+        Raise(blade, "OnTriggerStay", other.m_JointAnimationMgr.m_torso.GetComponent<Collider>());
+        Assert.Equal(99, other.getHP());
+        Frames(55);
+        Raise(blade, "OnTriggerStay", other.m_JointAnimationMgr.m_torso.GetComponent<Collider>());
+        Assert.Equal(98, other.getHP());
+
+        // the skill's time over, they hunt no more
+        Frames(250);
+        other.m_JointAnimationMgr.m_hip.transform.position = new Vector3(-20, 0, 0);
+        Vector3 at = swords[0].transform.position;
+        Frames(10);
+        Assert.Equal(at.x, swords[0].transform.position.x, 1);
+    }
 }
