@@ -129,7 +129,7 @@ namespace Host
 
         static T Root<T>() where T : Component => new GameObject(typeof(T).Name).AddComponent<T>();
 
-        static void MainCamera() => new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
+        static void MainCamera() => new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>().orthographic = true; // as the scenes set it
 
         static SceneSeriesClass Series(params string[] maps)
         {

@@ -33,7 +33,7 @@ public abstract class MatchTest : EngineTest
         Account.getMe().setPlayId(Me);
         Singleton<pClientRoomMgr>.getMe().m_roomplayerMap.Clear();
         var cam = new GameObject("Main Camera");
-        cam.AddComponent<Camera>();
+        cam.AddComponent<Camera>().orthographic = true; // as the fight map's camera is set
         cam.AddComponent<CameraAI>();
         new GameObject("EventSystem").AddComponent<EventSystem>();
         // the first scene's game manager, in a match; its data loaders run once a process, so it does not wake here
@@ -651,5 +651,43 @@ public class FighterTests : MatchTest
         Vector3 at = swords[0].transform.position;
         Frames(10);
         Assert.Equal(at.x, swords[0].transform.position.x, 1);
+    }
+
+    [Fact]
+    public void J21_TheCreationAngelPlacesASparkShieldWhereTheFingerLifts_ABulletsThirdHitBreaksIt()
+    {
+        player me = Spawn(Me, "9_1");
+        Frames(2);
+        var skill = (AngelCreationPifuSkill)me.m_PlayerSkill;
+        Key(KeyCode.F, true);
+        Frames(1);
+        Key(KeyCode.F, false);
+        Frames(10);
+        Assert.NotNull(ui_spark.getMe());
+
+        Vector3 at = Camera.main.WorldToScreenPoint(new Vector3(2, 3, 0));
+        Input.SetTouches(new[] { Finger(TouchPhase.Began, at.x, at.y) });
+        Frames(2);
+        Assert.NotNull(UnityEngine.Object.FindObjectsOfType<AllSparkGhost>().SingleOrDefault(g => g.transform.parent == null));
+        Input.SetTouches(new[] { Finger(TouchPhase.Ended, at.x, at.y) });
+        Frames(1);
+        Input.SetTouches(null);
+        AllSpark spark = skill.m_allSparks.Single();
+        Assert.Equal(2f, spark.transform.position.x, 2);
+        Assert.Equal(3f, spark.transform.position.y, 2);
+        Assert.Equal(2, skill.m_CanDropallSparkNum);
+
+        // the room server counts the bullets that hit it; the third breaks it on every screen
+        Online();
+        ServerMode();
+        var bullet = new GameObject("bullet");
+        bullet.AddComponent<Rigidbody>();
+        bullet.AddComponent<Bullet>();
+        for (int i = 0; i < 3; i++) Collide(spark.gameObject, bullet, Vector3.left);
+        byte[] broken = Sent(DaluandouServerMessageType.client_logic_DestroyAllSpark).Single();
+        pClientMsgDestroyAllSpark.getMe().handle(In(m => m.Write(broken)));
+        Frames(1);
+        Assert.Empty(skill.m_allSparks);
+        Assert.True(spark == null);
     }
 }
