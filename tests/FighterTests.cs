@@ -690,4 +690,42 @@ public class FighterTests : MatchTest
         Assert.Empty(skill.m_allSparks);
         Assert.True(spark == null);
     }
+
+    [Fact]
+    public void J41_TheCameraEasesAfterMyHip_AShotShakesIt_ItFollowsAgainWhenTheShakeIsOver()
+    {
+        // the fight map's camera as the scene holds it: follow on, both axes, the map's corners
+        GameObject cam = Camera.main.gameObject;
+        cam.AddComponent<ScreenShake>();
+        CameraFollow follow = cam.AddComponent<CameraFollow>();
+        follow.NeedXFollow = follow.NeedYFollow = true;
+        follow.m_leftUpPoint = new GameObject("leftUp").transform;
+        follow.m_leftUpPoint.position = new Vector3(-50, 50, 0);
+        follow.m_rightDownPoint = new GameObject("rightDown").transform;
+        follow.m_rightDownPoint.position = new Vector3(50, -50, 0);
+        cam.GetComponent<CameraAI>().m_IsCameraNeedFollow = true;
+        player me = Spawn(Me, "0_1", new Vector3(6, 0, 0));
+        DirectGun gun = Gun(new Vector3(6.5f, 0, 0));
+        Frames(60);
+        Assert.InRange(cam.transform.position.x, 3, 7);
+
+        Raise(gun.gameObject, "OnCollisionEnter", new Collision { collider = me.m_JointAnimationMgr.m_righthand.GetComponent<Collider>() });
+        Input.mousePosition = Camera.main.WorldToScreenPoint(me.getHipPosition() + Vector3.right * 3);
+        Frames(60);
+        Input.SetKey(KeyCode.Mouse0, true);
+        Frames(1);
+        Input.SetKey(KeyCode.Mouse0, false);
+        CameraStateMgr states = CameraAI.getMe().m_CameraStateMgr;
+        Assert.Equal(CameraShakeState.e_Shake, states.getCurStateType());
+
+        // while it shakes it does not follow; after the weapon's shake time it does again
+        me.m_JointAnimationMgr.m_hip.transform.position += Vector3.up * 10;
+        float y = cam.transform.position.y;
+        Frames(5);
+        Assert.Equal(y, cam.transform.position.y);
+        Frames((int)(gun.m_SharkTime / 0.02f));
+        Assert.Equal(CameraShakeState.e_Follow, states.getCurStateType());
+        Frames(30);
+        Assert.True(cam.transform.position.y > y + 3);
+    }
 }

@@ -1,4 +1,4 @@
-// Stand-in for DG.Tweening.ShortcutExtensions (DOTween plug-in): a plain stand-in; a move sets its end value at once, a shake ends where it started.
+// Stand-in for DG.Tweening.ShortcutExtensions (DOTween plug-in): a plain stand-in; a move sets its end value at once; a shake lasts its time and ends where it started.
 using UnityEngine;
 
 namespace DG.Tweening
@@ -23,7 +23,7 @@ namespace DG.Tweening
 
         public static Tweener DOShakePosition(this Transform target, float duration, Vector3 strength, int vibrato = 10, float randomness = 90, bool snapping = false, bool fadeOut = true)
         {
-            return new Tweener();
+            return new Tweener { m_duration = duration };
         }
     }
 }

@@ -19,6 +19,7 @@ namespace UnityEngine
         static List<Coroutine> s_coroutines = new List<Coroutine>();
         static List<Invocation> s_invokes = new List<Invocation>();
         static List<KeyValuePair<Object, float>> s_destroys = new List<KeyValuePair<Object, float>>();
+        static List<KeyValuePair<float, Action>> s_timers = new List<KeyValuePair<float, Action>>();
         static float s_nextFixed;
         static int s_fixedSteps;
         static bool s_inTick, s_resetting;
@@ -84,6 +85,7 @@ namespace UnityEngine
                 s_resetting = false;
                 s_objects = new List<GameObject>(); s_behaviours = new List<MonoBehaviour>(); s_startQueue = new List<MonoBehaviour>();
                 s_coroutines = new List<Coroutine>(); s_invokes = new List<Invocation>(); s_destroys = new List<KeyValuePair<Object, float>>();
+                s_timers = new List<KeyValuePair<float, Action>>();
                 s_nextFixed = 0f; s_fixedSteps = 0; s_inTick = false; Quit = false;
                 Time.s_deltaTime = Time.s_unscaledDeltaTime = Time.s_time = Time.s_realtime = Time.s_fixedTime = 0f;
                 Time.s_inFixed = false; Time.frameCount = 0; Time.timeScale = 1f; Time.fixedDeltaTime = 0.02f;
@@ -344,7 +346,12 @@ namespace UnityEngine
                 if (i.rate < 0f) i.cancelled = true; else i.at += i.rate;
                 Invoke(i.mb, i.m, null);
             }
+            foreach (var t in s_timers.ToArray())
+                if (Time.time >= t.Key) { s_timers.Remove(t); t.Value(); }
         }
+
+        // A plug-in's callback once its time is up (a tween's OnComplete), run with the invokes.
+        internal static void After(float seconds, Action a) => s_timers.Add(new KeyValuePair<float, Action>(Time.time + seconds, a));
 
         // ---- destruction ----
         internal static void ScheduleDestroy(Object obj, float t) =>
