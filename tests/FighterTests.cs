@@ -133,6 +133,49 @@ public abstract class MatchTest : EngineTest
         return go;
     }
 
+    // A prefab a component refers to (a bullet, an effect): kept under an inactive holder, so only its clones run.
+    protected static GameObject PrefabBody(string name)
+    {
+        var prefabs = new GameObject("prefabs");
+        prefabs.SetActive(false);
+        var go = new GameObject(name);
+        go.transform.SetParent(prefabs.transform);
+        go.AddComponent<Rigidbody>();
+        go.AddComponent<SphereCollider>();
+        go.AddComponent<NetworkSyncObject>();
+        return go;
+    }
+
+    // A gun lying in the arena, as its prefab is made: body, colliders, sync, one muzzle outer and a bullet prefab of the given kind.
+    protected static DirectGun Gun(Vector3 pos, Type bulletType = null)
+    {
+        var bullet = PrefabBody("bullet");
+        var b = (BulletBase)bullet.AddComponent(bulletType ?? typeof(Bullet));
+        b.m_IgnoreTag = new string[0];
+        b.m_IsDamageSelfPlayer = false;
+
+        var go = WeaponBody("gun", pos);
+        var outer = new GameObject("outer");
+        outer.transform.SetParent(go.transform);
+        DirectGun gun = go.AddComponent<DirectGun>();
+        gun.m_Missile = bullet;
+        gun.m_WeaponAtkForce = 25;
+        gun.m_MissileOuter = new[] { outer.AddComponent<ShootAngle>() };
+        go.SetActive(true);
+        return gun;
+    }
+
+    // Takes the weapon in the right hand, aims the mouse at a point and clicks once.
+    protected static void TakeAndFire(player me, WeaponBase w, Vector3 at)
+    {
+        Raise(w.gameObject, "OnCollisionEnter", new Collision { collider = me.m_JointAnimationMgr.m_righthand.GetComponent<Collider>() });
+        Input.mousePosition = Camera.main.WorldToScreenPoint(at);
+        Frames(60);
+        Input.SetKey(KeyCode.Mouse0, true);
+        Frames(1);
+        Input.SetKey(KeyCode.Mouse0, false);
+    }
+
     // An incoming room message, written by w and read from the start.
     protected static NetIncomingMessage In(Action<NetBuffer> w)
     {
@@ -344,31 +387,6 @@ public class FighterTests : MatchTest
         }));
         Frames(3);
         Assert.True(torso.velocity.x < -0.1f);
-    }
-
-    // A gun lying in the arena, as its prefab is made: body, colliders, sync, one muzzle outer and a bullet prefab.
-    static DirectGun Gun(Vector3 pos)
-    {
-        var prefabs = new GameObject("prefabs");
-        prefabs.SetActive(false);
-        var bullet = new GameObject("bullet");
-        bullet.transform.SetParent(prefabs.transform);
-        bullet.AddComponent<Rigidbody>();
-        bullet.AddComponent<SphereCollider>();
-        bullet.AddComponent<NetworkSyncObject>();
-        Bullet b = bullet.AddComponent<Bullet>();
-        b.m_IgnoreTag = new string[0];
-        b.m_IsDamageSelfPlayer = false;
-
-        var go = WeaponBody("gun", pos);
-        var outer = new GameObject("outer");
-        outer.transform.SetParent(go.transform);
-        DirectGun gun = go.AddComponent<DirectGun>();
-        gun.m_Missile = bullet;
-        gun.m_WeaponAtkForce = 25;
-        gun.m_MissileOuter = new[] { outer.AddComponent<ShootAngle>() };
-        go.SetActive(true);
-        return gun;
     }
 
     [Fact]
@@ -709,12 +727,7 @@ public class FighterTests : MatchTest
         Frames(60);
         Assert.InRange(cam.transform.position.x, 3, 7);
 
-        Raise(gun.gameObject, "OnCollisionEnter", new Collision { collider = me.m_JointAnimationMgr.m_righthand.GetComponent<Collider>() });
-        Input.mousePosition = Camera.main.WorldToScreenPoint(me.getHipPosition() + Vector3.right * 3);
-        Frames(60);
-        Input.SetKey(KeyCode.Mouse0, true);
-        Frames(1);
-        Input.SetKey(KeyCode.Mouse0, false);
+        TakeAndFire(me, gun, me.getHipPosition() + Vector3.right * 3);
         CameraStateMgr states = CameraAI.getMe().m_CameraStateMgr;
         Assert.Equal(CameraShakeState.e_Shake, states.getCurStateType());
 

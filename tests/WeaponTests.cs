@@ -143,4 +143,33 @@ public class WeaponTests : MatchTest
         Frames(60);
         Assert.NotNull(flying.transform.parent);
     }
+
+    [Fact]
+    public void J15_ABurstShotSplitsInThreeWhereItStrikes_EachPieceHurtsTheOther_NotMe()
+    {
+        player me = Spawn(Me);
+        player other = Spawn(Other, "0_2", new Vector3(5, 0, 0));
+        DirectGun gun = Gun(new Vector3(0.5f, 0, 0), typeof(BurstBullet));
+        SpringBullet piece = PrefabBody("piece").AddComponent<SpringBullet>();
+        piece.m_IsDamageSelfPlayer = false;
+        gun.m_Missile.GetComponent<BurstBullet>().m_SpringBullet = piece;
+        Frames(2);
+        TakeAndFire(me, gun, me.getHipPosition() + Vector3.right * 3);
+        Frames(1);
+        BurstBullet shot = Object.FindObjectsOfType<BurstBullet>().Single();
+        Assert.True(shot.GetComponent<Rigidbody>().velocity.x > 0);
+
+        Collide(shot.gameObject, Ground(), Vector3.left);
+        Frames(10);
+        Assert.True(shot == null);
+        SpringBullet[] pieces = Object.FindObjectsOfType<SpringBullet>();
+        Assert.Equal(3, pieces.Length);
+        Assert.Equal(2, pieces.Count(p => Vector3.Angle(p.m_direction, Vector3.right) > 25));
+
+        Collide(pieces[0].gameObject, me.m_JointAnimationMgr.m_torso.gameObject, Vector3.left);
+        Assert.Equal(100, me.getHP());
+        foreach (SpringBullet p in pieces) Collide(p.gameObject, other.m_JointAnimationMgr.m_torso.gameObject, Vector3.left);
+        Assert.True(other.getHP() < 100);
+        Assert.Equal(e_play_State_type.e_AiType_beiji, other.GetCurrentState());
+    }
 }
