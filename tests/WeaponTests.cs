@@ -172,4 +172,36 @@ public class WeaponTests : MatchTest
         Assert.True(other.getHP() < 100);
         Assert.Equal(e_play_State_type.e_AiType_beiji, other.GetCurrentState());
     }
+
+    [Fact]
+    public void J16_AnIceShotHurtsAndFreezes_HeavyDragOnTheHitBodyLessOnTheRest_ItsIceLumpRidesTheBodyAndMelts()
+    {
+        player me = Spawn(Me);
+        player other = Spawn(Other, "0_2", new Vector3(5, 0, 0));
+        DirectGun gun = Gun(new Vector3(0.5f, 0, 0), typeof(IceBullet));
+        GameObject lump = PrefabBody("ice");
+        lump.AddComponent<IceEffect>();
+        gun.m_Missile.GetComponent<IceBullet>().m_Effect = lump;
+        Frames(2);
+        TakeAndFire(me, gun, me.getHipPosition() + Vector3.right * 3);
+        Frames(1);
+        IceBullet shot = Object.FindObjectsOfType<IceBullet>().Single();
+        Rigidbody torso = other.m_JointAnimationMgr.m_torso, head = other.m_JointAnimationMgr.m_head;
+        float drag = torso.drag, headDrag = head.drag;
+
+        Collide(shot.gameObject, torso.gameObject, Vector3.left);
+        Frames(1);
+        Assert.True(shot == null);
+        Assert.True(other.getHP() < 100);
+        Assert.Equal(drag + 5, torso.drag);
+        Assert.Equal(headDrag + 2, head.drag);
+        IceEffect ice = Object.FindObjectsOfType<IceEffect>().Single();
+        float y = ice.transform.position.y;
+        torso.transform.position += Vector3.up * 2;
+        Frames(1);
+        Assert.Equal(y + 2, ice.transform.position.y, 2);
+        Assert.True(ice.transform.localScale.x < 1);
+        Frames(150);
+        Assert.True(ice == null);
+    }
 }
