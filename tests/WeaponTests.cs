@@ -204,4 +204,57 @@ public class WeaponTests : MatchTest
         Frames(150);
         Assert.True(ice == null);
     }
+
+    [Fact]
+    public void J17_HoldingAttackAimsTheOrbitalGun_HeldSteadyItCallsTheSkyBeam_WhichHurtsTheOther()
+    {
+        DataMgr.getMe().m_Data.m_ControllerMode = EControllerMode.e_KeyController;
+        player me = Spawn(Me);
+        player other = Spawn(Other, "0_2", new Vector3(5, 0, 0));
+        GameObject aim = PrefabBody("aim");
+        aim.AddComponent<LineRenderer>();
+        Space_baseAim aimPart = aim.AddComponent<Space_baseAim>();
+        aimPart.m_SpineAnimation = aim.AddComponent<Spine.Unity.SkeletonAnimation>();
+        var spark = new GameObject("spark");
+        spark.transform.SetParent(aim.transform);
+        aimPart.m_particleSystem = spark.AddComponent<ParticleSystem>();
+        GameObject beam = PrefabBody("beam");
+        beam.AddComponent<BoxCollider>();
+        beam.AddComponent<SoundEffet>();
+        beam.AddComponent<space_basedLaser>().m_particleSystem = beam.AddComponent<ParticleSystem>();
+
+        var go = WeaponBody("orbital", new Vector3(0.5f, 0, 0));
+        var outer = new GameObject("outer");
+        outer.transform.SetParent(go.transform);
+        Space_based gun = go.AddComponent<Space_based>();
+        gun.m_AimEffectPref = aimPart;
+        gun.m_Missile = beam;
+        gun.m_WeaponAtkForce = 30;
+        gun.m_MissileOuter = new[] { outer.AddComponent<ShootAngle>() };
+        go.SetActive(true);
+        Frames(2);
+        Raise(go, "OnCollisionEnter", new Collision { collider = me.m_JointAnimationMgr.m_righthand.GetComponent<Collider>() });
+        Frames(2);
+        Assert.Empty(Object.FindObjectsOfType<Space_baseAim>());
+
+        KeyController kc = me.m_mobileControl.mkeyController;
+        kc.m_attackbtn.OnPointerDown(null);
+        Frames(5);
+        Space_baseAim shown = Object.FindObjectsOfType<Space_baseAim>().Single();
+        Assert.Same(outer.transform, shown.transform.parent);
+        Assert.Empty(Object.FindObjectsOfType<space_basedLaser>());
+        int ammo = gun.m_Ammo;
+        Frames((int)(gun.m_AttackRate / 0.02f) + 5);
+        space_basedLaser strike = Object.FindObjectsOfType<space_basedLaser>().Single();
+        Assert.Equal(ammo - 1, gun.m_Ammo);
+        Assert.False(shown.gameObject.activeSelf);
+
+        Frames(10);
+        Raise(strike.gameObject, "OnTriggerEnter", other.m_JointAnimationMgr.m_torso.GetComponent<Collider>());
+        Assert.Equal(70, other.getHP());
+
+        kc.m_attackbtn.OnPointerUp(null);
+        Frames(2);
+        Assert.True(shown == null);
+    }
 }
