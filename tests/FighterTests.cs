@@ -741,4 +741,47 @@ public class FighterTests : MatchTest
         Frames(30);
         Assert.True(cam.transform.position.y > y + 3);
     }
+
+    [Fact]
+    public void J23_AMechaTicketSeatsTheFighterInTheMecha_TheLeftStickFliesIt_TheRightFiresShotsThatHurt_ItsEndGivesTheFighterBack()
+    {
+        pClientMsgCreatePlayer.getMe().CreatePlayer(Vector3.zero, Me, 1, "0_1", "p3", "", false, PropType.FlyMecha);
+        player me = Singleton<pClientRoomMgr>.getMe().getPlayer(Me);
+        player other = Spawn(Other, "0_2", new Vector3(6, 0, 0));
+        Frames(2);
+        Feidie mecha = me.m_PlayerMounts.m_feidie;
+        Assert.NotNull(mecha);
+        Assert.False(me.gameObject.activeSelf);
+        Assert.NotNull(mecha.m_mobileController);
+
+        Input.SetTouches(new[] { Finger(TouchPhase.Began, 100, 300) });
+        Frames(1);
+        Input.SetTouches(new[] { Finger(TouchPhase.Moved, 180, 300) });
+        Frames(10);
+        Assert.True(mecha.GetComponent<Rigidbody>().velocity.x > 1);
+        mecha.transform.position += Vector3.right * 2;
+        Frames(1);
+        Assert.Equal(mecha.m_playerpos.position.x, me.getHipPosition().x, 1); // the hidden fighter keeps its seat
+        Input.SetTouches(null);
+        Frames(1);
+
+        Input.SetTouches(new[] { Finger(TouchPhase.Began, Screen.width - 200, 300, 1) });
+        Frames(1);
+        Input.SetTouches(new[] { Finger(TouchPhase.Moved, Screen.width - 100, 300, 1) });
+        Frames(15);
+        Input.SetTouches(null);
+        FeidieBullet[] shots = UnityEngine.Object.FindObjectsOfType<FeidieBullet>().Where(b => b.transform.parent == null).ToArray();
+        Assert.Equal(6, shots.Length);
+        Collide(shots[0].gameObject, other.m_JointAnimationMgr.m_torso.gameObject, Vector3.left);
+        Assert.Equal(95, other.getHP());
+
+        // hurt it shows smoke; broken, it blows up and the fighter is back
+        mecha.m_yanxiao.SetActive(false); // as the prefab keeps its smoke
+        mecha.m_Health.ReduceHp(40);
+        Assert.True(mecha.m_yanxiao.activeSelf);
+        mecha.m_Health.ReduceHp(70);
+        Frames(1);
+        Assert.True(mecha == null);
+        Assert.True(me.gameObject.activeSelf);
+    }
 }

@@ -16,6 +16,10 @@ public class ObjectHealth : MonoBehaviour {
     public void ReduceHp(int damage)
     {
         m_Health -= damage;
+        if (m_ReduceHpEvent != null)
+        {
+            m_ReduceHpEvent();
+        }
         if (m_Health < 0)
         {
             m_Health = 0;
