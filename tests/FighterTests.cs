@@ -784,4 +784,46 @@ public class FighterTests : MatchTest
         Assert.True(mecha == null);
         Assert.True(me.gameObject.activeSelf);
     }
+
+    [Fact]
+    public void J44_InHomeTheAvatarIsMadeAtItsPoint_WalksWithTheKeys_StandingInTheRoomListZoneOpensTheRoomList()
+    {
+        string skin = Account.getMe().m_pifudata;
+        int tili = Account.getMe().m_tili;
+        try
+        {
+            Account.getMe().m_pifudata = "0_1";
+            Account.getMe().m_tili = 5;
+            xj_GameManager.getMe().ChangeMode(GameMode.Home);
+            var zone = new GameObject("creatroomlist");
+            zone.AddComponent<BoxCollider>().isTrigger = true;
+            zone.AddComponent<creatroomlist>();
+            var point = new GameObject("PlayerCreateInHome");
+            point.transform.position = new Vector3(2, 0, 0);
+            point.AddComponent<PlayerCreateInHome>();
+            player me = PlayerMgr.getMe().getMyselfPlayer();
+            Assert.NotNull(me);
+            Assert.Equal(2f, me.getHipPosition().x, 2);
+            Frames(2);
+
+            Rigidbody hip = me.m_JointAnimationMgr.m_hip;
+            Key(KeyCode.D, true);
+            Frames(3);
+            Key(KeyCode.D, false);
+            Assert.True(hip.velocity.x > 0);
+
+            Host.Host.RealTime = false;
+            Assert.Equal("trigger creatroomlist / Hip held until release", Host.Host.Execute("trigger creatroomlist Hip hold"));
+            Host.Host.Execute("wait 0.2");
+            Assert.Null(ui_roomlist.getMe());
+            Host.Host.Execute("wait 0.4");
+            Assert.NotNull(ui_roomlist.getMe());
+            Host.Host.Execute("release creatroomlist Hip");
+        }
+        finally
+        {
+            Account.getMe().m_pifudata = skin;
+            Account.getMe().m_tili = tili;
+        }
+    }
 }
