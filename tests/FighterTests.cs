@@ -826,4 +826,24 @@ public class FighterTests : MatchTest
             Account.getMe().m_tili = tili;
         }
     }
+
+    [Fact]
+    public void J43_TheSkatersScarfSwaysTowardItsFacing_MoreWhileRunningThatWay()
+    {
+        player me = Spawn(Me, "1_1");
+        Frames(2);
+        SpringBone[] bones = me.GetComponentInChildren<SpringManager>().springBones;
+        Assert.Equal(2, bones.Length);
+        Assert.InRange(bones[0].springForce.x, 0.001f, 0.1f);
+
+        Key(KeyCode.D, true);
+        Frames(3);
+        Assert.Equal(e_play_State_type.e_AiType_run_right, me.GetCurrentState());
+        Assert.InRange(bones[1].springForce.x, 0.1f, 0.3f);
+        Key(KeyCode.D, false);
+        Key(KeyCode.A, true);
+        Frames(3);
+        Key(KeyCode.A, false);
+        Assert.True(bones[0].springForce.x < -0.1f);
+    }
 }
