@@ -846,4 +846,24 @@ public class FighterTests : MatchTest
         Key(KeyCode.A, false);
         Assert.True(bones[0].springForce.x < -0.1f);
     }
+
+    [Fact]
+    public void J04_RunningSwingsTheLegsOppositeWays_AHeadSunkOnTheHipIsSprungUp()
+    {
+        player me = Spawn(Me);
+        Frames(2);
+        Rigidbody left = me.m_JointAnimationMgr.m_leftLeg, right = me.m_JointAnimationMgr.m_rightLeg;
+        Key(KeyCode.D, true);
+        Frames(3);
+        Vector3 l = left.angularVelocity, r = right.angularVelocity;
+        Assert.True(l.magnitude > 1 && Vector3.Dot(l, r) < 0);
+
+        // the head sunk onto the hip springs up off it
+        Key(KeyCode.D, false);
+        Rigidbody head = me.m_JointAnimationMgr.m_head, hip = me.m_JointAnimationMgr.m_hip;
+        head.transform.position = hip.position + Vector3.up * 0.3f;
+        float vy = head.velocity.y;
+        Frames(2);
+        Assert.True(head.velocity.y > vy + 1);
+    }
 }

@@ -1,6 +1,6 @@
 // Stand-in for Unity's UnityEngine.Resources (engine not available here): reads <dataPath>/Resources;
 // a prefab is a placeholder text file naming its root's component types, one a line
-// ("child/path: Type" names a child and its component; "Type field=value" sets a serialized plain field,
+// ("child/path: Type" names a child and its component; "Type field=value" sets a serialized plain field ("record.field=value" one of a serialized record it holds),
 // a curve as its keys "time:value,...", a list as its items "a,b,...", "field=" leaves a reference empty;
 // "tag=Name" in place of a type sets the object's tag).
 using System;
@@ -93,7 +93,16 @@ namespace UnityEngine
         {
             int eq = assignment.IndexOf('=');
             string name = eq > 0 ? assignment.Substring(0, eq) : assignment;
-            for (var t = comp.GetType(); t != null; t = t.BaseType)
+            object target = comp;
+            int dot = name.IndexOf('.');
+            if (dot > 0 && comp.GetType().GetField(name.Substring(0, dot), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) is FieldInfo rf)
+            {
+                // "record.field=value": a field of a serialized record the component holds
+                target = rf.GetValue(comp) ?? Activator.CreateInstance(rf.FieldType);
+                rf.SetValue(comp, target);
+                name = name.Substring(dot + 1);
+            }
+            for (var t = target.GetType(); t != null; t = t.BaseType)
             {
                 var f = t.GetField(name, BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
                 if (f == null || eq < 0) continue;
@@ -101,7 +110,7 @@ namespace UnityEngine
                 if (v.Length == 0) return; // "field=": a reference left empty (Cloner's wiring skips it)
                 if (f.FieldType == typeof(AnimationCurve)) // "time:value,time:value": the curve's keys
                 {
-                    f.SetValue(comp, new AnimationCurve(Array.ConvertAll(v.Split(','), k => new Keyframe(
+                    f.SetValue(target, new AnimationCurve(Array.ConvertAll(v.Split(','), k => new Keyframe(
                         float.Parse(k.Split(':')[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(k.Split(':')[1], System.Globalization.CultureInfo.InvariantCulture)))));
                     return;
                 }
@@ -109,10 +118,10 @@ namespace UnityEngine
                 {
                     var list = (System.Collections.IList)Activator.CreateInstance(f.FieldType);
                     foreach (var item in v.Split(',')) list.Add(Value(f.FieldType.GetGenericArguments()[0], item));
-                    f.SetValue(comp, list);
+                    f.SetValue(target, list);
                     return;
                 }
-                f.SetValue(comp, Value(f.FieldType, v));
+                f.SetValue(target, Value(f.FieldType, v));
                 return;
             }
             Debug.LogWarning("Prefab '" + path + "': " + comp.GetType().Name + " has no field to set from '" + assignment + "'");
