@@ -206,7 +206,7 @@ public class WeaponTests : MatchTest
     }
 
     [Fact]
-    public void J17_HoldingAttackAimsTheOrbitalGun_HeldSteadyItCallsTheSkyBeam_WhichHurtsTheOther()
+    public void J17_HoldingAttackAimsTheOrbitalGun_HeldSteadyItCallsTheSkyBeam_WhichHurtsTheOther_OnlineByTheRoomsEchoes()
     {
         DataMgr.getMe().m_Data.m_ControllerMode = EControllerMode.e_KeyController;
         player me = Spawn(Me);
@@ -256,5 +256,24 @@ public class WeaponTests : MatchTest
         kc.m_attackbtn.OnPointerUp(null);
         Frames(2);
         Assert.True(shown == null);
+
+        // online the aim and the strike go by the room, whose echoes make them on every screen
+        Frames(100);
+        Online();
+        kc.m_attackbtn.OnPointerDown(null);
+        Frames(1);
+        Assert.Empty(Object.FindObjectsOfType<Space_baseAim>());
+        byte[] open = Sent(DaluandouServerMessageType.client_logic_spacebaseAim).First();
+        pClientMsgSpace_baseAim.getMe().handle(In(m => m.Write(open)));
+        Assert.Single(Object.FindObjectsOfType<Space_baseAim>());
+        byte[] strikeAt = null; // the room link takes the queue each frame
+        for (int f = 0; f < 150 && strikeAt == null; f++)
+        {
+            Frames(1);
+            strikeAt = Sent(DaluandouServerMessageType.client_logic_PlayerAttack).SingleOrDefault();
+        }
+        Assert.Empty(Object.FindObjectsOfType<space_basedLaser>());
+        pClientMsgPlayerAttack.getMe().handle(In(m => m.Write(strikeAt)));
+        Assert.Single(Object.FindObjectsOfType<space_basedLaser>());
     }
 }
