@@ -65,7 +65,7 @@ namespace Host
             // hazard, a still strip of lava that burns whoever touches it (a way to die for one alone in a round); the client's
             // EventSystem, which the PC controls ask whether the pointer is over the HUD before an attack
             new Row { program = "server", scene = FightMap, create = () => { MainCamera(); Lava(); } },
-            new Row { program = "client", scene = FightMap, create = () => { MainCamera(); Lava(); Root<UnityEngine.EventSystems.EventSystem>(); } },
+            new Row { program = "client", scene = FightMap, create = () => { MainCamera(); FightCamera(); Lava(); Root<UnityEngine.EventSystems.EventSystem>(); } },
             // the 4v4 server: M4v4ServerMgr with IsServer set; its Update pumps its own traffic and the 4v4 channel
             new Row { program = "4v4server", scene = "M4v4ServerStart", create = () => Kept<M4v4ServerMgr>().IsServer = true },
             // M4v4ServerMsgLogin changes to the 4v4 map, where SingletonCurScene<M4v4Mgr> is looked up
@@ -130,6 +130,18 @@ namespace Host
         static T Root<T>() where T : Component => new GameObject(typeof(T).Name).AddComponent<T>();
 
         static void MainCamera() => new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>().orthographic = true; // as the scenes set it
+
+        // the client's fight-map camera as the scene sets it: it eases after the player's hip within the map's corners and shakes
+        static void FightCamera()
+        {
+            GameObject cam = Camera.main.gameObject;
+            cam.AddComponent<ScreenShake>();
+            CameraFollow follow = cam.AddComponent<CameraFollow>();
+            follow.NeedXFollow = follow.NeedYFollow = true;
+            (follow.m_leftUpPoint = new GameObject("leftUpPoint").transform).position = new Vector3(-30, 20, 0);
+            (follow.m_rightDownPoint = new GameObject("rightDownPoint").transform).position = new Vector3(30, -20, 0);
+            cam.AddComponent<CameraAI>().m_IsCameraNeedFollow = true;
+        }
 
         static SceneSeriesClass Series(params string[] maps)
         {

@@ -394,7 +394,8 @@ public class FighterTests : MatchTest
     {
         player me = Spawn(Me);
         player other = Spawn(Other, "0_2", new Vector3(5, 0, 0));
-        DirectGun gun = Gun(new Vector3(0.5f, 0, 0));
+        Host.SceneTable.Weapons(); // the arena's gun, as its prefab is shipped
+        var gun = (DirectGun)WeaponMgr.getMe().createWeapon(1, E_WeaponType.gun_fanbao, new Vector3(0.5f, 0, 0), Quaternion.identity);
         Frames(2);
 
         // another's hand does not pick up for me; my hand does

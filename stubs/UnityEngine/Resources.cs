@@ -1,7 +1,7 @@
 // Stand-in for Unity's UnityEngine.Resources (engine not available here): reads <dataPath>/Resources;
 // a prefab is a placeholder text file naming its root's component types, one a line
 // ("child/path: Type" names a child and its component; "Type field=value" sets a serialized plain field ("record.field=value" one of a serialized record it holds),
-// a curve as its keys "time:value,...", a list as its items "a,b,...", "field=" leaves a reference empty;
+// a curve as its keys "time:value,...", a list as its items "a,b,...", "field=" leaves a reference empty, "field=@path" names another prefab;
 // "tag=Name" in place of a type sets the object's tag).
 using System;
 using System.Collections.Generic;
@@ -108,6 +108,7 @@ namespace UnityEngine
                 if (f == null || eq < 0) continue;
                 string v = assignment.Substring(eq + 1);
                 if (v.Length == 0) return; // "field=": a reference left empty (Cloner's wiring skips it)
+                if (v[0] == '@') { f.SetValue(target, Load(v.Substring(1), f.FieldType)); return; } // "field=@path": another prefab (a bullet, an effect)
                 if (f.FieldType == typeof(AnimationCurve)) // "time:value,time:value": the curve's keys
                 {
                     f.SetValue(target, new AnimationCurve(Array.ConvertAll(v.Split(','), k => new Keyframe(
