@@ -687,7 +687,7 @@ public class FighterTests : MatchTest
         Vector3 at = Camera.main.WorldToScreenPoint(new Vector3(2, 3, 0));
         Input.SetTouches(new[] { Finger(TouchPhase.Began, at.x, at.y) });
         Frames(2);
-        Assert.NotNull(UnityEngine.Object.FindObjectsOfType<AllSparkGhost>().SingleOrDefault(g => g.transform.parent == null));
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<AllSparkGhost>());
         Input.SetTouches(new[] { Finger(TouchPhase.Ended, at.x, at.y) });
         Frames(1);
         Input.SetTouches(null);
@@ -771,7 +771,7 @@ public class FighterTests : MatchTest
         Input.SetTouches(new[] { Finger(TouchPhase.Moved, Screen.width - 100, 300, 1) });
         Frames(15);
         Input.SetTouches(null);
-        FeidieBullet[] shots = UnityEngine.Object.FindObjectsOfType<FeidieBullet>().Where(b => b.transform.parent == null).ToArray();
+        FeidieBullet[] shots = UnityEngine.Object.FindObjectsOfType<FeidieBullet>();
         Assert.Equal(6, shots.Length);
         Collide(shots[0].gameObject, other.m_JointAnimationMgr.m_torso.gameObject, Vector3.left);
         Assert.Equal(95, other.getHP());
