@@ -33,7 +33,7 @@ public abstract class MatchTest : EngineTest
         Account.getMe().setPlayId(Me);
         Singleton<pClientRoomMgr>.getMe().m_roomplayerMap.Clear();
         var cam = new GameObject("Main Camera");
-        cam.AddComponent<Camera>();
+        cam.AddComponent<Camera>().orthographic = true; // as the fight map's camera is set
         cam.AddComponent<CameraAI>();
         new GameObject("EventSystem").AddComponent<EventSystem>();
         // the first scene's game manager, in a match; its data loaders run once a process, so it does not wake here
@@ -131,6 +131,49 @@ public abstract class MatchTest : EngineTest
         go.AddComponent<SphereCollider>();
         go.AddComponent<NetworkSyncObject>();
         return go;
+    }
+
+    // A prefab a component refers to (a bullet, an effect): kept under an inactive holder, so only its clones run.
+    protected static GameObject PrefabBody(string name)
+    {
+        var prefabs = new GameObject("prefabs");
+        prefabs.SetActive(false);
+        var go = new GameObject(name);
+        go.transform.SetParent(prefabs.transform);
+        go.AddComponent<Rigidbody>();
+        go.AddComponent<SphereCollider>();
+        go.AddComponent<NetworkSyncObject>();
+        return go;
+    }
+
+    // A gun lying in the arena, as its prefab is made: body, colliders, sync, one muzzle outer and a bullet prefab of the given kind.
+    protected static DirectGun Gun(Vector3 pos, Type bulletType = null)
+    {
+        var bullet = PrefabBody("bullet");
+        var b = (BulletBase)bullet.AddComponent(bulletType ?? typeof(Bullet));
+        b.m_IgnoreTag = new string[0];
+        b.m_IsDamageSelfPlayer = false;
+
+        var go = WeaponBody("gun", pos);
+        var outer = new GameObject("outer");
+        outer.transform.SetParent(go.transform);
+        DirectGun gun = go.AddComponent<DirectGun>();
+        gun.m_Missile = bullet;
+        gun.m_WeaponAtkForce = 25;
+        gun.m_MissileOuter = new[] { outer.AddComponent<ShootAngle>() };
+        go.SetActive(true);
+        return gun;
+    }
+
+    // Takes the weapon in the right hand, aims the mouse at a point and clicks once.
+    protected static void TakeAndFire(player me, WeaponBase w, Vector3 at)
+    {
+        Raise(w.gameObject, "OnCollisionEnter", new Collision { collider = me.m_JointAnimationMgr.m_righthand.GetComponent<Collider>() });
+        Input.mousePosition = Camera.main.WorldToScreenPoint(at);
+        Frames(60);
+        Input.SetKey(KeyCode.Mouse0, true);
+        Frames(1);
+        Input.SetKey(KeyCode.Mouse0, false);
     }
 
     // An incoming room message, written by w and read from the start.
@@ -346,37 +389,13 @@ public class FighterTests : MatchTest
         Assert.True(torso.velocity.x < -0.1f);
     }
 
-    // A gun lying in the arena, as its prefab is made: body, colliders, sync, one muzzle outer and a bullet prefab.
-    static DirectGun Gun(Vector3 pos)
-    {
-        var prefabs = new GameObject("prefabs");
-        prefabs.SetActive(false);
-        var bullet = new GameObject("bullet");
-        bullet.transform.SetParent(prefabs.transform);
-        bullet.AddComponent<Rigidbody>();
-        bullet.AddComponent<SphereCollider>();
-        bullet.AddComponent<NetworkSyncObject>();
-        Bullet b = bullet.AddComponent<Bullet>();
-        b.m_IgnoreTag = new string[0];
-        b.m_IsDamageSelfPlayer = false;
-
-        var go = WeaponBody("gun", pos);
-        var outer = new GameObject("outer");
-        outer.transform.SetParent(go.transform);
-        DirectGun gun = go.AddComponent<DirectGun>();
-        gun.m_Missile = bullet;
-        gun.m_WeaponAtkForce = 25;
-        gun.m_MissileOuter = new[] { outer.AddComponent<ShootAngle>() };
-        go.SetActive(true);
-        return gun;
-    }
-
     [Fact]
     public void J07_J14_J15_TouchPicksUpTheGun_ClickFires_TheBulletTakesTheOthersHp()
     {
         player me = Spawn(Me);
         player other = Spawn(Other, "0_2", new Vector3(5, 0, 0));
-        DirectGun gun = Gun(new Vector3(0.5f, 0, 0));
+        Host.SceneTable.Weapons(); // the arena's gun, as its prefab is shipped
+        var gun = (DirectGun)WeaponMgr.getMe().createWeapon(1, E_WeaponType.gun_fanbao, new Vector3(0.5f, 0, 0), Quaternion.identity);
         Frames(2);
 
         // another's hand does not pick up for me; my hand does
@@ -614,5 +633,238 @@ public class FighterTests : MatchTest
         pClientMsgHuangguan.getMe().handle(In(m => m.Write(Other)));
         Assert.True(other.m_CharactorNameShow.m_CharactorNameText.m_Huangguan.gameObject.activeSelf);
         Assert.False(tag.m_Huangguan.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void J20_TheSwordImmortalsSkillSendsItsSwordsAtTheOther_TheirTouchHurtsOnceASecond_ThenHuntNoMore()
+    {
+        player me = Spawn(Me, "7_1");
+        player other = Spawn(Other, "0_2", new Vector3(4, 0, 0));
+        Frames(2);
+        SwordAI[] swords = me.GetComponentInChildren<SwordMgr>().swords;
+        Assert.Equal(3, swords.Length);
+        Vector3 hip = other.m_JointAnimationMgr.m_hip.position;
+        float far = Vector3.Distance(swords[0].transform.position, hip);
+
+        Key(KeyCode.F, true);
+        Frames(1);
+        Key(KeyCode.F, false);
+        Frames(10);
+        Assert.All(swords, s => Assert.Same(other, s.attackTarget));
+        Assert.True(Vector3.Distance(swords[0].transform.position, hip) < far - 1);
+
+        GameObject blade = swords[0].gameObject;
+        Raise(blade, "OnTriggerEnter", me.m_JointAnimationMgr.m_torso.GetComponent<Collider>());
+        Assert.Equal(100, me.getHP());
+        Raise(blade, "OnTriggerEnter", other.m_JointAnimationMgr.m_torso.GetComponent<Collider>());
+        Frames(1);
+        Raise(blade, "OnTriggerStay", other.m_JointAnimationMgr.m_torso.GetComponent<Collider>());
+        Assert.Equal(99, other.getHP());
+        Frames(55);
+        Raise(blade, "OnTriggerStay", other.m_JointAnimationMgr.m_torso.GetComponent<Collider>());
+        Assert.Equal(98, other.getHP());
+
+        // the skill's time over, they hunt no more
+        Frames(250);
+        other.m_JointAnimationMgr.m_hip.transform.position = new Vector3(-20, 0, 0);
+        Vector3 at = swords[0].transform.position;
+        Frames(10);
+        Assert.Equal(at.x, swords[0].transform.position.x, 1);
+    }
+
+    [Fact]
+    public void J21_TheCreationAngelPlacesASparkShieldWhereTheFingerLifts_ABulletsThirdHitBreaksIt()
+    {
+        player me = Spawn(Me, "9_1");
+        Frames(2);
+        var skill = (AngelCreationPifuSkill)me.m_PlayerSkill;
+        Key(KeyCode.F, true);
+        Frames(1);
+        Key(KeyCode.F, false);
+        Frames(10);
+        Assert.NotNull(ui_spark.getMe());
+
+        Vector3 at = Camera.main.WorldToScreenPoint(new Vector3(2, 3, 0));
+        Input.SetTouches(new[] { Finger(TouchPhase.Began, at.x, at.y) });
+        Frames(2);
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<AllSparkGhost>());
+        Input.SetTouches(new[] { Finger(TouchPhase.Ended, at.x, at.y) });
+        Frames(1);
+        Input.SetTouches(null);
+        AllSpark spark = skill.m_allSparks.Single();
+        Assert.Equal(2f, spark.transform.position.x, 2);
+        Assert.Equal(3f, spark.transform.position.y, 2);
+        Assert.Equal(2, skill.m_CanDropallSparkNum);
+
+        // the room server counts the bullets that hit it; the third breaks it on every screen
+        Online();
+        ServerMode();
+        var bullet = new GameObject("bullet");
+        bullet.AddComponent<Rigidbody>();
+        bullet.AddComponent<Bullet>();
+        for (int i = 0; i < 3; i++) Collide(spark.gameObject, bullet, Vector3.left);
+        byte[] broken = Sent(DaluandouServerMessageType.client_logic_DestroyAllSpark).Single();
+        pClientMsgDestroyAllSpark.getMe().handle(In(m => m.Write(broken)));
+        Frames(1);
+        Assert.Empty(skill.m_allSparks);
+        Assert.True(spark == null);
+    }
+
+    [Fact]
+    public void J41_TheCameraEasesAfterMyHip_AShotShakesIt_ItFollowsAgainWhenTheShakeIsOver()
+    {
+        // the fight map's camera as the scene holds it: follow on, both axes, the map's corners
+        GameObject cam = Camera.main.gameObject;
+        cam.AddComponent<ScreenShake>();
+        CameraFollow follow = cam.AddComponent<CameraFollow>();
+        follow.NeedXFollow = follow.NeedYFollow = true;
+        follow.m_leftUpPoint = new GameObject("leftUp").transform;
+        follow.m_leftUpPoint.position = new Vector3(-50, 50, 0);
+        follow.m_rightDownPoint = new GameObject("rightDown").transform;
+        follow.m_rightDownPoint.position = new Vector3(50, -50, 0);
+        cam.GetComponent<CameraAI>().m_IsCameraNeedFollow = true;
+        player me = Spawn(Me, "0_1", new Vector3(6, 0, 0));
+        DirectGun gun = Gun(new Vector3(6.5f, 0, 0));
+        Frames(60);
+        Assert.InRange(cam.transform.position.x, 3, 7);
+
+        TakeAndFire(me, gun, me.getHipPosition() + Vector3.right * 3);
+        CameraStateMgr states = CameraAI.getMe().m_CameraStateMgr;
+        Assert.Equal(CameraShakeState.e_Shake, states.getCurStateType());
+
+        // while it shakes it does not follow; after the weapon's shake time it does again
+        me.m_JointAnimationMgr.m_hip.transform.position += Vector3.up * 10;
+        float y = cam.transform.position.y;
+        Frames(5);
+        Assert.Equal(y, cam.transform.position.y);
+        Frames((int)(gun.m_SharkTime / 0.02f));
+        Assert.Equal(CameraShakeState.e_Follow, states.getCurStateType());
+        Frames(30);
+        Assert.True(cam.transform.position.y > y + 3);
+    }
+
+    [Fact]
+    public void J23_AMechaTicketSeatsTheFighterInTheMecha_TheLeftStickFliesIt_TheRightFiresShotsThatHurt_ItsEndGivesTheFighterBack()
+    {
+        pClientMsgCreatePlayer.getMe().CreatePlayer(Vector3.zero, Me, 1, "0_1", "p3", "", false, PropType.FlyMecha);
+        player me = Singleton<pClientRoomMgr>.getMe().getPlayer(Me);
+        player other = Spawn(Other, "0_2", new Vector3(6, 0, 0));
+        Frames(2);
+        Feidie mecha = me.m_PlayerMounts.m_feidie;
+        Assert.NotNull(mecha);
+        Assert.False(me.gameObject.activeSelf);
+        Assert.NotNull(mecha.m_mobileController);
+
+        Input.SetTouches(new[] { Finger(TouchPhase.Began, 100, 300) });
+        Frames(1);
+        Input.SetTouches(new[] { Finger(TouchPhase.Moved, 180, 300) });
+        Frames(10);
+        Assert.True(mecha.GetComponent<Rigidbody>().velocity.x > 1);
+        mecha.transform.position += Vector3.right * 2;
+        Frames(1);
+        Assert.Equal(mecha.m_playerpos.position.x, me.getHipPosition().x, 1); // the hidden fighter keeps its seat
+        Input.SetTouches(null);
+        Frames(1);
+
+        Input.SetTouches(new[] { Finger(TouchPhase.Began, Screen.width - 200, 300, 1) });
+        Frames(1);
+        Input.SetTouches(new[] { Finger(TouchPhase.Moved, Screen.width - 100, 300, 1) });
+        Frames(15);
+        Input.SetTouches(null);
+        FeidieBullet[] shots = UnityEngine.Object.FindObjectsOfType<FeidieBullet>();
+        Assert.Equal(6, shots.Length);
+        Collide(shots[0].gameObject, other.m_JointAnimationMgr.m_torso.gameObject, Vector3.left);
+        Assert.Equal(95, other.getHP());
+
+        // hurt it shows smoke; broken, it blows up and the fighter is back
+        mecha.m_yanxiao.SetActive(false); // as the prefab keeps its smoke
+        mecha.m_Health.ReduceHp(40);
+        Assert.True(mecha.m_yanxiao.activeSelf);
+        mecha.m_Health.ReduceHp(70);
+        Frames(1);
+        Assert.True(mecha == null);
+        Assert.True(me.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void J44_InHomeTheAvatarIsMadeAtItsPoint_WalksWithTheKeys_StandingInTheRoomListZoneOpensTheRoomList()
+    {
+        string skin = Account.getMe().m_pifudata;
+        int tili = Account.getMe().m_tili;
+        try
+        {
+            Account.getMe().m_pifudata = "0_1";
+            Account.getMe().m_tili = 5;
+            xj_GameManager.getMe().ChangeMode(GameMode.Home);
+            var zone = new GameObject("creatroomlist");
+            zone.AddComponent<BoxCollider>().isTrigger = true;
+            zone.AddComponent<creatroomlist>();
+            var point = new GameObject("PlayerCreateInHome");
+            point.transform.position = new Vector3(2, 0, 0);
+            point.AddComponent<PlayerCreateInHome>();
+            player me = PlayerMgr.getMe().getMyselfPlayer();
+            Assert.NotNull(me);
+            Assert.Equal(2f, me.getHipPosition().x, 2);
+            Frames(2);
+
+            Rigidbody hip = me.m_JointAnimationMgr.m_hip;
+            Key(KeyCode.D, true);
+            Frames(3);
+            Key(KeyCode.D, false);
+            Assert.True(hip.velocity.x > 0);
+
+            Host.Host.RealTime = false;
+            Assert.Equal("trigger creatroomlist / Hip held until release", Host.Host.Execute("trigger creatroomlist Hip hold"));
+            Host.Host.Execute("wait 0.2");
+            Assert.Null(ui_roomlist.getMe());
+            Host.Host.Execute("wait 0.4");
+            Assert.NotNull(ui_roomlist.getMe());
+            Host.Host.Execute("release creatroomlist Hip");
+        }
+        finally
+        {
+            Account.getMe().m_pifudata = skin;
+            Account.getMe().m_tili = tili;
+        }
+    }
+
+    [Fact]
+    public void J43_TheSkatersScarfSwaysTowardItsFacing_MoreWhileRunningThatWay()
+    {
+        player me = Spawn(Me, "1_1");
+        Frames(2);
+        SpringBone[] bones = me.GetComponentInChildren<SpringManager>().springBones;
+        Assert.Equal(2, bones.Length);
+        Assert.InRange(bones[0].springForce.x, 0.001f, 0.1f);
+
+        Key(KeyCode.D, true);
+        Frames(3);
+        Assert.Equal(e_play_State_type.e_AiType_run_right, me.GetCurrentState());
+        Assert.InRange(bones[1].springForce.x, 0.1f, 0.3f);
+        Key(KeyCode.D, false);
+        Key(KeyCode.A, true);
+        Frames(3);
+        Key(KeyCode.A, false);
+        Assert.True(bones[0].springForce.x < -0.1f);
+    }
+
+    [Fact]
+    public void J04_RunningSwingsTheLegsOppositeWays_AHeadSunkOnTheHipIsSprungUp()
+    {
+        player me = Spawn(Me);
+        Frames(2);
+        Rigidbody left = me.m_JointAnimationMgr.m_leftLeg, right = me.m_JointAnimationMgr.m_rightLeg;
+        Key(KeyCode.D, true);
+        Frames(3);
+        Vector3 l = left.angularVelocity, r = right.angularVelocity;
+        Assert.True(l.magnitude > 1 && Vector3.Dot(l, r) < 0);
+
+        // the head sunk onto the hip springs up off it
+        Key(KeyCode.D, false);
+        Rigidbody head = me.m_JointAnimationMgr.m_head, hip = me.m_JointAnimationMgr.m_hip;
+        head.transform.position = hip.position + Vector3.up * 0.3f;
+        float vy = head.velocity.y;
+        Frames(2);
+        Assert.True(head.velocity.y > vy + 1);
     }
 }

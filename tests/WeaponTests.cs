@@ -143,4 +143,137 @@ public class WeaponTests : MatchTest
         Frames(60);
         Assert.NotNull(flying.transform.parent);
     }
+
+    [Fact]
+    public void J15_ABurstShotSplitsInThreeWhereItStrikes_EachPieceHurtsTheOther_NotMe()
+    {
+        player me = Spawn(Me);
+        player other = Spawn(Other, "0_2", new Vector3(5, 0, 0));
+        DirectGun gun = Gun(new Vector3(0.5f, 0, 0), typeof(BurstBullet));
+        SpringBullet piece = PrefabBody("piece").AddComponent<SpringBullet>();
+        piece.m_IsDamageSelfPlayer = false;
+        gun.m_Missile.GetComponent<BurstBullet>().m_SpringBullet = piece;
+        Frames(2);
+        TakeAndFire(me, gun, me.getHipPosition() + Vector3.right * 3);
+        Frames(1);
+        BurstBullet shot = Object.FindObjectsOfType<BurstBullet>().Single();
+        Assert.True(shot.GetComponent<Rigidbody>().velocity.x > 0);
+
+        Collide(shot.gameObject, Ground(), Vector3.left);
+        Frames(10);
+        Assert.True(shot == null);
+        SpringBullet[] pieces = Object.FindObjectsOfType<SpringBullet>();
+        Assert.Equal(3, pieces.Length);
+        Assert.Equal(2, pieces.Count(p => Vector3.Angle(p.m_direction, Vector3.right) > 25));
+
+        Collide(pieces[0].gameObject, me.m_JointAnimationMgr.m_torso.gameObject, Vector3.left);
+        Assert.Equal(100, me.getHP());
+        foreach (SpringBullet p in pieces) Collide(p.gameObject, other.m_JointAnimationMgr.m_torso.gameObject, Vector3.left);
+        Assert.True(other.getHP() < 100);
+        Assert.Equal(e_play_State_type.e_AiType_beiji, other.GetCurrentState());
+    }
+
+    [Fact]
+    public void J16_AnIceShotHurtsAndFreezes_HeavyDragOnTheHitBodyLessOnTheRest_ItsIceLumpRidesTheBodyAndMelts()
+    {
+        player me = Spawn(Me);
+        player other = Spawn(Other, "0_2", new Vector3(5, 0, 0));
+        DirectGun gun = Gun(new Vector3(0.5f, 0, 0), typeof(IceBullet));
+        GameObject lump = PrefabBody("ice");
+        lump.AddComponent<IceEffect>();
+        gun.m_Missile.GetComponent<IceBullet>().m_Effect = lump;
+        Frames(2);
+        TakeAndFire(me, gun, me.getHipPosition() + Vector3.right * 3);
+        Frames(1);
+        IceBullet shot = Object.FindObjectsOfType<IceBullet>().Single();
+        Rigidbody torso = other.m_JointAnimationMgr.m_torso, head = other.m_JointAnimationMgr.m_head;
+        float drag = torso.drag, headDrag = head.drag;
+
+        Collide(shot.gameObject, torso.gameObject, Vector3.left);
+        Frames(1);
+        Assert.True(shot == null);
+        Assert.True(other.getHP() < 100);
+        Assert.Equal(drag + 5, torso.drag);
+        Assert.Equal(headDrag + 2, head.drag);
+        IceEffect ice = Object.FindObjectsOfType<IceEffect>().Single();
+        float y = ice.transform.position.y;
+        torso.transform.position += Vector3.up * 2;
+        Frames(1);
+        Assert.Equal(y + 2, ice.transform.position.y, 2);
+        Assert.True(ice.transform.localScale.x < 1);
+        Frames(150);
+        Assert.True(ice == null);
+    }
+
+    [Fact]
+    public void J17_HoldingAttackAimsTheOrbitalGun_HeldSteadyItCallsTheSkyBeam_WhichHurtsTheOther_OnlineByTheRoomsEchoes()
+    {
+        DataMgr.getMe().m_Data.m_ControllerMode = EControllerMode.e_KeyController;
+        player me = Spawn(Me);
+        player other = Spawn(Other, "0_2", new Vector3(5, 0, 0));
+        GameObject aim = PrefabBody("aim");
+        aim.AddComponent<LineRenderer>();
+        Space_baseAim aimPart = aim.AddComponent<Space_baseAim>();
+        aimPart.m_SpineAnimation = aim.AddComponent<Spine.Unity.SkeletonAnimation>();
+        var spark = new GameObject("spark");
+        spark.transform.SetParent(aim.transform);
+        aimPart.m_particleSystem = spark.AddComponent<ParticleSystem>();
+        GameObject beam = PrefabBody("beam");
+        beam.AddComponent<BoxCollider>();
+        beam.AddComponent<SoundEffet>();
+        beam.AddComponent<space_basedLaser>().m_particleSystem = beam.AddComponent<ParticleSystem>();
+
+        var go = WeaponBody("orbital", new Vector3(0.5f, 0, 0));
+        var outer = new GameObject("outer");
+        outer.transform.SetParent(go.transform);
+        Space_based gun = go.AddComponent<Space_based>();
+        gun.m_AimEffectPref = aimPart;
+        gun.m_Missile = beam;
+        gun.m_WeaponAtkForce = 30;
+        gun.m_MissileOuter = new[] { outer.AddComponent<ShootAngle>() };
+        go.SetActive(true);
+        Frames(2);
+        Raise(go, "OnCollisionEnter", new Collision { collider = me.m_JointAnimationMgr.m_righthand.GetComponent<Collider>() });
+        Frames(2);
+        Assert.Empty(Object.FindObjectsOfType<Space_baseAim>());
+
+        KeyController kc = me.m_mobileControl.mkeyController;
+        kc.m_attackbtn.OnPointerDown(null);
+        Frames(5);
+        Space_baseAim shown = Object.FindObjectsOfType<Space_baseAim>().Single();
+        Assert.Same(outer.transform, shown.transform.parent);
+        Assert.Empty(Object.FindObjectsOfType<space_basedLaser>());
+        int ammo = gun.m_Ammo;
+        Frames((int)(gun.m_AttackRate / 0.02f) + 5);
+        space_basedLaser strike = Object.FindObjectsOfType<space_basedLaser>().Single();
+        Assert.Equal(ammo - 1, gun.m_Ammo);
+        Assert.False(shown.gameObject.activeSelf);
+
+        Frames(10);
+        Raise(strike.gameObject, "OnTriggerEnter", other.m_JointAnimationMgr.m_torso.GetComponent<Collider>());
+        Assert.Equal(70, other.getHP());
+
+        kc.m_attackbtn.OnPointerUp(null);
+        Frames(2);
+        Assert.True(shown == null);
+
+        // online the aim and the strike go by the room, whose echoes make them on every screen
+        Frames(100);
+        Online();
+        kc.m_attackbtn.OnPointerDown(null);
+        Frames(1);
+        Assert.Empty(Object.FindObjectsOfType<Space_baseAim>());
+        byte[] open = Sent(DaluandouServerMessageType.client_logic_spacebaseAim).First();
+        pClientMsgSpace_baseAim.getMe().handle(In(m => m.Write(open)));
+        Assert.Single(Object.FindObjectsOfType<Space_baseAim>());
+        byte[] strikeAt = null; // the room link takes the queue each frame
+        for (int f = 0; f < 150 && strikeAt == null; f++)
+        {
+            Frames(1);
+            strikeAt = Sent(DaluandouServerMessageType.client_logic_PlayerAttack).SingleOrDefault();
+        }
+        Assert.Empty(Object.FindObjectsOfType<space_basedLaser>());
+        pClientMsgPlayerAttack.getMe().handle(In(m => m.Write(strikeAt)));
+        Assert.Single(Object.FindObjectsOfType<space_basedLaser>());
+    }
 }
