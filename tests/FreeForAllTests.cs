@@ -52,7 +52,6 @@ public class FreeForAllTests : EngineTest
     // Frames every program (once at least) until done holds (20 s at most).
     bool Run(Func<bool> done, float dt = 0.02f)
     {
-        var sw = Stopwatch.StartNew();
         do
         {
             foreach (World w in m_worlds) w.Call("Tick", dt);
@@ -453,6 +452,33 @@ public class FreeForAllTests : EngineTest
         Assert.Contains(b.Str("Id"), m_server.Str("InServerRoom"));
     }
 
+    // E2, D5-D7: the room server drops weapons at the map's drop points (5 s into the round), the same on each screen;
+    // A (alone alive in the first round) touches a gold hoop: the server gives it to him and B sees it in his hand; key B throws
+    // it (B sees it leave the hand); picked up again and used to the end of its ammo, it drops from the hand on B's screen too.
+    [Fact]
+    public void ServerWeaponsArePickedUpThrownAndDropped()
+    {
+        Server();
+        World a = Client(), b = Client();
+        JoinAndSpawn(a);
+        JoinAndSpawn(b);
+        string ia = a.Str("Id");
+        Assert.True(Run(() => a.Str("Weapons:GoldHoop") != "" && b.Str("Weapons") == a.Str("Weapons") && m_server.Str("Weapons") == a.Str("Weapons"), 0.1f), m_log.ToString());
+        string uuid = a.Str("Weapons:GoldHoop").Split(',')[0];
+        a.Do("collide " + a.Str("Weapon:" + uuid) + " " + Body + "#1");
+        Assert.True(Run(() => b.Str("Holds:" + ia) == uuid && m_server.Str("Holds:" + ia) == uuid && a.Str("Holds:" + ia) == uuid));
+        a.Do("press B");
+        a.Do("release B");
+        Assert.True(Run(() => b.Str("Holds:" + ia) == "" && a.Str("Holds:" + ia) == "" && m_server.Str("Holds:" + ia) == ""));
+
+        for (int i = 0; i < 60; i++) Run(() => true);            // 1.2 s: the thrown weapon can be touched again
+        a.Do("collide " + a.Str("Weapon:" + uuid) + " " + Body + "#1");
+        Assert.True(Run(() => b.Str("Holds:" + ia) == uuid));
+        a.Do("point 900 400");
+        a.Do("press Mouse0");                                    // used while held: 10 uses, then it drops
+        Assert.True(Run(() => b.Str("Holds:" + ia) == "" && a.Str("Holds:" + ia) == "" && m_server.Str("Holds:" + ia) == "", 0.1f), a.Str("Ammo:" + ia));
+    }
+
     // ---------------------------------------------------------------------------------------------
     // A World: one program in its own load context, with its own device id and persistent folder (the process's
     // environment is set for it before each call).
@@ -560,6 +586,7 @@ public class FreeForAllTests : EngineTest
                 case "Quit": return EngineLoop.Quit.ToString();
                 case "Name": return Account.getMe().getPlayerName();
                 case "Winner": return Shown("ui_shengli") ? ui_shengli.getMe()._messageBox.text : "";
+                case "Weapons": return string.Join(",", WeaponMgr.getMe().m_WeaponBaseMap.Keys.OrderBy(k => k));   // of one type: Weapons:TYPE
                 case "Mine":
                     player p = Singleton<pClientRoomMgr>.getMe().getMySelf();
                     return p != null ? p.m_playid.ToString() : "";
@@ -582,6 +609,12 @@ public class FreeForAllTests : EngineTest
                     return tip == null ? "" : tip.GetComponentInChildren<UnityEngine.UI.Text>().text;
                 case "Text": GameObject go = GameObject.Find(kv[1]); return go == null ? "" : go.GetComponent<UnityEngine.UI.Text>().text;
                 case "Sprite": GameObject im = GameObject.Find(kv[1]); return im == null || im.GetComponent<UnityEngine.UI.Image>().sprite == null ? "" : im.GetComponent<UnityEngine.UI.Image>().sprite.name;
+                case "Weapons": return string.Join(",", WeaponMgr.getMe().m_WeaponBaseMap.Values.Where(w => w.m_WeaponType.ToString() == kv[1]).Select(w => w.m_uuid).OrderBy(k => k));
+                case "Holds": return q == null || q.m_BehaviorControl.m_weapon == null ? "" : q.m_BehaviorControl.m_weapon.m_uuid.ToString();
+                case "Ammo": return q == null || q.m_BehaviorControl.m_weapon == null ? "" : q.m_BehaviorControl.m_weapon.m_Ammo.ToString();
+                case "Weapon":   // the weapon's path for a typed line: NAME#N, N counted in the order made
+                    GameObject w = WeaponMgr.getMe().FindWeaponById(long.Parse(kv[1])).gameObject;
+                    return w.name + "#" + (UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.gameObject.activeInHierarchy && t.name == w.name).Select(t => t.gameObject).ToList().IndexOf(w) + 1);
                 case "Level": return PSERVER.pServerRoomMgr.getMe().getPlayer(int.Parse(kv[1])).m_level.ToString();
             }
             throw new ArgumentException(what);
