@@ -52,6 +52,7 @@ public class FreeForAllTests : EngineTest
     // Frames every program (once at least) until done holds (20 s at most).
     bool Run(Func<bool> done, float dt = 0.02f)
     {
+        var sw = Stopwatch.StartNew();
         do
         {
             foreach (World w in m_worlds) w.Call("Tick", dt);
