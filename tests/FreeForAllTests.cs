@@ -226,10 +226,7 @@ public class FreeForAllTests : EngineTest
         Server();
         World a = Client(), b = Client();
         string ib = b.Str("Id");
-        JoinAndSpawn(a);
-        JoinAndSpawn(b);
-        m_server.Do("trigger Lava " + Body + "#1");              // the lone first round ends; the next brings both in
-        Assert.True(Run(() => a.Str("Gold") == "105" && b.Str("Dead:" + ib) == "False" && m_server.Str("Dead:" + ib) == "False"));
+        BothInTheNextRound(a, b);
         Assert.Contains("#2 at", (string)m_server.Call("Do", "find " + Fist));
 
         // the fist lands while the punch is on (0.3 s from its echo on the server), once a punch
@@ -247,6 +244,33 @@ public class FreeForAllTests : EngineTest
         Assert.True(Run(() => a.Str("Winner") == a.Str("Name") && b.Str("Winner") == a.Str("Name")), b.Str("Winner"));
         Assert.True(Run(() => a.Str("Gold") == "115" && b.Str("Gold") == "110"), a.Str("Gold") + " " + b.Str("Gold"));
         Assert.Contains("player " + ia + " won: +10 gold", m_log.ToString());
+    }
+
+    // A and B quick-match (B joins A's round and waits); the lava ends A's lone round; the next brings both in alive.
+    void BothInTheNextRound(World a, World b)
+    {
+        string ib = b.Str("Id");
+        JoinAndSpawn(a);
+        JoinAndSpawn(b);
+        m_server.Do("trigger Lava " + Body + "#1");
+        Assert.True(Run(() => a.Str("Gold") == "105" && a.Str("Dead:" + ib) == "False" && b.Str("Dead:" + ib) == "False" && m_server.Str("Dead:" + ib) == "False"));
+    }
+
+    // D4: A's punch lands on B on B's own screen, where the blow knocks him back: the force reaches A's screen and the
+    // room server, which push B's body the same way (sideways: the bodies' speed across, where nothing else moves them).
+    [Fact]
+    public void KnockbackReachesTheOtherScreen()
+    {
+        Server();
+        World a = Client(), b = Client();
+        string ia = a.Str("Id"), ib = b.Str("Id");
+        BothInTheNextRound(a, b);
+        Assert.Equal("0", a.Str("Push:" + ib));
+        a.Do("point 900 400");
+        a.Do("press Mouse0");
+        Assert.True(Run(() => b.Str("Punching:" + ia) == "True"));
+        b.Do("collide " + Fist + "#1 " + Body + "#2");
+        Assert.True(Run(() => a.Str("Push:" + ib) != "0" && m_server.Str("Push:" + ib) != "0"), b.Str("Push:" + ib));
     }
 
     const string Body = "Characterdefult1(Clone)/Rigidbodies/Hip", Fist = Body + "/Torso/RightArm/RightElbow/RightHand";
@@ -611,6 +635,7 @@ public class FreeForAllTests : EngineTest
                 case "Text": GameObject go = GameObject.Find(kv[1]); return go == null ? "" : go.GetComponent<UnityEngine.UI.Text>().text;
                 case "Sprite": GameObject im = GameObject.Find(kv[1]); return im == null || im.GetComponent<UnityEngine.UI.Image>().sprite == null ? "" : im.GetComponent<UnityEngine.UI.Image>().sprite.name;
                 case "Weapons": return string.Join(",", WeaponMgr.getMe().m_WeaponBaseMap.Values.Where(w => w.m_WeaponType.ToString() == kv[1]).Select(w => w.m_uuid).OrderBy(k => k));
+                case "Push": return q == null ? "" : Math.Round(q.m_PlayerRigidBodyMgr.m_AllRigidBodies.Sum(r => Math.Abs(r.velocity.x)), 2).ToString(System.Globalization.CultureInfo.InvariantCulture);
                 case "Holds": return q == null || q.m_BehaviorControl.m_weapon == null ? "" : q.m_BehaviorControl.m_weapon.m_uuid.ToString();
                 case "Ammo": return q == null || q.m_BehaviorControl.m_weapon == null ? "" : q.m_BehaviorControl.m_weapon.m_Ammo.ToString();
                 case "Weapon":   // the weapon's path for a typed line: NAME#N, N counted in the order made
