@@ -424,6 +424,24 @@ public class FreeForAllTests : EngineTest
         Assert.True(Run(() => b.Str("Chat:" + a.Str("Id")) == "you ****"));
     }
 
+    // D15: A picks an emoji from the fight HUD's panel: it shows over A on B's screen for 2 s; the panel's emoji is
+    // still there for the next one.
+    [Fact]
+    public void EmojiShowsOverTheSenderOnTheOtherScreen()
+    {
+        Server();
+        World a = Client(), b = Client();
+        JoinAndSpawn(a);
+        JoinAndSpawn(b);
+        for (int i = 0; i < 2; i++)
+        {
+            a.Do("click Canvas/ui_fightRoom/m_EmojiBtn");
+            a.Do("click Canvas/ui_fightRoom/m_EmojiUI/grid/emoji0");
+            Assert.True(Run(() => b.Str("Find:Canvas/EmojiObj(Clone)").StartsWith("Canvas/EmojiObj(Clone)#1 at")), b.Str("Find:EmojiObj(Clone)"));
+            Assert.True(Run(() => b.Str("Find:Canvas/EmojiObj(Clone)").StartsWith("no active object"), 0.1f));
+        }
+    }
+
     // Client c clicks yes on the confirm box.
     void Yes(World c)
     {
