@@ -63,9 +63,11 @@ namespace Host
             // a fight map (the series' one), in both programs: the camera that Camera.main finds (CameraFollow, PlayerName);
             // the birth points come from the brithPos prefab when the map has none (PlayerFallTrans.getBirthPos); the map's
             // hazard, a still strip of lava that burns whoever touches it (a way to die for one alone in a round); the client's
-            // EventSystem, which the PC controls ask whether the pointer is over the HUD before an attack
+            // EventSystem, which the PC controls ask whether the pointer is over the HUD before an attack; the client's camera
+            // shakes with its own shot (CameraAI's states, made at its start, and ScreenShake)
             new Row { program = "server", scene = FightMap, create = () => { MainCamera(); Lava(); } },
-            new Row { program = "client", scene = FightMap, create = () => { MainCamera(); Lava(); Root<UnityEngine.EventSystems.EventSystem>(); } },
+            new Row { program = "client", scene = FightMap, create = () => { MainCamera(); Lava(); Root<UnityEngine.EventSystems.EventSystem>();
+                Camera.main.gameObject.AddComponent<ScreenShake>(); Camera.main.gameObject.AddComponent<CameraAI>(); } },
             // the 4v4 server: M4v4ServerMgr with IsServer set; its Update pumps its own traffic and the 4v4 channel
             new Row { program = "4v4server", scene = "M4v4ServerStart", create = () => Kept<M4v4ServerMgr>().IsServer = true },
             // M4v4ServerMsgLogin changes to the 4v4 map, where SingletonCurScene<M4v4Mgr> is looked up

@@ -522,6 +522,30 @@ public class FreeForAllTests : EngineTest
         Assert.True(Run(() => b.Str("Holds:" + ia) == "" && a.Str("Holds:" + ia) == "" && m_server.Str("Holds:" + ia) == "", 0.1f), a.Str("Ammo:" + ia));
     }
 
+    // D3, D13: A picks up a gun the room server dropped and fires once: the shot makes its bullet on B's screen; where
+    // the bullet hits something on A's screen (not a fighter), the effect it reports to the room server shows on B's.
+    [Fact]
+    public void GunShotAndItsBulletEffectReachTheOtherScreen()
+    {
+        Server();
+        World a = Client(), b = Client();
+        JoinAndSpawn(a);
+        JoinAndSpawn(b);
+        string ia = a.Str("Id");
+        Assert.True(Run(() => a.Str("Weapons:gun_fanbao") != "" && b.Str("Weapons") == a.Str("Weapons"), 0.1f));
+        string uuid = a.Str("Weapons:gun_fanbao").Split(',')[0];
+        a.Do("collide " + a.Str("Weapon:" + uuid) + " " + Body + "#1");
+        Assert.True(Run(() => a.Str("Holds:" + ia) == uuid));
+        a.Do("point 900 400");
+        a.Do("press Mouse0");
+        a.Do("release Mouse0");
+        Assert.True(Run(() => b.Str("Find:gun_fanbao_bullet(Clone)").StartsWith("gun_fanbao_bullet(Clone)#1 at")));
+        Assert.Equal("no active object named gun_fanbao_hit(Clone)", b.Str("Find:gun_fanbao_hit(Clone)"));
+        string other = a.Str("Weapons").Split(',').First(w => w != uuid);   // on A's screen the bullet meets a weapon lying there
+        a.Do("collide gun_fanbao_bullet(Clone) " + a.Str("Weapon:" + other));
+        Assert.True(Run(() => b.Str("Find:gun_fanbao_hit(Clone)").StartsWith("gun_fanbao_hit(Clone)#1 at")));
+    }
+
     // ---------------------------------------------------------------------------------------------
     // A World: one program in its own load context, with its own device id and persistent folder (the process's
     // environment is set for it before each call).
