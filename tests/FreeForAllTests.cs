@@ -495,9 +495,11 @@ public class FreeForAllTests : EngineTest
         Assert.Contains(b.Str("Id"), m_server.Str("InServerRoom"));
     }
 
-    // E2, D5-D7: the room server drops weapons at the map's drop points (5 s into the round), the same on each screen;
+    // E2, E1, D5-D7, E3: the room server drops weapons at the map's drop points (5 s into the round), the same on each screen,
+    // and where one moves on the server, it moves on each screen;
     // A (alone alive in the first round) touches a gold hoop: the server gives it to him and B sees it in his hand; key B throws
-    // it (B sees it leave the hand); picked up again and used to the end of its ammo, it drops from the hand on B's screen too.
+    // it (B sees it leave the hand); picked up again and used to the end of its ammo, it drops from the hand on B's screen too;
+    // fallen off the map on the server, it is destroyed on both screens (the server relays, and keeps its own copy).
     [Fact]
     public void ServerWeaponsArePickedUpThrownAndDropped()
     {
@@ -508,6 +510,8 @@ public class FreeForAllTests : EngineTest
         string ia = a.Str("Id");
         Assert.True(Run(() => a.Str("Weapons:GoldHoop") != "" && b.Str("Weapons") == a.Str("Weapons") && m_server.Str("Weapons") == a.Str("Weapons"), 0.1f), m_log.ToString());
         string uuid = a.Str("Weapons:GoldHoop").Split(',')[0];
+        m_server.Call("MoveWeapon", uuid, 4f, 2f);               // E1: it moves on the server (as its physics would move it)
+        Assert.True(Run(() => a.Str("WeaponAt:" + uuid) == "4,2" && b.Str("WeaponAt:" + uuid) == "4,2"));
         a.Do("collide " + a.Str("Weapon:" + uuid) + " " + Body + "#1");
         Assert.True(Run(() => b.Str("Holds:" + ia) == uuid && m_server.Str("Holds:" + ia) == uuid && a.Str("Holds:" + ia) == uuid));
         a.Do("press B");
@@ -520,6 +524,9 @@ public class FreeForAllTests : EngineTest
         a.Do("point 900 400");
         a.Do("press Mouse0");                                    // used while held: 10 uses, then it drops
         Assert.True(Run(() => b.Str("Holds:" + ia) == "" && a.Str("Holds:" + ia) == "" && m_server.Str("Holds:" + ia) == "", 0.1f), a.Str("Ammo:" + ia));
+
+        m_server.Call("MoveWeapon", uuid, 0f, -100f);            // E3: fallen off the map on the server, it goes from both screens
+        Assert.True(Run(() => !a.Str("Weapons").Contains(uuid) && !b.Str("Weapons").Contains(uuid)));
     }
 
     // D3, D13: A picks up a gun the room server dropped and fires once: the shot makes its bullet on B's screen; where
@@ -622,6 +629,7 @@ public class FreeForAllTests : EngineTest
         public static void CreateRoom(string mima, int size) => LoginServerMgr.getMe().createRoom("r", "", mima, size);
         public static void FindRoom(string id, string mima) => LoginServerMgr.getMe().findConnectRoom(id, mima);
         public static void Ipv6() => GetNetStyle.getMe().setIpv6(true);
+        public static void MoveWeapon(string uuid, float x, float y) => WeaponMgr.getMe().FindWeaponById(long.Parse(uuid)).transform.position = new Vector3(x, y, 0);
         public static void MoveMine(float x, float y) => Singleton<pClientRoomMgr>.getMe().getMySelf().transform.position = new Vector3(x, y, 0);
 
         public static void SwitchRoom() => UnityEngine.Object.FindObjectOfType<UI_PlayerDeathMask>().chequhuanBtn.onClick.Invoke();
@@ -678,6 +686,7 @@ public class FreeForAllTests : EngineTest
                 case "Sprite": GameObject im = GameObject.Find(kv[1]); return im == null || im.GetComponent<UnityEngine.UI.Image>().sprite == null ? "" : im.GetComponent<UnityEngine.UI.Image>().sprite.name;
                 case "Weapons": return string.Join(",", WeaponMgr.getMe().m_WeaponBaseMap.Values.Where(w => w.m_WeaponType.ToString() == kv[1]).Select(w => w.m_uuid).OrderBy(k => k));
                 case "Push": return q == null ? "" : Math.Round(q.m_PlayerRigidBodyMgr.m_AllRigidBodies.Sum(r => Math.Abs(r.velocity.x)), 2).ToString(System.Globalization.CultureInfo.InvariantCulture);
+                case "WeaponAt": Vector3 wp = WeaponMgr.getMe().FindWeaponById(long.Parse(kv[1])).transform.position; return Math.Round(wp.x) + "," + Math.Round(wp.y);
                 case "Holds": return q == null || q.m_BehaviorControl.m_weapon == null ? "" : q.m_BehaviorControl.m_weapon.m_uuid.ToString();
                 case "Ammo": return q == null || q.m_BehaviorControl.m_weapon == null ? "" : q.m_BehaviorControl.m_weapon.m_Ammo.ToString();
                 case "Weapon":   // the weapon's path for a typed line: NAME#N, N counted in the order made
