@@ -499,7 +499,7 @@ public class FreeForAllTests : EngineTest
     // and where one moves on the server, it moves on each screen;
     // A (alone alive in the first round) touches a gold hoop: the server gives it to him and B sees it in his hand; key B throws
     // it (B sees it leave the hand); picked up again and used to the end of its ammo, it drops from the hand on B's screen too;
-    // fallen off the map on the server, it is destroyed on both screens (the server relays, and keeps its own copy).
+    // fallen off the map on the server, it is destroyed on both screens.
     [Fact]
     public void ServerWeaponsArePickedUpThrownAndDropped()
     {

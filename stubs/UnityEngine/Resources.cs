@@ -1,9 +1,8 @@
 // Stand-in for Unity's UnityEngine.Resources (engine not available here): reads <dataPath>/Resources;
 // a prefab is a placeholder text file naming its root's component types, one a line
 // ("child/path: Type" names a child and its component; "Type field=value" sets a serialized plain field,
-// a curve as its keys "time:value,...", a list as its items "a,b,...", "field=" leaves a reference empty,
-// "field=Prefabs/x" refers to another resource, as a prefab's reference to an asset;
-// "tag=Name" in place of a type sets the object's tag).
+// a curve as its keys "time:value,...", a list as its items "a,b,...", "field=" leaves a reference empty;
+// "tag=Name" in place of a type sets the object's tag; "field=Prefabs/x" refers to another resource, as to an asset).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -100,13 +99,13 @@ namespace UnityEngine
                 if (f == null || eq < 0) continue;
                 string v = assignment.Substring(eq + 1);
                 if (v.Length == 0) return; // "field=": a reference left empty (Cloner's wiring skips it)
+                if (typeof(Object).IsAssignableFrom(f.FieldType)) { f.SetValue(comp, Load(v, f.FieldType)); return; } // "Prefabs/x": an asset
                 if (f.FieldType == typeof(AnimationCurve)) // "time:value,time:value": the curve's keys
                 {
                     f.SetValue(comp, new AnimationCurve(Array.ConvertAll(v.Split(','), k => new Keyframe(
                         float.Parse(k.Split(':')[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(k.Split(':')[1], System.Globalization.CultureInfo.InvariantCulture)))));
                     return;
                 }
-                if (typeof(Object).IsAssignableFrom(f.FieldType)) { f.SetValue(comp, Load(v, f.FieldType)); return; } // "Prefabs/x": an asset
                 if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)) // "a,b,...": a list's items
                 {
                     var list = (System.Collections.IList)Activator.CreateInstance(f.FieldType);
