@@ -64,10 +64,11 @@ namespace Host
             // the birth points come from the brithPos prefab when the map has none (PlayerFallTrans.getBirthPos); the map's
             // hazard, a still strip of lava that burns whoever touches it (a way to die for one alone in a round); the client's
             // EventSystem, which the PC controls ask whether the pointer is over the HUD before an attack; the client's camera
-            // shakes with its own shot (CameraAI's states, made at its start, and ScreenShake)
+            // shakes with its own shot (CameraAI's states, made at its start, and ScreenShake); PingEx, whose start sets the
+            // client pinging the room server for the HUD's network icon
             new Row { program = "server", scene = FightMap, create = () => { MainCamera(); Lava(); } },
             new Row { program = "client", scene = FightMap, create = () => { MainCamera(); Lava(); Root<UnityEngine.EventSystems.EventSystem>();
-                Camera.main.gameObject.AddComponent<ScreenShake>(); Camera.main.gameObject.AddComponent<CameraAI>(); } },
+                Camera.main.gameObject.AddComponent<ScreenShake>(); Camera.main.gameObject.AddComponent<CameraAI>(); Root<PingEx>(); } },
             // the 4v4 server: M4v4ServerMgr with IsServer set; its Update pumps its own traffic and the 4v4 channel
             new Row { program = "4v4server", scene = "M4v4ServerStart", create = () => Kept<M4v4ServerMgr>().IsServer = true },
             // M4v4ServerMsgLogin changes to the 4v4 map, where SingletonCurScene<M4v4Mgr> is looked up

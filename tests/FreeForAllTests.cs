@@ -442,6 +442,18 @@ public class FreeForAllTests : EngineTest
         }
     }
 
+    // F2: in the fight, the client pings the room server each second (from 4 s on): the HUD's network icon shows the
+    // strength (a local ping: full bars).
+    [Fact]
+    public void FightHudShowsThePing()
+    {
+        Server();
+        World a = Client();
+        JoinAndSpawn(a);
+        Assert.Equal("", a.Str("Sprite:Canvas/ui_fightRoom/wangluo"));
+        Assert.True(Run(() => a.Str("Sprite:Canvas/ui_fightRoom/wangluo") == "wifi_3", 0.1f));
+    }
+
     // Client c clicks yes on the confirm box.
     void Yes(World c)
     {
