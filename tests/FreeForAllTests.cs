@@ -454,6 +454,20 @@ public class FreeForAllTests : EngineTest
         Assert.True(Run(() => a.Str("Sprite:Canvas/ui_fightRoom/wangluo") == "wifi_3", 0.1f));
     }
 
+    // C5 and the fight HUD: the HUD shows the room's id; the crown of the room's first player (A) shows over his head
+    // on B's screen, none over B's.
+    [Fact]
+    public void FightShowsTheRoomIdAndTheCrown()
+    {
+        Server();
+        World a = Client(), b = Client();
+        JoinAndSpawn(a);
+        JoinAndSpawn(b);
+        Assert.Equal("房间号:1", b.Str("Text:Canvas/ui_fightRoom/roomId"));
+        Assert.True(Run(() => b.Str("Crown:" + a.Str("Id")) == "True"));
+        Assert.Equal("False", b.Str("Crown:" + b.Str("Id")));
+    }
+
     // Client c clicks yes on the confirm box.
     void Yes(World c)
     {
@@ -699,6 +713,7 @@ public class FreeForAllTests : EngineTest
                 case "Weapons": return string.Join(",", WeaponMgr.getMe().m_WeaponBaseMap.Values.Where(w => w.m_WeaponType.ToString() == kv[1]).Select(w => w.m_uuid).OrderBy(k => k));
                 case "Push": return q == null ? "" : Math.Round(q.m_PlayerRigidBodyMgr.m_AllRigidBodies.Sum(r => Math.Abs(r.velocity.x)), 2).ToString(System.Globalization.CultureInfo.InvariantCulture);
                 case "WeaponAt": Vector3 wp = WeaponMgr.getMe().FindWeaponById(long.Parse(kv[1])).transform.position; return Math.Round(wp.x) + "," + Math.Round(wp.y);
+                case "Crown": return q == null ? "" : q.m_CharactorNameShow.m_CharactorNameText.m_Huangguan.gameObject.activeSelf.ToString();
                 case "Holds": return q == null || q.m_BehaviorControl.m_weapon == null ? "" : q.m_BehaviorControl.m_weapon.m_uuid.ToString();
                 case "Ammo": return q == null || q.m_BehaviorControl.m_weapon == null ? "" : q.m_BehaviorControl.m_weapon.m_Ammo.ToString();
                 case "Weapon":   // the weapon's path for a typed line: NAME#N, N counted in the order made
