@@ -226,10 +226,7 @@ public class FreeForAllTests : EngineTest
         Server();
         World a = Client(), b = Client();
         string ib = b.Str("Id");
-        JoinAndSpawn(a);
-        JoinAndSpawn(b);
-        m_server.Do("trigger Lava " + Body + "#1");              // the lone first round ends; the next brings both in
-        Assert.True(Run(() => a.Str("Gold") == "105" && b.Str("Dead:" + ib) == "False" && m_server.Str("Dead:" + ib) == "False"));
+        BothInTheNextRound(a, b);
         Assert.Contains("#2 at", (string)m_server.Call("Do", "find " + Fist));
 
         // the fist lands while the punch is on (0.3 s from its echo on the server), once a punch
@@ -247,6 +244,33 @@ public class FreeForAllTests : EngineTest
         Assert.True(Run(() => a.Str("Winner") == a.Str("Name") && b.Str("Winner") == a.Str("Name")), b.Str("Winner"));
         Assert.True(Run(() => a.Str("Gold") == "115" && b.Str("Gold") == "110"), a.Str("Gold") + " " + b.Str("Gold"));
         Assert.Contains("player " + ia + " won: +10 gold", m_log.ToString());
+    }
+
+    // A and B quick-match (B joins A's round and waits); the lava ends A's lone round; the next brings both in alive.
+    void BothInTheNextRound(World a, World b)
+    {
+        string ib = b.Str("Id");
+        JoinAndSpawn(a);
+        JoinAndSpawn(b);
+        m_server.Do("trigger Lava " + Body + "#1");
+        Assert.True(Run(() => a.Str("Gold") == "105" && a.Str("Dead:" + ib) == "False" && b.Str("Dead:" + ib) == "False" && m_server.Str("Dead:" + ib) == "False"));
+    }
+
+    // D4: A's punch lands on B on B's own screen, where the blow knocks him back: the force reaches A's screen and the
+    // room server, which push B's body the same way (sideways: the bodies' speed across, where nothing else moves them).
+    [Fact]
+    public void KnockbackReachesTheOtherScreen()
+    {
+        Server();
+        World a = Client(), b = Client();
+        string ia = a.Str("Id"), ib = b.Str("Id");
+        BothInTheNextRound(a, b);
+        Assert.Equal("0", a.Str("Push:" + ib));
+        a.Do("point 900 400");
+        a.Do("press Mouse0");
+        Assert.True(Run(() => b.Str("Punching:" + ia) == "True"));
+        b.Do("collide " + Fist + "#1 " + Body + "#2");
+        Assert.True(Run(() => a.Str("Push:" + ib) != "0" && m_server.Str("Push:" + ib) != "0"), b.Str("Push:" + ib));
     }
 
     const string Body = "Characterdefult1(Clone)/Rigidbodies/Hip", Fist = Body + "/Torso/RightArm/RightElbow/RightHand";
@@ -400,6 +424,50 @@ public class FreeForAllTests : EngineTest
         Assert.True(Run(() => b.Str("Chat:" + a.Str("Id")) == "you ****"));
     }
 
+    // D15: A picks an emoji from the fight HUD's panel: it shows over A on B's screen for 2 s; the panel's emoji is
+    // still there for the next one.
+    [Fact]
+    public void EmojiShowsOverTheSenderOnTheOtherScreen()
+    {
+        Server();
+        World a = Client(), b = Client();
+        JoinAndSpawn(a);
+        JoinAndSpawn(b);
+        for (int i = 0; i < 2; i++)
+        {
+            a.Do("click Canvas/ui_fightRoom/m_EmojiBtn");
+            a.Do("click Canvas/ui_fightRoom/m_EmojiUI/grid/emoji0");
+            Assert.True(Run(() => b.Str("Find:Canvas/EmojiObj(Clone)").StartsWith("Canvas/EmojiObj(Clone)#1 at")), b.Str("Find:EmojiObj(Clone)"));
+            Assert.True(Run(() => b.Str("Find:Canvas/EmojiObj(Clone)").StartsWith("no active object"), 0.1f));
+        }
+    }
+
+    // F2: in the fight, the client pings the room server each second (from 4 s on): the HUD's network icon shows the
+    // strength (a local ping: full bars).
+    [Fact]
+    public void FightHudShowsThePing()
+    {
+        Server();
+        World a = Client();
+        JoinAndSpawn(a);
+        Assert.Equal("", a.Str("Sprite:Canvas/ui_fightRoom/wangluo"));
+        Assert.True(Run(() => a.Str("Sprite:Canvas/ui_fightRoom/wangluo") == "wifi_3", 0.1f));
+    }
+
+    // C5 and the fight HUD: the HUD shows the room's id; the crown of the room's first player (A) shows over his head
+    // on B's screen, none over B's.
+    [Fact]
+    public void FightShowsTheRoomIdAndTheCrown()
+    {
+        Server();
+        World a = Client(), b = Client();
+        JoinAndSpawn(a);
+        JoinAndSpawn(b);
+        Assert.Equal("房间号:1", b.Str("Text:Canvas/ui_fightRoom/roomId"));
+        Assert.True(Run(() => b.Str("Crown:" + a.Str("Id")) == "True"));
+        Assert.Equal("False", b.Str("Crown:" + b.Str("Id")));
+    }
+
     // Client c clicks yes on the confirm box.
     void Yes(World c)
     {
@@ -451,6 +519,64 @@ public class FreeForAllTests : EngineTest
         Accept(b);
         Until(b, () => b.Str("Mine") == b.Str("Id"), "b not in the room");
         Assert.Contains(b.Str("Id"), m_server.Str("InServerRoom"));
+    }
+
+    // E2, E1, D5-D7, E3: the room server drops weapons at the map's drop points (5 s into the round), the same on each screen,
+    // and where one moves on the server, it moves on each screen;
+    // A (alone alive in the first round) touches a gold hoop: the server gives it to him and B sees it in his hand; key B throws
+    // it (B sees it leave the hand); picked up again and used to the end of its ammo, it drops from the hand on B's screen too;
+    // fallen off the map on the server, it is destroyed on both screens.
+    [Fact]
+    public void ServerWeaponsArePickedUpThrownAndDropped()
+    {
+        Server();
+        World a = Client(), b = Client();
+        JoinAndSpawn(a);
+        JoinAndSpawn(b);
+        string ia = a.Str("Id");
+        Assert.True(Run(() => a.Str("Weapons:GoldHoop") != "" && b.Str("Weapons") == a.Str("Weapons") && m_server.Str("Weapons") == a.Str("Weapons"), 0.1f), m_log.ToString());
+        string uuid = a.Str("Weapons:GoldHoop").Split(',')[0];
+        m_server.Call("MoveWeapon", uuid, 4f, 2f);               // E1: it moves on the server (as its physics would move it)
+        Assert.True(Run(() => a.Str("WeaponAt:" + uuid) == "4,2" && b.Str("WeaponAt:" + uuid) == "4,2"));
+        a.Do("collide " + a.Str("Weapon:" + uuid) + " " + Body + "#1");
+        Assert.True(Run(() => b.Str("Holds:" + ia) == uuid && m_server.Str("Holds:" + ia) == uuid && a.Str("Holds:" + ia) == uuid));
+        a.Do("press B");
+        a.Do("release B");
+        Assert.True(Run(() => b.Str("Holds:" + ia) == "" && a.Str("Holds:" + ia) == "" && m_server.Str("Holds:" + ia) == ""));
+
+        for (int i = 0; i < 60; i++) Run(() => true);            // 1.2 s: the thrown weapon can be touched again
+        a.Do("collide " + a.Str("Weapon:" + uuid) + " " + Body + "#1");
+        Assert.True(Run(() => b.Str("Holds:" + ia) == uuid));
+        a.Do("point 900 400");
+        a.Do("press Mouse0");                                    // used while held: 10 uses, then it drops
+        Assert.True(Run(() => b.Str("Holds:" + ia) == "" && a.Str("Holds:" + ia) == "" && m_server.Str("Holds:" + ia) == "", 0.1f), a.Str("Ammo:" + ia));
+
+        m_server.Call("MoveWeapon", uuid, 0f, -100f);            // E3: fallen off the map on the server, it goes from both screens
+        Assert.True(Run(() => !a.Str("Weapons").Contains(uuid) && !b.Str("Weapons").Contains(uuid)));
+    }
+
+    // D3, D13: A picks up a gun the room server dropped and fires once: the shot makes its bullet on B's screen; where
+    // the bullet hits something on A's screen (not a fighter), the effect it reports to the room server shows on B's.
+    [Fact]
+    public void GunShotAndItsBulletEffectReachTheOtherScreen()
+    {
+        Server();
+        World a = Client(), b = Client();
+        JoinAndSpawn(a);
+        JoinAndSpawn(b);
+        string ia = a.Str("Id");
+        Assert.True(Run(() => a.Str("Weapons:gun_fanbao") != "" && b.Str("Weapons") == a.Str("Weapons"), 0.1f));
+        string uuid = a.Str("Weapons:gun_fanbao").Split(',')[0];
+        a.Do("collide " + a.Str("Weapon:" + uuid) + " " + Body + "#1");
+        Assert.True(Run(() => a.Str("Holds:" + ia) == uuid));
+        a.Do("point 900 400");
+        a.Do("press Mouse0");
+        a.Do("release Mouse0");
+        Assert.True(Run(() => b.Str("Find:gun_fanbao_bullet(Clone)").StartsWith("gun_fanbao_bullet(Clone)#1 at")));
+        Assert.Equal("no active object named gun_fanbao_hit(Clone)", b.Str("Find:gun_fanbao_hit(Clone)"));
+        string other = a.Str("Weapons").Split(',').First(w => w != uuid);   // on A's screen the bullet meets a weapon lying there
+        a.Do("collide gun_fanbao_bullet(Clone) " + a.Str("Weapon:" + other));
+        Assert.True(Run(() => b.Str("Find:gun_fanbao_hit(Clone)").StartsWith("gun_fanbao_hit(Clone)#1 at")));
     }
 
     // ---------------------------------------------------------------------------------------------
@@ -529,6 +655,7 @@ public class FreeForAllTests : EngineTest
         public static void CreateRoom(string mima, int size) => LoginServerMgr.getMe().createRoom("r", "", mima, size);
         public static void FindRoom(string id, string mima) => LoginServerMgr.getMe().findConnectRoom(id, mima);
         public static void Ipv6() => GetNetStyle.getMe().setIpv6(true);
+        public static void MoveWeapon(string uuid, float x, float y) => WeaponMgr.getMe().FindWeaponById(long.Parse(uuid)).transform.position = new Vector3(x, y, 0);
         public static void MoveMine(float x, float y) => Singleton<pClientRoomMgr>.getMe().getMySelf().transform.position = new Vector3(x, y, 0);
 
         public static void SwitchRoom() => UnityEngine.Object.FindObjectOfType<UI_PlayerDeathMask>().chequhuanBtn.onClick.Invoke();
@@ -560,6 +687,7 @@ public class FreeForAllTests : EngineTest
                 case "Quit": return EngineLoop.Quit.ToString();
                 case "Name": return Account.getMe().getPlayerName();
                 case "Winner": return Shown("ui_shengli") ? ui_shengli.getMe()._messageBox.text : "";
+                case "Weapons": return string.Join(",", WeaponMgr.getMe().m_WeaponBaseMap.Keys.OrderBy(k => k));   // of one type: Weapons:TYPE
                 case "Mine":
                     player p = Singleton<pClientRoomMgr>.getMe().getMySelf();
                     return p != null ? p.m_playid.ToString() : "";
@@ -582,6 +710,15 @@ public class FreeForAllTests : EngineTest
                     return tip == null ? "" : tip.GetComponentInChildren<UnityEngine.UI.Text>().text;
                 case "Text": GameObject go = GameObject.Find(kv[1]); return go == null ? "" : go.GetComponent<UnityEngine.UI.Text>().text;
                 case "Sprite": GameObject im = GameObject.Find(kv[1]); return im == null || im.GetComponent<UnityEngine.UI.Image>().sprite == null ? "" : im.GetComponent<UnityEngine.UI.Image>().sprite.name;
+                case "Weapons": return string.Join(",", WeaponMgr.getMe().m_WeaponBaseMap.Values.Where(w => w.m_WeaponType.ToString() == kv[1]).Select(w => w.m_uuid).OrderBy(k => k));
+                case "Push": return q == null ? "" : Math.Round(q.m_PlayerRigidBodyMgr.m_AllRigidBodies.Sum(r => Math.Abs(r.velocity.x)), 2).ToString(System.Globalization.CultureInfo.InvariantCulture);
+                case "WeaponAt": Vector3 wp = WeaponMgr.getMe().FindWeaponById(long.Parse(kv[1])).transform.position; return Math.Round(wp.x) + "," + Math.Round(wp.y);
+                case "Crown": return q == null ? "" : q.m_CharactorNameShow.m_CharactorNameText.m_Huangguan.gameObject.activeSelf.ToString();
+                case "Holds": return q == null || q.m_BehaviorControl.m_weapon == null ? "" : q.m_BehaviorControl.m_weapon.m_uuid.ToString();
+                case "Ammo": return q == null || q.m_BehaviorControl.m_weapon == null ? "" : q.m_BehaviorControl.m_weapon.m_Ammo.ToString();
+                case "Weapon":   // the weapon's path for a typed line: NAME#N, N counted in the order made
+                    GameObject w = WeaponMgr.getMe().FindWeaponById(long.Parse(kv[1])).gameObject;
+                    return w.name + "#" + (UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.gameObject.activeInHierarchy && t.name == w.name).Select(t => t.gameObject).ToList().IndexOf(w) + 1);
                 case "Level": return PSERVER.pServerRoomMgr.getMe().getPlayer(int.Parse(kv[1])).m_level.ToString();
             }
             throw new ArgumentException(what);
