@@ -800,7 +800,8 @@ public class FourVFourTests : EngineTest
         Assert.StartsWith("click", Host.Host.Execute("click m_EmojiUI/emojis/1"));
         Use(B);
         Assert.True(Until(() => Got(B, Mode4v4ServerMessageType.SendEmoji)));
-        Assert.False(ui_4v4fightRoom.getMe().m_EmojiUI.gameObject.activeSelf);
+        Use(A);
+        Assert.True(Until(() => !ui_4v4fightRoom.getMe().m_EmojiUI.gameObject.activeSelf)); // the panel closes 0.2 s after
     }
 
     // M14, M2: A holds the jump button of his button controls; his fighter jumps and the 4v4 server passes the state to B.
