@@ -11,10 +11,11 @@ namespace UnityEngine.UI
 
         public bool interactable { get; set; } = true;
 
-        // As when Unity adds a Selectable: the Image on the same object, unless another was set.
+        // As when Unity adds a Selectable: the Image on the same object, unless another was set (a prefab's target graphic
+        // set in the editor: the first Image under it).
         public Image image
         {
-            get { if (m_Image == null) m_Image = GetComponent<Image>(); return m_Image; }
+            get { if (m_Image == null) m_Image = GetComponent<Image>() ?? gameObject.GetComponentInChildren<Image>(true); return m_Image; }
             set { m_Image = value; }
         }
     }
