@@ -169,6 +169,12 @@ public abstract class MatchTest : EngineTest
     protected static void TakeAndFire(player me, WeaponBase w, Vector3 at)
     {
         Raise(w.gameObject, "OnCollisionEnter", new Collision { collider = me.m_JointAnimationMgr.m_righthand.GetComponent<Collider>() });
+        Fire(at);
+    }
+
+    // The pointer on a world point for a second, then one click of the attack key.
+    protected static void Fire(Vector3 at)
+    {
         Input.mousePosition = Camera.main.WorldToScreenPoint(at);
         Frames(60);
         Input.SetKey(KeyCode.Mouse0, true);
@@ -407,11 +413,7 @@ public class FighterTests : MatchTest
         Assert.Equal(Fight.GUN, me.m_BehaviorControl.mfight);
 
         int ammo = gun.m_Ammo;
-        Input.mousePosition = Camera.main.WorldToScreenPoint(me.getHipPosition() + Vector3.right * 3);
-        Frames(60);
-        Input.SetKey(KeyCode.Mouse0, true);
-        Frames(1);
-        Input.SetKey(KeyCode.Mouse0, false);
+        Fire(me.getHipPosition() + Vector3.right * 3);
         Frames(1);
         Assert.Equal(ammo - 1, gun.m_Ammo);
         Bullet shot = UnityEngine.Object.FindObjectsOfType<Bullet>().Single();
@@ -584,11 +586,7 @@ public class FighterTests : MatchTest
         Assert.Equal(100, other.getHP());
 
         int ammo = sword.m_Ammo;
-        Input.mousePosition = Camera.main.WorldToScreenPoint(me.getHipPosition() + Vector3.right);
-        Frames(60);
-        Input.SetKey(KeyCode.Mouse0, true);
-        Frames(1);
-        Input.SetKey(KeyCode.Mouse0, false);
+        Fire(me.getHipPosition() + Vector3.right);
         Frames(30);
         Assert.Equal(ammo - 1, sword.m_Ammo);
         Collide(go, torso, Vector3.left);

@@ -44,11 +44,7 @@ public class WeaponTests : MatchTest
         Transform rod = staff.transform.GetChild(0);
         float length = rod.localScale.y, height = staff.GetComponent<CapsuleCollider>().height;
 
-        Input.mousePosition = Camera.main.WorldToScreenPoint(me.getHipPosition() + Vector3.right * 3);
-        Frames(60);
-        Input.SetKey(KeyCode.Mouse0, true);
-        Frames(1);
-        Input.SetKey(KeyCode.Mouse0, false);
+        Fire(me.getHipPosition() + Vector3.right * 3);
         Frames(3);
         Assert.True(rod.localScale.y > length && staff.GetComponent<CapsuleCollider>().height > height);
 
@@ -72,11 +68,7 @@ public class WeaponTests : MatchTest
         go.SetActive(true);
         Frames(2);
         Raise(go, "OnCollisionEnter", new Collision { collider = me.m_JointAnimationMgr.m_righthand.GetComponent<Collider>() });
-        Input.mousePosition = Camera.main.WorldToScreenPoint(me.getHipPosition() + Vector3.right * 3);
-        Frames(60);
-        Input.SetKey(KeyCode.Mouse0, true);
-        Frames(1);
-        Input.SetKey(KeyCode.Mouse0, false);
+        Fire(me.getHipPosition() + Vector3.right * 3);
         Frames(1);
 
         GameObject ghost = GameObject.Find(me.name + "(Clone)");
