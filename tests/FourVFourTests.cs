@@ -597,13 +597,18 @@ public class FourVFourTests : EngineTest
         SingletonCurScene<M4v4Mgr>.getMe().m_GameTime = 1;
         // the settlement shuts the client down inside its own receive loop, which then reads on: the engine logs that and goes on
         EngineLoop.ThrowOnException = false;
-        Assert.True(Until(() => Got(A, Mode4v4ServerMessageType.GameOver)));
+        SettlementSent();
+        Assert.True(Until(() => Got(A, Mode4v4ServerMessageType.GameOver), 0.001f));
         Assert.True(Got(A, Mode4v4ServerMessageType.GameTimeCount));
         Assert.NotNull(ui_4v4settle.getMe());
         Assert.True(Until(() => M4v4ServerRoomMgr.getMe().getPlayerNum() == 0));
         // closing the room drops every player, B too (its client is not running here)
         Assert.True(Until(() => m_server.ConnectionsCount == 0));
     }
+
+    // Waits until the 4v4 server's clock has run out and it has sent the settlement. It closes the room 0.05 s later,
+    // which reloads the scene these programs share (and the client's settlement with it): the caller goes on in short frames.
+    void SettlementSent() => Assert.True(Until(() => !SingletonCurScene<M4v4Mgr>.getMe().GetGameStart()));
 
     // Runs as the 4v4 server for one call (its own scene's fighters and handlers).
     static void AsServer(Action a)
@@ -783,9 +788,10 @@ public class FourVFourTests : EngineTest
         Vector3 moved = weapon.transform.position + new Vector3(2, -1, 0);
         weapon.GetComponent<Rigidbody>().position = weapon.transform.position = moved;
         AsServer(() => EngineLoop.Tick(0.2f));
-        Assert.True(Until(() => Got(A, Mode4v4ServerMessageType.client_logic_ObjectUpdate)));
-        Assert.Equal(moved.x, weapon.GetComponent<NetworkSyncObject_4v4>().m_EndPos.x, 1);
-        Assert.Equal(moved.y, weapon.GetComponent<NetworkSyncObject_4v4>().m_EndPos.y, 1);
+        // a sync sent before the move may still be on its way: wait for the one that carries it
+        NetworkSyncObject_4v4 sync = weapon.GetComponent<NetworkSyncObject_4v4>();
+        Assert.True(Until(() => Got(A, Mode4v4ServerMessageType.client_logic_ObjectUpdate) && Math.Abs(sync.m_EndPos.x - moved.x) < 0.1f));
+        Assert.Equal(moved.y, sync.m_EndPos.y, 1);
     }
 
     // M9, S8: A picks an emoji on the fight screen's emoji panel (its button m_EmojiBtn shows and hides it); it reaches
@@ -1016,8 +1022,9 @@ public class FourVFourTests : EngineTest
         Assert.True(Until(() => SingletonCurScene<M4v4Mgr>.getMe().GetGameStart()));
         SingletonCurScene<M4v4Mgr>.getMe().m_GameTime = 1;
         EngineLoop.ThrowOnException = false; // as in the clock test
-        Assert.True(Until(() => ui_4v4settle.getMe() != null));
-        Step();
+        SettlementSent();
+        Assert.True(Until(() => ui_4v4settle.getMe() != null, 0.001f));
+        Step(0.001f);
         Assert.False(M4v4ClientMsgLogin.getMe().m_islogin);
         ui_4v4settle.getMe().again.onClick.Invoke();
         Assert.True(Admitted(a));
