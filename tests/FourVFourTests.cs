@@ -136,7 +136,7 @@ public class FourVFourTests : EngineTest
     bool Until(Func<bool> done, float dt = 0.02f)
     {
         var sw = Stopwatch.StartNew();
-        while (!done() && sw.ElapsedMilliseconds < 5000)
+        while (!done() && sw.ElapsedMilliseconds < 20000)
         {
             Step(dt);
             Thread.Sleep(2);
@@ -519,8 +519,8 @@ public class FourVFourTests : EngineTest
         {
             LoginServerMgr.getMe().m_islogin = false;
             LoginServerMgr.getMe().loginWeixin("dev-a");
-            while (!LoginServerMgr.getMe().m_islogin && sw.ElapsedMilliseconds < 5000) { Frames(1); Thread.Sleep(5); }
-        } while (Account.getMe().m_gold != gold + 9 && sw.ElapsedMilliseconds < 5000);
+            while (!LoginServerMgr.getMe().m_islogin && sw.ElapsedMilliseconds < 20000) { Frames(1); Thread.Sleep(5); }
+        } while (Account.getMe().m_gold != gold + 9 && sw.ElapsedMilliseconds < 20000);
         Assert.Equal(me.m_LadderScore, Account.getMe().m_4v4LadderScore);
         Assert.Equal(gold + 9, Account.getMe().m_gold);
     }

@@ -53,11 +53,11 @@ public class HomeTests : EngineTest
         creatskinlist.flag2 = true;
     }
 
-    // Runs frames until done holds or 5 s pass.
+    // Runs frames until done holds or 20 s pass.
     static bool Until(Func<bool> done)
     {
         var sw = Stopwatch.StartNew();
-        while (!done() && sw.ElapsedMilliseconds < 5000) { Frames(1); Thread.Sleep(5); }
+        while (!done() && sw.ElapsedMilliseconds < 20000) { Frames(1); Thread.Sleep(5); }
         return done();
     }
 

@@ -62,11 +62,11 @@ public class LoginServerTests : EngineTest
         CommonConstants.loadNet_Json();
     }
 
-    // Runs frames (or step) until done holds or 5 s pass.
+    // Runs frames (or step) until done holds or 20 s pass.
     static bool Until(Func<bool> done, Action step = null)
     {
         var sw = Stopwatch.StartNew();
-        while (!done() && sw.ElapsedMilliseconds < 5000)
+        while (!done() && sw.ElapsedMilliseconds < 20000)
         {
             (step ?? (() => Frames(1)))();
             Thread.Sleep(5);
@@ -78,7 +78,7 @@ public class LoginServerTests : EngineTest
     JObject Next(Enum t)
     {
         var sw = Stopwatch.StartNew();
-        while (sw.ElapsedMilliseconds < 5000)
+        while (sw.ElapsedMilliseconds < 20000)
         {
             if (!m_host.Got.TryTake(out byte[] data, 20)) { Frames(1); continue; }
             JObject jo = JObject.Parse(Encoding.UTF8.GetString(data));

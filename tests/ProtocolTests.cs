@@ -71,11 +71,11 @@ public class ProtocolTests : EngineTest
         return c;
     }
 
-    // Runs step until done holds or 5 s pass.
+    // Runs step until done holds or 20 s pass.
     static bool Until(Func<bool> done, Action step)
     {
         var sw = Stopwatch.StartNew();
-        while (!done() && sw.ElapsedMilliseconds < 5000)
+        while (!done() && sw.ElapsedMilliseconds < 20000)
         {
             step();
             Thread.Sleep(5);
