@@ -143,7 +143,7 @@ namespace UnityEngine
             return false;
         }
 
-        // A prefab placeholder's wiring (root and named children): null serialized references get the child named after the field, else new children holding what they name ("field=" leaves one empty).
+        // A prefab placeholder's wiring (root and named children): null serialized references get the child named after the field (for the root, at any depth), else new children holding what they name ("field=" leaves one empty).
         static void Fill(GameObject go, int depth, Component[] parts, string[] lines)
         {
             foreach (var comp in go.m_components.ToArray())
@@ -158,7 +158,8 @@ namespace UnityEngine
                         if (v is Object ov ? ov != null : v != null) continue;
                         if (Array.Exists(lines, l => (l + " ").Contains(" " + f.Name + "= "))) continue; // "field=": left empty in the editor
                         var et = ft.IsArray ? ft.GetElementType() : ft;
-                        var nt = (typeof(Component).IsAssignableFrom(et) || et == typeof(GameObject)) ? go.m_transform.Find(f.Name) : null;
+                        var nt = (typeof(Component).IsAssignableFrom(et) || et == typeof(GameObject)) ? go.m_transform.Find(f.Name)
+                            ?? (depth == 0 ? go.GetComponentsInChildren<Transform>(true).FirstOrDefault(x => x.name == f.Name) : null) : null; // the root's fields: a deeper child too, as the editor links any
                         Func<Transform, object> part = x => et == typeof(GameObject) ? x.gameObject : et == typeof(Transform) ? x : (object)x.GetComponent(et);
                         if (nt != null && ft.IsArray)
                         {
