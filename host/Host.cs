@@ -113,7 +113,7 @@ namespace Host
             "click PATH                clicks a button\n" +
             "type PATH TEXT            types TEXT (\"quoted\" if it has spaces) into an input field\n" +
             "pick PATH INDEX|TEXT      picks a dropdown entry\n" +
-            "find PATH                 the active objects at PATH (a name or its end), each as PATH#N with its position\n" +
+            "find PATH                 the active objects at PATH (a name or its end), each as PATH#N with its position (and its scale, a body its velocity, when not plain)\n" +
             "point X Y                 moves the mouse pointer to screen pixel X Y (from the bottom left)\n" +
             "press KEY / release KEY   presses or releases a key (KeyCode name, e.g. Escape, Mouse0) or holds a shown on-screen button (PATH)\n" +
             "trigger A B [hold]        A and B touch as triggers: Enter, and with hold Stay each frame until release A B\n" +
@@ -310,7 +310,9 @@ namespace Host
         static string Find(string path)
         {
             var all = At(path);
-            return all.Count == 0 ? "no active object named " + path : string.Join("\n", all.Select((g, i) => PathOf(g) + "#" + (i + 1) + " at " + g.transform.position));
+            return all.Count == 0 ? "no active object named " + path : string.Join("\n", all.Select((g, i) => PathOf(g) + "#" + (i + 1) + " at " + g.transform.position
+                + (g.transform.localScale != Vector3.one ? " scale " + g.transform.localScale : "") // a potion's size; a body's push (no physics moves it)
+                + (g.GetComponent<Rigidbody>() is Rigidbody r && r.velocity != Vector3.zero ? " moving " + r.velocity : "")));
         }
 
         static string Raise(bool trigger, string an, string bn, bool hold)
