@@ -785,6 +785,28 @@ public class FighterTests : MatchTest
     }
 
     [Fact]
+    public void J23_InTheMechaThePcKeysFlyIt_Keypad2ChargesAndFiresItsMainLaser()
+    {
+        pClientMsgCreatePlayer.getMe().CreatePlayer(Vector3.zero, Me, 1, "0_1", "p3", "", false, PropType.FlyMecha);
+        Frames(2);
+        Feidie mecha = Singleton<pClientRoomMgr>.getMe().getPlayer(Me).m_PlayerMounts.m_feidie;
+        Key(KeyCode.D, true);
+        Key(KeyCode.W, true);
+        Frames(10);
+        Vector3 v = mecha.GetComponent<Rigidbody>().velocity;
+        Assert.True(v.x > 1 && v.y > 1);
+        Key(KeyCode.D, false);
+        Key(KeyCode.W, false);
+
+        Key(KeyCode.Keypad2, true);
+        Frames(1);
+        Key(KeyCode.Keypad2, false);
+        Assert.Null(UnityEngine.Object.FindObjectOfType<FeidieMainLaser>());
+        Frames(55); // it charges for a second
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<FeidieMainLaser>());
+    }
+
+    [Fact]
     public void J44_InHomeTheAvatarIsMadeAtItsPoint_WalksWithTheKeys_StandingInTheRoomListZoneOpensTheRoomList()
     {
         string skin = Account.getMe().m_pifudata;

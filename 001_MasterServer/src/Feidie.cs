@@ -105,6 +105,9 @@ public class Feidie : MonoBehaviour{
 		}
 
 		Update_Mobile();
+		if (Input.touchCount == 0) {
+			Update_key_pc();	//电脑按键：屏幕上没有手指时
+		}
 	}
 
 	void Update_key_pc ()
