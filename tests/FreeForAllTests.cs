@@ -400,6 +400,23 @@ public class FreeForAllTests : EngineTest
         Assert.True(Run(() => a.Str("Scale:" + ia) == "2" && b.Str("Scale:" + ia) == "2"));
     }
 
+    // J23: a mecha ticket seats its owner in the flying mecha next round on both screens; its main gun (keypad 2) goes
+    // through the room server, and on the other screen that mecha charges and fires its laser.
+    [Fact]
+    public void MechaMainGunFiresOnTheOtherScreen()
+    {
+        Server();
+        World a = Client(), b = Client();
+        JoinAndSpawn(a);
+        JoinAndSpawn(b);
+        a.Call("UseMecha");
+        m_server.Do("trigger Lava " + Body + "#1");
+        Assert.True(Run(() => b.Str("Find:feidie(Clone)").StartsWith("feidie(Clone)#1")), b.Str("Find:feidie(Clone)"));
+        a.Do("press Keypad2");
+        a.Do("release Keypad2");
+        Assert.True(Run(() => b.Str("Find:FeidieMainLaser(Clone)").Contains("#1")), m_log.ToString());
+    }
+
     // D14: a chat line reaches the other player as a tip over the sender.
     [Fact]
     public void ChatReachesTheOtherPlayer()
@@ -661,6 +678,7 @@ public class FreeForAllTests : EngineTest
         public static void SwitchRoom() => UnityEngine.Object.FindObjectOfType<UI_PlayerDeathMask>().chequhuanBtn.onClick.Invoke();
         public static void DropBomb(float x, float y) => pClientCreateBoomDan.getMe().SendToServer(x, y);
         public static void UseBig() => pClientMsgPlayerUseItem.getMe().SendChangeSize(Account.getMe().getPlayId(), PropType.Big);
+        public static void UseMecha() => pClientMsgPlayerUseItem.getMe().SendChangeSize(Account.getMe().getPlayId(), PropType.FlyMecha);
         public static void FixedStep(float seconds) => Time.fixedDeltaTime = seconds;
         public static void Chat(string text) => pClienntMsgChat.getMe().SendStrToServer(text);
 
