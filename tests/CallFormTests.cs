@@ -22,6 +22,11 @@ public class CallFormTests : EngineTest
         mgr.m_iszhongzuan = false;
         clientMsgLogin.getMe().m_islogin_pclient = false;
         clientMsgLogin.getMe().m_islogining = false;
+        // xj_GameManager loads the shop data once per run of the game: start it afresh, as a new run would
+        foreach (var t in new[] { typeof(skinMgr), typeof(IconDataMgr) })
+            t.GetField(t == typeof(skinMgr) ? "g_skinMgr" : "g_IconDataMgr", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+        // a room login another test left pending keeps its clock: this one starts it afresh
+        typeof(clientMsgLogin).GetField("time", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(clientMsgLogin.getMe(), 0f);
     }
 
     public override void Dispose()
@@ -57,9 +62,6 @@ public class CallFormTests : EngineTest
     [Fact]
     public void RelayRefusalReachesOnDisconnectedWithItsReason()
     {
-        // xj_GameManager loads the shop data once per run of the game: start it afresh, as a new run would
-        foreach (var t in new[] { typeof(skinMgr), typeof(IconDataMgr) })
-            t.GetField(t == typeof(skinMgr) ? "g_skinMgr" : "g_IconDataMgr", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         Singleton<xj_GameManager>.getMe().ChangeMode(GameMode.Home);
         ui_netConnecting.setString("登录房间中...");
         NetIncomingMessage msg = m_client.CreateIncomingMessage(NetIncomingMessageType.Data, 0);

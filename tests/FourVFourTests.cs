@@ -841,9 +841,12 @@ public class FourVFourTests : EngineTest
         Use(A);
         Assert.True(Until(() => Fighter(A) != null));
         for (int i = 0; i < 30; i++) Step();   // the fighter is put on its birth point 0.5 s after it is made
-        Rigidbody hip = Fighter(A).GetComponentInChildren<Hip>().GetComponent<Rigidbody>();
-        hip.position = new Vector3(30, 5, 0);
-        Assert.True(Until(() => Camera.main.transform.position.x > 25 && Camera.main.transform.position.y > 4));
+        // the fighter stands there (a late placement from the network would put it back on its birth point)
+        Assert.True(Until(() =>
+        {
+            Fighter(A).GetComponentInChildren<Hip>().GetComponent<Rigidbody>().position = new Vector3(30, 5, 0);
+            return Camera.main.transform.position.x > 25 && Camera.main.transform.position.y > 4;
+        }));
     }
 
     // S12 with a weapon: A picks up a staff lying on the floor, takes it in hand (second slot) and swings it on
