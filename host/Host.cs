@@ -91,6 +91,8 @@ namespace Host
                     case "pick": Need(a, 3); return Pick(a[1], a[2]);
                     case "press": Need(a, 2); if (!Held(a[1], true)) Input.SetKey(Key(a[1]), true); return "pressed " + a[1];
                     case "find": Need(a, 2); return Find(a[1]);
+                    case "touch": Need(a, 4); Input.SetFinger(Finger(a[1]), new Vector2(Num(a[2]), Num(a[3]))); return "finger " + a[1] + " at (" + a[2] + ", " + a[3] + ")";
+                    case "untouch": Need(a, 2); Input.SetFinger(Finger(a[1]), null); return "finger " + a[1] + " lifted";
                     case "point": Need(a, 3); Input.mousePosition = new Vector3(Num(a[1]), Num(a[2]), 0); return "pointer at " + Input.mousePosition;
                     case "release":
                         if (a.Count == 2) { if (!Held(a[1], false)) Input.SetKey(Key(a[1]), false); return "released " + a[1]; }
@@ -115,6 +117,9 @@ namespace Host
             "pick PATH INDEX|TEXT      picks a dropdown entry\n" +
             "find PATH                 the active objects at PATH (a name or its end), each as PATH#N with its position\n" +
             "point X Y                 moves the mouse pointer to screen pixel X Y (from the bottom left)\n" +
+            "touch ID X Y              finger ID (0, 1, ...) down at screen pixel X Y, or moved there if down: Began in its first\n" +
+            "                          frame, Moved in a frame it moved, else Stationary\n" +
+            "untouch ID                lifts finger ID: Ended for one frame, then gone\n" +
             "press KEY / release KEY   presses or releases a key (KeyCode name, e.g. Escape, Mouse0) or holds a shown on-screen button (PATH)\n" +
             "trigger A B [hold]        A and B touch as triggers: Enter, and with hold Stay each frame until release A B\n" +
             "                          (A, B: a path, or PATH#N for the Nth of same-named ones, counted in the order made)\n" +
@@ -127,6 +132,8 @@ namespace Host
         sealed class HostError : Exception { public HostError(string m) : base(m) { } }
 
         static float Num(string s) => float.Parse(s, CultureInfo.InvariantCulture);
+
+        static int Finger(string s) => int.TryParse(s, out int id) && id >= 0 ? id : throw new HostError("a finger is a number from 0");
 
         static void Need(List<string> a, int n)
         {

@@ -76,6 +76,32 @@ public class HostTests : EngineTest
         Assert.Equal("clicked screen/ok", Host.Host.Execute("click screen/ok"));
     }
 
+    // What a script reads in its Update, frame by frame
+    class TouchReader : MonoBehaviour
+    {
+        public readonly System.Collections.Generic.List<string> seen = new System.Collections.Generic.List<string>();
+        void Update() => seen.Add(string.Join(" ", Array.ConvertAll(Input.touches, t => t.fingerId + ":" + t.phase + "@" + t.position.x)));
+    }
+
+    // A finger dragged by typed commands gives the phases the sliding-screen controls read: Began, Moved, Stationary, Ended.
+    [Fact]
+    public void TypedFingerBeginsMovesRestsAndEnds()
+    {
+        var reader = new GameObject("reader").AddComponent<TouchReader>();
+        Host.Host.Frame();
+        reader.seen.Clear();
+        Assert.StartsWith("error:", Host.Host.Execute("touch x 1 2"));
+        Host.Host.Execute("touch 0 300 300");
+        Host.Host.Execute("wait 0.04");
+        Host.Host.Execute("touch 0 100 300");
+        Host.Host.Execute("touch 1 900 300");
+        Host.Host.Execute("wait 0.04");
+        Host.Host.Execute("untouch 0");
+        Host.Host.Execute("wait 0.04");
+        Assert.Equal(new[] { "0:Began@300", "0:Stationary@300", "0:Moved@100 1:Began@900", "0:Stationary@100 1:Stationary@900",
+            "0:Ended@100 1:Stationary@900", "1:Stationary@900" }, reader.seen);
+    }
+
     [Fact]
     public void RoomServerRegistersItsRoomAndAnswersPings()
     {
