@@ -832,6 +832,38 @@ public class FourVFourTests : EngineTest
         finally { DataMgr.getMe().m_Data.m_ControllerMode = mode; }
     }
 
+    // M14, M3: with the sliding-screen controls (the setting's first choice) A's finger, typed on the host, drags up on
+    // the left half: his fighter jumps; a tap on the right half is a blow, which the 4v4 server passes back.
+    [Fact]
+    public void SlidingScreenDragJumpsAndTapStrikes()
+    {
+        TwoInTheRoom();
+        OwnerStarts();
+        Record(M4v4ClientMsgGameStart.getMe());
+        // B's client has the start (which makes the fighters anew) before A plays
+        Use(B);
+        Assert.True(Until(() => Got(B, Mode4v4ServerMessageType.GameStart)));
+        Use(A);
+        EControllerMode mode = DataMgr.getMe().m_Data.m_ControllerMode;
+        DataMgr.getMe().m_Data.m_ControllerMode = EControllerMode.e_PhoneController;
+        try
+        {
+            Assert.True(Until(() => Fighter(A) != null && Fighter(B) != null && Fighter(A).m_mobileControl.mslidingSceenController != null));
+            Host.Host.Execute("touch 0 300 300");
+            Step();
+            Host.Host.Execute("touch 0 300 450");
+            Assert.True(Until(() => Fighter(A).m_PlayerStateMgr.getCurStateType() == e_play_State_type.e_AiType_jump));
+            Host.Host.Execute("untouch 0");
+            ui_4v4fightRoom.getMe().fu.onClick.Invoke();   // bare hands
+            Assert.True(Until(() => Fighter(A).m_BehaviorControl.mfight == Fight.EMPTY && Fighter(A).m_PlayerAttack.CanAttack()));
+            Host.Host.Execute("touch 1 1000 300");
+            Step();
+            Host.Host.Execute("untouch 1");
+            Assert.True(Until(() => Fighter(A).m_PlayerAttack.m_CanMakeDamageNoWeapon));
+        }
+        finally { DataMgr.getMe().m_Data.m_ControllerMode = mode; }
+    }
+
     // M15: the 4v4 map's camera follows the player's own fighter.
     [Fact]
     public void CameraFollowsTheOwnFighter()
