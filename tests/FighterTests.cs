@@ -306,22 +306,22 @@ public class FighterTests : MatchTest
         Assert.NotNull(sc);
         Rigidbody hip = p.m_JointAnimationMgr.m_hip;
 
-        Input.SetTouches(new[] { Finger(TouchPhase.Began, 300, 300) });
+        // the player's fingers as typed on the host
+        Host.Host.Execute("touch 0 300 300");
         Frames(1);
         Assert.NotNull(sc.GetComponentInChildren<Leftjoystick>());
         float vx = hip.velocity.x;
-        Input.SetTouches(new[] { Finger(TouchPhase.Moved, 100, 300) });
+        Host.Host.Execute("touch 0 100 300");
         Frames(3);
         Assert.Equal(e_play_State_type.e_AiType_run_left, p.GetCurrentState());
         Assert.Equal(Face.left, p.m_Movement.m_face);
         Assert.True(hip.velocity.x < vx);
 
         // right half: slide to aim, hold to punch that way
-        Input.SetTouches(new[] { Finger(TouchPhase.Began, 1000, 300, 1) });
+        Host.Host.Execute("untouch 0");
+        Host.Host.Execute("touch 1 1000 300");
         Frames(1);
-        Input.SetTouches(new[] { Finger(TouchPhase.Moved, 1120, 300, 1) });
-        Frames(1);
-        Input.SetTouches(new[] { Finger(TouchPhase.Stationary, 1120, 300, 1) });
+        Host.Host.Execute("touch 1 1120 300");
         Frames(30);
         Assert.Null(sc.GetComponentInChildren<Leftjoystick>());
         Assert.True(p.m_PlayerAttack.m_CanMakeDamageNoWeapon);
