@@ -902,6 +902,28 @@ public class FourVFourTests : EngineTest
         Assert.Equal(hp - 20, Fighter(B).getHP());
     }
 
+    // S20, M3: A fires his loadout's gun; the bullet is made, and where it hits something on the 4v4 server, B's client
+    // is told to make its hit effect.
+    [Fact]
+    public void GunBulletHitsAndTheOtherClientSeesTheEffect()
+    {
+        TwoInTheRoom();
+        OwnerStarts();
+        Record(M4v4ClientMsgGameStart.getMe(), M4v4ClientMsgCreateDestroyBulletEffect.getMe());
+        Use(B);
+        Assert.True(Until(() => Got(B, Mode4v4ServerMessageType.GameStart)));
+        Use(A);
+        Assert.True(Until(() => Fighter(A) != null && Fighter(B) != null && Fighter(A).m_BehaviorControl.mfight == Fight.GUN && Fighter(A).m_PlayerAttack.CanAttack()));
+        Fighter(A).m_PlayerAttack.NetAttack(Vector3.right);
+        Assert.True(Until(() => GameObject.Find("gun_fanbao_bullet(Clone)") != null));
+        string bullet = "gun_fanbao_bullet(Clone)#1", gun = Numbered(Fighter(B).m_itemBackpack.GetWeapon(1).gameObject);
+        AsServer(() => Assert.StartsWith("collision", Host.Host.Execute("collide " + bullet + " " + gun)));
+        AsServer(() => EngineLoop.Tick(0.02f));   // the bullet goes at the end of the 4v4 server's frame
+        Use(B);
+        Assert.True(Until(() => Got(B, Mode4v4ServerMessageType.client_logic_CreateDestroyBulletEffect)));
+        Assert.NotNull(GameObject.Find("gun_fanbao_hit(Clone)"));
+    }
+
     // S13, M11: a kill moves the killer's team score and streak, tells both clients, and the victim comes back after 3 s.
     [Fact]
     public void KillMovesTheScoreAndTheVictimRespawns()
