@@ -317,12 +317,13 @@ public class FighterTests : MatchTest
         Assert.Equal(Face.left, p.m_Movement.m_face);
         Assert.True(hip.velocity.x < vx);
 
-        // right half: slide to aim, hold to punch that way
+        // right half: a tap punches once the fist is ready (the finger lifts over the stick drawn under it)
         Host.Host.Execute("untouch 0");
+        for (int i = 0; i < 100 && !p.m_PlayerAttack.CanAttack(); i++) Frames(1);
         Host.Host.Execute("touch 1 1000 300");
         Frames(1);
-        Host.Host.Execute("touch 1 1120 300");
-        Frames(30);
+        Host.Host.Execute("untouch 1");
+        Frames(3);
         Assert.Null(sc.GetComponentInChildren<Leftjoystick>());
         Assert.True(p.m_PlayerAttack.m_CanMakeDamageNoWeapon);
     }
@@ -684,7 +685,9 @@ public class FighterTests : MatchTest
 
         Vector3 at = Camera.main.WorldToScreenPoint(new Vector3(2, 3, 0));
         Input.SetTouches(new[] { Finger(TouchPhase.Began, at.x, at.y) });
-        Frames(2);
+        Frames(1);
+        Input.SetTouches(new[] { Finger(TouchPhase.Stationary, at.x, at.y) });
+        Frames(1);
         Assert.Single(UnityEngine.Object.FindObjectsOfType<AllSparkGhost>());
         Input.SetTouches(new[] { Finger(TouchPhase.Ended, at.x, at.y) });
         Frames(1);

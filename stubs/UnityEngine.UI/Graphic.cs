@@ -9,7 +9,8 @@ namespace UnityEngine.UI
     {
         public Color color { get; set; } = Color.white;
 
-        public bool raycastTarget { get; set; } = true;
+        [SerializeField] bool m_RaycastTarget = true;   // as the editor serializes it (a prefab may turn it off)
+        public bool raycastTarget { get => m_RaycastTarget; set => m_RaycastTarget = value; }
 
         public RectTransform rectTransform { get { return transform as RectTransform; } }
     }
