@@ -832,6 +832,38 @@ public class FourVFourTests : EngineTest
         finally { DataMgr.getMe().m_Data.m_ControllerMode = mode; }
     }
 
+    // M14, M3: with the sliding-screen controls (the setting's first choice) A's finger, typed on the host, drags up on
+    // the left half: his fighter jumps; a tap on the right half is a blow, which the 4v4 server passes back.
+    [Fact]
+    public void SlidingScreenDragJumpsAndTapStrikes()
+    {
+        TwoInTheRoom();
+        OwnerStarts();
+        Record(M4v4ClientMsgGameStart.getMe());
+        // B's client has the start (which makes the fighters anew) before A plays
+        Use(B);
+        Assert.True(Until(() => Got(B, Mode4v4ServerMessageType.GameStart)));
+        Use(A);
+        EControllerMode mode = DataMgr.getMe().m_Data.m_ControllerMode;
+        DataMgr.getMe().m_Data.m_ControllerMode = EControllerMode.e_PhoneController;
+        try
+        {
+            Assert.True(Until(() => Fighter(A) != null && Fighter(B) != null && Fighter(A).m_mobileControl.mslidingSceenController != null));
+            Host.Host.Execute("touch 0 300 300");
+            Step();
+            Host.Host.Execute("touch 0 300 450");
+            Assert.True(Until(() => Fighter(A).m_PlayerStateMgr.getCurStateType() == e_play_State_type.e_AiType_jump));
+            Host.Host.Execute("untouch 0");
+            ui_4v4fightRoom.getMe().fu.onClick.Invoke();   // bare hands
+            Assert.True(Until(() => Fighter(A).m_BehaviorControl.mfight == Fight.EMPTY && Fighter(A).m_PlayerAttack.CanAttack()));
+            Host.Host.Execute("touch 1 1000 300");
+            Step();
+            Host.Host.Execute("untouch 1");
+            Assert.True(Until(() => Fighter(A).m_PlayerAttack.m_CanMakeDamageNoWeapon));
+        }
+        finally { DataMgr.getMe().m_Data.m_ControllerMode = mode; }
+    }
+
     // M15: the 4v4 map's camera follows the player's own fighter.
     [Fact]
     public void CameraFollowsTheOwnFighter()
@@ -871,6 +903,28 @@ public class FourVFourTests : EngineTest
         AsServer(() => Host.Host.Execute("collide RightHand#1 Torso#2"));
         Assert.True(Until(() => Fighter(B).getHP() < hp));
         Assert.Equal(hp - 20, Fighter(B).getHP());
+    }
+
+    // S20, M3: A fires his loadout's gun; the bullet is made, and where it hits something on the 4v4 server, B's client
+    // is told to make its hit effect.
+    [Fact]
+    public void GunBulletHitsAndTheOtherClientSeesTheEffect()
+    {
+        TwoInTheRoom();
+        OwnerStarts();
+        Record(M4v4ClientMsgGameStart.getMe(), M4v4ClientMsgCreateDestroyBulletEffect.getMe());
+        Use(B);
+        Assert.True(Until(() => Got(B, Mode4v4ServerMessageType.GameStart)));
+        Use(A);
+        Assert.True(Until(() => Fighter(A) != null && Fighter(B) != null && Fighter(A).m_BehaviorControl.mfight == Fight.GUN && Fighter(A).m_PlayerAttack.CanAttack()));
+        Fighter(A).m_PlayerAttack.NetAttack(Vector3.right);
+        Assert.True(Until(() => GameObject.Find("gun_fanbao_bullet(Clone)") != null));
+        string bullet = "gun_fanbao_bullet(Clone)#1", gun = Numbered(Fighter(B).m_itemBackpack.GetWeapon(1).gameObject);
+        AsServer(() => Assert.StartsWith("collision", Host.Host.Execute("collide " + bullet + " " + gun)));
+        AsServer(() => EngineLoop.Tick(0.02f));   // the bullet goes at the end of the 4v4 server's frame
+        Use(B);
+        Assert.True(Until(() => Got(B, Mode4v4ServerMessageType.client_logic_CreateDestroyBulletEffect)));
+        Assert.NotNull(GameObject.Find("gun_fanbao_hit(Clone)"));
     }
 
     // S13, M11: a kill moves the killer's team score and streak, tells both clients, and the victim comes back after 3 s.
