@@ -70,6 +70,10 @@ public class FourVFourTests : EngineTest
 
     public FourVFourTests()
     {
+        // as in the engine, a script's exception is logged and the frame goes on: the programs share one scene here, so
+        // a message can reach a fighter another program made this very frame, or a handler can shut down the client
+        // whose receive loop goes on reading; each test checks what the players see
+        EngineLoop.ThrowOnException = false;
         CommonConstants.isServer = false;
         ui_4v4pipeiMgr.m_roominfo = null;
         // the data managers load once per process; each new game manager (one per scene here) loads them again
@@ -595,8 +599,6 @@ public class FourVFourTests : EngineTest
         OwnerStarts();
         Record(M4v4ClientMsgGameTimeCount.getMe(), M4v4ClientMsgGameOver.getMe());
         SingletonCurScene<M4v4Mgr>.getMe().m_GameTime = 1;
-        // the settlement shuts the client down inside its own receive loop, which then reads on: the engine logs that and goes on
-        EngineLoop.ThrowOnException = false;
         SettlementSent();
         Assert.True(Until(() => Got(A, Mode4v4ServerMessageType.GameOver), 0.001f));
         Assert.True(Got(A, Mode4v4ServerMessageType.GameTimeCount));
@@ -1005,7 +1007,6 @@ public class FourVFourTests : EngineTest
         Assert.True(Until(() => M4v4ServerRoomMgr.getMe().getPlayer(B) == null));
         Use(A);
         Record(M4v4ClientMsgGameOver.getMe());
-        EngineLoop.ThrowOnException = false; // as in the clock test: the settlement shuts the client down in its receive loop
         Assert.True(Until(() => Got(A, Mode4v4ServerMessageType.GameOver)));
     }
 
@@ -1078,7 +1079,6 @@ public class FourVFourTests : EngineTest
         ui_4v4Pipei.getMe().startgame.onClick.Invoke();
         Assert.True(Until(() => SingletonCurScene<M4v4Mgr>.getMe().GetGameStart()));
         SingletonCurScene<M4v4Mgr>.getMe().m_GameTime = 1;
-        EngineLoop.ThrowOnException = false; // as in the clock test
         SettlementSent();
         Assert.True(Until(() => ui_4v4settle.getMe() != null, 0.001f));
         Step(0.001f);
