@@ -589,7 +589,8 @@ public class FreeForAllTests : EngineTest
         a.Do("point 900 400");
         a.Do("press Mouse0");
         a.Do("release Mouse0");
-        Assert.True(Run(() => b.Str("Find:gun_fanbao_bullet(Clone)").StartsWith("gun_fanbao_bullet(Clone)#1 at")));
+        // short frames: A's bullet lives 2 s of game time, and under load the relay takes more frames
+        Assert.True(Run(() => b.Str("Find:gun_fanbao_bullet(Clone)").StartsWith("gun_fanbao_bullet(Clone)#1 at"), 0.005f));
         Assert.Equal("no active object named gun_fanbao_hit(Clone)", b.Str("Find:gun_fanbao_hit(Clone)"));
         string other = a.Str("Weapons").Split(',').First(w => w != uuid);   // on A's screen the bullet meets a weapon lying there
         a.Do("collide gun_fanbao_bullet(Clone) " + a.Str("Weapon:" + other));
