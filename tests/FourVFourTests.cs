@@ -29,6 +29,7 @@ public class FourVFourTests : EngineTest
     readonly bool m_wasServer = CommonConstants.isServer;
     readonly int m_oldPlayId = Account.getMe().getPlayId();
     readonly string m_oldSkin = DataMgr.getMe().m_Data.m_CharacterPfbPath;
+    readonly EControllerMode m_oldMode = DataMgr.getMe().m_Data.m_ControllerMode;
     readonly NetServer m_server;
     readonly Dictionary<int, Client> m_clients = new Dictionary<int, Client>();
     readonly List<NetPeer> m_peers = new List<NetPeer>();
@@ -108,6 +109,7 @@ public class FourVFourTests : EngineTest
         CommonConstants.isServer = m_wasServer;
         Account.getMe().setPlayId(m_oldPlayId);
         DataMgr.getMe().m_Data.m_CharacterPfbPath = m_oldSkin;
+        DataMgr.getMe().m_Data.m_ControllerMode = m_oldMode;
         base.Dispose();
     }
 
@@ -645,28 +647,23 @@ public class FourVFourTests : EngineTest
         TwoInTheRoom();
         OwnerStarts();
         Use(A);
-        EControllerMode mode = DataMgr.getMe().m_Data.m_ControllerMode;
         DataMgr.getMe().m_Data.m_ControllerMode = EControllerMode.e_KeyController;   // the player's setting: button controls
-        try
-        {
-            Player_4v4 a = null, b = null;
-            Assert.True(Until(() => (a = p4v4ClientRoomMgr.getMe().getPlayer(A)) != null && (b = p4v4ClientRoomMgr.getMe().getPlayer(B)) != null
-                && a.m_mobileControl.mkeyController != null));
-            // bare hands: the second slot (the shared scene here gives the loadout's gun to the first)
-            ui_4v4fightRoom.getMe().fu.onClick.Invoke();
-            Assert.True(Until(() => a.m_itemBackpack.GetCurWeaponindex() == 2 && a.m_BehaviorControl.mfight == Fight.EMPTY && a.m_PlayerAttack.CanAttack()));
-            int hp = b.getHP();
-            Host.Host.Execute("press m_attackbtn");
-            Assert.True(Until(() => a.m_PlayerAttack.m_CanMakeDamageNoWeapon));
-            Host.Host.Execute("release m_attackbtn");
-            string hand = a.transform.Find("Rigidbodies/" + limb).name, body = "Torso";
-            string said = null;
-            AsServer(() => said = Host.Host.Execute("collide " + hand + "#1 " + body + "#2"));
-            Assert.StartsWith("collision", said);
-            Assert.True(Until(() => b.getHP() < hp), said);
-            Assert.False(a.m_PlayerAttack.m_CanMakeDamageNoWeapon);   // one hit per blow
-        }
-        finally { DataMgr.getMe().m_Data.m_ControllerMode = mode; }
+        Player_4v4 a = null, b = null;
+        Assert.True(Until(() => (a = p4v4ClientRoomMgr.getMe().getPlayer(A)) != null && (b = p4v4ClientRoomMgr.getMe().getPlayer(B)) != null
+            && a.m_mobileControl.mkeyController != null));
+        // bare hands: the second slot (the shared scene here gives the loadout's gun to the first)
+        ui_4v4fightRoom.getMe().fu.onClick.Invoke();
+        Assert.True(Until(() => a.m_itemBackpack.GetCurWeaponindex() == 2 && a.m_BehaviorControl.mfight == Fight.EMPTY && a.m_PlayerAttack.CanAttack()));
+        int hp = b.getHP();
+        Host.Host.Execute("press m_attackbtn");
+        Assert.True(Until(() => a.m_PlayerAttack.m_CanMakeDamageNoWeapon));
+        Host.Host.Execute("release m_attackbtn");
+        string hand = a.transform.Find("Rigidbodies/" + limb).name, body = "Torso";
+        string said = null;
+        AsServer(() => said = Host.Host.Execute("collide " + hand + "#1 " + body + "#2"));
+        Assert.StartsWith("collision", said);
+        Assert.True(Until(() => b.getHP() < hp), said);
+        Assert.False(a.m_PlayerAttack.m_CanMakeDamageNoWeapon);   // one hit per blow
     }
 
     // S18, M13: the 4v4 server drops a weapon from the map's pad once the match runs; both clients are told, and the
@@ -820,18 +817,13 @@ public class FourVFourTests : EngineTest
         OwnerStarts();
         Record(M4v4ClientMsgChangeState.getMe());
         Use(A);
-        EControllerMode mode = DataMgr.getMe().m_Data.m_ControllerMode;
         DataMgr.getMe().m_Data.m_ControllerMode = EControllerMode.e_KeyController;
-        try
-        {
-            Assert.True(Until(() => Fighter(A) != null && Fighter(B) != null && Fighter(A).m_mobileControl.mkeyController != null));
-            Host.Host.Execute("press m_jumpbtn");
-            Assert.True(Until(() => Fighter(A).m_PlayerStateMgr.getCurStateType() == e_play_State_type.e_AiType_jump));
-            Host.Host.Execute("release m_jumpbtn");
-            Use(B);
-            Assert.True(Until(() => Got(B, Mode4v4ServerMessageType.client_logic_ChangeState)));
-        }
-        finally { DataMgr.getMe().m_Data.m_ControllerMode = mode; }
+        Assert.True(Until(() => Fighter(A) != null && Fighter(B) != null && Fighter(A).m_mobileControl.mkeyController != null));
+        Host.Host.Execute("press m_jumpbtn");
+        Assert.True(Until(() => Fighter(A).m_PlayerStateMgr.getCurStateType() == e_play_State_type.e_AiType_jump));
+        Host.Host.Execute("release m_jumpbtn");
+        Use(B);
+        Assert.True(Until(() => Got(B, Mode4v4ServerMessageType.client_logic_ChangeState)));
     }
 
     // M14, M3: with the sliding-screen controls (the setting's first choice) A's finger, typed on the host, drags up on
@@ -846,24 +838,19 @@ public class FourVFourTests : EngineTest
         Use(B);
         Assert.True(Until(() => Got(B, Mode4v4ServerMessageType.GameStart)));
         Use(A);
-        EControllerMode mode = DataMgr.getMe().m_Data.m_ControllerMode;
         DataMgr.getMe().m_Data.m_ControllerMode = EControllerMode.e_PhoneController;
-        try
-        {
-            Assert.True(Until(() => Fighter(A) != null && Fighter(B) != null && Fighter(A).m_mobileControl.mslidingSceenController != null));
-            Host.Host.Execute("touch 0 300 300");
-            Step();
-            Host.Host.Execute("touch 0 300 450");
-            Assert.True(Until(() => Fighter(A).m_PlayerStateMgr.getCurStateType() == e_play_State_type.e_AiType_jump));
-            Host.Host.Execute("untouch 0");
-            ui_4v4fightRoom.getMe().fu.onClick.Invoke();   // bare hands
-            Assert.True(Until(() => Fighter(A).m_BehaviorControl.mfight == Fight.EMPTY && Fighter(A).m_PlayerAttack.CanAttack()));
-            Host.Host.Execute("touch 1 1000 300");
-            Step();
-            Host.Host.Execute("untouch 1");
-            Assert.True(Until(() => Fighter(A).m_PlayerAttack.m_CanMakeDamageNoWeapon));
-        }
-        finally { DataMgr.getMe().m_Data.m_ControllerMode = mode; }
+        Assert.True(Until(() => Fighter(A) != null && Fighter(B) != null && Fighter(A).m_mobileControl.mslidingSceenController != null));
+        Host.Host.Execute("touch 0 300 300");
+        Step();
+        Host.Host.Execute("touch 0 300 450");
+        Assert.True(Until(() => Fighter(A).m_PlayerStateMgr.getCurStateType() == e_play_State_type.e_AiType_jump));
+        Host.Host.Execute("untouch 0");
+        ui_4v4fightRoom.getMe().fu.onClick.Invoke();   // bare hands
+        Assert.True(Until(() => Fighter(A).m_BehaviorControl.mfight == Fight.EMPTY && Fighter(A).m_PlayerAttack.CanAttack()));
+        Host.Host.Execute("touch 1 1000 300");
+        Step();
+        Host.Host.Execute("untouch 1");
+        Assert.True(Until(() => Fighter(A).m_PlayerAttack.m_CanMakeDamageNoWeapon));
     }
 
     // M15: the 4v4 map's camera follows the player's own fighter.
