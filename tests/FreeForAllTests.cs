@@ -158,20 +158,37 @@ public class FreeForAllTests : EngineTest
         Assert.Equal("1", m_server.Str("Level:" + a.Str("Id")));
     }
 
-    // B3/B4: a room created with a password takes its creator (the login server sets the room's size); entering
-    // it with a wrong password shows the login server's error and joins nothing.
+    // B3/B4: a room created from the room list's create screen (name, password, 2 players) takes its creator (the
+    // login server sets the room's size); found from the search screen by its id, a wrong password shows the login
+    // server's error and joins nothing, the right one enters.
     [Fact]
-    public void RoomWithPasswordRefusesAWrongOne()
+    public void RoomCreatedAndFoundThroughTheRoomListScreens()
     {
         Server();
         World a = Client(), b = Client();
-        a.Call("CreateRoom", "secret", 2);
-        Assert.True(Run(() => a.Str("Mine") == a.Str("Id")));
+        RoomList(a);
+        a.Do("click Canvas/ui_roomlist/creatroomBtn");
+        Until(a, () => a.Shown("ui_chuangjian"), "no create screen");
+        a.Do("type Canvas/ui_chuangjian/roomNameField mine");
+        a.Do("type Canvas/ui_chuangjian/passwordField secret");
+        a.Do("click Canvas/ui_chuangjian/Btn_2");
+        a.Do("click Canvas/ui_chuangjian/creatRoomBtn");
+        Until(a, () => a.Str("Mine") == a.Str("Id"), "not in the new room");
+        Assert.Equal("房间号:1", a.Str("Text:Canvas/ui_fightRoom/roomId"));
         Assert.True(Run(() => m_server.Str("MaxPlay") == "2"));
-        b.Call("FindRoom", "1", "wrong");
-        Assert.True(Run(() => b.Str("Box") == "密码错误"));
+        RoomList(b);
+        b.Do("click Canvas/ui_roomlist/sousuoBtn");
+        Until(b, () => b.Shown("ui_sousuo"), "no search screen");
+        b.Do("type Canvas/ui_sousuo/roomNameField 1");
+        b.Do("type Canvas/ui_sousuo/passwordField wrong");
+        b.Do("click Canvas/ui_sousuo/EnterRoomBtn");
+        Until(b, () => b.Str("Box") == "密码错误", "no wrong-password box");
         Assert.Equal("False", b.Str("InRoom"));
-        Assert.Equal(a.Str("Id"), m_server.Str("Players"));
+        b.Do("click Canvas/ui_Prompt2/ok");
+        b.Do("type Canvas/ui_sousuo/passwordField secret");
+        b.Do("click Canvas/ui_sousuo/EnterRoomBtn");
+        Until(b, () => b.Str("Mine") == b.Str("Id"), "not in A's room");
+        Assert.Equal(string.Join(",", new[] { int.Parse(a.Str("Id")), int.Parse(b.Str("Id")) }.OrderBy(i => i)), m_server.Str("Players"));
     }
 
     // F1: the heartbeat keeps a player in the room well past its 15 s limit.
@@ -670,8 +687,6 @@ public class FreeForAllTests : EngineTest
         public static bool Shown(string screen) =>
             Singleton<ContextManager>.Instance._contextStack_Ex.Values.Any(ui => ui._GameObject != null && ui._GameObject.name == screen);
         public static void Ping(int port) => p2pPing.getMe().ping("127.0.0.1", port, n => s_ping = n.ToString(), false);
-        public static void CreateRoom(string mima, int size) => LoginServerMgr.getMe().createRoom("r", "", mima, size);
-        public static void FindRoom(string id, string mima) => LoginServerMgr.getMe().findConnectRoom(id, mima);
         public static void Ipv6() => GetNetStyle.getMe().setIpv6(true);
         public static void MoveWeapon(string uuid, float x, float y) => WeaponMgr.getMe().FindWeaponById(long.Parse(uuid)).transform.position = new Vector3(x, y, 0);
         public static void MoveMine(float x, float y) => Singleton<pClientRoomMgr>.getMe().getMySelf().transform.position = new Vector3(x, y, 0);
