@@ -916,6 +916,30 @@ public class FourVFourTests : EngineTest
         Assert.NotNull(GameObject.Find("gun_fanbao_hit(Clone)"));
     }
 
+    // M3: A fires his gun until the clip is empty; it reloads (the bar over his head) and after its reload time it
+    // fires again: B's client is told of the shot.
+    [Fact]
+    public void EmptyGunReloadsAndFiresAgain()
+    {
+        TwoInTheRoom();
+        OwnerStarts();
+        Record(M4v4ClientMsgGameStart.getMe(), M4v4ClientMsgPlayerAttack.getMe());
+        Use(B);
+        Assert.True(Until(() => Got(B, Mode4v4ServerMessageType.GameStart)));
+        Use(A);
+        Assert.True(Until(() => Got(A, Mode4v4ServerMessageType.GameStart)));
+        Assert.True(Until(() => Fighter(A) != null && Fighter(B) != null && Fighter(A).m_BehaviorControl.mfight == Fight.GUN && Fighter(A).m_PlayerAttack.CanAttack()));
+        WeaponBase_4v4 gun = Fighter(A).m_BehaviorControl.m_weapon;
+        for (int i = 0; i < gun.m_Ammo; i++) Fighter(A).m_PlayerAttack.NetAttack(Vector3.right);
+        Assert.True(Until(() => gun.m_curAmmo == 0));
+        Assert.True(Until(() => gun.m_curAmmo == gun.m_Ammo));
+        m_got.Clear();
+        Fighter(A).m_PlayerAttack.NetAttack(Vector3.right);
+        Assert.True(Until(() => gun.m_curAmmo == gun.m_Ammo - 1));
+        Use(B);
+        Assert.True(Until(() => Got(B, M4v4ClientMsgPlayerAttack.getMe().m_e_type)));
+    }
+
     // S13, M11: a kill moves the killer's team score and streak, tells both clients, and the victim comes back after 3 s.
     [Fact]
     public void KillMovesTheScoreAndTheVictimRespawns()
