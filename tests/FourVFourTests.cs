@@ -894,18 +894,26 @@ public class FourVFourTests : EngineTest
         Assert.Equal(hp - 20, Fighter(B).getHP());
     }
 
+    // The match started on both clients (the start makes the fighters anew), recording what the test reads too; A plays
+    // and his fighter holds his loadout's gun, ready to fire.
+    void StartedWithTheGunInHand(base4v4ClientMsg recorded)
+    {
+        TwoInTheRoom();
+        OwnerStarts();
+        Record(M4v4ClientMsgGameStart.getMe(), recorded);
+        Use(B);
+        Assert.True(Until(() => Got(B, Mode4v4ServerMessageType.GameStart)));
+        Use(A);
+        Assert.True(Until(() => Got(A, Mode4v4ServerMessageType.GameStart)));
+        Assert.True(Until(() => Fighter(A) != null && Fighter(B) != null && Fighter(A).m_BehaviorControl.mfight == Fight.GUN && Fighter(A).m_PlayerAttack.CanAttack()));
+    }
+
     // S20, M3: A fires his loadout's gun; the bullet is made, and where it hits something on the 4v4 server, B's client
     // is told to make its hit effect.
     [Fact]
     public void GunBulletHitsAndTheOtherClientSeesTheEffect()
     {
-        TwoInTheRoom();
-        OwnerStarts();
-        Record(M4v4ClientMsgGameStart.getMe(), M4v4ClientMsgCreateDestroyBulletEffect.getMe());
-        Use(B);
-        Assert.True(Until(() => Got(B, Mode4v4ServerMessageType.GameStart)));
-        Use(A);
-        Assert.True(Until(() => Fighter(A) != null && Fighter(B) != null && Fighter(A).m_BehaviorControl.mfight == Fight.GUN && Fighter(A).m_PlayerAttack.CanAttack()));
+        StartedWithTheGunInHand(M4v4ClientMsgCreateDestroyBulletEffect.getMe());
         Fighter(A).m_PlayerAttack.NetAttack(Vector3.right);
         Assert.True(Until(() => GameObject.Find("gun_fanbao_bullet(Clone)") != null));
         string bullet = "gun_fanbao_bullet(Clone)#1", gun = Numbered(Fighter(B).m_itemBackpack.GetWeapon(1).gameObject);
@@ -921,14 +929,7 @@ public class FourVFourTests : EngineTest
     [Fact]
     public void EmptyGunReloadsAndFiresAgain()
     {
-        TwoInTheRoom();
-        OwnerStarts();
-        Record(M4v4ClientMsgGameStart.getMe(), M4v4ClientMsgPlayerAttack.getMe());
-        Use(B);
-        Assert.True(Until(() => Got(B, Mode4v4ServerMessageType.GameStart)));
-        Use(A);
-        Assert.True(Until(() => Got(A, Mode4v4ServerMessageType.GameStart)));
-        Assert.True(Until(() => Fighter(A) != null && Fighter(B) != null && Fighter(A).m_BehaviorControl.mfight == Fight.GUN && Fighter(A).m_PlayerAttack.CanAttack()));
+        StartedWithTheGunInHand(M4v4ClientMsgPlayerAttack.getMe());
         WeaponBase_4v4 gun = Fighter(A).m_BehaviorControl.m_weapon;
         for (int i = 0; i < gun.m_Ammo; i++) Fighter(A).m_PlayerAttack.NetAttack(Vector3.right);
         Assert.True(Until(() => gun.m_curAmmo == 0));
