@@ -65,9 +65,9 @@ public class AfterImageComponent : MonoBehaviour
         List<Renderer> lRenderers = new List<Renderer>(allRenderers);
         lRenderers.ForEach(renderer =>
         {
-            if (m_ghostMaterial != renderer.material)
+            if (m_ghostMaterial != renderer.sharedMaterial)
             {
-                m_ghostMaterial = new Material(renderer.material);
+                m_ghostMaterial = new Material(renderer.sharedMaterial);
             }
             renderer.material = m_ghostMaterial;
         });
@@ -83,20 +83,27 @@ public class AfterImageComponent : MonoBehaviour
             float fade = Mathf.Lerp(1, 0, time / t);
             lRenderers.ForEach(renderer =>
             {          
-                if (renderer && renderer.material.HasProperty("_TintColor"))
+                if (renderer && renderer.sharedMaterial.HasProperty("_TintColor"))
                 {
-                    Color c = renderer.material.GetColor("_TintColor");
-                    renderer.material.SetColor("_TintColor", new Color(c.r, c.g, c.b, fade));
+                    Color c = renderer.sharedMaterial.GetColor("_TintColor");
+                    renderer.sharedMaterial.SetColor("_TintColor", new Color(c.r, c.g, c.b, fade));
                 }
-                else if (renderer && renderer.material.HasProperty("_Color"))
+                else if (renderer && renderer.sharedMaterial.HasProperty("_Color"))
                 {
-                    Color c = renderer.material.GetColor("_Color");
-                    renderer.material.SetColor("_Color", new Color(c.r, c.g, c.b, fade));
+                    Color c = renderer.sharedMaterial.GetColor("_Color");
+                    renderer.sharedMaterial.SetColor("_Color", new Color(c.r, c.g, c.b, fade));
                 }
             });
             yield return new WaitForEndOfFrame();
         }
         //将创建的Image进行销毁
+        lRenderers.ForEach(renderer =>
+        {
+            if (renderer)
+            {
+                Destroy(renderer.sharedMaterial);
+            }
+        });
         Destroy(obj);
     }
 }
