@@ -19,7 +19,7 @@ public class ArcMissile : BulletBase {
         //先获得方向
         transform.forward = m_rigid.velocity.normalized;
         //使方向 向目标面向移动
-        transform.Rotate(Vector3.forward, m_RotateAngle);
+        transform.Rotate(Vector3.forward, m_RotateAngle, Space.World);
         //将方向应用到移动中
         m_rigid.velocity = new Vector3(transform.forward.x * m_Speed * Time.fixedDeltaTime, transform.forward.y * m_Speed * Time.fixedDeltaTime, 0f);
     }
