@@ -197,7 +197,7 @@ public class BarrierMove : MonoBehaviour
 
     void OnCollisionExit(Collision collision)
     {
-        if (collision.transform.root.GetComponent<player>())
+        if (playertrans.ContainsKey(collision.transform.root))
         {
             playertrans[collision.transform.root].Remove(collision.transform);
             if (playertrans[collision.transform.root].Count == 0)
