@@ -116,10 +116,11 @@ public class BaseHttp
         // e.Result may only be read when Error is null.
         if (e.Error == null)
         {
-            StreamReader myStreamReader = new StreamReader(e.Result);//获取响应流
-
-            string res = myStreamReader.ReadToEnd(); //输出响应结果串
-            Console.WriteLine(res);
+            using (StreamReader myStreamReader = new StreamReader(e.Result))//获取响应流
+            {
+                string res = myStreamReader.ReadToEnd(); //输出响应结果串
+                Console.WriteLine(res);
+            }
 
         }
         else
