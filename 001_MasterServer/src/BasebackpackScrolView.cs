@@ -16,7 +16,7 @@ public class BasebackpackScrolView : MonoBehaviour
 
     private void SetContentLength()
     {
-        scrollRect.content.sizeDelta = new Vector2(scrollRect.content.sizeDelta.x, (CellLength + Spacing) * (GridCount + 1) / perrow);
+        scrollRect.content.sizeDelta = new Vector2(scrollRect.content.sizeDelta.x, (CellLength + Spacing) * ((GridCount + perrow - 1) / perrow));
     }
 
     public int GridCount
@@ -81,6 +81,7 @@ public class BasebackpackScrolView : MonoBehaviour
         item_backpack[] grids = parent.GetComponentsInChildren<item_backpack>();
         for (int i = 0; i < grids.Length; i++)
         {
+            grids[i].transform.SetParent(null);
             Destroy(grids[i].gameObject);
         }
     }
