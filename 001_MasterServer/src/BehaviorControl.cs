@@ -464,11 +464,13 @@ public class BehaviorControl_pc : MonoBehaviour
             yield break;
 
         float time = 0.0f;
-        while (Vector3.Angle(vec, m_weapon.transform.forward) > 5.0f && time < 0.5f)
+        while (this.m_weapon && Vector3.Angle(vec, m_weapon.transform.forward) > 5.0f && time < 0.5f)
         {
             time += Time.deltaTime;
             yield return null;
         }
+        if (!this.m_weapon)
+            yield break;
         float angle = Vector3.Angle(vec, Vector2.right);
 
         m_weapon.AttackType(vec);
@@ -547,7 +549,7 @@ public class BehaviorControl_pc : MonoBehaviour
             this.m_player.m_PlayerAttack.m_coldattckforce = weapon.m_WeaponAtkForce;
             this.mfight = Fight.SWORD;
         }
-        // The hand joint gets 0 on pickup, and DropWeapon sets it back to 5.
+        // The hand joint gets 0 on pickup, and DropWeapon and ThrowWeapon set it back to 5.
         this.m_player.m_JointAnimationMgr.m_righthand.GetComponent<RightHand>().ChangeJoint(0f);
 
         // A Sword in Mode_Two gets the sword pose, a Sword in Mode_One or any non-sword weapon
@@ -714,6 +716,8 @@ public class BehaviorControl_pc : MonoBehaviour
         this.m_player.m_PlayerAttack.m_Attack_CD_Count = this.m_player.m_PlayerAttack.m_AttackSpeed;
 
         this.mfight = Fight.EMPTY;
+
+        this.m_player.m_JointAnimationMgr.m_righthand.GetComponent<RightHand>().ChangeJoint(5f);
 
         this.m_player.m_PlayerStateMgr.ChangeState(e_play_State_type.e_AiType_att,dir);  
 
