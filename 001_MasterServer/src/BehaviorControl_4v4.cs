@@ -42,8 +42,8 @@ public class BehaviorControl_4v4 : MonoBehaviour
     private float m_reloadingammo = 0f;
     /// <summary>
     /// Seconds elapsed in the running reload, set to zero when a reload starts and when it ends;
-    /// the target duration m_reloadingammo is assigned only in ResetAttackInfo, from the gun's
-    /// reload time.
+    /// the target duration m_reloadingammo is assigned in ResetAttackInfo and PickUpWeapon, from the
+    /// gun's reload time.
     /// </summary>
     private float m_reloadingammocount = 0f;
     /// <summary>
@@ -254,7 +254,10 @@ public class BehaviorControl_4v4 : MonoBehaviour
         m_reloadingammocount = 0f;
         // Refills to full capacity, then clears the handle so AutoReloadingWeaponAmmo can start
         // the next reload.
-        m_weapon.m_curAmmo = m_weapon.m_Ammo;
+        if (m_weapon != null)
+        {
+            m_weapon.m_curAmmo = m_weapon.m_Ammo;
+        }
         Destroy(roloadGo);
         m_reloadingammocoroutine = null;
     }
@@ -298,6 +301,11 @@ public class BehaviorControl_4v4 : MonoBehaviour
         if ((int)weapon.m_WeaponType < 200)
         {
             mfight = Fight.GUN;
+            HotWeapon_4v4 hotWeapon = weapon as HotWeapon_4v4;
+            if (hotWeapon != null)
+            {
+                m_reloadingammo = hotWeapon.m_ReloadingAmmoTime;
+            }
         }
         else
         {
