@@ -27,7 +27,7 @@ public class BillboardLookAtCamera : MonoBehaviour
         localScale_lower = -transform.localScale.x;
         localScale_high = transform.localScale.x;
 
-        localposition_x = transform.localPosition.z;
+        localposition_x = transform.localPosition.x;
     }
     private void Update()
     {

@@ -21,7 +21,7 @@ public class LookAtCamera : MonoBehaviour {
         localScale_lower = -transform.localScale.x;
         localScale_high = transform.localScale.x;
 
-        localposition_x = transform.localPosition.z;
+        localposition_x = transform.localPosition.x;
     }
     private void Update()
     {
