@@ -24,7 +24,7 @@ public class BlackHole_4v4 : MonoBehaviour
     {
         if (Time.time - m_BlackHoleScaleEnlargeTimer > m_BlackHoleScaleEnlargeTime)
             return;
-        m_SphereCollider.radius = m_SphereCollider.radius + m_BlackHoleScaleEnlargeSpeed;
+        m_SphereCollider.radius = m_SphereCollider.radius + m_BlackHoleScaleEnlargeSpeed * Time.deltaTime / Time.fixedDeltaTime;
 
     }
 

@@ -36,7 +36,7 @@ public class M_BlackHole : MonoBehaviour {
             return;
         }
         //半径一直变大
-        m_SphereCollider.radius += m_BlackHoleScaleEnlargeSpeed;
+        m_SphereCollider.radius += m_BlackHoleScaleEnlargeSpeed * Time.deltaTime / Time.fixedDeltaTime;
         
     }
 
