@@ -23,7 +23,8 @@ public class BalloonMgr : Singleton<BalloonMgr>
         yield return new WaitForSeconds(m_startSpawnBall);
         for (int j = 0; j < 20; j++)
         {
-            for (int i = 0; i < Random.Range(3, m_SpawnPos.Length - 5); i++)
+            int count = Random.Range(3, m_SpawnPos.Length - 5);
+            for (int i = 0; i < count; i++)
             {
                 Vector3 pos = m_SpawnPos[Random.Range(0, m_SpawnPos.Length)].position;
                 Quaternion quaternion = Quaternion.Euler(0, 90, 0);

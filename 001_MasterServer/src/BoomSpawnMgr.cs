@@ -21,7 +21,8 @@ public class BoomSpawnMgr : MonoBehaviour
         yield return new WaitForSeconds(m_startSpawnBall);
         for (int j = 0; j < m_SpawnCount; j++)
         {
-            for (int i = 0; i < Random.Range(2, SpawnPos.Length - 1); i++)
+            int count = Random.Range(2, SpawnPos.Length - 1);
+            for (int i = 0; i < count; i++)
             {
                 Instantiate(m_boom, SpawnPos[Random.Range(0, SpawnPos.Length)].position, Quaternion.identity);
             }
