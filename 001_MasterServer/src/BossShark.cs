@@ -48,6 +48,7 @@ public class BossShark : BossBase
 
     private SharkStateMgr m_SharkStateMgr;
     private bool m_IsServer;
+    private Coroutine m_FlashCoroutine;
     public int m_Hp;
 
     void Start()
@@ -279,7 +280,11 @@ public class BossShark : BossBase
             return;
         }
 
-        StartCoroutine(Flashing());
+        if (m_FlashCoroutine != null)
+        {
+            StopCoroutine(m_FlashCoroutine);
+        }
+        m_FlashCoroutine = StartCoroutine(Flashing());
         if (m_Hp < (m_MaxHp * 0.5) && m_Hp > 0)
         {
             skeletonAnimation.skeleton.SetSkin("shayu2");

@@ -22,6 +22,7 @@ public class BossSnowMan : BossBase
     private Collider m_collider;
 
     private bool m_IsServer;
+    private Coroutine m_FlashCoroutine;
     private int m_Hp;
 
     public List<E_WeaponType> m_E_WeaponTypes = new List<E_WeaponType>();
@@ -137,7 +138,11 @@ public class BossSnowMan : BossBase
             return;
         }
 
-        StartCoroutine(Flashing());
+        if (m_FlashCoroutine != null)
+        {
+            StopCoroutine(m_FlashCoroutine);
+        }
+        m_FlashCoroutine = StartCoroutine(Flashing());
 
         if (m_Hp <= 0)
         {

@@ -77,6 +77,7 @@ public class BossTortoise : BossBase
     /// 状态机管理器
     /// </summary>
     private TortoiseStateMgr m_TortoiseStateMgr;
+    private Coroutine m_FlashCoroutine;
     public int m_Hp;
     #endregion
     public override void Awake()
@@ -240,7 +241,11 @@ public class BossTortoise : BossBase
         }
         else
         {
-            StartCoroutine(Flashing());
+            if (m_FlashCoroutine != null)
+            {
+                StopCoroutine(m_FlashCoroutine);
+            }
+            m_FlashCoroutine = StartCoroutine(Flashing());
             if (m_Hp <= 0)
             {
                 Object.Instantiate(m_deatheffect, this.transform.position, m_deatheffect.transform.rotation);

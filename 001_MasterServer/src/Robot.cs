@@ -37,6 +37,7 @@ public class Robot : BossBase
     string Machinegun = "Machine gun";
 
     bool m_IsSyncuuid;
+    Coroutine m_FlashCoroutine;
     int m_Hp;
     void Start()
     {
@@ -164,7 +165,11 @@ public class Robot : BossBase
         }
         else
         {
-            StartCoroutine(Flashing());
+            if (m_FlashCoroutine != null)
+            {
+                StopCoroutine(m_FlashCoroutine);
+            }
+            m_FlashCoroutine = StartCoroutine(Flashing());
 
             if(m_Hp< m_MaxHp*0.5f)
             {
