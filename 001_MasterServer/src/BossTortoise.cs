@@ -162,13 +162,13 @@ public class BossTortoise : BossBase
     {
         if (i == 0)
         {
-            spineAnimationState.SetAnimation(0, m_Attack01Event, false);
-            spineAnimationState.Event += Attack01;
+            Spine.TrackEntry entry = spineAnimationState.SetAnimation(0, m_Attack01Event, false);
+            entry.Event += Attack01;
         }
         else if (i == 1)
         {
-            spineAnimationState.SetAnimation(0, m_Attack02Event, false);
-            spineAnimationState.Event += Attack02;
+            Spine.TrackEntry entry = spineAnimationState.SetAnimation(0, m_Attack02Event, false);
+            entry.Event += Attack02;
         }
     }
     public void Attack01(Spine.TrackEntry track, Spine.Event e)
@@ -182,7 +182,7 @@ public class BossTortoise : BossBase
         {
             m_FirePrefabs = Object.Instantiate(gameObject, m_HeadPos + new Vector3(0, 0, 0.2f), Quaternion.Euler(new Vector3(0, 0, 50)));
         }
-        spineAnimationState.Event -= Attack01;
+        track.Event -= Attack01;
     }
     public void Attack02(Spine.TrackEntry track, Spine.Event e)
     {
@@ -195,7 +195,7 @@ public class BossTortoise : BossBase
         {
             m_FirePrefabs = Object.Instantiate(gameObject, m_HeadPos + new Vector3(0, 0, 0.2f), Quaternion.Euler(new Vector3(0, 0, 30)));
         }
-        spineAnimationState.Event -= Attack02;
+        track.Event -= Attack02;
     }
 
     /// <summary>

@@ -1,4 +1,4 @@
-// Stand-in for Spine.AnimationState (Spine runtime plug-in): records the animation set on each track and raises Start at once, Complete at the next Update (there is no skeleton data, so every animation is empty); Event is never raised.
+// Stand-in for Spine.AnimationState (Spine runtime plug-in): records the animation set on each track and raises Start at once, Complete at the next Update (there is no skeleton data, so every animation is empty); Event is never raised here, and when raised (as tests do) it first raises the entry's Event, as Spine does.
 using System.Collections.Generic;
 
 namespace Spine
@@ -10,7 +10,7 @@ namespace Spine
 
         public event TrackEntryDelegate Start;
         public event TrackEntryDelegate Complete;
-        public event TrackEntryEventDelegate Event;
+        public event TrackEntryEventDelegate Event = (entry, e) => entry?.OnEvent(e);
 
         readonly List<TrackEntry> m_tracks = new List<TrackEntry>();
 

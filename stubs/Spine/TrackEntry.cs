@@ -5,5 +5,8 @@ namespace Spine
     {
         public Animation animation;
         internal bool m_completed;
+        public event AnimationState.TrackEntryEventDelegate Event;
+
+        internal void OnEvent(Event e) { if (Event != null) Event(this, e); }
     }
 }
