@@ -12,6 +12,7 @@ public class Brick : MonoBehaviour
     private Vector3 m_targetPos;
     private bool flag = false;
     private bool flag2 = false;
+    private bool m_fallSetupDone = false;
     private bool m_ChangeTarget = false;
     private BoxCollider m_box;
 
@@ -50,8 +51,12 @@ public class Brick : MonoBehaviour
         if (flag2)
         {
             m_fallTimer += Time.deltaTime;
-            gameObject.AddComponent<ExitPlayerCollision>();
-            Invoke("SetTrigger", 0.1f);
+            if (!m_fallSetupDone)
+            {
+                m_fallSetupDone = true;
+                gameObject.AddComponent<ExitPlayerCollision>();
+                Invoke("SetTrigger", 0.1f);
+            }
         }
         if (m_fallTimer >= m_fallTime)
         {
@@ -62,6 +67,7 @@ public class Brick : MonoBehaviour
             }
             pClientMsgNetObjDestroy.getMe().SendObjDestroyMsgToPserver(net.m_Index, 0f);
             Destroy(gameObject, 0.3f);
+            enabled = false;
         }
     }
 
