@@ -22,8 +22,7 @@ public class CameraMove : MonoBehaviour
         v = Input.GetAxis("Mouse Y");
 
         if(Input.GetMouseButton(1)){//绕物体转
-            Vector3 rot = new Vector3(v, h, 0);
-            Quaternion quat = Quaternion.Euler(rot);
+            Quaternion quat = Quaternion.AngleAxis(h, Vector3.up) * Quaternion.AngleAxis(v, transform.right);
             dir = quat * dir;
         }
         transform.LookAt(hip.position);//指向物体
