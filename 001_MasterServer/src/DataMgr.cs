@@ -133,6 +133,7 @@ class DataMgr
             getMe().m_Data.m_Sniperstate = ESnipermode.e_SnipermodeAutomatic;
             // The freshly built defaults are uploaded at once through SaveData.
             getMe().SaveData();
+            AudioMgr.getMe().Init();
         }
       
     }
