@@ -33,7 +33,7 @@ public class BoomDan : MonoBehaviour
                 m_shakeTimer += Time.deltaTime;
                 ChangeScale();
             }
-            else
+            else if (!m_boomflag)
             {
                 AddExplosionForce();
                 PlayExplosionEffect();

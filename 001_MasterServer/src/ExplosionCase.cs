@@ -30,7 +30,7 @@ public class ExplosionCase : MonoBehaviour
             m_shakeTimer += Time.deltaTime;
             ChangeScale();
         }
-        else if (m_shakeTimer > m_scaleTime)
+        else if (m_shakeTimer > m_scaleTime && !m_boomflag)
         {
             AddExplosionForce();
             PlayExplosionEffect();
