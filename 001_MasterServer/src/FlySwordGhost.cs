@@ -202,6 +202,10 @@ public class FlySwordGhost : MonoBehaviour {
         {
             return;
         }
+        if (TakeDamage < TakeDamageInterval)
+        {
+            return;
+        }
 
         //玩家
         if (other.tag == "Rigidbodys")
