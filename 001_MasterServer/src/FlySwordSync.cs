@@ -70,7 +70,7 @@ public class FlySwordSync : MonoBehaviour {
 
     public void LerpPosition()
     {
-        transform.position = Vector3.Lerp(transform.position, m_EndPos, Time.fixedDeltaTime * 2f);
-        transform.rotation = Quaternion.Lerp(transform.rotation, m_EndRot, Time.fixedDeltaTime * totationspeed);
+        transform.position = Vector3.Lerp(transform.position, m_EndPos, Time.deltaTime * 2f);
+        transform.rotation = Quaternion.Lerp(transform.rotation, m_EndRot, Time.deltaTime * totationspeed);
     }
 }
