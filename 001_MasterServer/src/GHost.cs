@@ -83,9 +83,9 @@ public class GHost : MonoBehaviour
         List<Renderer> lRenderers = new List<Renderer>(renderers);
         lRenderers.ForEach(delegate (Renderer renderer)
         {
-            if (m_ghostMaterial != renderer.material)
+            if (m_ghostMaterial != renderer.sharedMaterial)
             {
-                m_ghostMaterial = new Material(renderer.material);
+                m_ghostMaterial = new Material(renderer.sharedMaterial);
             }
             renderer.material = m_ghostMaterial;
         }
@@ -112,15 +112,15 @@ public class GHost : MonoBehaviour
 
             lRenderers.ForEach(delegate (Renderer renderer)
             {
-                if (renderer && renderer.material.HasProperty("_TintColor"))
+                if (renderer && renderer.sharedMaterial.HasProperty("_TintColor"))
                 {
-                    Color color = renderer.material.GetColor("_TintColor");
-                    renderer.material.SetColor("_TintColor", new Color(color.r, color.g, color.b, v));
+                    Color color = renderer.sharedMaterial.GetColor("_TintColor");
+                    renderer.sharedMaterial.SetColor("_TintColor", new Color(color.r, color.g, color.b, v));
                 }
-                else if (renderer && renderer.material.HasProperty("_Color"))
+                else if (renderer && renderer.sharedMaterial.HasProperty("_Color"))
                 {
-                    Color color = renderer.material.GetColor("_Color");
-                    renderer.material.SetColor("_Color", new Color(color.r, color.g, color.b, v));
+                    Color color = renderer.sharedMaterial.GetColor("_Color");
+                    renderer.sharedMaterial.SetColor("_Color", new Color(color.r, color.g, color.b, v));
                 }
             }
             );
@@ -129,6 +129,14 @@ public class GHost : MonoBehaviour
         }
 
         // Runs only after the loop ends, so the clone is removed once its alpha has reached 0.
+        lRenderers.ForEach(delegate (Renderer renderer)
+        {
+            if (renderer)
+            {
+                GameObject.Destroy(renderer.sharedMaterial);
+            }
+        }
+        );
         GameObject.Destroy(obj);
 
     }
