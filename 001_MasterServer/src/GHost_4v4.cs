@@ -53,9 +53,9 @@ public class GHost_4v4 : MonoBehaviour
         List<Renderer> Renderers = new List<Renderer>(rendererArray);
 
         Renderers.ForEach(renderer => {
-            if (m_ghostMaterial != renderer.material)
+            if (m_ghostMaterial != renderer.sharedMaterial)
             {
-                m_ghostMaterial = new Material(renderer.material);
+                m_ghostMaterial = new Material(renderer.sharedMaterial);
             }
             renderer.material = m_ghostMaterial;
         });
@@ -73,20 +73,21 @@ public class GHost_4v4 : MonoBehaviour
             float lerp = Mathf.Lerp(1, 0, time / t);
             lRenderers.ForEach(renderer =>
             {
-                if (renderer && renderer.material.HasProperty("_TintColor"))
+                if (renderer && renderer.sharedMaterial.HasProperty("_TintColor"))
                 {
-                    Color color = renderer.material.GetColor("_TintColor");
-                    renderer.material.SetColor("_TintColor", new Color(color.r, color.g, color.b, lerp));
+                    Color color = renderer.sharedMaterial.GetColor("_TintColor");
+                    renderer.sharedMaterial.SetColor("_TintColor", new Color(color.r, color.g, color.b, lerp));
                 }
-                else if (renderer && renderer.material.HasProperty("_Color"))
+                else if (renderer && renderer.sharedMaterial.HasProperty("_Color"))
                 {
-                    Color color = renderer.material.GetColor("_Color");
-                    renderer.material.SetColor("_Color", new Color(color.r, color.g, color.b, lerp));
+                    Color color = renderer.sharedMaterial.GetColor("_Color");
+                    renderer.sharedMaterial.SetColor("_Color", new Color(color.r, color.g, color.b, lerp));
                 }
             });
             yield return new WaitForEndOfFrame();
 
         }
+        lRenderers.ForEach(renderer => { if (renderer) Destroy(renderer.sharedMaterial); });
         Destroy(obj);
     }
 }
