@@ -3,8 +3,8 @@
  * engine lazily and only proceeds on a client in that mode; it subscribes the room callbacks and
  * joins a team room named after the current room id. Each mic or speaker toggle sets its flag and
  * calls Init first, so the first toggle brings the engine up. Update polls the engine every frame
- * and pause and resume follow the app. Shutdown or OnDestroy quit the room, after which OnExitRoom
- * drops the subscriptions.
+ * and pause and resume follow the app. Shutdown or OnDestroy quit the room, and OnDestroy drops
+ * the subscriptions (as OnExitRoom does once a quit completes while the manager lives).
  */
 using gcloud_voice;
 using System;
@@ -157,5 +157,11 @@ public class GvoiceMgr_DaLuanDou : Singleton<GvoiceMgr_DaLuanDou> {
     void OnDestroy()
     {
         ExitRoom();
+        if (m_voiceengine != null)
+        {
+            m_voiceengine.OnJoinRoomComplete -= OnJoinRoom;
+            m_voiceengine.OnQuitRoomComplete -= OnExitRoom;
+            m_voiceengine.OnMemberVoice -= OnMemberVoice;
+        }
     }
 }
