@@ -245,8 +245,8 @@ public class HealthHandle_4v4 : MonoBehaviour
 	} 
 
 	public int MonkeyPifuDamage(int damage){
-		int index = UnityEngine.Random.Range (0,9);
-		if (index <= m_MonkeyPifuDamageProbability) {
+		int index = UnityEngine.Random.Range (0,100);
+		if (index < m_MonkeyPifuDamageProbability) {
 			return 0;
 		}
 		return damage;
