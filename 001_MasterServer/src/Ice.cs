@@ -29,6 +29,10 @@ public class Ice : MonoBehaviour {
     void OnTriggerStay(Collider col)
     {
         player playerscp = col.transform.root.GetComponent<player>();
+        if (playerscp == null)
+        {
+            return;
+        }
         _outcontrol = playerscp.m_Outcontrol;
         _cmovement = playerscp.m_Movement;
 
