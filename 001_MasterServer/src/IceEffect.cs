@@ -19,6 +19,13 @@ public class IceEffect : MonoBehaviour
     {
         m_FirstScale = transform.localScale;
     }
+    private void OnDestroy()
+    {
+        if (followtrans)
+        {
+            Destroy(followtrans.gameObject);
+        }
+    }
     private void Update()
     {
         m_timecount += Time.deltaTime;
