@@ -31,6 +31,11 @@ public class IceEffect_4v4 : MonoBehaviour
             transform.position = followtrans.position;
 
     }
+    void OnDestroy()
+    {
+        if (followtrans)
+            Destroy(followtrans.gameObject);
+    }
     public void OnCollision(Collision collision)
     {
         if (followtrans)
