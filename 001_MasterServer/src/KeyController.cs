@@ -140,7 +140,7 @@ public class KeyController : MonoBehaviour
                         }
                         m_ScrollCircle.m_curVec = curPos;
                     }
-                    if (touch.phase == TouchPhase.Ended)
+                    if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
                     {
                         Scrollrect.position = startpos;
                         m_ScrollCircle.content.localPosition = Vector2.zero;
@@ -156,6 +156,11 @@ public class KeyController : MonoBehaviour
 
             }
 
+        }
+        else
+        {
+            m_ScrollCircle.content.localPosition = Vector2.zero;
+            m_ScrollCircle.m_curVec = Vector2.zero;
         }
     }
 
@@ -280,6 +285,7 @@ public class KeyController : MonoBehaviour
 
 
 
+        m_CanJumpTimeCount = 0.0f;
         m_player.m_PlayerStateMgr.ChangeState(e_play_State_type.e_AiType_jump);
     }
 

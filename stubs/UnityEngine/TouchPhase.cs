@@ -1,5 +1,5 @@
 // Stand-in for Unity's UnityEngine.TouchPhase (engine not available here).
 namespace UnityEngine
 {
-    public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3 }
+    public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
 }
