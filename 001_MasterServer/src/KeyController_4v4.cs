@@ -27,6 +27,7 @@ public class KeyController_4v4 : MonoBehaviour
 
     private Vector2 curVec = Vector2.zero;
     private Vector2 startpos = Vector2.zero;
+    private int m_StickFingerId = -1;
 
     private float m_CanJumpTimeCount = 0.5f;  
 
@@ -93,12 +94,21 @@ public class KeyController_4v4 : MonoBehaviour
             int iTouchCount = Input.touchCount;
             for (int i = 0; i < iTouchCount; i++)
             {
+                Touch t0 = Input.touches[i];
+                if (t0.fingerId == m_StickFingerId && (t0.phase == TouchPhase.Ended || t0.phase == TouchPhase.Canceled))
+                {
+                    m_StickFingerId = -1;
+                    Scrollrect.position = startpos;
+                    m_ScrollCircle.content.localPosition = Vector2.zero;
+                    m_ScrollCircle.m_curVec = Vector2.zero;
+                }
                 if (Input.touches[i].position.x < Screen.width / 2)
                 {
                     isInput = true;
                     Touch t = Input.touches[i];
                     if (t.phase == TouchPhase.Began)
                     {
+                        m_StickFingerId = t.fingerId;
                         if (!Singleton<ClickIsOverUI>.getMe().IsPointerOverUIObject(t.fingerId))
                         {
                             Scrollrect.position = t.position;
@@ -117,7 +127,7 @@ public class KeyController_4v4 : MonoBehaviour
                         }
                         m_ScrollCircle.m_curVec = pos;
                     }
-                    if (t.phase == TouchPhase.Ended)
+                    if (t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled)
                     {
                         Scrollrect.position = startpos;
                         m_ScrollCircle.content.localPosition = Vector2.zero;
@@ -252,6 +262,7 @@ public class KeyController_4v4 : MonoBehaviour
             m_player.m_PlayerStateMgr.ChangeState(e_play_State_type.e_AiType_jump_left);
             return;
         }
+        m_CanJumpTimeCount = 0;
         m_player.m_PlayerStateMgr.ChangeState(e_play_State_type.e_AiType_jump);
     }
 
