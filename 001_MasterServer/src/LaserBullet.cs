@@ -11,6 +11,7 @@ public class LaserBullet : BulletBase
 
     private float m_Width;
     private float m_updatetime = 5f;
+    private float m_damageTimer = 0f;
 
 
 
@@ -72,10 +73,16 @@ public class LaserBullet : BulletBase
         m_jiguangglow.position = this.transform.position + this.transform.forward * raycastHit.distance;
 
      
+        m_damageTimer += Time.deltaTime;
         if (!raycastHit.transform)//检测不到任何物体
         {
             return;
         }
+        if (m_damageTimer < 1f / m_updatetime)
+        {
+            return;
+        }
+        m_damageTimer = 0f;
         //关于射击蜘蛛-------------------------
         if (raycastHit.transform.CompareTag("Rigidbodys"))//对人先检查（会相对比较频繁）
         {
