@@ -78,6 +78,7 @@ public class Launcher1Bullet : BulletBase
             ohCom.ReduceHp(m_BulletAtk);
         }
 
+        m_collider.isTrigger = true;
         m_rigidbody = collision.gameObject.GetComponent<Rigidbody>();
         
            if (!m_rigidbody)
@@ -97,8 +98,15 @@ public class Launcher1Bullet : BulletBase
             player.m_healthHandle.PlayerSendTakeDamage(m_BulletAtk, gameObject, transform.forward,index, m_TakedamageForceSize,true);
         }
 
-       
-        m_collider.isTrigger = true;
+    }
+
+    public override void OnDestroy()
+    {
+        base.OnDestroy();
+        if (followtrans)
+        {
+            Destroy(followtrans.gameObject);
+        }
     }
 
 }
