@@ -36,6 +36,13 @@ public class Launcher1Bullet_4v4 : BulletBase_4v4
 
     }
 
+    public override void OnDestroy()
+    {
+        base.OnDestroy();
+        if (followtrans)
+            Destroy(followtrans.gameObject);
+    }
+
     public override void Fly()
     {
         m_rigid.velocity = new Vector3(transform.forward.x * m_Speed * Time.fixedDeltaTime, transform.forward.y * m_Speed * Time.fixedDeltaTime, 0);
