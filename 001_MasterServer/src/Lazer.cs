@@ -16,9 +16,9 @@ public class Lazer : MonoBehaviour
     {
         if (!CommonConstants.isServer)
             return;
-        if (transform.eulerAngles.x < -60)
+        if (Mathf.DeltaAngle(0, transform.eulerAngles.x) < -60)
             transform.Rotate(Vector3.forward * m_RotateSpeed * Time.deltaTime);
-        else if (transform.eulerAngles.x >= -60)
+        else if (Mathf.DeltaAngle(0, transform.eulerAngles.x) >= -60)
             transform.Rotate(Vector3.forward * -m_RotateSpeed * Time.deltaTime);
     }
 }
