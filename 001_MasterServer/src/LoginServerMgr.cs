@@ -612,7 +612,7 @@ public class LoginServerMgr
     public void OnCreateRoomError()
     {
         m_createRoomNum --;
-        if(m_createRoomNum <= 0)
+        if(m_createRoomNum > 0)
         {
             createRoom(m_roomname, m_touxiang, m_mima, m_roomsize,false);
         }
@@ -1016,9 +1016,9 @@ public class LoginServerMgr
         {
             errormsg = o["errormsg"].ToString();
         }
-        try
+        foreach (KeyValuePair<string, JToken> jpair in o)
         {
-            foreach (KeyValuePair<string, JToken> jpair in o)
+            try
             {
                 proxyipport _proxyipport = new proxyipport();
                 _proxyipport.ip = jpair.Value["ip"].ToString();
@@ -1026,10 +1026,10 @@ public class LoginServerMgr
                 _proxyipport.isipv6 = Convert.ToBoolean(jpair.Value["isipv6"].ToString());
                 _proxyipport_list_ip_ping.Enqueue(_proxyipport);
             }
-        }
-        catch (Exception)
-        {
-            
+            catch (Exception)
+            {
+                
+            }
         }
     }
 
