@@ -31,6 +31,8 @@ internal class M4v4ClientMsgDestroyAllSpark : base4v4ClientMsg
         int playerid = msg.ReadInt32();
         Player_4v4 _player = p4v4ClientRoomMgr.getMe().getPlayer(playerid);
         int itemid = msg.ReadInt32();
+        if (_player == null)
+            return;
         AngelCreationPifuSkill_4v4 _Skill 
             = _player.GetComponent<AngelCreationPifuSkill_4v4>();
         _Skill.RemoveAllSpark(itemid);
