@@ -47,17 +47,22 @@ internal class M4v4ClientMsgInitScene : base4v4ClientMsg
                     tank.m_uuid, tank.m_WeaponType, tank.transform.position);
         }
         List<int> ids = new List<int>();
+        List<int> nullKeys = new List<int>();
         foreach (KeyValuePair<int, NetworkSyncObject_4v4> var
             in NetObjMgr_4v4.Instance.m_SyncableObjectsInCurSence)
         {
             if (var.Value == null)
             {
-                NetObjMgr_4v4.Instance.m_SyncableObjectsInCurSence.Remove(var.Key);
-                return;
+                nullKeys.Add(var.Key);
+                continue;
             }
             NetworkSyncObject_4v4 tank = var.Value;
             tank.SendNewObjectStatePackage(true);
             ids.Add(var.Key);
+        }
+        foreach (int key in nullKeys)
+        {
+            NetObjMgr_4v4.Instance.m_SyncableObjectsInCurSence.Remove(key);
         }
         M4v4ClientMsgResetSyncObject.getMe().SendAllNetworkSyncObjID(ids);
         if (oBJStateSync != null)
