@@ -82,7 +82,7 @@ internal class M4v4clientMsgPlayerAddForce : base4v4ClientMsg
 
         else
         {
-            for (int i = 0; i < _player.m_PlayerRigidBodyMgr.m_AllRigidBodies.Length - 1; i++)
+            for (int i = 0; i < _player.m_PlayerRigidBodyMgr.m_AllRigidBodies.Length; i++)
             {
                 if (i == index)
                 {
