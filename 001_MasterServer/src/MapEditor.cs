@@ -37,7 +37,7 @@ public class MapEditor : MonoBehaviour
         }
         if (Input.GetMouseButtonUp(0))
         {
-            if (CheckMouseOverUI()   || m_BtnCallBack == null)
+            if (m_curState != MouseState.Press || m_curObj == null)
             {
                 return;
             }
