@@ -20,7 +20,7 @@ namespace MasterServer {
             using (MemoryStream ms = new MemoryStream()) {
                 IFormatter formatter = new BinaryFormatter();
                 formatter.Serialize(ms, obj);
-                return ms.GetBuffer();
+                return ms.ToArray();
             }
         }
 
