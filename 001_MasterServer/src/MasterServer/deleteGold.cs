@@ -31,6 +31,7 @@ namespace MasterServer
 			if (jo["errormsg"] != null)
 			{
 				strErrorCode = jo["errormsg"].ToString();
+				Debug.LogError("deleteGold error: " + strErrorCode);
 			}
 			
 			return string.Empty;
