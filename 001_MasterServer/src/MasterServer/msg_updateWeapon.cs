@@ -35,7 +35,10 @@ namespace MasterServer
                 logMgr.log(errormsg);
                 weapon [] dataall1=new weapon[0];
 
-                ui_weapon.getMe().setWeaponOwered_callback(dataall1);
+                if (ui_weapon.getMe())
+                {
+                    ui_weapon.getMe().setWeaponOwered_callback(dataall1);
+                }
             }
 
             if (jo["data"] != null)
