@@ -126,8 +126,7 @@ namespace MasterServer
 				logMgr.log( "连接玩家游戏服务器 ：websocket : " + ip);
 				
 		
-				using( WebSocketSharp.WebSocket ws = new WebSocketSharp.WebSocket (ip))  
-					m_ws = ws;
+				m_ws = new WebSocketSharp.WebSocket (ip);
 		
 				//连接成功
 				m_ws.OnOpen += (sender, e) =>  
