@@ -67,6 +67,10 @@ namespace MasterServer
                                                     loginid,
                                                     pifudata);
             }
+            else
+            {
+                ExecuteJosnError(errormsg);
+            }
 
             return string.Empty;
 
