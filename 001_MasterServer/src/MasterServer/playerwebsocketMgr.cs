@@ -318,20 +318,22 @@ namespace MasterServer
 		
 		public void send(string data)
 		{
-			if(m_ws != null)
+			WebSocketSharp.WebSocket ws = m_ws;
+			if(ws != null)
 			{
-				m_ws.Send(data);
+				ws.Send(data);
 			}
 		}
 		
 		public void sendSync(string data)
 		{
-			if(m_ws != null)
+			WebSocketSharp.WebSocket ws = m_ws;
+			if(ws != null)
 			{
 				if(m_isconnect == false)
 					return ;
 				logMgr.log("playerws sendync" + data);
-				m_ws.SendAsync(data, (bool flag)=>{});
+				ws.SendAsync(data, (bool flag)=>{});
 			}
 		}
 		

@@ -46,10 +46,7 @@ namespace MasterServer
             ip = playerwebsocketMgr.urltoip(ip);
             string url = "ws://" + ip + ":" + port;
             logMgr.log("websocket : "+ url);
-            using (WebSocket ws = new WebSocket(url))
-            {
-                m_ws = ws;
-            }
+            m_ws = new WebSocket(url);
             m_connenting = true;
             m_ws.OnOpen += (sender, e) =>
             {
@@ -88,7 +85,9 @@ namespace MasterServer
             loginLoginServer.getMe().m_islogin = false;
             m_ws.CloseAsync();
             m_ws = null;
-            g_websocketMgr = new websocketMgr();
+            websocketMgr mgr = new websocketMgr();
+            mgr.m_Queue_msg = m_Queue_msg;
+            g_websocketMgr = mgr;
         }
         private void OnMessage(string data)
         {
@@ -132,9 +131,10 @@ namespace MasterServer
             {
                 return;
             }
-            if (m_ws != null)
+            WebSocket ws = m_ws;
+            if (ws != null)
             {
-                m_ws.SendAsync(data, null);
+                ws.SendAsync(data, null);
             }
         }
     }

@@ -126,10 +126,7 @@ namespace pclient
             string url = "ws://" + ip + ":" + port + "/Echo";
 
             logMgr.log("连接代理 websocket : " + url);
-            using (var ws = new WebSocket(url))
-            {
-                m_ws = ws;
-            }
+            m_ws = new WebSocket(url);
 
             // Marked as connecting before the handlers are attached and ConnectAsync is called, so
             // a second connent during the handshake returns early.
@@ -309,11 +306,12 @@ namespace pclient
             {
                 return;
             }
-            if (m_ws != null)
+            WebSocket ws = m_ws;
+            if (ws != null)
             {
                 byte[] senddata = new byte[len];
                 Array.Copy(data, senddata, len);
-                m_ws.SendAsync(senddata,null);
+                ws.SendAsync(senddata,null);
             }
         }
     }
