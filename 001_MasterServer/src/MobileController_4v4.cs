@@ -30,7 +30,7 @@ public class MobileController_4v4 : MonoBehaviour
         mKeyControllerPrefab = Resources.Load<KeyController_4v4>(
         "Prefabs/ui/KeyControllerUI_4v4");
         EControllerMode tt = DataMgr.getMe().m_Data.m_ControllerMode;
-        ChangeControllerMode(m_eControllerMode);
+        ChangeControllerMode(tt);
     }
 
     void Update()
