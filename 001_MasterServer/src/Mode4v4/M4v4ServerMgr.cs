@@ -119,7 +119,7 @@ namespace Mode4v4
                 logMgr.log("创建4v4服务器 失败！ 端口可能被占用。  port :" + p2pConfig.Port);
             }
 
-            return true;
+            return flag;
         }
 
         public void shutdown()
