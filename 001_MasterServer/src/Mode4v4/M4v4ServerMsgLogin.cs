@@ -49,6 +49,7 @@ namespace Mode4v4
             }
             player.m_netConnect_pClient = netConnection;
             player.m_playid = playid;
+            netConnection.playid = playid;
             player.m_playname = name;
             player.m_pifu = pifu;
             player.m_touxiang = touxiang;
