@@ -27,6 +27,7 @@ public class Mucus : BulletBase
 
         if (m_joint.connectedBody)
         {
+            m_lineRenderer.positionCount = 2;
             m_lineRenderer.SetPosition(0, transform.position);
             m_lineRenderer.SetPosition(1, m_joint.connectedBody.transform.position);
         }
