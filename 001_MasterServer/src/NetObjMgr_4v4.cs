@@ -33,7 +33,7 @@ public class NetObjMgr_4v4 :Singleton<NetObjMgr_4v4>
                 syncObjs[iIndex].InitNetworkIndex(Convert.ToInt64(syncObjs[iIndex].gameObject.name));
 				syncObjs[iIndex].Init();
             }
-            catch(Exception e) { e.ToString(); }
+            catch(Exception e) { Debug.LogException(e, syncObjs[iIndex]); }
         }
     }
 

@@ -11,6 +11,7 @@ namespace UnityEngine
         public static void LogWarning(object message) => Console.Error.WriteLine("Warning: " + S(message));
         public static void LogError(object message) => Console.Error.WriteLine("Error: " + S(message));
         public static void LogException(Exception exception) => Console.Error.WriteLine("Exception: " + exception);
+        public static void LogException(Exception exception, Object context) => LogException(exception);
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
         public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
     }
