@@ -53,7 +53,7 @@ public class NetWorkPlayer_4v4 : MonoBehaviour
 
     void TickSyncPos()
     {
-        m_CurrentSendTickCount += Time.unscaledDeltaTime;
+        m_CurrentSendTickCount += Time.fixedUnscaledDeltaTime;
         if (m_CurrentSendTickCount >= m_SendRate)
         {
             NetworkPositionPackage package = CreateNetworkPositionPackage();

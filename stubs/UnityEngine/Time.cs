@@ -9,6 +9,7 @@ namespace UnityEngine
         public static float unscaledDeltaTime => s_unscaledDeltaTime;
         public static float time => s_inFixed ? s_fixedTime : s_time;
         public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float fixedUnscaledDeltaTime => timeScale > 0f ? fixedDeltaTime / timeScale : fixedDeltaTime;
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; internal set; }
         public static float realtimeSinceStartup => s_realtime;
