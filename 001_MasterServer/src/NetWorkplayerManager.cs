@@ -58,7 +58,8 @@ public class NetWorkplayerManager : Singleton<NetWorkplayerManager> {
 					WeaponMgr.getMe().AddWeapon(weaponBase);
 				}
 			}
-			catch{
+			catch(Exception e){
+				Debug.LogException(e, syncableObjects[i]);
 				
 			}
 
