@@ -212,7 +212,8 @@ public class NetworkSyncObject : MonoBehaviour
         // position (0.04 at 0.02) and times totationspeed for rotation (0.2 at 10), so motion
         // slows near the target.
         transform.position = Vector3.Lerp(transform.position, this.m_EndPos, Time.fixedDeltaTime * 2f);
-        transform.rotation = Quaternion.Lerp(transform.rotation, this.m_EndRot, Time.fixedDeltaTime * totationspeed);
+        if (isSyncRotation)
+            transform.rotation = Quaternion.Lerp(transform.rotation, this.m_EndRot, Time.fixedDeltaTime * totationspeed);
     }
     public void AddOBjPosition(NetworkPositionPackage oBjPosition)
     {
