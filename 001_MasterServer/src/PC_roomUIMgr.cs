@@ -194,8 +194,11 @@ class PC_roomUIMgr : MonoBehaviour
     void OntypingBtnEndClick(string s)
     {
         typingBtn.text = string.Empty;
-        string MyMsgChatdata = pingbiziMgr.ShieldKeyWords(s);
-        pClienntMsgChat.getMe().SendStrToServer(MyMsgChatdata);
+        if (!string.IsNullOrEmpty(s))
+        {
+            string MyMsgChatdata = pingbiziMgr.ShieldKeyWords(s);
+            pClienntMsgChat.getMe().SendStrToServer(MyMsgChatdata);
+        }
         if (_text != null)
             _text.text = string.Empty;
 

@@ -331,8 +331,11 @@ public class ui_4v4fightRoom : BaseUI
     void OntypingBtnEndClick(string s)
     {
         typingBtn.text = string.Empty;
-        string str = pingbiziMgr.ShieldKeyWords(s);
-        M4v4ClientMsgChat.getMe().SendStrToServer(str);
+        if (!string.IsNullOrEmpty(s))
+        {
+            string str = pingbiziMgr.ShieldKeyWords(s);
+            M4v4ClientMsgChat.getMe().SendStrToServer(str);
+        }
         if (_text != null)
         {    
             _text.text = string.Empty;
