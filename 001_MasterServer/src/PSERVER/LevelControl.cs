@@ -63,9 +63,9 @@ namespace PSERVER
 
             m_unwinaward_exp = Convert.ToInt32(award["unwinaward_exp"]);
 
-            m_winaward_gold = Convert.ToInt32(award["winaward_exp"]);
+            m_winaward_gold = Convert.ToInt32(award["winaward_gold"]);
 
-            m_unwinaward_gold = Convert.ToInt32(award["unwinaward_exp"]);
+            m_unwinaward_gold = Convert.ToInt32(award["unwinaward_gold"]);
 
             foreach (var item in levelexp)
             {
