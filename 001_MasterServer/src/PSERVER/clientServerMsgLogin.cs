@@ -49,7 +49,8 @@ namespace PSERVER
             int _level = msg.ReadInt32();
             
 
-            if (pServerRoomMgr.getMe().getPlayerNum() >= MasterServer.msgsetMaxPlaySize.getMe().m_maxplaysize)
+            if (pServerRoomMgr.getMe().getPlayerNum() >= MasterServer.msgsetMaxPlaySize.getMe().m_maxplaysize
+                && pServerRoomMgr.getMe().getPlayer(_playid) == null)
             {
                 //返回服务器 返回客户端人满了
                 pServerRoomPlayer _playerRev = new pServerRoomPlayer();             
@@ -73,6 +74,7 @@ namespace PSERVER
 
             _player.m_netConnect_pClient = netConnection;
             _player.m_playid = _playid;
+            netConnection.playid = _playid;
             _player.m_playname = _playname;
             _player.m_pifu = _pifu;
             _player.m_touxiang = _touxiang;
