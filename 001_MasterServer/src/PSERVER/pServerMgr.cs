@@ -64,7 +64,7 @@ namespace PSERVER
             {
                 logMgr.log("启动大逃杀服务器 失败！ port :" + config.Port);
             }
-            return true;
+            return b;
         }
 
         public bool isStart()
