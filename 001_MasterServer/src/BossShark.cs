@@ -264,6 +264,7 @@ public class BossShark : BossBase
         {
             hp = 0;
         }
+        m_Hp = hp;
         pClientMsgBossShark.getMe().SendHp(this.m_uuid, hp);
     }
 

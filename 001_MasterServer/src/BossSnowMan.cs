@@ -122,6 +122,7 @@ public class BossSnowMan : BossBase
         {
             hp = 0;
         }
+        m_Hp = hp;
         pClientMsgBossSnowMan.getMe().SendHp(this.m_uuid, hp);
     }
 

@@ -225,6 +225,7 @@ public class BossTortoise : BossBase
         {
             hp = 0;
         }
+        m_Hp = hp;
         pClientMsgBossLavaTortoise.getMe().SendHp(m_uuid,hp);
     }
 

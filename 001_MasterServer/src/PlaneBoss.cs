@@ -153,6 +153,7 @@ public class PlaneBoss : BossBase
         base.ReduceHp(damage);
         int num = m_Hp - damage;
         if (num <= 0) num = 0;
+        m_Hp = num;
         pClientMsgPlaneBoss.getMe().SendHp(m_uuid, num);
     }
     public void ReceiveHp(int Hp)
@@ -169,7 +170,7 @@ public class PlaneBoss : BossBase
         {
             if (m_Hp > m_MaxHp * 0.7)
                  StartCoroutine(Flashing());
-            else if (m_Hp < m_MaxHp * 0.7 && m_Hp >= m_MaxHp * 0.3)
+            else if (m_Hp <= m_MaxHp * 0.7 && m_Hp >= m_MaxHp * 0.3)
             {
                  StartCoroutine(Flashing());
                 if (m_MaoyanTrans[0].childCount == 0)

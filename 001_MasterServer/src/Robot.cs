@@ -151,6 +151,7 @@ public class Robot : BossBase
         base.ReduceHp(damage);
         int num = m_Hp - damage;
         if (num <= 0) num = 0;
+        m_Hp = num;
         pClientMsgBossRobot.getMe().SendHp(m_uuid, num);
     }
     public void ReceiveHp(int Hp)
@@ -179,7 +180,7 @@ public class Robot : BossBase
             }
 
 
-            if (m_Hp < m_MaxHp * 0.7 && m_Hp >= m_MaxHp * 0.3)
+            if (m_Hp <= m_MaxHp * 0.7 && m_Hp >= m_MaxHp * 0.3)
             {
                 if (m_MaoyanTrans[2].childCount == 0)
                     Instantiate(m_maoyanxiaoprefab, m_MaoyanTrans[2]);
