@@ -1,6 +1,6 @@
 /*
- * Every frame, pushes the Rigidbody across the XZ plane with a force of 20 along the normalized
- * input axes, so diagonal input pushes no harder.
+ * Every physics step, moves the Rigidbody across the XZ plane at a speed of 20 along the normalized
+ * input axes, so diagonal input moves no faster.
  */
 using UnityEngine;
 using System.Net.NetworkInformation;
@@ -18,7 +18,7 @@ public class Player : MonoBehaviour
 
     void Update()
     {
-        rb.AddForce(new Vector3(Input.GetAxisRaw("Horizontal"), 0, Input.GetAxisRaw("Vertical")).normalized * 20);
+        velocity = new Vector3(Input.GetAxisRaw("Horizontal"), 0, Input.GetAxisRaw("Vertical")).normalized * 20;
     }
 
     void FixedUpdate()
