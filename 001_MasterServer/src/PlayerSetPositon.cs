@@ -23,9 +23,8 @@ public class PlayerSetPositon
     }
 
     public Vector3 getPositon() {
-        // Returns root minus hip, which is the offset from the hip to the root rather than a world
-        // position.
-        var m_HipPosition = m_player.transform.position - m_HipTrans.position;
+        // Returns the hip's world position, matching the point given to SetPositon.
+        var m_HipPosition = m_HipTrans.position;
         return m_HipPosition;
     }
 }
