@@ -121,7 +121,9 @@ public class PropsManager
     }
     public void UpdateUI()
     {
-        P.UpdateItem();
+        if(P!=null){
+            P.UpdateItem();
+        }
         if(ui_fightRoom.getMe()!=null){
             ui_fightRoom.getMe().SetItem(GetCurPropData());
         }
