@@ -29,12 +29,12 @@ public class SenceObjManager : Singleton<SenceObjManager>
             GameObject tmp = m_SenceObjKu[i];
             if (tmp == null)
             {
-                break;
+                continue;
             }
             SenceObj Sco = tmp.GetComponent<SenceObj>();
             if (Sco == null)
             {
-                break;
+                continue;
             }
             m_SenceObjTypeMap.Add(Sco.m_SenceObjType, Sco);
         }
