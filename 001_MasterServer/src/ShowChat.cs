@@ -36,8 +36,9 @@ public class ShowChat : MonoBehaviour
         }
         chatUI.GetComponentInChildren<Text>().text = str;
         chatUI.SetActive(true);
-        // Each call schedules a separate hide after time seconds, and earlier schedules are not
+        // Each call schedules a hide after time seconds, and earlier schedules are
         // cancelled.
+        CancelInvoke("EnableUI");
         Invoke("EnableUI", time);
     }
 

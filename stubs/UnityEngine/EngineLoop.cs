@@ -336,6 +336,10 @@ namespace UnityEngine
             if (m == null) { Debug.LogError("Trying to Invoke method: " + mb.GetType().Name + "." + name + " couldn't be called."); return; }
             s_invokes.Add(new Invocation { mb = mb, m = m, at = Time.time + time, rate = rate });
         }
+        internal static void CancelInvokes(MonoBehaviour mb, string name)
+        {
+            foreach (var i in s_invokes) if (i.mb == mb && i.m.Name == name) i.cancelled = true;
+        }
         static void RunInvokes()
         {
             foreach (var i in s_invokes.ToArray())
