@@ -370,7 +370,7 @@ public class KeyController : MonoBehaviour
         }
         if (lastangle < m_AinAssistAdjustAngle)
         {
-            return vector;
+            return vector2;
         }
         Vector3 axis = Vector3.Cross(vector, vector2);
         vector2 = Quaternion.AngleAxis(m_AinAssistAdjustAngle, axis) * vector;

@@ -312,7 +312,7 @@ public class KeyController_4v4 : MonoBehaviour
         if (Newvector == vector)
             return Newvector;
         if (minAngle < m_AinAssistAdjustAngle)
-            return vector;
+            return Newvector;
         Vector3 xuanzhuan = Vector3.Cross(vector, Newvector);
         Newvector = Quaternion.AngleAxis(m_AinAssistAdjustAngle, xuanzhuan) * vector;
         return Newvector;

@@ -647,7 +647,7 @@ public class SlidingSceenController_4v4 : MonoBehaviour
         
         //修正到aimassist的角度
         if(coor < m_AinAssistAdjustAngle)
-            return vector;
+            return vec;
         Vector3 cross = Vector3.Cross(vector, vec);
         // Rotating about the cross product of the shot and target directions turns the shot toward
         // the target in their common plane.

@@ -591,7 +591,7 @@ public class SlidingSceenController : MonoBehaviour
         }
         if (angle< m_AinAssistAdjustAngle)
         {
-            return vector;
+            return v;
         }
         Vector3 nnn = Vector3.Cross(vector, v);
         v = Quaternion.AngleAxis(m_AinAssistAdjustAngle, nnn) * vector;
