@@ -48,7 +48,7 @@ public class Sword : ColdWeapon
 
     public override void  AttackType(Vector3 vec)
     {
-        if (m_player)
+        if (!m_player)
         {
             m_player = transform.root.GetComponent<player>();
         }
