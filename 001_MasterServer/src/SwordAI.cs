@@ -75,9 +75,7 @@ public class SwordAI:MonoBehaviour
         Quaternion lookp = AttackArroundPoint.rotation;
         transform.rotation = Quaternion.Slerp(transform.rotation, lookp, rotateSpeed2 * Time.deltaTime / Quaternion.Angle(transform.rotation, lookp));
         Vector3 currenttargetpos = AttackArroundPoint.position;
-        // The step is divided by the distance to ArroundPoint, even though the target here is
-        // AttackArroundPoint.
-        transform.position = Vector3.Lerp(transform.position, currenttargetpos, arroundMoveSpeed * Time.deltaTime / Vector3.Distance(transform.position, ArroundPoint.position));
+        transform.position = Vector3.Lerp(transform.position, currenttargetpos, arroundMoveSpeed * Time.deltaTime / Vector3.Distance(transform.position, currenttargetpos));
 
 
         float y = AttackModesinY * Mathf.Sin(angle);
@@ -91,7 +89,7 @@ public class SwordAI:MonoBehaviour
         // every call.
         transform.rotation = Quaternion.Slerp(transform.rotation, lookp, 10/ Quaternion.Angle(transform.rotation, lookp));
         Vector3 currenttargetpos = FollowPoint.position;
-        transform.position = Vector3.Lerp(transform.position, currenttargetpos, MoveSpeed * Time.deltaTime / Vector3.Distance(transform.position, ArroundPoint.position));
+        transform.position = Vector3.Lerp(transform.position, currenttargetpos, MoveSpeed * Time.deltaTime / Vector3.Distance(transform.position, currenttargetpos));
     }
 
     public void Back()
@@ -100,7 +98,7 @@ public class SwordAI:MonoBehaviour
         // Same as Forward, but the sword faces the left transform's rotation.
         transform.rotation = Quaternion.Slerp(transform.rotation, lookp, 10 / Quaternion.Angle(transform.rotation, lookp));
         Vector3 currenttargetpos = FollowPoint.position;
-        transform.position = Vector3.Lerp(transform.position, currenttargetpos, MoveSpeed * Time.deltaTime / Vector3.Distance(transform.position, ArroundPoint.position));
+        transform.position = Vector3.Lerp(transform.position, currenttargetpos, MoveSpeed * Time.deltaTime / Vector3.Distance(transform.position, currenttargetpos));
     }
 
 

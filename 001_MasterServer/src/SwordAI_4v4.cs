@@ -52,7 +52,7 @@ public class SwordAI_4v4 : MonoBehaviour
         angle += (UnityEngine.Random.Range(1, 5) * Time.deltaTime);
         Quaternion tobe = AttackArroundPoint.rotation;
         transform.rotation = Quaternion.Slerp(transform.rotation, tobe, rotateSpeed2 * Time.deltaTime / Quaternion.Angle(transform.rotation, tobe));
-        transform.position = Vector3.Lerp(transform.position, AttackArroundPoint.position, arroundMoveSpeed * Time.deltaTime / Vector3.Distance(transform.position, ArroundPoint.position));
+        transform.position = Vector3.Lerp(transform.position, AttackArroundPoint.position, arroundMoveSpeed * Time.deltaTime / Vector3.Distance(transform.position, AttackArroundPoint.position));
         float disY = AttackModesinY * Mathf.Sin(angle);
         transform.position += transform.forward * disY;
     }
@@ -61,14 +61,14 @@ public class SwordAI_4v4 : MonoBehaviour
     {
         Quaternion tobe = right.rotation;
         transform.rotation = Quaternion.Slerp(transform.rotation, tobe, 10 / Quaternion.Angle(transform.rotation, tobe));
-        transform.position = Vector3.Lerp(transform.position, FollowPoint.position, MoveSpeed * Time.deltaTime / Vector3.Distance(transform.position, ArroundPoint.position));
+        transform.position = Vector3.Lerp(transform.position, FollowPoint.position, MoveSpeed * Time.deltaTime / Vector3.Distance(transform.position, FollowPoint.position));
     }
 
     public void Back()
     {
         Quaternion tobe = left.rotation;
         transform.rotation = Quaternion.Slerp(transform.rotation, tobe, 10 / Quaternion.Angle(transform.rotation, tobe));
-        transform.position = Vector3.Lerp(transform.position, FollowPoint.position, MoveSpeed * Time.deltaTime / Vector3.Distance(transform.position, ArroundPoint.position));
+        transform.position = Vector3.Lerp(transform.position, FollowPoint.position, MoveSpeed * Time.deltaTime / Vector3.Distance(transform.position, FollowPoint.position));
     }
 
     public void AttackTarget()
