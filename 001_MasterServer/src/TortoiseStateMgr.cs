@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// Boss乌龟状态机管理器
 /// </summary>
-public class TortoiseStateMgr : MonoBehaviour
+public class TortoiseStateMgr
 {
     /// <summary>
     /// 当前状态
