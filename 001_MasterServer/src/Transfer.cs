@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 public class Transfer : MonoBehaviour
@@ -7,9 +8,21 @@ public class Transfer : MonoBehaviour
     public float m_sceneLeftObj;
     public bool IsLeft;
 
+    private readonly HashSet<Transform> m_pushedRoots = new HashSet<Transform>();
+
+    void FixedUpdate()
+    {
+        m_pushedRoots.Clear();
+    }
+
     void OnCollisionStay(Collision collision)
     {
         if (collision.rigidbody == null)
+        {
+            return;
+        }
+
+        if (collision.collider.CompareTag("Rigidbodys") && !m_pushedRoots.Add(collision.collider.transform.root))
         {
             return;
         }
