@@ -18,7 +18,7 @@ internal class TutorialMgr : MonoBehaviour
     }
     private void OnClick()
     {
-        if (index >= tutorials.Length-1)
+        if (index >= tutorials.Length)
         {
             ui_Tutorial.ShowOrHide(false);
             return;
