@@ -23,10 +23,10 @@ public class UIManager : Singleton<UIManager>
     public GameObject GetTipObj(TipType type)
     {
         GameObject prefabs = Resources.Load<GameObject>(m_tipPrab);
-        tipUI tipui = prefabs.GetComponent<tipUI>();
-        tipui.SetType(type);
 
         GameObject obj = GameObject.Instantiate(prefabs);
+        tipUI tipui = obj.GetComponent<tipUI>();
+        tipui.SetType(type);
         obj.transform.SetParent(Canvas);
         obj.transform.localScale = new Vector3(1,1,1);
         return obj;
