@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class UIZoom : MonoBehaviour
 {
-    void start()
+    void Start()
     {
         //这里的数值根据你的UI样式修改，会影响到 logo和背景图片的自适应效果
         float StandardWidth = 1980f;
