@@ -207,8 +207,12 @@ public abstract class WeaponBase : MonoBehaviour
     {
         m_thisWeaponRigidbody.AddForce(vector * Speed, ForceMode.VelocityChange);
         yield return new WaitForSeconds(1.0f);
+        if (m_IsPlayerHand && m_behaviorControl.m_player == _player)
+        {
+            yield break;
+        }
         IgnoreCollision(_player, false);
-        m_colliderInGrond.isTrigger = false;
+        m_colliderInGrond.isTrigger = m_IsPlayerHand;
     }
 
     public void Rote()
