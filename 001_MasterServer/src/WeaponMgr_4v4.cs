@@ -126,6 +126,7 @@ class WeaponMgr_4v4 : Singleton<WeaponMgr_4v4>
     {
         foreach (var item in m_WeaponBaseMap.Values)
         {
+            item.StartDestroyCount();
             item.m__DestroyTimer = 10000000;
         }
     }
