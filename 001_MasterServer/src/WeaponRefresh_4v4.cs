@@ -56,7 +56,10 @@ public class WeaponRefresh_4v4 : MonoBehaviour
         WeaponModel_4v4 weaponModel = WeaponMgr_4v4.getMe().FindWeaponModelByType(type);
 
         if (!weaponModel)
+        {
+            m_issend = false;
             return;
+        }
         M4v4ClientMsgCreateWeaponModel.getMe().SendWeaponModelToAllClient((int)CreateUUID.CreateID(), type, m_fallpoint.position, m_uuid);
 
     }
