@@ -40,10 +40,9 @@ public class WeaponTest : MonoBehaviour {
 
     void AddNames() {
         foreach (var item in WeaponMgr.getMe().m_WeaponTypeMap) {
-            // The loop stops at the first entry whose value is false, so only the names before it
-            // are listed.
+            // Entries whose value is false are skipped, so only enabled names are listed.
             if (!item.Value) {
-                return;
+                continue;
             }
             m_temoNames.Add(item.Key.ToString());
         }
