@@ -32,7 +32,10 @@ public class Wind_4v4 : MonoBehaviour
 
     public void Open()
     {
-        _box.enabled = true;
+        if (_box != null)
+        {
+            _box.enabled = true;
+        }
         //风声
         m_Windsoundeffect.PlaySound();
         m_particleSystem.Play();
