@@ -51,10 +51,7 @@ namespace _4v4
 
             logMgr.log("开始连接4v4管理服务器 url : " + wsAdd);
 
-            using (WebSocket ws = new WebSocket(wsAdd, new string[0]))
-            {
-                m_ws = ws;
-            }
+            m_ws = new WebSocket(wsAdd, new string[0]);
 
             m_connenting = true;
             // Handlers are attached before ConnectAsync, so no open, message or error event is
@@ -94,7 +91,9 @@ namespace _4v4
             m_ws = null;
             // The next getMe returns a new manager whose 1 s timer triggers the reconnect check
             // soon after.
-            g_websocketMgr = new _4v4LSWebsocketMgr();
+            _4v4LSWebsocketMgr next = new _4v4LSWebsocketMgr();
+            next.m_Queue_msg = m_Queue_msg;
+            g_websocketMgr = next;
         }
 
 
@@ -154,11 +153,12 @@ namespace _4v4
         {
             try
             {
-                if (m_ws != null)
+                WebSocket ws = m_ws;
+                if (ws != null)
                 {
                     // Fire-and-forget send with no completion callback; with no socket the data is
                     // dropped, and exceptions are only logged.
-                    m_ws.SendAsync(data, null);
+                    ws.SendAsync(data, null);
                 }
             }
             catch (System.Exception e)
