@@ -33,8 +33,8 @@ public class base4v4ClientMsg
 
     public static short FloatToInt16(float data)
     {
-        short num = (short)System.Math.Round(data * kMultiplier);
-        int num2 = System.Math.Max((int)num, (int)kint16min);
+        double num = System.Math.Round(data * kMultiplier);
+        double num2 = System.Math.Max(num, (double)kint16min);
         short num3 = (short)System.Math.Min(num2, kint16max);
         {
             if (num3 == kint16max)
