@@ -28,8 +28,8 @@ public class basePClientMsg
     private static float kMultiplier =100f;
     public static Int16 FloatToInt16(float data)
     {
-		Int16 outvalue = (Int16)Math.Round(data * kMultiplier);
-        Int32 i = Math.Max(outvalue, kint16min);
+		double outvalue = Math.Round(data * kMultiplier);
+        double i = Math.Max(outvalue, kint16min);
         Int16 i2 = (Int16)Math.Min(i, kint16max);
         return i2;
     }
