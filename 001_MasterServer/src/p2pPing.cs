@@ -61,6 +61,8 @@ class p2pPing
     {
         m_startping = false;
         m_Onp2pPingBtnback = null;
+        m_SendTime.Clear();
+        m_pingnum = 0;
         if (m_p2pNetClient != null)
         {
             m_p2pNetClient.Shutdown(string.Empty);
