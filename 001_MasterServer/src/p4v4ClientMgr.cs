@@ -219,7 +219,7 @@ class p4v4ClientMgr : Singleton<p4v4ClientMgr>
         if (m_p2pNetClient != null)
         {
             NetIncomingMessage inc;
-            while ((inc = m_p2pNetClient.ReadMessage()) != null)
+            while (m_p2pNetClient != null && (inc = m_p2pNetClient.ReadMessage()) != null)
             {
                 switch (inc.MessageType)
                 {
