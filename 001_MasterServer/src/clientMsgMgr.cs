@@ -169,6 +169,7 @@ public class clientMsgMgr
             im.Write(szbyte, szbyte.Length);
             basePClientMsg BasePClientMsg = null;
             MSCommon.DaluandouServerMessageType type2 = (MSCommon.DaluandouServerMessageType)im.ReadInt16();
+            int lengthBits = im.LengthBits;
             if (m_baseMsgMap.TryGetValue(type2, out BasePClientMsg))
             {
                 BasePClientMsg.handle(im);
@@ -182,7 +183,7 @@ public class clientMsgMgr
             {
                 logMgr.log("pclient 没有注册这消息：" + type2);
             }
-            netAnalysis.getMe().setdata((int)type2, im.LengthBits);
+            netAnalysis.getMe().setdata((int)type2, lengthBits);
         }
     }
 

@@ -137,6 +137,7 @@ public class p4v4ClientMsgMgr
 
             m_data.Write(buff, buff.Length);
             MSCommon.Mode4v4ServerMessageType e_msg = (MSCommon.Mode4v4ServerMessageType)m_data.ReadInt16();
+            int lengthBits = m_data.LengthBits;
 
             base4v4ClientMsg basemsg;
             if (m_baseMsgMap.TryGetValue(e_msg, out basemsg))
@@ -148,7 +149,7 @@ public class p4v4ClientMsgMgr
             {
                 logMgr.log("pclient 没有注册这消息：" + e_msg);
             }
-            netAnalysis.getMe().setdata((int)e_msg, m_data.LengthBits);
+            netAnalysis.getMe().setdata((int)e_msg, lengthBits);
         }
     }
 
