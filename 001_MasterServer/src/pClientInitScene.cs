@@ -59,12 +59,12 @@ class pClientInitScene : basePClientMsg
         List<long> IdList = new List<long>();
         // IDs are gathered in the same pass that sends each object's state, so the ID list sent
         // afterwards matches the objects just described.
-        foreach (KeyValuePair<long, NetworkSyncObject> kv in Singleton<NetWorkplayerManager>.Instance.m_SyncableObjectsInCurSence)
+        foreach (KeyValuePair<long, NetworkSyncObject> kv in new List<KeyValuePair<long, NetworkSyncObject>>(Singleton<NetWorkplayerManager>.Instance.m_SyncableObjectsInCurSence))
         {
             if (kv.Value == null)
             {
                 Singleton<NetWorkplayerManager>.Instance.m_SyncableObjectsInCurSence.Remove(kv.Key);
-                return;
+                continue;
             }
 
             NetworkSyncObject target = kv.Value;
