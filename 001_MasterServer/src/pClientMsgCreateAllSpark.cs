@@ -38,7 +38,15 @@ class pClientMsgCreateAllSpark : basePClientMsg
         pos.z = -1;
 
         player _player = Singleton<pClientRoomMgr>.getMe().getPlayer(playerid);
+        if (_player == null)
+        {
+            return;
+        }
         AngelCreationPifuSkill _AngelCreationPifuSkill = _player.GetComponent<AngelCreationPifuSkill>();
+        if (_AngelCreationPifuSkill == null)
+        {
+            return;
+        }
         _AngelCreationPifuSkill.CreateAllSpark(pos);
     }
 }
