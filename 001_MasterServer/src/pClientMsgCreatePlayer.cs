@@ -82,6 +82,10 @@ class pClientMsgCreatePlayer : basePClientMsg
         }
         
          player _player= Singleton<pClientRoomMgr>.getMe().CreatePlayer(playid, level, pifu, name, touxiang, _bComing_half);
+        if (!_player)
+        {
+            return;
+        }
         _player.m_PlayerStateMgr.ChangeStateEx(e_play_State_type.e_AiType_Idle);
         if (_player)
         {
