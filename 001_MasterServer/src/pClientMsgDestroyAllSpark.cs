@@ -33,7 +33,15 @@ class pClientMsgDestroyAllSpark : basePClientMsg
         int playerid = msg.ReadInt32();
         int i = msg.ReadInt32();
         player _player = Singleton<pClientRoomMgr>.getMe().getPlayer(playerid);
+        if (_player == null)
+        {
+            return;
+        }
         AngelCreationPifuSkill _AngelCreationPifuSkill = _player.GetComponent<AngelCreationPifuSkill>();
+        if (_AngelCreationPifuSkill == null)
+        {
+            return;
+        }
         _AngelCreationPifuSkill.RemoveAllSpark(i);
     }
 }
