@@ -56,7 +56,7 @@ class pclientMsgPlayerAddForce : basePClientMsg
         force.y = msg.ReadFloat();
         force.z = msg.ReadFloat();
 
-        BeijiMode _atttype = (BeijiMode)msg.ReadByte();
+        BeijiMode _atttype = (BeijiMode)msg.ReadInt32();
 
         player _player = pClientRoomMgr.Instance.getPlayer(playid);
         if (_player == null)
