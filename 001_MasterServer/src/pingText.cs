@@ -12,8 +12,11 @@ class pingText : MonoBehaviour
         {
             bool alive = false;
             //127.0.0.1 代表本机
-            System.Net.NetworkInformation.Ping p = new System.Net.NetworkInformation.Ping();
-            System.Net.NetworkInformation.PingReply pr = p.Send("192.168.2.125");
+            System.Net.NetworkInformation.PingReply pr;
+            using (System.Net.NetworkInformation.Ping p = new System.Net.NetworkInformation.Ping())
+            {
+                pr = p.Send("192.168.2.125");
+            }
             if (pr.Status == System.Net.NetworkInformation.IPStatus.Success)
             {
                 alive = true;
