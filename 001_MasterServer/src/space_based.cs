@@ -223,7 +223,7 @@ public class Space_based : HotWeapon {
 
         // Example: turning 30 degrees away resets the charge, adopts the new direction and
         // restarts the aim animation, while drift under 20 degrees keeps charging.
-        if (Vector3.Angle(m_MissileOuter[0].m_forword, aimdir) > 20f)
+        if (aimdir == Vector3.zero || Vector3.Angle(m_MissileOuter[0].m_forword, aimdir) > 20f)
         {
             m_Attack_shoot_Count = 0f;
 
