@@ -1,7 +1,8 @@
 /*
- * Reports whether a port number is in use by comparing it with the machine's active TCP listeners.
+ * Reports whether a port number is in use by comparing it with the machine's active TCP and UDP listeners.
  * It returns true on the first match and false if no listener uses that port.
  */
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Net.NetworkInformation;
@@ -17,7 +18,7 @@ class testUdpPort
         bool used = false;
 
         IPGlobalProperties ipGlobalProperties = IPGlobalProperties.GetIPGlobalProperties();
-        IPEndPoint[] listeners = ipGlobalProperties.GetActiveTcpListeners();
+        IPEndPoint[] listeners = ipGlobalProperties.GetActiveTcpListeners().Concat(ipGlobalProperties.GetActiveUdpListeners()).ToArray();
         for (int i = 0; i < listeners.Length; i++)
         {
             if (listeners[i].Port == port)
