@@ -28,6 +28,14 @@ internal class tipUI : MonoBehaviour
     public void SetType(TipType _type)
     {
         type = _type;
+        if (type == TipType.Message)
+        {
+            GetComponent<CanvasGroup>().alpha = 1;
+        }
+        else if (type == TipType.ExpGold)
+        {
+            GetComponent<CanvasGroup>().alpha = 0;
+        }
     }
     void Awake()
     {
