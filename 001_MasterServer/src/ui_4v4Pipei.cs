@@ -163,11 +163,13 @@ public class ui_4v4Pipei : BaseUI
     public void SetWeeksweapon(int[] weapons)
     {
         weapon_zhu = ItemResDataMgr.getMe().GetWeapon(weapons[0].ToString());
+        isweeks_zhu = true;
         string colorStr = ItemResDataMgr.getMe().GetWeaponIcon(weapon_zhu);
         M4v4ClientMsgSetInitialWeapon.getMe().Send(Account.getMe().getPlayId(), weapon_zhu, true);
         zhuwuqi.transform.Find("weapon1").GetComponent<Image>().sprite = Resources.Load<Sprite>(colorStr);
 
         weapon_fu = ItemResDataMgr.getMe().GetWeapon(weapons[1].ToString());
+        isweeks_fu = true;
         string colorStr1 = ItemResDataMgr.getMe().GetWeaponIcon(weapon_fu);
         M4v4ClientMsgSetInitialWeapon.getMe().Send(Account.getMe().getPlayId(), weapon_fu,false);
         fuwuqi.transform.Find("weapon1").GetComponent<Image>().sprite = Resources.Load<Sprite>(colorStr1);
