@@ -45,7 +45,7 @@ public class AdMobGoldBtn : MonoBehaviour
 
         SetDisActive();
         int todo = currentsceond + 30 - newsceond;
-        m_text.text = "00:" + todo;
+        m_text.text = "00:" + todo.ToString("00");
     }
     void SetActive()
     {

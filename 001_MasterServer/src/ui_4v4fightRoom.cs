@@ -85,6 +85,7 @@ public class ui_4v4fightRoom : BaseUI
     private Text _text;
     private bool flag;
     float timer;
+    private bool tipWaiting;
     public bool timeflag;
     /// <summary>
     /// 等待开始标题背景
@@ -194,7 +195,7 @@ public class ui_4v4fightRoom : BaseUI
         int _minute = _count / 60;
         int _second = _count % 60;
 
-        timetext.text = _minute + ":" + _second;
+        timetext.text = _minute + ":" + _second.ToString("00");
 
 
 
@@ -221,7 +222,7 @@ public class ui_4v4fightRoom : BaseUI
             }
         }
 
-        if (TipMgr4v4.getMe().Count > 0)
+        if (TipMgr4v4.getMe().Count > 0 && !tipWaiting)
         {
             TipMgr4v4.getMe().NeedPop = true;
         }
@@ -240,9 +241,11 @@ public class ui_4v4fightRoom : BaseUI
             _tip.settip(data);
 
             TipMgr4v4.getMe().NeedPop = false;
+            tipWaiting = true;
 
             Singleton<TimerMgr>.getMe().CreateTimer(new TimerHandler(delegate
             {
+                tipWaiting = false;
                 TipMgr4v4.getMe().NeedPop = true;
             })
             , 0.7f, 1);

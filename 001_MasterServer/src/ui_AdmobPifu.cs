@@ -107,7 +107,7 @@ public class ui_AdmobPifu : BaseUI
         {
             SetNotCanWitch();
             int time = starttime + 30 - endtime;
-            m_timetext.text = "00:" + time.ToString();
+            m_timetext.text = "00:" + time.ToString("00");
         }
     }
 
