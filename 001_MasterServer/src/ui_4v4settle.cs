@@ -20,6 +20,7 @@ public class ui_4v4settle : BaseUI
 
     float timer = 15;
     int time;
+    int blueCount;
 
     public static void ShowOrHide(bool flag)
     {
@@ -75,6 +76,7 @@ public class ui_4v4settle : BaseUI
         SetTeamLists(redPlayers, redTeam);
         List<settle_4v4> totallist = new List<settle_4v4>();
         totallist.AddRange(blueTeam);
+        blueCount = blueTeam.Count;
         totallist.AddRange(redTeam);
         SetTag(totallist	,_lanScore,_hongScore);
     }
@@ -95,7 +97,7 @@ public class ui_4v4settle : BaseUI
 
     void SetTag(List<settle_4v4> _lists, int _lanScore, int _redScore)
     {
-        int mid = _lists.Count / 2 - 1;
+        int mid = blueCount - 1;
         for (int i = 0; i < _lists.Count; i++)
         {
             if (!(Account.getMe().getPlayIdStr() == _lists[i].playerid))
