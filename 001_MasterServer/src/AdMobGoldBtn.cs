@@ -33,6 +33,7 @@ public class AdMobGoldBtn : MonoBehaviour
 
         int currentsceond = SingletonCurScene<AdMobMgr>.getMe().m_AdmobCountGold.Hour * 3600 + SingletonCurScene<AdMobMgr>.getMe().m_AdmobCountGold.Minute * 60 + SingletonCurScene<AdMobMgr>.getMe().m_AdmobCountGold.Second;
         int newsceond = System.DateTime.Now.Hour * 3600 + System.DateTime.Now.Minute * 60 + System.DateTime.Now.Second;
+        if (newsceond < currentsceond) newsceond += 24 * 3600;
 
         if (newsceond - currentsceond >= 30)
         {

@@ -98,6 +98,7 @@ public class ui_AdmobPifu : BaseUI
         }
         int starttime = SingletonCurScene<AdMobMgr>.getMe().m_AdmobCountpifu.Hour * 3600 + SingletonCurScene<AdMobMgr>.getMe().m_AdmobCountpifu.Minute * 60 + SingletonCurScene<AdMobMgr>.getMe().m_AdmobCountpifu.Second;
         int endtime = System.DateTime.Now.Hour * 3600 + System.DateTime.Now.Minute * 60 + System.DateTime.Now.Second;
+        if (endtime < starttime) endtime += 24 * 3600;
 
         if ((endtime - starttime) >= 30)
         {
