@@ -58,7 +58,7 @@ class ui_GameLogin : BaseUI {
 
     void LastLogin_Onclick() {
 
-        if (DataMgr.getMe().m_localData.youxiang == null || DataMgr.getMe().m_localData.youxiang == string.Empty)
+        if (DataMgr.getMe().m_localData == null || DataMgr.getMe().m_localData.youxiang == null || DataMgr.getMe().m_localData.youxiang == string.Empty)
         {
             ui_messageBox2.getMe().setString("您上次并未登录！");
 
