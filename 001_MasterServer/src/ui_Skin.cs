@@ -292,10 +292,10 @@ internal class ui_Skin : BaseUI
     {
         m_SkinName.text = m_curSkinBtn.m_SkinData.skinName;
         m_SkinIntroduce.text = m_curSkinBtn.m_SkinData.skinInfo;
-        m_skinzhudongName.text = m_curSkinBtn.m_SkinData.passive.First().Key + " :";
-        m_skinzhudonginfo.text = m_curSkinBtn.m_SkinData.passive.First().Value;
-        m_skinbeidongName.text = m_curSkinBtn.m_SkinData.active.First().Key + " :";
-        m_skinbeidonginfo.text = m_curSkinBtn.m_SkinData.active.First().Value;
+        m_skinzhudongName.text = m_curSkinBtn.m_SkinData.active.First().Key + " :";
+        m_skinzhudonginfo.text = m_curSkinBtn.m_SkinData.active.First().Value;
+        m_skinbeidongName.text = m_curSkinBtn.m_SkinData.passive.First().Key + " :";
+        m_skinbeidonginfo.text = m_curSkinBtn.m_SkinData.passive.First().Value;
         m_skinzhudongIcon.sprite = Resources.Load<Sprite>(CommonFunc.GetActiveSkillIconPathByID(m_curSkinBtn.m_SkinData.id));
         m_skinbeidongIcon.sprite = Resources.Load<Sprite>(CommonFunc.GetPassiveSkillIconPathByID(m_curSkinBtn.m_SkinData.id));
         if (m_curSkinBtn.m_SkinData.SkinType == SkinType.Advertising)
@@ -451,6 +451,11 @@ internal class ui_Skin : BaseUI
                 m_WitchGuanggaoBtn.gameObject.SetActive(false);
                 m_BuyOrWearBtn.gameObject.SetActive(true);
             }
+        }
+        else
+        {
+            m_WitchGuanggaoBtn.gameObject.SetActive(false);
+            m_BuyOrWearBtn.gameObject.SetActive(true);
         }
 
 
