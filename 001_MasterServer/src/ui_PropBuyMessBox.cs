@@ -112,7 +112,7 @@ public class ui_PropBuyMessBox : BaseUI
         }
         try
         {
-            string str1 = LanguageChange(m_PropsData.price*int.Parse(str),m_PropsData.name);
+            string str1 = LanguageChange(checked(m_PropsData.price*int.Parse(str)),m_PropsData.name);
             setString(str1);
         }
         catch (Exception)

@@ -118,7 +118,7 @@ public class ui_buyweaponMessageBox : BaseUI
         }
         try
         {
-            setString("是否花费" +(price*int.Parse(str)).ToString()+"金币购买" +  Name);         
+            setString("是否花费" +checked(price*int.Parse(str)).ToString()+"金币购买" +  Name);         
         }
         catch (Exception)
         {
