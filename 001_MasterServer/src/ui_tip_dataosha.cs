@@ -116,7 +116,8 @@ public class ui_tip_dataosha : MonoBehaviour {
     public GUIStyle style;
     void OnGUI()
     {
-        GUILayout.Label("rectposition: " + rectTrans.position, style);
+        if (Debug.isDebugBuild)
+            GUILayout.Label("rectposition: " + rectTrans.position, style);
     }
    
 }

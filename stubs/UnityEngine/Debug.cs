@@ -10,6 +10,7 @@ namespace UnityEngine
         public static void Log(object message, Object context) => Log(message);
         public static void LogWarning(object message) => Console.Error.WriteLine("Warning: " + S(message));
         public static void LogError(object message) => Console.Error.WriteLine("Error: " + S(message));
+        public static bool isDebugBuild => false;
         public static void LogException(Exception exception) => Console.Error.WriteLine("Exception: " + exception);
         public static void LogException(Exception exception, Object context) => LogException(exception);
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
