@@ -1,8 +1,8 @@
 /*
  * Builds device identifier strings. Get asks Android's telephony service for the hardware ID
  * through the Java bridge and prefixes the result with ANDROID-, keeping Unity's unique device
- * identifier when that call throws. GetMacByNetworkInterface separately derives a twelve-character
- * string from the adapters' hardware addresses.
+ * identifier when that call throws or answers nothing. GetMacByNetworkInterface separately
+ * derives a twelve-character string from the adapters' hardware addresses.
  */
 using System;
 using System.Net.NetworkInformation;
@@ -26,15 +26,20 @@ public class DeviceID
         bool tryGetId = false;
         try
         {
-            // A null return that throws nothing still replaces the fallback, and the concatenation
-            // then yields just ANDROID-.
-            imei = obj_telephonyManager.Call<string>("getDeviceId");
+            // A null return that throws nothing keeps the fallback.
+            string deviceId = obj_telephonyManager.Call<string>("getDeviceId");
+            if (deviceId != null)
+                imei = deviceId;
             Debug.Log("IMEI:" + imei);
         }
         catch (Exception)
         {
             tryGetId = true;
         }
+        obj_telephonyManager?.Dispose();
+        context.Dispose();
+        currentActivity.Dispose();
+        UnityPlayer.Dispose();
         return "ANDROID-" + imei;
     }
 

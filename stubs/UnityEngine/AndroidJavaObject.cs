@@ -6,6 +6,7 @@ namespace UnityEngine
         public AndroidJavaObject(string className, params object[] args) { }
         public ReturnType Call<ReturnType>(string methodName, params object[] args) => default;
         // a static Java object (e.g. UnityPlayer.currentActivity) exists; its calls still answer nothing
+        public void Dispose() { }
         public FieldType GetStatic<FieldType>(string fieldName) => typeof(FieldType) == typeof(AndroidJavaObject) ? (FieldType)(object)new AndroidJavaObject(fieldName) : default;
     }
 }
