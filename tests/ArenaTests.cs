@@ -620,4 +620,27 @@ public class ArenaTests : MatchTest
         Frames(2);
         Assert.True(onServer.transform.Find("whole").GetComponent<MeshRenderer>().enabled);
     }
+
+    [Fact]
+    public void J37_ABrickTouchedOnTheRoomServerShakes_ThenFalls_AndIsDestroyedOnce()
+    {
+        ServerMode();
+        GameObject go = MapObject("15");
+        go.AddComponent<BoxCollider>();
+        Brick brick = go.AddComponent<Brick>();
+        brick.m_MoveSpeed = 5;
+        brick.m_StartfallTime = 0.5f;
+        brick.m_fallTime = 0.5f;
+        Wake(go);
+        var ground = new GameObject("ground") { tag = "Ground" };
+        ground.AddComponent<BoxCollider>();
+        Raise(go, "OnCollisionEnter", new Collision { collider = ground.GetComponent<Collider>() });
+
+        Frames(55); // half a second of shaking, half a second of falling, and its 0.3 s to go
+        Assert.NotNull(go.GetComponent<Rigidbody>());
+        Assert.Single(go.GetComponents<ExitPlayerCollision>());
+        Assert.Single(Sent(DaluandouServerMessageType.client_logic_ObjDestroy));
+        Frames(15);
+        Assert.True(go == null);
+    }
 }
