@@ -958,6 +958,23 @@ public class FourVFourTests : EngineTest
         Assert.True(Until(() => Got(B, Mode4v4ServerMessageType.PlayerResurgence), 0.25f));
     }
 
+    // A black hole grows alike at the 4v4 server's 20 frames a second and a client's 50: after a second, to the same size.
+    [Fact]
+    public void BlackHoleGrowsAlikeAtEachFrameRate()
+    {
+        var server = new GameObject("server");
+        SphereCollider serverHole = server.AddComponent<SphereCollider>();
+        server.AddComponent<BlackHole_4v4>();
+        Frames(20, 0.05f);
+        float grown = serverHole.radius;
+        var client = new GameObject("client");
+        SphereCollider clientHole = client.AddComponent<SphereCollider>();
+        client.AddComponent<BlackHole_4v4>();
+        Frames(50, 0.02f);
+        Assert.True(grown > 0.5f);
+        Assert.Equal(grown, clientHole.radius, 3);
+    }
+
     // Gold counts only in a full match of 8: kills earn the streak (capped at 5), deaths cost up to 3, a team kill costs 1.
     [Fact]
     public void GoldCountsOnlyWithEightPlayers()
