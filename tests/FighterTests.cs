@@ -297,6 +297,27 @@ public class FighterTests : MatchTest
     }
 
     [Fact]
+    public void J02_KeyLayout_ACancelledTouchLetsGoOfTheStick()
+    {
+        DataMgr.getMe().m_Data.m_ControllerMode = EControllerMode.e_KeyController;
+        player p = Spawn(Me);
+        Frames(2);
+        Input.SetTouches(new[] { Finger(TouchPhase.Began, 300, 300) });
+        Frames(1);
+        Input.SetTouches(new[] { Finger(TouchPhase.Moved, 360, 300) });
+        Frames(3);
+        Assert.Equal(e_play_State_type.e_AiType_run_right, p.GetCurrentState());
+
+        // the system takes the finger away (a call comes in): the fighter stops as when it lifts
+        Input.SetTouches(new[] { Finger(TouchPhase.Canceled, 360, 300) });
+        Frames(1);
+        Input.SetTouches(null);
+        Frames(1);
+        Assert.Equal(e_play_State_type.e_AiType_Idle, p.GetCurrentState());
+        Assert.Equal(Vector2.zero, p.m_mobileControl.mkeyController.m_ScrollCircle.m_curVec);
+    }
+
+    [Fact]
     public void J03_SlidingLayout_LeftHalfSlideRunsLeft_RightHalfTapPunches()
     {
         DataMgr.getMe().m_Data.m_ControllerMode = EControllerMode.e_slidingSceenController;
