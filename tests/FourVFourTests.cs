@@ -894,6 +894,16 @@ public class FourVFourTests : EngineTest
         Assert.Equal(hp - 20, Fighter(B).getHP());
     }
 
+    // The monkey skin's passive: a hit on its fighter is free only at the skin's chance (10 in 100), not every time.
+    [Fact]
+    public void MonkeySkinSparesOnlySomeHits()
+    {
+        HealthHandle_4v4 monkey = new GameObject("monkey").AddComponent<HealthHandle_4v4>();
+        monkey.SetMonkeyPifu(10f);
+        int hurt = Enumerable.Range(0, 50).Count(i => monkey.PifuDamage(monkey.gameObject, 20) == 20);
+        Assert.True(hurt > 25);
+    }
+
     // The match started on both clients (the start makes the fighters anew), recording what the test reads too; A plays
     // and his fighter holds his loadout's gun, ready to fire.
     void StartedWithTheGunInHand(base4v4ClientMsg recorded)
