@@ -153,6 +153,22 @@ public class LoginServerTests : EngineTest
         Assert.True(Until(() => !ws.m_isconnect && ui_messageBox2.getMe()._messageBox.text == "服务器连接不上，请退出游戏"));
     }
 
+    // Player channel: a quick login that the login server refuses shows the failure box; the player is not logged in.
+    [Fact]
+    public void RefusedQuickLoginShowsTheFailure()
+    {
+        Singleton<netloopDontdestroy>.getMe();
+        playerwebsocketMgr ws = playerwebsocketMgr.getMe();
+        ws.connent("127.0.0.1", m_host.Port);
+        Assert.True(Until(() => ws.isFirstConnect));
+
+        LoginServerMgr.getMe().loginWeixin("dev-7");
+        Next(e_basePlayerMsg.e_yx_speedlogin);
+        m_host.Send(new JObject { ["type"] = (int)e_basePlayerMsg.e_yx_speedlogin, ["errormsg"] = "设备号为空" }.ToString());
+        Assert.True(Until(() => ui_messageBox2.getMe() != null && ui_messageBox2.getMe()._messageBox.text == "网络连接失败！登陆失败，请检查网络！"));
+        Assert.False(LoginServerMgr.getMe().m_islogin);
+    }
+
     // Quick match (LoginServerMgr.pipei) asks the login server for a room that is not full, one with a single player first.
     [Fact]
     public void QuickMatchAsksForARoomThatIsNotFull()
