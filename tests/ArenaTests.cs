@@ -412,6 +412,22 @@ public class ArenaTests : MatchTest
         Assert.NotNull(GameObject.Find("Plane_Bullet_DestroyEffect(Clone)"));
     }
 
+    // Two hits land on the plane before the room echoes its hp: the second counts from the first's hp.
+    [Fact]
+    public void J28_TwoHitsOnThePlaneBeforeTheEcho_BothTakeHp()
+    {
+        ServerMode();
+        GameObject go = MapObject("15");
+        new GameObject("model").AddComponent<SkeletonAnimation>().transform.SetParent(go.transform);
+        PlaneBoss plane = go.AddComponent<PlaneBoss>();
+        Wake(go);
+        Frames(1);
+
+        plane.ReduceHp(10);
+        plane.ReduceHp(10);
+        Assert.Equal(plane.m_MaxHp - 20, BitConverter.ToInt16(Sent(DaluandouServerMessageType.client_logic_server_BossPlane).Last(), 9));
+    }
+
     [Fact]
     public void J29_TheRoomServerSetsTheSnakeOnTheNearestFighter_OnTheEchoItChasesDragsAndBites()
     {
