@@ -587,6 +587,26 @@ public class FighterTests : MatchTest
         Assert.Equal(200, giant.m_Max_Health);
     }
 
+    // A round ends while the fighter's giant potion is in use and the fight HUD's prop panel is closed: its round counts down.
+    [Fact]
+    public void J22_TheRoundsEndCountsDownThePotionInUse_WithThePropPanelClosed()
+    {
+        PropsManager props = PropsManager.getMe();
+        props.Init();
+        props.AddItem("0", new PropUseData { count = 0, round = 1 });
+        props.SetCurProp(PropType.Big);
+        try
+        {
+            pClientMsgGameOver.getMe().handle(In(m => m.Write(Other)));
+            Assert.Equal(0, props.GetItemUseData("0").round);
+        }
+        finally
+        {
+            props.RemoveItem("0");
+            props.SetCurProp(PropType.None);
+        }
+    }
+
     [Fact]
     public void J10_TheSwordSwingsOnAClick_ItsBladeTakesItsForceInHp_OnceASwing()
     {
