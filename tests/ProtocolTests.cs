@@ -159,4 +159,15 @@ public class ProtocolTests : EngineTest
         Assert.True(Until(() => result >= 0, () => { M4v4ServerMgr.Net_Func(); p2pPing.getMe().loop(); }));
         Assert.InRange(result, 0, 499);
     }
+
+    // A coordinate past 327.67 is sent as the nearest short (clamped), not wrapped to the other sign.
+    [Fact]
+    public void FarCoordinatesAreClampedNotWrapped()
+    {
+        Assert.Equal(short.MaxValue, basePClientMsg.FloatToInt16(400f));
+        Assert.Equal(short.MinValue, basePClientMsg.FloatToInt16(-400f));
+        Assert.Equal(short.MaxValue, base4v4ClientMsg.FloatToInt16(400f));
+        Assert.Equal(short.MinValue, base4v4ClientMsg.FloatToInt16(-400f));
+        Assert.Equal(123, base4v4ClientMsg.FloatToInt16(1.234f));
+    }
 }
