@@ -492,6 +492,30 @@ public class FighterTests : MatchTest
         Assert.True(gun.m_collider.isTrigger);
     }
 
+    // A gun thrown and caught again within the second stays in the hand as it was: its ground collider is
+    // still a trigger when the second has passed.
+    [Fact]
+    public void J08_AGunCaughtAgainWithinTheSecondOfItsThrowStaysATriggerInTheHand()
+    {
+        player me = Spawn(Me);
+        DirectGun gun = Gun(new Vector3(0.5f, 0, 0));
+        Frames(2);
+        Raise(gun.gameObject, "OnCollisionEnter", new Collision { collider = me.m_JointAnimationMgr.m_righthand.GetComponent<Collider>() });
+        Online();
+        Key(KeyCode.B, true);
+        Frames(1);
+        Key(KeyCode.B, false);
+        byte[] thrown = Sent(MSCommon.DaluandouServerMessageType.client_logic_WeaponThrown).Single();
+        pClientMsgThrowWeapon.getMe().handle(In(m => m.Write(thrown)));
+        clientMsgLogin.getMe().m_islogin_pclient = false;
+        Frames(30);
+        Raise(gun.gameObject, "OnCollisionEnter", new Collision { collider = me.m_JointAnimationMgr.m_righthand.GetComponent<Collider>() });
+        Assert.Same(gun, me.m_BehaviorControl.m_weapon);
+        Frames(30);
+        Assert.True(gun.m_IsPlayerHand);
+        Assert.True(gun.m_colliderInGrond.isTrigger);
+    }
+
     [Fact]
     public void J05_KeyLayoutFiresAlongTheStick_AimAssistTurnsTheShotTowardANearbyFoe()
     {
