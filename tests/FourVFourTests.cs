@@ -370,6 +370,37 @@ public class FourVFourTests : EngineTest
         Assert.True(Until(() => M4v4ServerRoomMgr.getMe().getPlayer(b).m_WeaponMain == E_WeaponType.gun_laser));
     }
 
+    // L9, S10: the waiting room lends this week's free weapons; the match's start (as the start message's handler
+    // does) takes none of them out of the backpack, where the player has one of them too.
+    [Fact]
+    public void WeekFreeWeaponsStayInTheBackpackAtTheStart()
+    {
+        int a = TwoInALobbyRoom()[0];
+        Use(a);
+        SetStatic(typeof(Weapom_weekfree), "g_instance", null);
+        OpenWaitingRoom();
+        Assert.True(Until(() => Weapom_weekfree.getMe().getzhuwuqi() != E_WeaponType.None));
+        int gun = (int)Weapom_weekfree.getMe().getzhuwuqi();
+        msg_addItem.getMe().send("weapon", gun, 1);
+        Assert.True(Until(() => Owned(a, gun) == 1));
+        ui_4v4Pipei.getMe().DeductWeapon();
+        msg_addItem.getMe().send("weapon", gun, 1);
+        Assert.True(Until(() => Owned(a, gun) == 2));
+    }
+
+    // How many of a weapon the login server's stand-in keeps for a player.
+    int Owned(int id, int weapon)
+    {
+        object login = m_standIns.Login;
+        Func<string, object> field = name => login.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(login);
+        var accounts = (System.Collections.IDictionary)field("m_accounts");
+        lock (field("m_lock"))
+        {
+            var items = (Dictionary<string, Dictionary<int, int>>)accounts[id].GetType().GetField("items").GetValue(accounts[id]);
+            return items.TryGetValue("weapon", out var map) && map.TryGetValue(weapon, out int n) ? n : 0;
+        }
+    }
+
     // L7, S10: the owner cannot start before the other is ready; B readies, A starts, and the 4v4 server starts the match for both.
     [Fact]
     public void OwnerStartsOnceTheOtherIsReady()
