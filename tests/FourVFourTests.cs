@@ -641,6 +641,22 @@ public class FourVFourTests : EngineTest
         Assert.True(Until(() => m_server.ConnectionsCount == 0));
     }
 
+    // S11: the settlement shows a player his team's result also when the teams differ in size (a red player left):
+    // the second of two blue players sees blue's win.
+    [Fact]
+    public void SettlementOfUnevenTeamsShowsEachHisTeamsResult()
+    {
+        Account.getMe().setPlayId(A);
+        ui_4v4settle.ShowOrHide(true);
+        ui_4v4settle settle = ui_4v4settle.getMe();
+        foreach (Image img in new[] { settle.WinImg, settle.Lostimg, settle.Darwimg }) img.gameObject.SetActive(false);
+        var blue = new List<settle_4v4> { new settle_4v4 { playerid = B + "" }, new settle_4v4 { playerid = A + "" } };
+        var red = new List<settle_4v4> { new settle_4v4 { playerid = "1003" } };
+        settle.Update4v4Settle(blue, red, 3, 1);
+        Assert.True(settle.WinImg.gameObject.activeSelf);
+        Assert.False(settle.Lostimg.gameObject.activeSelf);
+    }
+
     // Waits until the 4v4 server's clock has run out and it has sent the settlement. It closes the room 0.05 s later,
     // which reloads the scene these programs share (and the client's settlement with it): the caller goes on in short frames.
     void SettlementSent() => Assert.True(Until(() => !SingletonCurScene<M4v4Mgr>.getMe().GetGameStart()));
