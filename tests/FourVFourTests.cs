@@ -739,6 +739,9 @@ public class FourVFourTests : EngineTest
     {
         var pad = UnityEngine.Object.FindObjectOfType<WeaponRefresh_4v4>();
         Step();
+        // once its weapon is taken, the pad's own timer drops the next one: then that one is on it already
+        var lying = (WeaponModel_4v4)typeof(WeaponRefresh_4v4).GetField("m_weaponModel_4V4", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pad);
+        if (lying) return lying;
         var before = WeaponMgr_4v4.getMe().m_WeaponBaseMap.Keys.ToList();
         AsServer(() => typeof(WeaponRefresh_4v4).GetMethod("SendCreate", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(pad, null));
         WeaponModel_4v4 weapon = null;
