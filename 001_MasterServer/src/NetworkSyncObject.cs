@@ -208,12 +208,12 @@ public class NetworkSyncObject : MonoBehaviour
     }
     public void LerpPosition()
     {
-        // Each frame covers a fixed share of the remaining gap, Time.fixedDeltaTime times 2 for
-        // position (0.04 at 0.02) and times totationspeed for rotation (0.2 at 10), so motion
-        // slows near the target.
-        transform.position = Vector3.Lerp(transform.position, this.m_EndPos, Time.fixedDeltaTime * 2f);
+        // Each frame covers a share of the remaining gap, Time.deltaTime times 2 for position
+        // (0.04 at 0.02) and times totationspeed for rotation (0.2 at 10), so motion slows near
+        // the target.
+        transform.position = Vector3.Lerp(transform.position, this.m_EndPos, Time.deltaTime * 2f);
         if (isSyncRotation)
-            transform.rotation = Quaternion.Lerp(transform.rotation, this.m_EndRot, Time.fixedDeltaTime * totationspeed);
+            transform.rotation = Quaternion.Lerp(transform.rotation, this.m_EndRot, Time.deltaTime * totationspeed);
     }
     public void AddOBjPosition(NetworkPositionPackage oBjPosition)
     {

@@ -145,12 +145,12 @@ public class NetworkSyncObject_4v4 : MonoBehaviour
     /// </summary>
     public void LerpPosition()
     {
-        transform.position = Vector3.Lerp(transform.position, m_EndPos, Time.fixedDeltaTime * 2f);
+        transform.position = Vector3.Lerp(transform.position, m_EndPos, Time.deltaTime * 2f);
         if (!isSyncRotation)
         {
             return;
         }
-        transform.rotation = Quaternion.Lerp(transform.rotation, m_EndRot, Time.fixedDeltaTime * 2f);
+        transform.rotation = Quaternion.Lerp(transform.rotation, m_EndRot, Time.deltaTime * 2f);
 
     }
 
