@@ -412,6 +412,22 @@ public class ArenaTests : MatchTest
         Assert.NotNull(GameObject.Find("Plane_Bullet_DestroyEffect(Clone)"));
     }
 
+    // Two hits land on the plane before the room echoes its hp: the second counts from the first's hp.
+    [Fact]
+    public void J28_TwoHitsOnThePlaneBeforeTheEcho_BothTakeHp()
+    {
+        ServerMode();
+        GameObject go = MapObject("15");
+        new GameObject("model").AddComponent<SkeletonAnimation>().transform.SetParent(go.transform);
+        PlaneBoss plane = go.AddComponent<PlaneBoss>();
+        Wake(go);
+        Frames(1);
+
+        plane.ReduceHp(10);
+        plane.ReduceHp(10);
+        Assert.Equal(plane.m_MaxHp - 20, BitConverter.ToInt16(Sent(DaluandouServerMessageType.client_logic_server_BossPlane).Last(), 9));
+    }
+
     [Fact]
     public void J29_TheRoomServerSetsTheSnakeOnTheNearestFighter_OnTheEchoItChasesDragsAndBites()
     {
@@ -619,5 +635,28 @@ public class ArenaTests : MatchTest
         GameObject onServer = Ice("ice");
         Frames(2);
         Assert.True(onServer.transform.Find("whole").GetComponent<MeshRenderer>().enabled);
+    }
+
+    [Fact]
+    public void J37_ABrickTouchedOnTheRoomServerShakes_ThenFalls_AndIsDestroyedOnce()
+    {
+        ServerMode();
+        GameObject go = MapObject("15");
+        go.AddComponent<BoxCollider>();
+        Brick brick = go.AddComponent<Brick>();
+        brick.m_MoveSpeed = 5;
+        brick.m_StartfallTime = 0.5f;
+        brick.m_fallTime = 0.5f;
+        Wake(go);
+        var ground = new GameObject("ground") { tag = "Ground" };
+        ground.AddComponent<BoxCollider>();
+        Raise(go, "OnCollisionEnter", new Collision { collider = ground.GetComponent<Collider>() });
+
+        Frames(55); // half a second of shaking, half a second of falling, and its 0.3 s to go
+        Assert.NotNull(go.GetComponent<Rigidbody>());
+        Assert.Single(go.GetComponents<ExitPlayerCollision>());
+        Assert.Single(Sent(DaluandouServerMessageType.client_logic_ObjDestroy));
+        Frames(15);
+        Assert.True(go == null);
     }
 }

@@ -297,6 +297,27 @@ public class FighterTests : MatchTest
     }
 
     [Fact]
+    public void J02_KeyLayout_ACancelledTouchLetsGoOfTheStick()
+    {
+        DataMgr.getMe().m_Data.m_ControllerMode = EControllerMode.e_KeyController;
+        player p = Spawn(Me);
+        Frames(2);
+        Input.SetTouches(new[] { Finger(TouchPhase.Began, 300, 300) });
+        Frames(1);
+        Input.SetTouches(new[] { Finger(TouchPhase.Moved, 360, 300) });
+        Frames(3);
+        Assert.Equal(e_play_State_type.e_AiType_run_right, p.GetCurrentState());
+
+        // the system takes the finger away (a call comes in): the fighter stops as when it lifts
+        Input.SetTouches(new[] { Finger(TouchPhase.Canceled, 360, 300) });
+        Frames(1);
+        Input.SetTouches(null);
+        Frames(1);
+        Assert.Equal(e_play_State_type.e_AiType_Idle, p.GetCurrentState());
+        Assert.Equal(Vector2.zero, p.m_mobileControl.mkeyController.m_ScrollCircle.m_curVec);
+    }
+
+    [Fact]
     public void J03_SlidingLayout_LeftHalfSlideRunsLeft_RightHalfTapPunches()
     {
         DataMgr.getMe().m_Data.m_ControllerMode = EControllerMode.e_slidingSceenController;
@@ -471,6 +492,30 @@ public class FighterTests : MatchTest
         Assert.True(gun.m_collider.isTrigger);
     }
 
+    // A gun thrown and caught again within the second stays in the hand as it was: its ground collider is
+    // still a trigger when the second has passed.
+    [Fact]
+    public void J08_AGunCaughtAgainWithinTheSecondOfItsThrowStaysATriggerInTheHand()
+    {
+        player me = Spawn(Me);
+        DirectGun gun = Gun(new Vector3(0.5f, 0, 0));
+        Frames(2);
+        Raise(gun.gameObject, "OnCollisionEnter", new Collision { collider = me.m_JointAnimationMgr.m_righthand.GetComponent<Collider>() });
+        Online();
+        Key(KeyCode.B, true);
+        Frames(1);
+        Key(KeyCode.B, false);
+        byte[] thrown = Sent(MSCommon.DaluandouServerMessageType.client_logic_WeaponThrown).Single();
+        pClientMsgThrowWeapon.getMe().handle(In(m => m.Write(thrown)));
+        clientMsgLogin.getMe().m_islogin_pclient = false;
+        Frames(30);
+        Raise(gun.gameObject, "OnCollisionEnter", new Collision { collider = me.m_JointAnimationMgr.m_righthand.GetComponent<Collider>() });
+        Assert.Same(gun, me.m_BehaviorControl.m_weapon);
+        Frames(30);
+        Assert.True(gun.m_IsPlayerHand);
+        Assert.True(gun.m_colliderInGrond.isTrigger);
+    }
+
     [Fact]
     public void J05_KeyLayoutFiresAlongTheStick_AimAssistTurnsTheShotTowardANearbyFoe()
     {
@@ -564,6 +609,26 @@ public class FighterTests : MatchTest
         player giant = Singleton<pClientRoomMgr>.getMe().getPlayer(Other);
         Assert.Equal(2f, giant.transform.localScale.x);
         Assert.Equal(200, giant.m_Max_Health);
+    }
+
+    // A round ends while the fighter's giant potion is in use and the fight HUD's prop panel is closed: its round counts down.
+    [Fact]
+    public void J22_TheRoundsEndCountsDownThePotionInUse_WithThePropPanelClosed()
+    {
+        PropsManager props = PropsManager.getMe();
+        props.Init();
+        props.AddItem("0", new PropUseData { count = 0, round = 1 });
+        props.SetCurProp(PropType.Big);
+        try
+        {
+            pClientMsgGameOver.getMe().handle(In(m => m.Write(Other)));
+            Assert.Equal(0, props.GetItemUseData("0").round);
+        }
+        finally
+        {
+            props.RemoveItem("0");
+            props.SetCurProp(PropType.None);
+        }
     }
 
     [Fact]

@@ -370,6 +370,37 @@ public class FourVFourTests : EngineTest
         Assert.True(Until(() => M4v4ServerRoomMgr.getMe().getPlayer(b).m_WeaponMain == E_WeaponType.gun_laser));
     }
 
+    // L9, S10: the waiting room lends this week's free weapons; the match's start (as the start message's handler
+    // does) takes none of them out of the backpack, where the player has one of them too.
+    [Fact]
+    public void WeekFreeWeaponsStayInTheBackpackAtTheStart()
+    {
+        int a = TwoInALobbyRoom()[0];
+        Use(a);
+        SetStatic(typeof(Weapom_weekfree), "g_instance", null);
+        OpenWaitingRoom();
+        Assert.True(Until(() => Weapom_weekfree.getMe().getzhuwuqi() != E_WeaponType.None));
+        int gun = (int)Weapom_weekfree.getMe().getzhuwuqi();
+        msg_addItem.getMe().send("weapon", gun, 1);
+        Assert.True(Until(() => Owned(a, gun) == 1));
+        ui_4v4Pipei.getMe().DeductWeapon();
+        msg_addItem.getMe().send("weapon", gun, 1);
+        Assert.True(Until(() => Owned(a, gun) == 2));
+    }
+
+    // How many of a weapon the login server's stand-in keeps for a player.
+    int Owned(int id, int weapon)
+    {
+        object login = m_standIns.Login;
+        Func<string, object> field = name => login.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(login);
+        var accounts = (System.Collections.IDictionary)field("m_accounts");
+        lock (field("m_lock"))
+        {
+            var items = (Dictionary<string, Dictionary<int, int>>)accounts[id].GetType().GetField("items").GetValue(accounts[id]);
+            return items.TryGetValue("weapon", out var map) && map.TryGetValue(weapon, out int n) ? n : 0;
+        }
+    }
+
     // L7, S10: the owner cannot start before the other is ready; B readies, A starts, and the 4v4 server starts the match for both.
     [Fact]
     public void OwnerStartsOnceTheOtherIsReady()
@@ -610,6 +641,22 @@ public class FourVFourTests : EngineTest
         Assert.True(Until(() => m_server.ConnectionsCount == 0));
     }
 
+    // S11: the settlement shows a player his team's result also when the teams differ in size (a red player left):
+    // the second of two blue players sees blue's win.
+    [Fact]
+    public void SettlementOfUnevenTeamsShowsEachHisTeamsResult()
+    {
+        Account.getMe().setPlayId(A);
+        ui_4v4settle.ShowOrHide(true);
+        ui_4v4settle settle = ui_4v4settle.getMe();
+        foreach (Image img in new[] { settle.WinImg, settle.Lostimg, settle.Darwimg }) img.gameObject.SetActive(false);
+        var blue = new List<settle_4v4> { new settle_4v4 { playerid = B + "" }, new settle_4v4 { playerid = A + "" } };
+        var red = new List<settle_4v4> { new settle_4v4 { playerid = "1003" } };
+        settle.Update4v4Settle(blue, red, 3, 1);
+        Assert.True(settle.WinImg.gameObject.activeSelf);
+        Assert.False(settle.Lostimg.gameObject.activeSelf);
+    }
+
     // Waits until the 4v4 server's clock has run out and it has sent the settlement. It closes the room 0.05 s later,
     // which reloads the scene these programs share (and the client's settlement with it): the caller goes on in short frames.
     void SettlementSent() => Assert.True(Until(() => !SingletonCurScene<M4v4Mgr>.getMe().GetGameStart()));
@@ -692,6 +739,9 @@ public class FourVFourTests : EngineTest
     {
         var pad = UnityEngine.Object.FindObjectOfType<WeaponRefresh_4v4>();
         Step();
+        // once its weapon is taken, the pad's own timer drops the next one: then that one is on it already
+        var lying = (WeaponModel_4v4)typeof(WeaponRefresh_4v4).GetField("m_weaponModel_4V4", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pad);
+        if (lying) return lying;
         var before = WeaponMgr_4v4.getMe().m_WeaponBaseMap.Keys.ToList();
         AsServer(() => typeof(WeaponRefresh_4v4).GetMethod("SendCreate", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(pad, null));
         WeaponModel_4v4 weapon = null;
@@ -894,6 +944,16 @@ public class FourVFourTests : EngineTest
         Assert.Equal(hp - 20, Fighter(B).getHP());
     }
 
+    // The monkey skin's passive: a hit on its fighter is free only at the skin's chance (10 in 100), not every time.
+    [Fact]
+    public void MonkeySkinSparesOnlySomeHits()
+    {
+        HealthHandle_4v4 monkey = new GameObject("monkey").AddComponent<HealthHandle_4v4>();
+        monkey.SetMonkeyPifu(10f);
+        int hurt = Enumerable.Range(0, 50).Count(i => monkey.PifuDamage(monkey.gameObject, 20) == 20);
+        Assert.True(hurt > 25);
+    }
+
     // The match started on both clients (the start makes the fighters anew), recording what the test reads too; A plays
     // and his fighter holds his loadout's gun, ready to fire.
     void StartedWithTheGunInHand(base4v4ClientMsg recorded)
@@ -956,6 +1016,23 @@ public class FourVFourTests : EngineTest
         Assert.True(Until(() => Got(B, Mode4v4ServerMessageType.PlayerDeadUpdate)));
         Assert.False(Got(B, Mode4v4ServerMessageType.PlayerResurgence));
         Assert.True(Until(() => Got(B, Mode4v4ServerMessageType.PlayerResurgence), 0.25f));
+    }
+
+    // A black hole grows alike at the 4v4 server's 20 frames a second and a client's 50: after a second, to the same size.
+    [Fact]
+    public void BlackHoleGrowsAlikeAtEachFrameRate()
+    {
+        var server = new GameObject("server");
+        SphereCollider serverHole = server.AddComponent<SphereCollider>();
+        server.AddComponent<BlackHole_4v4>();
+        Frames(20, 0.05f);
+        float grown = serverHole.radius;
+        var client = new GameObject("client");
+        SphereCollider clientHole = client.AddComponent<SphereCollider>();
+        client.AddComponent<BlackHole_4v4>();
+        Frames(50, 0.02f);
+        Assert.True(grown > 0.5f);
+        Assert.Equal(grown, clientHole.radius, 3);
     }
 
     // Gold counts only in a full match of 8: kills earn the streak (capped at 5), deaths cost up to 3, a team kill costs 1.

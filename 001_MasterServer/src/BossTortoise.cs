@@ -77,6 +77,7 @@ public class BossTortoise : BossBase
     /// 状态机管理器
     /// </summary>
     private TortoiseStateMgr m_TortoiseStateMgr;
+    private Coroutine m_FlashCoroutine;
     public int m_Hp;
     #endregion
     public override void Awake()
@@ -161,13 +162,13 @@ public class BossTortoise : BossBase
     {
         if (i == 0)
         {
-            spineAnimationState.SetAnimation(0, m_Attack01Event, false);
-            spineAnimationState.Event += Attack01;
+            Spine.TrackEntry entry = spineAnimationState.SetAnimation(0, m_Attack01Event, false);
+            entry.Event += Attack01;
         }
         else if (i == 1)
         {
-            spineAnimationState.SetAnimation(0, m_Attack02Event, false);
-            spineAnimationState.Event += Attack02;
+            Spine.TrackEntry entry = spineAnimationState.SetAnimation(0, m_Attack02Event, false);
+            entry.Event += Attack02;
         }
     }
     public void Attack01(Spine.TrackEntry track, Spine.Event e)
@@ -181,7 +182,7 @@ public class BossTortoise : BossBase
         {
             m_FirePrefabs = Object.Instantiate(gameObject, m_HeadPos + new Vector3(0, 0, 0.2f), Quaternion.Euler(new Vector3(0, 0, 50)));
         }
-        spineAnimationState.Event -= Attack01;
+        track.Event -= Attack01;
     }
     public void Attack02(Spine.TrackEntry track, Spine.Event e)
     {
@@ -194,7 +195,7 @@ public class BossTortoise : BossBase
         {
             m_FirePrefabs = Object.Instantiate(gameObject, m_HeadPos + new Vector3(0, 0, 0.2f), Quaternion.Euler(new Vector3(0, 0, 30)));
         }
-        spineAnimationState.Event -= Attack02;
+        track.Event -= Attack02;
     }
 
     /// <summary>
@@ -224,6 +225,7 @@ public class BossTortoise : BossBase
         {
             hp = 0;
         }
+        m_Hp = hp;
         pClientMsgBossLavaTortoise.getMe().SendHp(m_uuid,hp);
     }
 
@@ -240,7 +242,11 @@ public class BossTortoise : BossBase
         }
         else
         {
-            StartCoroutine(Flashing());
+            if (m_FlashCoroutine != null)
+            {
+                StopCoroutine(m_FlashCoroutine);
+            }
+            m_FlashCoroutine = StartCoroutine(Flashing());
             if (m_Hp <= 0)
             {
                 Object.Instantiate(m_deatheffect, this.transform.position, m_deatheffect.transform.rotation);

@@ -37,6 +37,7 @@ public class Robot : BossBase
     string Machinegun = "Machine gun";
 
     bool m_IsSyncuuid;
+    Coroutine m_FlashCoroutine;
     int m_Hp;
     void Start()
     {
@@ -150,6 +151,7 @@ public class Robot : BossBase
         base.ReduceHp(damage);
         int num = m_Hp - damage;
         if (num <= 0) num = 0;
+        m_Hp = num;
         pClientMsgBossRobot.getMe().SendHp(m_uuid, num);
     }
     public void ReceiveHp(int Hp)
@@ -164,7 +166,11 @@ public class Robot : BossBase
         }
         else
         {
-            StartCoroutine(Flashing());
+            if (m_FlashCoroutine != null)
+            {
+                StopCoroutine(m_FlashCoroutine);
+            }
+            m_FlashCoroutine = StartCoroutine(Flashing());
 
             if(m_Hp< m_MaxHp*0.5f)
             {
@@ -174,7 +180,7 @@ public class Robot : BossBase
             }
 
 
-            if (m_Hp < m_MaxHp * 0.7 && m_Hp >= m_MaxHp * 0.3)
+            if (m_Hp <= m_MaxHp * 0.7 && m_Hp >= m_MaxHp * 0.3)
             {
                 if (m_MaoyanTrans[2].childCount == 0)
                     Instantiate(m_maoyanxiaoprefab, m_MaoyanTrans[2]);

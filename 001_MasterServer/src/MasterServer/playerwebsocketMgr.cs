@@ -126,8 +126,7 @@ namespace MasterServer
 				logMgr.log( "连接玩家游戏服务器 ：websocket : " + ip);
 				
 		
-				using( WebSocketSharp.WebSocket ws = new WebSocketSharp.WebSocket (ip))  
-					m_ws = ws;
+				m_ws = new WebSocketSharp.WebSocket (ip);
 		
 				//连接成功
 				m_ws.OnOpen += (sender, e) =>  
@@ -319,20 +318,22 @@ namespace MasterServer
 		
 		public void send(string data)
 		{
-			if(m_ws != null)
+			WebSocketSharp.WebSocket ws = m_ws;
+			if(ws != null)
 			{
-				m_ws.Send(data);
+				ws.Send(data);
 			}
 		}
 		
 		public void sendSync(string data)
 		{
-			if(m_ws != null)
+			WebSocketSharp.WebSocket ws = m_ws;
+			if(ws != null)
 			{
 				if(m_isconnect == false)
 					return ;
 				logMgr.log("playerws sendync" + data);
-				m_ws.SendAsync(data, (bool flag)=>{});
+				ws.SendAsync(data, (bool flag)=>{});
 			}
 		}
 		
