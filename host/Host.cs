@@ -304,7 +304,7 @@ namespace Host
         // PATH, or PATH#N: the Nth (from 1) active object at PATH, in the order they were made
         static GameObject Named(string name)
         {
-            int h = name.LastIndexOf('#'), n = 1;
+            int h = name.LastIndexOf('#'), n;
             var go = h > 0 && int.TryParse(name.Substring(h + 1), out n) ? At(name.Substring(0, h)).ElementAtOrDefault(n - 1) : GameObject.Find(name);
             if (go == null) throw new HostError("no active object named " + name);
             return go;
@@ -355,7 +355,7 @@ namespace Host
             var otherCol = other.GetComponent<Collider>();
             var selfCol = self.GetComponent<Collider>();
             if (otherCol == null || selfCol == null) return;
-            object arg = trigger ? otherCol : (object)new Collision { collider = otherCol, rigidbody = otherCol.attachedRigidbody };
+            object arg = trigger ? otherCol : new Collision { collider = otherCol, rigidbody = otherCol.attachedRigidbody };
             string method = (trigger ? "OnTrigger" : "OnCollision") + phase;
             var targets = new List<GameObject> { self };
             var rb = selfCol.attachedRigidbody;
