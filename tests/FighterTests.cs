@@ -521,7 +521,7 @@ public class FighterTests : MatchTest
     {
         DataMgr.getMe().m_Data.m_ControllerMode = EControllerMode.e_KeyController;
         player me = Spawn(Me);
-        player other = Spawn(Other, "0_2", new Vector3(5.5f, 2, 0));
+        Spawn(Other, "0_2", new Vector3(5.5f, 2, 0));
         DirectGun gun = Gun(new Vector3(0.5f, 0, 0));
         Frames(2);
         KeyController kc = me.m_mobileControl.mkeyController;
