@@ -65,7 +65,7 @@ public class CallFormTests : EngineTest
         Singleton<xj_GameManager>.getMe().ChangeMode(GameMode.Home);
         ui_netConnecting.setString("登录房间中...");
         NetIncomingMessage msg = m_client.CreateIncomingMessage(NetIncomingMessageType.Data, 0);
-        msg.Write((short)-10001);
+        msg.Write((short)MSCommon.DaluandouServerMessageType.client_logic_loginzz);
         msg.Write(false);
         msg.Write("Connection timed out");
         msg.Position = 0;

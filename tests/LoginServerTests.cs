@@ -222,17 +222,17 @@ public class LoginServerTests : EngineTest
         Assert.Equal("/Echo", m_host.Path);
         Assert.True(pClientMgr.getMe().m_iszhongzuan);
         NetIncomingMessage im = Read(first);
-        Assert.Equal(-10001, im.ReadInt16());
+        Assert.Equal((short)MSCommon.DaluandouServerMessageType.client_logic_loginzz, im.ReadInt16());
         Assert.Equal(7, im.ReadInt32());
         Assert.Equal("127.0.0.1", im.ReadString());
         Assert.Equal(deadPort, im.ReadInt32());
 
         NetOutgoingMessage ok = Out();
-        ok.Write((short)-10001);
+        ok.Write((short)MSCommon.DaluandouServerMessageType.client_logic_loginzz);
         ok.Write(true);
         m_host.Send(ok.Data, ok.LengthBytes);
         NetIncomingMessage group = Read(Take());
-        Assert.Equal(999, group.ReadInt16());
+        Assert.Equal((short)MSCommon.DaluandouServerMessageType.group, group.ReadInt16());
         NetIncomingMessage inner = Read(group.Read_group());
         Assert.Equal((short)MSCommon.DaluandouServerMessageType.client_logic_server_login, inner.ReadInt16());
         Assert.Equal(7, inner.ReadInt32());

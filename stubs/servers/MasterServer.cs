@@ -12,8 +12,8 @@ namespace Servers
     public sealed class MasterServer : IDisposable
     {
         // MSCommon.DaluandouServerMessageType values the room servers use on this link
-        const short masterserver_heart = 4;
-        const short login_masterserver = 5;
+        const short masterserver_heart = (short)MSCommon.DaluandouServerMessageType.masterserver_heart;
+        const short login_masterserver = (short)MSCommon.DaluandouServerMessageType.login_masterserver;
 
         readonly NetServer m_server;
         readonly TextWriter m_log;
