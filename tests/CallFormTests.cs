@@ -3,7 +3,7 @@ using Lidgren.Network;
 using UnityEngine;
 using Xunit;
 
-// The call forms mended in the first commit's own lines (issue 7), each through the job that uses it.
+// The call forms mended in the first commit's own lines, each through the job that uses it.
 public class CallFormTests : EngineTest
 {
     readonly bool m_isServer = CommonConstants.isServer;
