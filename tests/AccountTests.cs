@@ -157,7 +157,7 @@ public class AccountTests : EngineTest
         Click("ui_denglu/denglu");
     }
 
-    // C01, C03, C04, C10, C17/L-3, L-6: a new device logs in with its device id and lands in Home with the default
+    // A new device logs in with its device id and lands in Home with the default
     // profile (guest name, first skin, an icon of the table) saved to the server; first login shows the guide after the announcement.
     [Fact]
     public void NewDeviceLandsInHomeWithTheDefaultProfile()
@@ -174,7 +174,7 @@ public class AccountTests : EngineTest
         Assert.NotNull(m_log.Find(new Regex("(new account " + id + " for device ANDROID-device-)")));
     }
 
-    // C07, C05: an e-mail account is registered with the code the server sent; a wrong password shows the reply's
+    // An e-mail account is registered with the code the server sent; a wrong password shows the reply's
     // error and the log-in screen again; the right one logs in.
     [Fact]
     public void RegisteredEmailLogsInAndAWrongPasswordShowsTheError()
@@ -189,7 +189,7 @@ public class AccountTests : EngineTest
         Assert.True(LoginServerMgr.getMe().m_islogin);
     }
 
-    // C08: a forgotten password is sent for the registered e-mail once its code is given; OK goes back to log-in.
+    // A forgotten password is sent for the registered e-mail once its code is given; OK goes back to log-in.
     [Fact]
     public void ForgottenPasswordIsRecoveredWithTheCode()
     {
@@ -210,7 +210,7 @@ public class AccountTests : EngineTest
         Until(() => Shown("ui_denglu") && !Shown("ui_zhaohuimima"));
     }
 
-    // C09: the heartbeat runs from the first connect; when the same account logs in on another device the first is
+    // The heartbeat runs from the first connect; when the same account logs in on another device the first is
     // told so and OK quits the game.
     [Fact]
     public void SecondLoginOfTheAccountKicksTheFirst()
@@ -228,7 +228,7 @@ public class AccountTests : EngineTest
         Assert.True(EngineLoop.Quit);
     }
 
-    // C11, C12: at the confirm screen, switch account logs out and shows the log-in buttons; switch server closes the
+    // At the confirm screen, switch account logs out and shows the log-in buttons; switch server closes the
     // channel without the lost-connection box and shows the server list, from which the player connects again.
     [Fact]
     public void SwitchAccountThenServer()
@@ -245,7 +245,7 @@ public class AccountTests : EngineTest
         ChooseServer();
     }
 
-    // C03: a dropped player channel shows the box whose OK quits.
+    // A dropped player channel shows the box whose OK quits.
     [Fact]
     public void LostChannelShowsTheBox()
     {
@@ -256,7 +256,7 @@ public class AccountTests : EngineTest
         Assert.True(EngineLoop.Quit);
     }
 
-    // C14: entering Home, a client older than the server's version is told to update.
+    // Entering Home, a client older than the server's version is told to update.
     [Fact]
     public void OlderClientIsToldToUpdate()
     {
@@ -267,7 +267,7 @@ public class AccountTests : EngineTest
         Until(() => Box("您当前的版本为1.0，最新版为2.0，将前往AppStore下载最新版本。"));
     }
 
-    // C16: with the server's time-limited event on, Home marks it (time-limited skins on sale).
+    // With the server's time-limited event on, Home marks it (time-limited skins on sale).
     [Fact]
     public void TimeLimitedEventIsMarkedInHome()
     {
@@ -278,7 +278,7 @@ public class AccountTests : EngineTest
         Until(() => skinMgr.getMe().guoqing == 1);
     }
 
-    // C19, C18, L-2, L-5, C06, C49: a renamed player quits (the channel closes), starts the game again, which
+    // A renamed player quits (the channel closes), starts the game again, which
     // remembers the server and the last account, logs in with it and sees the new name.
     [Fact]
     public void RenamedPlayerSeesTheNewNameAfterLoggingInAgain()
@@ -312,7 +312,7 @@ public class AccountTests : EngineTest
         Assert.Equal("Zed", Text("ui_MainScene/PlayerDataUI/playerName"));
     }
 
-    // L-7, C15, L-8: the profile shows level, exp, gold and month-card days; a new icon from the table is taken into
+    // The profile shows level, exp, gold and month-card days; a new icon from the table is taken into
     // the header's profile and saved.
     [Fact]
     public void ProfileShowsTheAccountAndTakesANewIcon()
@@ -336,7 +336,7 @@ public class AccountTests : EngineTest
             GameObject.Find("Canvas/ui_PlayerInfo/m_Icon").GetComponent<Image>().sprite);
     }
 
-    // C13, C10: a quick-login account binds an e-mail with its code from the profile (a wrong code is refused with the
+    // A quick-login account binds an e-mail with its code from the profile (a wrong code is refused with the
     // reply's error); the bind button goes, and the e-mail then logs into the same account.
     [Fact]
     public void QuickLoginAccountBindsAnEmail()

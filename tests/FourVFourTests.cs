@@ -236,7 +236,7 @@ public class FourVFourTests : EngineTest
     // Until the current client is admitted to the 4v4 server's room.
     bool Admitted(int id) => Until(() => M4v4ServerRoomMgr.getMe().getPlayer(id) != null && M4v4ClientMsgLogin.getMe().m_islogin);
 
-    // L1: the player's hip stands in the 4v4 zone of Home (as the host's scene table holds it) for half a second.
+    // The player's hip stands in the 4v4 zone of Home (as the host's scene table holds it) for half a second.
     static void WalkIntoThe4v4Zone()
     {
         var zone = new GameObject("Open4v4UI");
@@ -253,7 +253,7 @@ public class FourVFourTests : EngineTest
 
     static T Child<T>(Component c, string path) where T : Component => c.transform.Find(path).GetComponent<T>();
 
-    // L1, L2, L3, L5: B opens the 4v4 room list from the Home zone; A creates a room on the creation screen; B's
+    // B opens the 4v4 room list from the Home zone; A creates a room on the creation screen; B's
     // refreshed list shows it (name, 1/8, no lock) and B enters from the list; the 4v4 server admits both (A once its
     // client reads the creation reply: the two share one screen here, which the arena's scene would take).
     [Fact]
@@ -287,7 +287,7 @@ public class FourVFourTests : EngineTest
         Use(a);
         Assert.True(Admitted(a));
         Assert.Equal(2, M4v4ServerRoomMgr.getMe().getPlayerNum());
-        // C2: the arena is loaded with its fight screen, in the 4v4 mode
+        // The arena is loaded with its fight screen, in the 4v4 mode
         Assert.True(Until(() => SceneManager.GetActiveScene().name == "4v4" && ui_4v4fightRoom.getMe() != null));
         Assert.Equal(GameMode.M4v4, xj_GameManager.getMe().GetMode());
     }
@@ -317,7 +317,7 @@ public class FourVFourTests : EngineTest
         Step();
     }
 
-    // L4: B searches A's locked room by name: a wrong password shows the login server's error and connects nothing;
+    // B searches A's locked room by name: a wrong password shows the login server's error and connects nothing;
     // the right one enters.
     [Fact]
     public void SearchByNameNeedsTheRightPassword()
@@ -342,7 +342,7 @@ public class FourVFourTests : EngineTest
         Assert.True(Admitted(ids[1]));
     }
 
-    // L6: quick match puts the second player in the first one's waiting room on the same 4v4 server.
+    // Quick match puts the second player in the first one's waiting room on the same 4v4 server.
     [Fact]
     public void QuickMatchJoinsTheWaitingRoom()
     {
@@ -357,7 +357,7 @@ public class FourVFourTests : EngineTest
         Assert.Equal(2, ui_4v4pipeiMgr.m_roominfo.play.Length);
     }
 
-    // L10, L9, S9: the seats put A on blue and B on red on the 4v4 server; B's choice of main weapon reaches it.
+    // The seats put A on blue and B on red on the 4v4 server; B's choice of main weapon reaches it.
     [Fact]
     public void SeatsGiveTeamsAndTheLoadoutReachesTheServer()
     {
@@ -370,7 +370,7 @@ public class FourVFourTests : EngineTest
         Assert.True(Until(() => M4v4ServerRoomMgr.getMe().getPlayer(b).m_WeaponMain == E_WeaponType.gun_laser));
     }
 
-    // L9, S10: the waiting room lends this week's free weapons; the match's start (as the start message's handler
+    // The waiting room lends this week's free weapons; the match's start (as the start message's handler
     // does) takes none of them out of the backpack, where the player has one of them too.
     [Fact]
     public void WeekFreeWeaponsStayInTheBackpackAtTheStart()
@@ -401,7 +401,7 @@ public class FourVFourTests : EngineTest
         }
     }
 
-    // L7, S10: the owner cannot start before the other is ready; B readies, A starts, and the 4v4 server starts the match for both.
+    // The owner cannot start before the other is ready; B readies, A starts, and the 4v4 server starts the match for both.
     [Fact]
     public void OwnerStartsOnceTheOtherIsReady()
     {
@@ -424,7 +424,7 @@ public class FourVFourTests : EngineTest
         Assert.True(Until(() => Got(b, Mode4v4ServerMessageType.GameStart)));
     }
 
-    // L8: the owner's kick takes B out of the waiting room and off the 4v4 server; B is told why.
+    // The owner's kick takes B out of the waiting room and off the 4v4 server; B is told why.
     [Fact]
     public void OwnerKicksAPlayer()
     {
@@ -439,7 +439,7 @@ public class FourVFourTests : EngineTest
         Assert.NotNull(M4v4ServerRoomMgr.getMe().getPlayer(a));
     }
 
-    // L8: the owner renames the room and sets a password; the other sees both; a chat line reaches him.
+    // The owner renames the room and sets a password; the other sees both; a chat line reaches him.
     [Fact]
     public void OwnerRenamesTheRoomAndChats()
     {
@@ -458,7 +458,7 @@ public class FourVFourTests : EngineTest
         Assert.True(Until(() => Array.Exists(ui_4v4Pipei.getMe().pipeichat.GetComponentsInChildren<Text>(), t => t.text.Contains("ready?"))));
     }
 
-    // L11: A invites B into his room; B accepts on the invitation box and is admitted (B is still in Home, so A's
+    // A invites B into his room; B accepts on the invitation box and is admitted (B is still in Home, so A's
     // client reads its own creation reply afterwards).
     [Fact]
     public void InvitedFriendAcceptsAndEnters()
@@ -479,7 +479,7 @@ public class FourVFourTests : EngineTest
         Assert.True(Admitted(a));
     }
 
-    // C35: A invites his friend B, who is in a free-for-all fight (the friends the 4v4 list lets one invite), from the
+    // A invites his friend B, who is in a free-for-all fight (the friends the 4v4 list lets one invite), from the
     // waiting room: an empty seat's invite, the friend list's row, its invite, yes. B accepts on the invitation box,
     // which closes, and is admitted (the two share one game manager here: B's is in the free-for-all mode).
     [Fact]
@@ -524,7 +524,7 @@ public class FourVFourTests : EngineTest
         Assert.True(Admitted(b));
     }
 
-    // S14, F03: at the end of a full match (8 players) the 4v4 server saves each ladder score and the gold on the
+    // At the end of a full match (8 players) the 4v4 server saves each ladder score and the gold on the
     // 4v4 channel; the player sees both when he logs in again.
     [Fact]
     public void GameOverSavesLadderScoreAndGold()
@@ -598,7 +598,7 @@ public class FourVFourTests : EngineTest
         Assert.True(Until(() => SingletonCurScene<M4v4Mgr>.getMe() != null && SingletonCurScene<M4v4Mgr>.getMe().GetGameStart()));
     }
 
-    // L5, S21, C2: a second player enters from the list; each client gets the fighters from the 4v4 server.
+    // A second player enters from the list; each client gets the fighters from the 4v4 server.
     [Fact]
     public void SecondPlayerFromTheListGetsTheFighters()
     {
@@ -611,7 +611,7 @@ public class FourVFourTests : EngineTest
         Assert.Equal(2, M4v4ServerRoomMgr.getMe().getPlayerNum());
     }
 
-    // M10, S8: match chat goes through the 4v4 server to the other client.
+    // Match chat goes through the 4v4 server to the other client.
     [Fact]
     public void MatchChatReachesTheOtherClient()
     {
@@ -624,7 +624,7 @@ public class FourVFourTests : EngineTest
         Assert.True(Until(() => Got(B, Mode4v4ServerMessageType.client_logic_playTalk)));
     }
 
-    // S11, M12, S14, E1, S17: the clock runs out; the client sees the time, then the settlement; the room closes.
+    // The clock runs out; the client sees the time, then the settlement; the room closes.
     [Fact]
     public void ClockEndsTheMatchWithTheSettlement()
     {
@@ -641,7 +641,7 @@ public class FourVFourTests : EngineTest
         Assert.True(Until(() => m_server.ConnectionsCount == 0));
     }
 
-    // S11: the settlement shows a player his team's result also when the teams differ in size (a red player left):
+    // The settlement shows a player his team's result also when the teams differ in size (a red player left):
     // the second of two blue players sees blue's win.
     [Fact]
     public void SettlementOfUnevenTeamsShowsEachHisTeamsResult()
@@ -668,7 +668,7 @@ public class FourVFourTests : EngineTest
         try { a(); } finally { CommonConstants.isServer = false; }
     }
 
-    // S12, M4: a hit on the server's copy of B costs HP; the other client is told B's new HP.
+    // A hit on the server's copy of B costs HP; the other client is told B's new HP.
     [Fact]
     public void HitCostsHpAndTheClientsAreTold()
     {
@@ -684,7 +684,7 @@ public class FourVFourTests : EngineTest
         Assert.Equal(hp - 30, b.getHP());
     }
 
-    // M3, M4, S8, S12: A holds the attack button of its button controls (as typed on the host); the 4v4 server runs A's
+    // A holds the attack button of its button controls (as typed on the host); the 4v4 server runs A's
     // attack, and A's fist (or knee: a kick) touching B's body there costs B HP.
     [Theory]
     [InlineData("RightHand")]
@@ -713,7 +713,7 @@ public class FourVFourTests : EngineTest
         Assert.False(a.m_PlayerAttack.m_CanMakeDamageNoWeapon);   // one hit per blow
     }
 
-    // S18, M13: the 4v4 server drops a weapon from the map's pad once the match runs; both clients are told, and the
+    // The 4v4 server drops a weapon from the map's pad once the match runs; both clients are told, and the
     // weapon lies at the pad.
     [Fact]
     public void WeaponDropsOnThePadForBothClients()
@@ -768,7 +768,7 @@ public class FourVFourTests : EngineTest
         Assert.True(Until(() => Fighter(A).m_itemBackpack.GetWeapon(1) != held && weapon == null));
     }
 
-    // M5, S8: A stands a second on the pad's weapon; the 4v4 server tells B's client that A picked it up, A holds
+    // A stands a second on the pad's weapon; the 4v4 server tells B's client that A picked it up, A holds
     // the gun and the weapon has left the pad.
     [Fact]
     public void StandingOnAWeaponPicksItUp()
@@ -781,7 +781,7 @@ public class FourVFourTests : EngineTest
         Assert.Equal(Fight.GUN, Fighter(A).m_BehaviorControl.mfight);
     }
 
-    // M7, S18: a gun picked up into a full slot throws the one held: it lands on the floor of every client, away
+    // A gun picked up into a full slot throws the one held: it lands on the floor of every client, away
     // from any pad, and after 10 s on the 4v4 server it is gone from B's client too.
     [Fact]
     public void ThrownWeaponLandsAndExpires()
@@ -802,7 +802,7 @@ public class FourVFourTests : EngineTest
         Assert.True(Until(() => WeaponMgr_4v4.getMe().FindWeaponModelById(uuid) == null));
     }
 
-    // S21, C2: a weapon lies on the pad when B's client asks for the map's state (as its map's start does on
+    // A weapon lies on the pad when B's client asks for the map's state (as its map's start does on
     // entering); the 4v4 server brings it up to date with the weapon and the map's synced objects. (The programs
     // share one scene here, so B's loading of the map would clear the server's floor: B asks once more.)
     [Fact]
@@ -819,7 +819,7 @@ public class FourVFourTests : EngineTest
         Assert.True(Until(() => Got(B, Mode4v4ServerMessageType.DropWeapon) && Got(B, Mode4v4ServerMessageType.ResetSyncObject)));
     }
 
-    // S19, M13: a weapon on the pad slides on the 4v4 server; its next sync (every 0.1 s) tells the clients where it is.
+    // A weapon on the pad slides on the 4v4 server; its next sync (every 0.1 s) tells the clients where it is.
     [Fact]
     public void MovedObjectIsSyncedToTheClients()
     {
@@ -843,7 +843,7 @@ public class FourVFourTests : EngineTest
         Assert.Equal(moved.y, sync.m_EndPos.y, 1);
     }
 
-    // M9, S8: A picks an emoji on the fight screen's emoji panel (its button m_EmojiBtn shows and hides it); it reaches
+    // A picks an emoji on the fight screen's emoji panel (its button m_EmojiBtn shows and hides it); it reaches
     // B's client and the panel closes.
     [Fact]
     public void EmojiReachesTheOtherClient()
@@ -859,7 +859,7 @@ public class FourVFourTests : EngineTest
         Assert.True(Until(() => !ui_4v4fightRoom.getMe().m_EmojiUI.gameObject.activeSelf)); // the panel closes 0.2 s after
     }
 
-    // M14, M2: A holds the jump button of his button controls; his fighter jumps and the 4v4 server passes the state to B.
+    // A holds the jump button of his button controls; his fighter jumps and the 4v4 server passes the state to B.
     [Fact]
     public void JumpButtonStateReachesTheOtherClient()
     {
@@ -876,7 +876,7 @@ public class FourVFourTests : EngineTest
         Assert.True(Until(() => Got(B, Mode4v4ServerMessageType.client_logic_ChangeState)));
     }
 
-    // M14, M3: with the sliding-screen controls (the setting's first choice) A's finger, typed on the host, drags up on
+    // With the sliding-screen controls (the setting's first choice) A's finger, typed on the host, drags up on
     // the left half: his fighter jumps; a tap on the right half is a blow, which the 4v4 server passes back.
     [Fact]
     public void SlidingScreenDragJumpsAndTapStrikes()
@@ -903,7 +903,7 @@ public class FourVFourTests : EngineTest
         Assert.True(Until(() => Fighter(A).m_PlayerAttack.m_CanMakeDamageNoWeapon));
     }
 
-    // M15: the 4v4 map's camera follows the player's own fighter.
+    // The 4v4 map's camera follows the player's own fighter.
     [Fact]
     public void CameraFollowsTheOwnFighter()
     {
@@ -920,7 +920,7 @@ public class FourVFourTests : EngineTest
         }));
     }
 
-    // S12 with a weapon: A picks up a staff lying on the floor, takes it in hand (second slot) and swings it on
+    // With a weapon: A picks up a staff lying on the floor, takes it in hand (second slot) and swings it on
     // B: the 4v4 server takes the staff's damage from B's HP.
     [Fact]
     public void StaffHitCostsItsDamage()
@@ -968,7 +968,7 @@ public class FourVFourTests : EngineTest
         Assert.True(Until(() => Fighter(A) != null && Fighter(B) != null && Fighter(A).m_BehaviorControl.mfight == Fight.GUN && Fighter(A).m_PlayerAttack.CanAttack()));
     }
 
-    // S20, M3: A fires his loadout's gun; the bullet is made, and where it hits something on the 4v4 server, B's client
+    // A fires his loadout's gun; the bullet is made, and where it hits something on the 4v4 server, B's client
     // is told to make its hit effect.
     [Fact]
     public void GunBulletHitsAndTheOtherClientSeesTheEffect()
@@ -984,7 +984,7 @@ public class FourVFourTests : EngineTest
         Assert.NotNull(GameObject.Find("gun_fanbao_hit(Clone)"));
     }
 
-    // M3: A fires his gun until the clip is empty; it reloads (the bar over his head) and after its reload time it
+    // A fires his gun until the clip is empty; it reloads (the bar over his head) and after its reload time it
     // fires again: B's client is told of the shot.
     [Fact]
     public void EmptyGunReloadsAndFiresAgain()
@@ -1001,7 +1001,7 @@ public class FourVFourTests : EngineTest
         Assert.True(Until(() => Got(B, M4v4ClientMsgPlayerAttack.getMe().m_e_type)));
     }
 
-    // S13, M11: a kill moves the killer's team score and streak, tells both clients, and the victim comes back after 3 s.
+    // A kill moves the killer's team score and streak, tells both clients, and the victim comes back after 3 s.
     [Fact]
     public void KillMovesTheScoreAndTheVictimRespawns()
     {
@@ -1054,7 +1054,7 @@ public class FourVFourTests : EngineTest
         Assert.Equal(23, killer.m_GetGoldnum);
     }
 
-    // S14: with 8 players the winning side's best is MVP, the losers' best SVP, and each ladder score moves by kills and side.
+    // With 8 players the winning side's best is MVP, the losers' best SVP, and each ladder score moves by kills and side.
     [Fact]
     public void GameOverPicksMvpAndMovesTheLadder()
     {
@@ -1085,7 +1085,7 @@ public class FourVFourTests : EngineTest
         Assert.Equal((int)(1000 + 2 * 3 * 0.9f), players[5].m_LadderScore);
     }
 
-    // S15, E2, F04: B leaves the running match; red has nobody left, so the match ends and A sees the settlement.
+    // B leaves the running match; red has nobody left, so the match ends and A sees the settlement.
     [Fact]
     public void LeavingMidMatchEndsItForTheOtherSide()
     {
@@ -1099,7 +1099,7 @@ public class FourVFourTests : EngineTest
         Assert.True(Until(() => Got(A, Mode4v4ServerMessageType.GameOver)));
     }
 
-    // S16, E3: B leaves the waiting room; the 4v4 server frees the seat and the room stays for A.
+    // B leaves the waiting room; the 4v4 server frees the seat and the room stays for A.
     [Fact]
     public void LeavingTheWaitingRoomFreesTheSeat()
     {
@@ -1110,7 +1110,7 @@ public class FourVFourTests : EngineTest
         Assert.NotNull(M4v4ServerRoomMgr.getMe().getPlayer(A));
     }
 
-    // S7, C3: a client that keeps its heartbeat stays; one that goes silent is dropped after 10 s.
+    // A client that keeps its heartbeat stays; one that goes silent is dropped after 10 s.
     [Fact]
     public void SilentClientIsDropped()
     {
@@ -1120,7 +1120,7 @@ public class FourVFourTests : EngineTest
         Assert.NotNull(M4v4ServerRoomMgr.getMe().getPlayer(A));
     }
 
-    // E2: B leaves from the settings screen (exit, then yes): his client closes its connection and goes back to
+    // B leaves from the settings screen (exit, then yes): his client closes its connection and goes back to
     // Home, in the Home mode (the lobby's avatar is a free-for-all fighter again).
     [Fact]
     public void LeavingFromTheSettingsGoesHome()
@@ -1137,7 +1137,7 @@ public class FourVFourTests : EngineTest
         Assert.Null(p4v4ClientMgr.getMe().m_p2pNetClient);
     }
 
-    // L12: A clicks B's seat avatar and confirms; the login server takes the request (B sees it once out of the 4v4
+    // A clicks B's seat avatar and confirms; the login server takes the request (B sees it once out of the 4v4
     // mode, where the code shows no invitations).
     [Fact]
     public void FriendRequestFromASeat()
@@ -1152,7 +1152,7 @@ public class FourVFourTests : EngineTest
         Assert.True(Until(() => Array.Exists(UnityEngine.Object.FindObjectsOfType<ui_proptip>(), t => t.GetComponentInChildren<Text>().text == "好友请求已发送")));
     }
 
-    // L13, E1: after the settlement, "again" takes A back to Home and, through the login server's reply, into the
+    // After the settlement, "again" takes A back to Home and, through the login server's reply, into the
     // same room on the 4v4 server again.
     [Fact]
     public void PlayAgainAfterTheSettlement()
@@ -1176,7 +1176,7 @@ public class FourVFourTests : EngineTest
         Assert.True(Admitted(a));
     }
 
-    // C3: the 4v4 server goes silent (its frames stop): after 15 s without a heartbeat reply the client says so, and
+    // The 4v4 server goes silent (its frames stop): after 15 s without a heartbeat reply the client says so, and
     // its ok takes the player back to Home.
     [Fact]
     public void SilentServerIsDetected()
@@ -1191,7 +1191,7 @@ public class FourVFourTests : EngineTest
         Assert.Null(p4v4ClientMgr.getMe().m_p2pNetClient);
     }
 
-    // C1 through the relay: on an IPv6 network B's client goes through the relay, which logs it into the 4v4 server;
+    // Through the relay: on an IPv6 network B's client goes through the relay, which logs it into the 4v4 server;
     // B's fighter list then comes back through it.
     [Fact]
     public void RelayedClientIsAdmitted()
@@ -1232,15 +1232,15 @@ public class FourVFourTests : EngineTest
         Assert.True(Until(() => Got(B, handler.m_e_type)));
     }
 
-    // M1, S8: A's fighter reports its position and aim by itself (every 80 ms); the 4v4 server passes them to B.
+    // A's fighter reports its position and aim by itself (every 80 ms); the 4v4 server passes them to B.
     [Fact]
     public void PositionReachesTheOtherClient() => FromAToB(() => { for (int i = 0; i < 10; i++) Step(); }, M4v4ClientMsgPlayerPosRotition.getMe());
 
-    // M6: A switches to his second weapon on the fight screen; B's copy of A switches too.
+    // A switches to his second weapon on the fight screen; B's copy of A switches too.
     [Fact]
     public void WeaponSwitchReachesTheOtherClient() => FromAToB(() => ui_4v4fightRoom.getMe().fu.onClick.Invoke(), M4v4ClientMsgChangeWeapon.getMe());
 
-    // M8: A's skin skill goes to every client.
+    // A's skin skill goes to every client.
     [Fact]
     public void SkillReachesTheOtherClient() => FromAToB(() => M4v4ClientMsgReleaseSkill.getMe().SendReleaseSkill(A), M4v4ClientMsgReleaseSkill.getMe());
 

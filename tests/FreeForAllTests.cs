@@ -134,7 +134,7 @@ public class FreeForAllTests : EngineTest
         Assert.InRange(long.Parse(c.Str("PingResult")), 0, 499);
     }
 
-    // S10, A6: a room server nobody has been in for 4 hours of game time unregisters its room and quits.
+    // A room server nobody has been in for 4 hours of game time unregisters its room and quits.
     [Fact]
     public void IdleRoomServerUnregistersAndQuits()
     {
@@ -146,7 +146,7 @@ public class FreeForAllTests : EngineTest
     // ---------------------------------------------------------------------------------------------
     // Find, join and play (B, C, D): one client direct over UDP, the other through the relay.
 
-    // C40, C3: quick match from Home's room list; the server loads the map too and has the player's level from the login server.
+    // Quick match from Home's room list; the server loads the map too and has the player's level from the login server.
     [Fact]
     public void QuickMatchFromTheRoomListSpawnsThePlayer()
     {
@@ -158,7 +158,7 @@ public class FreeForAllTests : EngineTest
         Assert.Equal("1", m_server.Str("Level:" + a.Str("Id")));
     }
 
-    // B3/B4: a room created from the room list's create screen (name, password, 2 players) takes its creator (the
+    // A room created from the room list's create screen (name, password, 2 players) takes its creator (the
     // login server sets the room's size); found from the search screen by its id, a wrong password shows the login
     // server's error and joins nothing, the right one enters.
     [Fact]
@@ -191,7 +191,7 @@ public class FreeForAllTests : EngineTest
         Assert.Equal(string.Join(",", new[] { int.Parse(a.Str("Id")), int.Parse(b.Str("Id")) }.OrderBy(i => i)), m_server.Str("Players"));
     }
 
-    // F1: the heartbeat keeps a player in the room well past its 15 s limit.
+    // The heartbeat keeps a player in the room well past its 15 s limit.
     [Fact]
     public void HeartbeatKeepsThePlayerInTheRoom()
     {
@@ -234,7 +234,7 @@ public class FreeForAllTests : EngineTest
         Assert.Equal(both, m_server.Str("Players"));
     }
 
-    // D3, D17, C6, A7, C7 from typed commands: A holds the attack button; on the room server, where HP is reckoned, his
+    // From typed commands: A holds the attack button; on the room server, where HP is reckoned, his
     // fist meets B's body (the avatars share a name: #N counts them in the order made, A's first): a hit costs HP on
     // both screens; the hit that kills ends the round with A the winner and the login server's reward on each screen.
     [Fact]
@@ -273,7 +273,7 @@ public class FreeForAllTests : EngineTest
         Assert.True(Run(() => a.Str("Gold") == "105" && a.Str("Dead:" + ib) == "False" && b.Str("Dead:" + ib) == "False" && m_server.Str("Dead:" + ib) == "False"));
     }
 
-    // D4: A's punch lands on B on B's own screen, where the blow knocks him back: the force reaches A's screen and the
+    // A's punch lands on B on B's own screen, where the blow knocks him back: the force reaches A's screen and the
     // room server, which push B's body the same way (sideways: the bodies' speed across, where nothing else moves them).
     [Fact]
     public void KnockbackReachesTheOtherScreen()
@@ -294,7 +294,7 @@ public class FreeForAllTests : EngineTest
 
     const string HostMap = Host.SceneTable.FightMap;
 
-    // C39, C50: the room list shows the registered room, its players and the ping's strength (a local ping: full bars).
+    // The room list shows the registered room, its players and the ping's strength (a local ping: full bars).
     [Fact]
     public void RoomListShowsTheRoomWithItsPing()
     {
@@ -308,7 +308,7 @@ public class FreeForAllTests : EngineTest
         Assert.Equal("玩家数:1/8", b.Str("Text:" + Room + "renshu"));
     }
 
-    // F5, A5, C44: leaving from the fight's settings: the room server drops the player, the login server frees his
+    // Leaving from the fight's settings: the room server drops the player, the login server frees his
     // place (the room list shows it empty) and the client is back in Home.
     [Fact]
     public void LeavingFromTheSettingsReturnsHome()
@@ -324,7 +324,7 @@ public class FreeForAllTests : EngineTest
         Assert.True(Run(() => a.Str("Text:Canvas/ui_roomlist/room0/HasRoom/renshu") == "玩家数:0/8"));
     }
 
-    // F3, A5: a player who does nothing for 50 s is warned, and removed at 60 s.
+    // A player who does nothing for 50 s is warned, and removed at 60 s.
     [Fact]
     public void IdlePlayerIsWarnedThenRemoved()
     {
@@ -336,7 +336,7 @@ public class FreeForAllTests : EngineTest
         Assert.True(Run(() => m_server.Str("InServerRoom") == "", 0.25f));
     }
 
-    // F4, C45, L-29: going to the background (the host's pause) marks the player away on the room server; coming back
+    // Going to the background (the host's pause) marks the player away on the room server; coming back
     // asks the login server whether he is still in the room, reloads the map's state and clears the mark.
     [Fact]
     public void BackgroundMarksAwayAndComingBackRejoins()
@@ -352,7 +352,7 @@ public class FreeForAllTests : EngineTest
         Assert.Equal(HostMap, a.Str("Scene"));
     }
 
-    // C43, C44: from the death screen a player switches rooms: with a second room server up (its own program, on the
+    // From the death screen a player switches rooms: with a second room server up (its own program, on the
     // next free port), the login server sends him to the other room; the first one lets him go. The code keeps the
     // screen's switch button hidden (nothing shows it), so its listener is called as its click would.
     [Fact]
@@ -373,7 +373,7 @@ public class FreeForAllTests : EngineTest
         Assert.True(Run(() => second.Str("InServerRoom") == id && first.Str("InServerRoom") == "" && a.Str("Mine") == id), m_log.ToString());
     }
 
-    // D9: the skin skill (key F) runs on the other screen and on the room server too: there it starts its 20 s
+    // The skin skill (key F) runs on the other screen and on the room server too: there it starts its 20 s
     // cooling-down (the placeholder skin's active time is 0, so its effect ends at once).
     [Fact]
     public void SkinSkillRunsOnTheOtherScreen()
@@ -388,7 +388,7 @@ public class FreeForAllTests : EngineTest
         Assert.True(Run(() => b.Str("Cooling:" + ia) == "True" && m_server.Str("Cooling:" + ia) == "True"));
     }
 
-    // E4: a bomb the room server drops (the call a random map's RandBoom makes) falls at the same place on both screens.
+    // A bomb the room server drops (the call a random map's RandBoom makes) falls at the same place on both screens.
     [Fact]
     public void ServerDroppedBombReachesBothScreens()
     {
@@ -400,7 +400,7 @@ public class FreeForAllTests : EngineTest
         Assert.True(Run(() => a.Str("Find:BoomDidan(Clone)") == "BoomDidan(Clone)#1 at (3.00, 4.00, 0.00)" && b.Str("Find:BoomDidan(Clone)") == a.Str("Find:BoomDidan(Clone)")));
     }
 
-    // D8: a player uses an item (the call the fight HUD's item makes once he owns one): the other screen shows the tip
+    // A player uses an item (the call the fight HUD's item makes once he owns one): the other screen shows the tip
     // with his name; the room server keeps it for the next round, where he comes in big on both screens.
     [Fact]
     public void UsedItemIsToldAndTakesEffectNextRound()
@@ -417,7 +417,7 @@ public class FreeForAllTests : EngineTest
         Assert.True(Run(() => a.Str("Scale:" + ia) == "2" && b.Str("Scale:" + ia) == "2"));
     }
 
-    // J23: a mecha ticket seats its owner in the flying mecha next round on both screens; its main gun (keypad 2) goes
+    // A mecha ticket seats its owner in the flying mecha next round on both screens; its main gun (keypad 2) goes
     // through the room server, and on the other screen that mecha charges and fires its laser.
     [Fact]
     public void MechaMainGunFiresOnTheOtherScreen()
@@ -434,7 +434,7 @@ public class FreeForAllTests : EngineTest
         Assert.True(Run(() => b.Str("Find:FeidieMainLaser(Clone)").Contains("#1")), m_log.ToString());
     }
 
-    // D14: a chat line reaches the other player as a tip over the sender.
+    // A chat line reaches the other player as a tip over the sender.
     [Fact]
     public void ChatReachesTheOtherPlayer()
     {
@@ -446,7 +446,7 @@ public class FreeForAllTests : EngineTest
         Assert.True(Run(() => b.Str("Chat:" + a.Str("Id")) == "hello"));
     }
 
-    // L-28: a line typed in the fight HUD's chat box reaches the other player with its banned words starred out.
+    // A line typed in the fight HUD's chat box reaches the other player with its banned words starred out.
     [Fact]
     public void TypedChatHasBannedWordsStarred()
     {
@@ -458,7 +458,7 @@ public class FreeForAllTests : EngineTest
         Assert.True(Run(() => b.Str("Chat:" + a.Str("Id")) == "you ****"));
     }
 
-    // D15: A picks an emoji from the fight HUD's panel: it shows over A on B's screen for 2 s; the panel's emoji is
+    // A picks an emoji from the fight HUD's panel: it shows over A on B's screen for 2 s; the panel's emoji is
     // still there for the next one.
     [Fact]
     public void EmojiShowsOverTheSenderOnTheOtherScreen()
@@ -476,7 +476,7 @@ public class FreeForAllTests : EngineTest
         }
     }
 
-    // F2: in the fight, the client pings the room server each second (from 4 s on): the HUD's network icon shows the
+    // In the fight, the client pings the room server each second (from 4 s on): the HUD's network icon shows the
     // strength (a local ping: full bars).
     [Fact]
     public void FightHudShowsThePing()
@@ -488,7 +488,7 @@ public class FreeForAllTests : EngineTest
         Assert.True(Run(() => a.Str("Sprite:Canvas/ui_fightRoom/wangluo") == "wifi_3", 0.1f));
     }
 
-    // C5 and the fight HUD: the HUD shows the room's id; the crown of the room's first player (A) shows over his head
+    // The fight HUD: the HUD shows the room's id; the crown of the room's first player (A) shows over his head
     // on B's screen, none over B's.
     [Fact]
     public void FightShowsTheRoomIdAndTheCrown()
@@ -516,7 +516,7 @@ public class FreeForAllTests : EngineTest
         c.Do("click Canvas/ui_Invent(Clone)/yes");
     }
 
-    // C28: in the room, a clicks b's icon on the fight HUD and confirms; b accepts the request; both lists show the other.
+    // In the room, a clicks b's icon on the fight HUD and confirms; b accepts the request; both lists show the other.
     [Fact]
     public void FriendAddedFromAPlayerIcon()
     {
@@ -532,7 +532,7 @@ public class FreeForAllTests : EngineTest
         Assert.True(Run(() => a.Str("Friends") == "游客" + b.Str("Id") && b.Str("Friends") == "游客" + a.Str("Id")));
     }
 
-    // C34: b, in Home, adds a (in the room) by id; a accepts, opens the HUD's friend list and invites b; b accepts and joins a's room.
+    // b, in Home, adds a (in the room) by id; a accepts, opens the HUD's friend list and invites b; b accepts and joins a's room.
     [Fact]
     public void FriendInvitedIntoTheFight()
     {
@@ -555,7 +555,7 @@ public class FreeForAllTests : EngineTest
         Assert.Contains(b.Str("Id"), m_server.Str("InServerRoom"));
     }
 
-    // E2, E1, D5-D7, E3: the room server drops weapons at the map's drop points (5 s into the round), the same on each screen,
+    // The room server drops weapons at the map's drop points (5 s into the round), the same on each screen,
     // and where one moves on the server, it moves on each screen;
     // A (alone alive in the first round) touches a gold hoop: the server gives it to him and B sees it in his hand; key B throws
     // it (B sees it leave the hand); picked up again and used to the end of its ammo, it drops from the hand on B's screen too;
@@ -570,7 +570,7 @@ public class FreeForAllTests : EngineTest
         string ia = a.Str("Id");
         Assert.True(Run(() => a.Str("Weapons:GoldHoop") != "" && b.Str("Weapons") == a.Str("Weapons") && m_server.Str("Weapons") == a.Str("Weapons"), 0.1f), m_log.ToString());
         string uuid = a.Str("Weapons:GoldHoop").Split(',')[0];
-        m_server.Call("MoveWeapon", uuid, 4f, 2f);               // E1: it moves on the server (as its physics would move it)
+        m_server.Call("MoveWeapon", uuid, 4f, 2f);               // it moves on the server (as its physics would move it)
         Assert.True(Run(() => a.Str("WeaponAt:" + uuid) == "4,2" && b.Str("WeaponAt:" + uuid) == "4,2"));
         a.Do("collide " + a.Str("Weapon:" + uuid) + " " + Body + "#1");
         Assert.True(Run(() => b.Str("Holds:" + ia) == uuid && m_server.Str("Holds:" + ia) == uuid && a.Str("Holds:" + ia) == uuid));
@@ -585,11 +585,11 @@ public class FreeForAllTests : EngineTest
         a.Do("press Mouse0");                                    // used while held: 10 uses, then it drops
         Assert.True(Run(() => b.Str("Holds:" + ia) == "" && a.Str("Holds:" + ia) == "" && m_server.Str("Holds:" + ia) == "", 0.1f), a.Str("Ammo:" + ia));
 
-        m_server.Call("MoveWeapon", uuid, 0f, -100f);            // E3: fallen off the map on the server, it goes from both screens
+        m_server.Call("MoveWeapon", uuid, 0f, -100f);            // fallen off the map on the server, it goes from both screens
         Assert.True(Run(() => !a.Str("Weapons").Contains(uuid) && !b.Str("Weapons").Contains(uuid)));
     }
 
-    // D3, D13: A picks up a gun the room server dropped and fires once: the shot makes its bullet on B's screen; where
+    // A picks up a gun the room server dropped and fires once: the shot makes its bullet on B's screen; where
     // the bullet hits something on A's screen (not a fighter), the effect it reports to the room server shows on B's.
     [Fact]
     public void GunShotAndItsBulletEffectReachTheOtherScreen()

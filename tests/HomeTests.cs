@@ -291,7 +291,7 @@ public class HomeTests : EngineTest
 
     // ---- friends ----
 
-    // C28, C27: a request from another player is accepted on this client; both lists show the other.
+    // A request from another player is accepted on this client; both lists show the other.
     [Fact]
     public void FriendRequestAccepted_BothListsShowIt()
     {
@@ -304,7 +304,7 @@ public class HomeTests : EngineTest
         Assert.Contains("\"" + Account.getMe().getPlayId() + "\"", (string)other.Next(e_basePlayerMsg.e_basemsg_update)["friendonlinefreelist"]);
     }
 
-    // C29: a friend added by typed id: the other accepts, and the list shows him.
+    // A friend added by typed id: the other accepts, and the list shows him.
     [Fact]
     public void FriendAddedByTypedId()
     {
@@ -321,7 +321,7 @@ public class HomeTests : EngineTest
         Assert.Equal(new[] { "游客" + other.id }, FriendRows());
     }
 
-    // C30: a friend deleted from his popup, after the confirm box, is gone from both lists.
+    // A friend deleted from his popup, after the confirm box, is gone from both lists.
     [Fact]
     public void FriendDeleted()
     {
@@ -336,7 +336,7 @@ public class HomeTests : EngineTest
         Assert.Equal("[]", (string)other.Next(e_basePlayerMsg.e_basemsg_update)["friendonlinefreelist"]);
     }
 
-    // C31: a friend blacklisted shows as black and his requests are refused; un-blacklisted, he is gone from the list.
+    // A friend blacklisted shows as black and his requests are refused; un-blacklisted, he is gone from the list.
     [Fact]
     public void FriendBlacklistedAndUnBlacklisted()
     {
@@ -356,7 +356,7 @@ public class HomeTests : EngineTest
         WaitFriends(0);
     }
 
-    // C32: following a friend who is in no room: the server's error as a tip, gone after three seconds.
+    // Following a friend who is in no room: the server's error as a tip, gone after three seconds.
     [Fact]
     public void FollowFriendNotInARoom_ShowsTheError()
     {
@@ -373,7 +373,7 @@ public class HomeTests : EngineTest
         Assert.True(tip == null);
     }
 
-    // C33: a line typed in the chat reaches the friend; his answer shows in the chat.
+    // A line typed in the chat reaches the friend; his answer shows in the chat.
     [Fact]
     public void ChatWithAFriend()
     {
@@ -392,7 +392,7 @@ public class HomeTests : EngineTest
 
     // ---- referral ----
 
-    // C36: the account that invited me, typed in the mailbox screen: 100 gold on the server, the reward popup.
+    // The account that invited me, typed in the mailbox screen: 100 gold on the server, the reward popup.
     [Fact]
     public void InviterEntered_GivesGold()
     {
@@ -409,7 +409,7 @@ public class HomeTests : EngineTest
         Assert.Equal(gold + 100, Account.getMe().m_gold);
     }
 
-    // C37: my invitees on the prize screen; a tier not yet reached cannot be claimed; "who invited me" with none opens the input box.
+    // My invitees on the prize screen; a tier not yet reached cannot be claimed; "who invited me" with none opens the input box.
     [Fact]
     public void InviteesShown_TierNotReached_NoInviter()
     {
@@ -429,7 +429,7 @@ public class HomeTests : EngineTest
         Assert.True(Until(() => Shown<ui_inputinventbox>() != null));
     }
 
-    // C37, L-16: an invitee who reached the level that counts (won fights reported by a room server): the first tier's
+    // An invitee who reached the level that counts (won fights reported by a room server): the first tier's
     // 100 gold is claimed on the prize screen, with the reward popup; the gold is on the server.
     [Fact]
     public void TierReached_ClaimGivesGold()
@@ -452,7 +452,7 @@ public class HomeTests : EngineTest
 
     // ---- settings, tutorial, guide, quit ----
 
-    // L-19, L-20: volume, control mode and sniper mode set in the settings screen are in the profile after logging in again.
+    // Volume, control mode and sniper mode set in the settings screen are in the profile after logging in again.
     [Fact]
     public void SettingsKeptAfterLoggingInAgain()
     {
@@ -472,7 +472,7 @@ public class HomeTests : EngineTest
         Assert.Equal((int)ESnipermode.e_SnipermodeClose, (int)DataMgr.getMe().m_Data.m_Sniperstate);
     }
 
-    // L-23: the tutorial pages through its images and closes.
+    // The tutorial pages through its images and closes.
     [Fact]
     public void TutorialPagesThroughAndCloses()
     {
@@ -489,7 +489,7 @@ public class HomeTests : EngineTest
 
     static void Populate(Scene s, LoadSceneMode m) => Host.SceneTable.Populate("client", s.name);
 
-    // L-24: the first login's notice, once closed, opens the guide.
+    // The first login's notice, once closed, opens the guide.
     [Fact]
     public void FirstLoginNotice_OpensTheGuide()
     {
@@ -508,7 +508,7 @@ public class HomeTests : EngineTest
         Assert.NotNull(Shown<ui_yindao>());
     }
 
-    // L-22: the lobby's exit button, confirmed, quits.
+    // The lobby's exit button, confirmed, quits.
     [Fact]
     public void ExitButtonQuits()
     {
@@ -520,7 +520,7 @@ public class HomeTests : EngineTest
 
     // ---- purchase, share, analytics ----
 
-    // C23, L-15: a top-up button: the store never pays, so no gold comes.
+    // A top-up button: the store never pays, so no gold comes.
     [Fact]
     public void TopUp_StoreNeverPays()
     {
@@ -533,7 +533,7 @@ public class HomeTests : EngineTest
         Assert.Equal(gold, Account.getMe().m_gold);
     }
 
-    // L-18: sharing from the share screen goes to the share SDK.
+    // Sharing from the share screen goes to the share SDK.
     [Fact]
     public void ShareGoesToTheSdk()
     {
@@ -545,7 +545,7 @@ public class HomeTests : EngineTest
         Assert.Single(Shown<cn.sharesdk.unity3d.ShareSDK>().Shares);
     }
 
-    // L-40: the login is reported to analytics.
+    // The login is reported to analytics.
     [Fact]
     public void LoginReportedToAnalytics()
     {
@@ -556,7 +556,7 @@ public class HomeTests : EngineTest
 
     // ---- lobby, gold, rewards ----
 
-    // L-6: the lobby's header shows the account's gold and stamina.
+    // The lobby's header shows the account's gold and stamina.
     [Fact]
     public void LobbyHeaderShowsGoldAndStamina()
     {
@@ -565,7 +565,7 @@ public class HomeTests : EngineTest
         Assert.Equal(Account.getMe().m_gold.ToString(), ui_MainScene.getMe().transform.Find("PlayerDataUI/Gold/playerGold").GetComponent<Text>().text);
     }
 
-    // C25, L-16: a known gift code, typed on the exchange screen the profile opens: its gold on the server, the reward popup.
+    // A known gift code, typed on the exchange screen the profile opens: its gold on the server, the reward popup.
     [Fact]
     public void GiftCode_GoldAndRewardPopup()
     {
@@ -585,7 +585,7 @@ public class HomeTests : EngineTest
 
     // ---- weapons and backpack ----
 
-    // C38, L-31, L-44: a weapon bought with gold in the loadout shop: gold falls on the server, the weapon is owned and in the backpack.
+    // A weapon bought with gold in the loadout shop: gold falls on the server, the weapon is owned and in the backpack.
     [Fact]
     public void WeaponBoughtWithGold_InTheBackpack()
     {

@@ -107,7 +107,7 @@ public class HostTests : EngineTest
     {
         Host.Host.Start("server");
 
-        // S01, S02: a server id, the Lidgren host, the master login; S04 after its 30 s wait: login and room registration
+        // A server id, the Lidgren host, the master login; after its 30 s wait: login and room registration
         FieldInfo sending = typeof(MasterServer.RegRoomLoginServer).GetField("m_sending", BindingFlags.Instance | BindingFlags.NonPublic);
         Assert.True(Until(() => MasterServer.loginLoginServer.getMe().m_islogin && !(bool)sending.GetValue(MasterServer.RegRoomLoginServer.getMe())));
         Assert.True(PSERVER.masterServerLogin.getMe().m_islogin);
@@ -116,7 +116,7 @@ public class HostTests : EngineTest
         Assert.True(MasterServer.msgGetServerID.getMe().m_isGetServerID);
         Assert.True(Singleton<ServerMgr>.getMe().m_ServerId > 0);
 
-        // S11: an unconnected ping to the room's port is answered
+        // An unconnected ping to the room's port is answered
         var client = new NetClient(new NetPeerConfiguration("chat") { AcceptIncomingConnections = false });
         client.Configuration.EnableMessageType(NetIncomingMessageType.UnconnectedData);
         client.Start();
