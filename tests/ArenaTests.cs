@@ -42,7 +42,7 @@ public class ArenaTests : MatchTest
     }
 
     [Fact]
-    public void J24_TheRoomServerSwimsTheSharkToItsMark_ItLeapsWithASplashOnTheEcho_APunchThatTakesItsLastHpEndsItAndDropsAWeapon()
+    public void TheRoomServerSwimsTheSharkToItsMark_ItLeapsWithASplashOnTheEcho_APunchThatTakesItsLastHpEndsItAndDropsAWeapon()
     {
         ServerMode();
         player me = Spawn(Me, pos: new Vector3(-1.5f, 0, 0));
@@ -83,7 +83,7 @@ public class ArenaTests : MatchTest
     }
 
     [Fact]
-    public void J38_APortalMovesTheFighterToItsOtherEnd_ThenWaitsASecondBeforeTheNext()
+    public void APortalMovesTheFighterToItsOtherEnd_ThenWaitsASecondBeforeTheNext()
     {
         player me = Spawn(Me);
         var portal = new GameObject("Portal");
@@ -105,7 +105,7 @@ public class ArenaTests : MatchTest
     }
 
     [Fact]
-    public void J37_ADamageZoneHurtsOnceAnInterval_AKillZoneKills()
+    public void ADamageZoneHurtsOnceAnInterval_AKillZoneKills()
     {
         player me = Spawn(Me);
         var spikes = new GameObject("spikes");
@@ -131,7 +131,7 @@ public class ArenaTests : MatchTest
     }
 
     [Fact]
-    public void J30_TheRoomServerTimesTheFan_EveryScreenTurnsItOnAndOff_ItBlowsWhatStandsInIt()
+    public void TheRoomServerTimesTheFan_EveryScreenTurnsItOnAndOff_ItBlowsWhatStandsInIt()
     {
         // a timed fan as a map holds it: its sync object is named after its scene index
         Online();
@@ -167,7 +167,7 @@ public class ArenaTests : MatchTest
     }
 
     [Fact]
-    public void J31_TheFlameJetsEyesGlowOnTheServersWord_HalfASecondLaterItsFlameBurns_ThenGoesOut()
+    public void TheFlameJetsEyesGlowOnTheServersWord_HalfASecondLaterItsFlameBurns_ThenGoesOut()
     {
         Online();
         ServerMode();
@@ -196,7 +196,7 @@ public class ArenaTests : MatchTest
     }
 
     [Fact]
-    public void J32_ACrateSwellsForItsTime_ThenExplodesOnTheScreenAndIsGone()
+    public void ACrateSwellsForItsTime_ThenExplodesOnTheScreenAndIsGone()
     {
         var go = new GameObject("crate");
         go.transform.position = new Vector3(2, 1, 0);
@@ -214,7 +214,7 @@ public class ArenaTests : MatchTest
     }
 
     [Fact]
-    public void J35_TheRoomServerMovesAPlatformToItsFirstPoint_ThenRoundItsPoints_WaitingAtEach()
+    public void TheRoomServerMovesAPlatformToItsFirstPoint_ThenRoundItsPoints_WaitingAtEach()
     {
         var go = new GameObject("platform");
         LoopMove platform = go.AddComponent<LoopMove>();
@@ -235,7 +235,7 @@ public class ArenaTests : MatchTest
     }
 
     [Fact]
-    public void J34_TheRoomServerReleasesBalloons_EachScreenMakesOneAtItsPointWithTheChosenPicture()
+    public void TheRoomServerReleasesBalloons_EachScreenMakesOneAtItsPointWithTheChosenPicture()
     {
         // the map's balloon kind (SenceObjManager's m_SenceObjKu) and BalloonMgr's points and pictures, as the editor sets them
         var kinds = new GameObject("SenceObjManager");
@@ -266,7 +266,7 @@ public class ArenaTests : MatchTest
     }
 
     [Fact]
-    public void J25_TheRoomServerHasTheSnowmanThrow_EveryScreenMakesTheBall_ItFliesAndHurtsAFighterItHits()
+    public void TheRoomServerHasTheSnowmanThrow_EveryScreenMakesTheBall_ItFliesAndHurtsAFighterItHits()
     {
         ServerMode();
         player me = Spawn(Me, pos: new Vector3(-4, 0, 0));
@@ -295,7 +295,7 @@ public class ArenaTests : MatchTest
     }
 
     [Fact]
-    public void J26_TheRoomServerTimesTheTortoisesFire_OnTheEchoItBreathesFireThenWalksOnTwoSecondsLater()
+    public void TheRoomServerTimesTheTortoisesFire_OnTheEchoItBreathesFireThenWalksOnTwoSecondsLater()
     {
         ServerMode();
         GameObject go = MapObject("13");
@@ -329,7 +329,7 @@ public class ArenaTests : MatchTest
     }
 
     [Fact]
-    public void J27_TheRoomServerCyclesTheRobot_OnTheEchoesItTurnsItsGear_FiresTwoEyeLasers_ThenAMissileThatFliesAndLands()
+    public void TheRoomServerCyclesTheRobot_OnTheEchoesItTurnsItsGear_FiresTwoEyeLasers_ThenAMissileThatFliesAndLands()
     {
         ServerMode();
         GameObject go = MapObject("14");
@@ -376,7 +376,7 @@ public class ArenaTests : MatchTest
     }
 
     [Fact]
-    public void J28_TheRoomServerFliesThePlaneAndCallsItsVolleys_EachScreenFiresTheBullets_OneHurtsTheFighterItHits()
+    public void TheRoomServerFliesThePlaneAndCallsItsVolleys_EachScreenFiresTheBullets_OneHurtsTheFighterItHits()
     {
         ServerMode();
         player me = Spawn(Me, pos: new Vector3(-6, 0, 0));
@@ -414,7 +414,7 @@ public class ArenaTests : MatchTest
 
     // Two hits land on the plane before the room echoes its hp: the second counts from the first's hp.
     [Fact]
-    public void J28_TwoHitsOnThePlaneBeforeTheEcho_BothTakeHp()
+    public void TwoHitsOnThePlaneBeforeTheEcho_BothTakeHp()
     {
         ServerMode();
         GameObject go = MapObject("15");
@@ -429,7 +429,7 @@ public class ArenaTests : MatchTest
     }
 
     [Fact]
-    public void J29_TheRoomServerSetsTheSnakeOnTheNearestFighter_OnTheEchoItChasesDragsAndBites()
+    public void TheRoomServerSetsTheSnakeOnTheNearestFighter_OnTheEchoItChasesDragsAndBites()
     {
         ServerMode();
         player me = Spawn(Me, pos: new Vector3(3, 0, 0));
@@ -456,7 +456,7 @@ public class ArenaTests : MatchTest
     }
 
     [Fact]
-    public void J33_EachScreenDropsBallsFromItsPoints_OneFallsAndIsGoneSoonAfterItHits_AFireballRollsDownTheSlope()
+    public void EachScreenDropsBallsFromItsPoints_OneFallsAndIsGoneSoonAfterItHits_AFireballRollsDownTheSlope()
     {
         var mgrGo = new GameObject("FallingBallMgr");
         mgrGo.SetActive(false);
@@ -488,7 +488,7 @@ public class ArenaTests : MatchTest
     }
 
     [Fact]
-    public void J33_TheRoomServerRollsOutFireballs_EachScreenMakesOneOfTheMapsKind_AFastBulletShattersIt()
+    public void TheRoomServerRollsOutFireballs_EachScreenMakesOneOfTheMapsKind_AFastBulletShattersIt()
     {
         var kinds = new GameObject("SenceObjManager");
         kinds.SetActive(false);
@@ -532,7 +532,7 @@ public class ArenaTests : MatchTest
     }
 
     [Fact]
-    public void J36_ConveyorsCarryWhatStandsOnThem_TheSpringPadLaunchesAStandingFighter()
+    public void ConveyorsCarryWhatStandsOnThem_TheSpringPadLaunchesAStandingFighter()
     {
         player me = Spawn(Me);
         Frames(2);
@@ -570,7 +570,7 @@ public class ArenaTests : MatchTest
     }
 
     [Fact]
-    public void J36_WaterFloatsTheFighter_MudSlowsItUntilItLeaves_IceRecordsItself()
+    public void WaterFloatsTheFighter_MudSlowsItUntilItLeaves_IceRecordsItself()
     {
         player me = Spawn(Me);
         Frames(2);
@@ -603,7 +603,7 @@ public class ArenaTests : MatchTest
     }
 
     [Fact]
-    public void J39_IceInTheMapShowsItsChunksWithTheirSoundOnAScreen_NotOnTheRoomServer()
+    public void IceInTheMapShowsItsChunksWithTheirSoundOnAScreen_NotOnTheRoomServer()
     {
         GameObject Ice(string name)
         {
@@ -638,7 +638,7 @@ public class ArenaTests : MatchTest
     }
 
     [Fact]
-    public void J37_ABrickTouchedOnTheRoomServerShakes_ThenFalls_AndIsDestroyedOnce()
+    public void ABrickTouchedOnTheRoomServerShakes_ThenFalls_AndIsDestroyedOnce()
     {
         ServerMode();
         GameObject go = MapObject("15");

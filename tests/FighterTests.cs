@@ -196,7 +196,7 @@ public abstract class MatchTest : EngineTest
 public class FighterTests : MatchTest
 {
     [Fact]
-    public void J40_CreatePlayerMessage_SpawnsTheSkinAtItsBirthPosition_IdleAndControllable()
+    public void CreatePlayerMessage_SpawnsTheSkinAtItsBirthPosition_IdleAndControllable()
     {
         pClientMsgCreatePlayer.getMe().handle(In(m =>
         {
@@ -217,7 +217,7 @@ public class FighterTests : MatchTest
     }
 
     [Fact]
-    public void J01_PcKeys_RunJumpCrouch_PushTheRagdoll()
+    public void PcKeys_RunJumpCrouch_PushTheRagdoll()
     {
         player p = Spawn(Me);
         Frames(2);
@@ -255,7 +255,7 @@ public class FighterTests : MatchTest
     }
 
     [Fact]
-    public void J02_KeyLayout_JoystickRuns_JumpButtonJumps_TouchOnTheUiDoesNotMoveTheStick()
+    public void KeyLayout_JoystickRuns_JumpButtonJumps_TouchOnTheUiDoesNotMoveTheStick()
     {
         DataMgr.getMe().m_Data.m_ControllerMode = EControllerMode.e_KeyController;
         player p = Spawn(Me);
@@ -297,7 +297,7 @@ public class FighterTests : MatchTest
     }
 
     [Fact]
-    public void J02_KeyLayout_ACancelledTouchLetsGoOfTheStick()
+    public void KeyLayout_ACancelledTouchLetsGoOfTheStick()
     {
         DataMgr.getMe().m_Data.m_ControllerMode = EControllerMode.e_KeyController;
         player p = Spawn(Me);
@@ -318,7 +318,7 @@ public class FighterTests : MatchTest
     }
 
     [Fact]
-    public void J03_SlidingLayout_LeftHalfSlideRunsLeft_RightHalfTapPunches()
+    public void SlidingLayout_LeftHalfSlideRunsLeft_RightHalfTapPunches()
     {
         DataMgr.getMe().m_Data.m_ControllerMode = EControllerMode.e_slidingSceenController;
         player p = Spawn(Me);
@@ -350,7 +350,7 @@ public class FighterTests : MatchTest
     }
 
     [Fact]
-    public void J06_J18_ClickPunches_TheFistThatLandsTakesHp_UntilDeath()
+    public void ClickPunches_TheFistThatLandsTakesHp_UntilDeath()
     {
         player me = Spawn(Me);
         player other = Spawn(Other, "0_2", new Vector3(1.5f, 0, 0));
@@ -388,7 +388,7 @@ public class FighterTests : MatchTest
     }
 
     [Fact]
-    public void J18_ALandedPunchKnocksTheOtherBack_AndTheRoomsKnockbackMessagePushesItsCopy()
+    public void ALandedPunchKnocksTheOtherBack_AndTheRoomsKnockbackMessagePushesItsCopy()
     {
         player me = Spawn(Me);
         player other = Spawn(Other, "0_2", new Vector3(1.5f, 0, 0));
@@ -418,7 +418,7 @@ public class FighterTests : MatchTest
     }
 
     [Fact]
-    public void J07_J14_J15_TouchPicksUpTheGun_ClickFires_TheBulletTakesTheOthersHp()
+    public void TouchPicksUpTheGun_ClickFires_TheBulletTakesTheOthersHp()
     {
         player me = Spawn(Me);
         player other = Spawn(Other, "0_2", new Vector3(5, 0, 0));
@@ -450,7 +450,7 @@ public class FighterTests : MatchTest
     }
 
     [Fact]
-    public void J08_KeyBThrowsTheGunThroughTheRoom_AnEmptyGunDropsASecondLater()
+    public void KeyBThrowsTheGunThroughTheRoom_AnEmptyGunDropsASecondLater()
     {
         player me = Spawn(Me);
         DirectGun gun = Gun(new Vector3(0.5f, 0, 0));
@@ -495,7 +495,7 @@ public class FighterTests : MatchTest
     // A gun thrown and caught again within the second stays in the hand as it was: its ground collider is
     // still a trigger when the second has passed.
     [Fact]
-    public void J08_AGunCaughtAgainWithinTheSecondOfItsThrowStaysATriggerInTheHand()
+    public void AGunCaughtAgainWithinTheSecondOfItsThrowStaysATriggerInTheHand()
     {
         player me = Spawn(Me);
         DirectGun gun = Gun(new Vector3(0.5f, 0, 0));
@@ -517,7 +517,7 @@ public class FighterTests : MatchTest
     }
 
     [Fact]
-    public void J05_KeyLayoutFiresAlongTheStick_AimAssistTurnsTheShotTowardANearbyFoe()
+    public void KeyLayoutFiresAlongTheStick_AimAssistTurnsTheShotTowardANearbyFoe()
     {
         DataMgr.getMe().m_Data.m_ControllerMode = EControllerMode.e_KeyController;
         player me = Spawn(Me);
@@ -564,7 +564,7 @@ public class FighterTests : MatchTest
     }
 
     [Fact]
-    public void J19_KeyFReleasesTheBoxersSkill_HeavierFistsForItsTime_AndTheRoomsEchoGivesItToTheCopy()
+    public void KeyFReleasesTheBoxersSkill_HeavierFistsForItsTime_AndTheRoomsEchoGivesItToTheCopy()
     {
         player me = Spawn(Me, "2_1");
         player other = Spawn(Other, "0_2", new Vector3(1.5f, 0, 0));
@@ -593,7 +593,7 @@ public class FighterTests : MatchTest
     }
 
     [Fact]
-    public void J22_AGiantPotionIsToldToAllScreens_AndTheNextRoundSpawnsThatFighterGiant()
+    public void AGiantPotionIsToldToAllScreens_AndTheNextRoundSpawnsThatFighterGiant()
     {
         player other = Spawn(Other, "0_2");
         Frames(2);
@@ -613,7 +613,7 @@ public class FighterTests : MatchTest
 
     // A round ends while the fighter's giant potion is in use and the fight HUD's prop panel is closed: its round counts down.
     [Fact]
-    public void J22_TheRoundsEndCountsDownThePotionInUse_WithThePropPanelClosed()
+    public void TheRoundsEndCountsDownThePotionInUse_WithThePropPanelClosed()
     {
         PropsManager props = PropsManager.getMe();
         props.Init();
@@ -632,7 +632,7 @@ public class FighterTests : MatchTest
     }
 
     [Fact]
-    public void J10_TheSwordSwingsOnAClick_ItsBladeTakesItsForceInHp_OnceASwing()
+    public void TheSwordSwingsOnAClick_ItsBladeTakesItsForceInHp_OnceASwing()
     {
         player me = Spawn(Me);
         player other = Spawn(Other, "0_2", new Vector3(1.5f, 0, 0));
@@ -662,7 +662,7 @@ public class FighterTests : MatchTest
     }
 
     [Fact]
-    public void J39_ExplosionEmptiesTiles_AndTheMapDropsTheirColliders()
+    public void ExplosionEmptiesTiles_AndTheMapDropsTheirColliders()
     {
         MapGenerator map = new GameObject("map").AddComponent<MapGenerator>();
         mapGezi wall = map.getmapGezi(0, 0);
@@ -677,7 +677,7 @@ public class FighterTests : MatchTest
     }
 
     [Fact]
-    public void J42_NameTagRidesAboveTheHead_HpArrowFollowsHp_TheRoomsCrownOnItsHolderOnly()
+    public void NameTagRidesAboveTheHead_HpArrowFollowsHp_TheRoomsCrownOnItsHolderOnly()
     {
         player me = Spawn(Me);
         player other = Spawn(Other, "0_2", new Vector3(3, 0, 0));
@@ -700,7 +700,7 @@ public class FighterTests : MatchTest
     }
 
     [Fact]
-    public void J20_TheSwordImmortalsSkillSendsItsSwordsAtTheOther_TheirTouchHurtsOnceASecond_ThenHuntNoMore()
+    public void TheSwordImmortalsSkillSendsItsSwordsAtTheOther_TheirTouchHurtsOnceASecond_ThenHuntNoMore()
     {
         player me = Spawn(Me, "7_1");
         player other = Spawn(Other, "0_2", new Vector3(4, 0, 0));
@@ -737,7 +737,7 @@ public class FighterTests : MatchTest
     }
 
     [Fact]
-    public void J21_TheCreationAngelPlacesASparkShieldWhereTheFingerLifts_ABulletsThirdHitBreaksIt()
+    public void TheCreationAngelPlacesASparkShieldWhereTheFingerLifts_ABulletsThirdHitBreaksIt()
     {
         player me = Spawn(Me, "9_1");
         Frames(2);
@@ -777,7 +777,7 @@ public class FighterTests : MatchTest
     }
 
     [Fact]
-    public void J41_TheCameraEasesAfterMyHip_AShotShakesIt_ItFollowsAgainWhenTheShakeIsOver()
+    public void TheCameraEasesAfterMyHip_AShotShakesIt_ItFollowsAgainWhenTheShakeIsOver()
     {
         // the fight map's camera as the scene holds it: follow on, both axes, the map's corners
         GameObject cam = Camera.main.gameObject;
@@ -810,7 +810,7 @@ public class FighterTests : MatchTest
     }
 
     [Fact]
-    public void J23_AMechaTicketSeatsTheFighterInTheMecha_TheLeftStickFliesIt_TheRightFiresShotsThatHurt_ItsEndGivesTheFighterBack()
+    public void AMechaTicketSeatsTheFighterInTheMecha_TheLeftStickFliesIt_TheRightFiresShotsThatHurt_ItsEndGivesTheFighterBack()
     {
         pClientMsgCreatePlayer.getMe().CreatePlayer(Vector3.zero, Me, 1, "0_1", "p3", "", false, PropType.FlyMecha);
         player me = Singleton<pClientRoomMgr>.getMe().getPlayer(Me);
@@ -853,7 +853,7 @@ public class FighterTests : MatchTest
     }
 
     [Fact]
-    public void J23_InTheMechaThePcKeysFlyIt_Keypad2ChargesAndFiresItsMainLaser()
+    public void InTheMechaThePcKeysFlyIt_Keypad2ChargesAndFiresItsMainLaser()
     {
         pClientMsgCreatePlayer.getMe().CreatePlayer(Vector3.zero, Me, 1, "0_1", "p3", "", false, PropType.FlyMecha);
         Frames(2);
@@ -875,7 +875,7 @@ public class FighterTests : MatchTest
     }
 
     [Fact]
-    public void J44_InHomeTheAvatarIsMadeAtItsPoint_WalksWithTheKeys_StandingInTheRoomListZoneOpensTheRoomList()
+    public void InHomeTheAvatarIsMadeAtItsPoint_WalksWithTheKeys_StandingInTheRoomListZoneOpensTheRoomList()
     {
         string skin = Account.getMe().m_pifudata;
         int tili = Account.getMe().m_tili;
@@ -917,7 +917,7 @@ public class FighterTests : MatchTest
     }
 
     [Fact]
-    public void J43_TheSkatersScarfSwaysTowardItsFacing_MoreWhileRunningThatWay()
+    public void TheSkatersScarfSwaysTowardItsFacing_MoreWhileRunningThatWay()
     {
         player me = Spawn(Me, "1_1");
         Frames(2);
@@ -937,7 +937,7 @@ public class FighterTests : MatchTest
     }
 
     [Fact]
-    public void J04_RunningSwingsTheLegsOppositeWays_AHeadSunkOnTheHipIsSprungUp()
+    public void RunningSwingsTheLegsOppositeWays_AHeadSunkOnTheHipIsSprungUp()
     {
         player me = Spawn(Me);
         Frames(2);

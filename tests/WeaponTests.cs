@@ -8,7 +8,7 @@ using Xunit;
 public class WeaponTests : MatchTest
 {
     [Fact]
-    public void J09_TheMapsDropPointsDropWeapons_OnTheRoomServer_EachArrivesOnceAsItsPrefab()
+    public void TheMapsDropPointsDropWeapons_OnTheRoomServer_EachArrivesOnceAsItsPrefab()
     {
         // the room server's weapon store (first scene) and the fight map as the host loads them
         Online();
@@ -32,7 +32,7 @@ public class WeaponTests : MatchTest
     }
 
     [Fact]
-    public void J11_TheGoldenStaffThrustsOnAClick_GrowsPushesWhatIsAheadOnce_AndShrinksBack()
+    public void TheGoldenStaffThrustsOnAClick_GrowsPushesWhatIsAheadOnce_AndShrinksBack()
     {
         player me = Spawn(Me);
         player other = Spawn(Other, "0_2", new Vector3(3f, 0, 0));
@@ -59,7 +59,7 @@ public class WeaponTests : MatchTest
     }
 
     [Fact]
-    public void J12_TheBlinkDaggerLeavesAStillAfterimageOfItsHolder_ThatFadesAway()
+    public void TheBlinkDaggerLeavesAStillAfterimageOfItsHolder_ThatFadesAway()
     {
         player me = Spawn(Me);
         var go = WeaponBody("dagger", new Vector3(0.5f, 0, 0));
@@ -82,7 +82,7 @@ public class WeaponTests : MatchTest
     }
 
     [Fact]
-    public void J13_TheFlyingSwordCirclesTheHolder_FliesAheadWhileAttackIsHeld_HitsTheOther_NotMe_ComesBack()
+    public void TheFlyingSwordCirclesTheHolder_FliesAheadWhileAttackIsHeld_HitsTheOther_NotMe_ComesBack()
     {
         DataMgr.getMe().m_Data.m_ControllerMode = EControllerMode.e_KeyController;
         player me = Spawn(Me);
@@ -137,7 +137,7 @@ public class WeaponTests : MatchTest
     }
 
     [Fact]
-    public void J15_ABurstShotSplitsInThreeWhereItStrikes_EachPieceHurtsTheOther_NotMe()
+    public void ABurstShotSplitsInThreeWhereItStrikes_EachPieceHurtsTheOther_NotMe()
     {
         player me = Spawn(Me);
         player other = Spawn(Other, "0_2", new Vector3(5, 0, 0));
@@ -166,7 +166,7 @@ public class WeaponTests : MatchTest
     }
 
     [Fact]
-    public void J16_AnIceShotHurtsAndFreezes_HeavyDragOnTheHitBodyLessOnTheRest_ItsIceLumpRidesTheBodyAndMelts()
+    public void AnIceShotHurtsAndFreezes_HeavyDragOnTheHitBodyLessOnTheRest_ItsIceLumpRidesTheBodyAndMelts()
     {
         player me = Spawn(Me);
         player other = Spawn(Other, "0_2", new Vector3(5, 0, 0));
@@ -198,7 +198,7 @@ public class WeaponTests : MatchTest
     }
 
     [Fact]
-    public void J17_HoldingAttackAimsTheOrbitalGun_HeldSteadyItCallsTheSkyBeam_WhichHurtsTheOther_OnlineByTheRoomsEchoes()
+    public void HoldingAttackAimsTheOrbitalGun_HeldSteadyItCallsTheSkyBeam_WhichHurtsTheOther_OnlineByTheRoomsEchoes()
     {
         DataMgr.getMe().m_Data.m_ControllerMode = EControllerMode.e_KeyController;
         player me = Spawn(Me);
