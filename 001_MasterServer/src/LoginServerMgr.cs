@@ -62,12 +62,12 @@ public class LoginServerMgr
     }
 
     //http服务器发来的结果处理
-    public void httpMsgHandle(string _type, string data, bool iserror)
+    public void httpMsgHandle(string _type, string data, bool isok)
     {
         baseThreadData _baseThreadData = new baseThreadData();
         _baseThreadData.m_type = _type;
         _baseThreadData.str = data;
-        _baseThreadData.iserror = iserror;
+        _baseThreadData.isok = isok;
         lock (m_threadqueue)
         {
             m_threadqueue.Enqueue(_baseThreadData);
@@ -86,7 +86,7 @@ public class LoginServerMgr
                 _BaseHttpMap.TryGetValue(_baseThreadData.m_type, out temp);
                 if (temp != null)
                 {
-                    if (_baseThreadData.iserror)
+                    if (_baseThreadData.isok)
                     {
                         temp.ExecuteJosnOk(_baseThreadData.str);
                     }

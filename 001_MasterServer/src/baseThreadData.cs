@@ -2,7 +2,7 @@ public class baseThreadData
 {
     public string m_type;
     public string str;
-    public bool iserror;
+    public bool isok;
   
 
   
