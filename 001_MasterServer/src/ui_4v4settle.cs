@@ -20,7 +20,6 @@ public class ui_4v4settle : BaseUI
 
     float timer = 15;
     int time;
-    int blueCount;
 
     public static void ShowOrHide(bool flag)
     {
@@ -76,9 +75,8 @@ public class ui_4v4settle : BaseUI
         SetTeamLists(redPlayers, redTeam);
         List<settle_4v4> totallist = new List<settle_4v4>();
         totallist.AddRange(blueTeam);
-        blueCount = blueTeam.Count;
         totallist.AddRange(redTeam);
-        SetTag(totallist	,_lanScore,_hongScore);
+        SetTag(totallist	,blueTeam.Count,_lanScore,_hongScore);
     }
 
     void SetTeamLists(settle_4v4Player[] teams, List<settle_4v4> teamLists)
@@ -95,7 +93,7 @@ public class ui_4v4settle : BaseUI
         }
     }
 
-    void SetTag(List<settle_4v4> _lists, int _lanScore, int _redScore)
+    void SetTag(List<settle_4v4> _lists, int blueCount, int _lanScore, int _redScore)
     {
         int mid = blueCount - 1;
         for (int i = 0; i < _lists.Count; i++)
