@@ -128,10 +128,7 @@ public class LoginServerTests : EngineTest
     [Fact]
     public void PlayerChannelLogsInAndSeesTheLoss()
     {
-        Singleton<netloopDontdestroy>.getMe();
-        playerwebsocketMgr ws = playerwebsocketMgr.getMe();
-        ws.connent("127.0.0.1", m_host.Port);
-        Assert.True(Until(() => ws.isFirstConnect));
+        playerwebsocketMgr ws = PlayerChannel();
         Assert.True(ui_GameLogin.getMe().gameObject.activeSelf);
 
         // what the login screen's quick-login button calls with the device id
@@ -153,14 +150,21 @@ public class LoginServerTests : EngineTest
         Assert.True(Until(() => !ws.m_isconnect && ui_messageBox2.getMe()._messageBox.text == "服务器连接不上，请退出游戏"));
     }
 
-    // Player channel: a quick login that the login server refuses shows the failure box; the player is not logged in.
-    [Fact]
-    public void RefusedQuickLoginShowsTheFailure()
+    // The player channel connected to this test's server, its first connect handled in the loop.
+    playerwebsocketMgr PlayerChannel()
     {
         Singleton<netloopDontdestroy>.getMe();
         playerwebsocketMgr ws = playerwebsocketMgr.getMe();
         ws.connent("127.0.0.1", m_host.Port);
         Assert.True(Until(() => ws.isFirstConnect));
+        return ws;
+    }
+
+    // Player channel: a quick login that the login server refuses shows the failure box; the player is not logged in.
+    [Fact]
+    public void RefusedQuickLoginShowsTheFailure()
+    {
+        PlayerChannel();
 
         LoginServerMgr.getMe().loginWeixin("dev-7");
         Next(e_basePlayerMsg.e_yx_speedlogin);
@@ -173,10 +177,7 @@ public class LoginServerTests : EngineTest
     [Fact]
     public void QuickMatchAsksForARoomThatIsNotFull()
     {
-        Singleton<netloopDontdestroy>.getMe();
-        playerwebsocketMgr ws = playerwebsocketMgr.getMe();
-        ws.connent("127.0.0.1", m_host.Port);
-        Assert.True(Until(() => ws.isFirstConnect));
+        PlayerChannel();
         LoginServerMgr.getMe().m_roomlists = new System.Collections.Generic.List<roomInfo>
         {
             new roomInfo { roomId = "full", playerNum = 1, maxplaysize = 1, ping = 10 },
