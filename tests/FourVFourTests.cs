@@ -4,13 +4,10 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.WebSockets;
-using System.Text;
 using System.Reflection;
 using System.Threading;
 using Lidgren.Network;
 using MasterServer;
-using Newtonsoft.Json.Linq;
 using Mode4v4;
 using MSCommon;
 using UnityEngine;
@@ -479,20 +476,15 @@ public class FourVFourTests : EngineTest
         Assert.True(Admitted(a));
     }
 
-    // A invites his friend B, who is in a free-for-all fight (the friends the 4v4 list lets one invite), from the
-    // waiting room: an empty seat's invite, the friend list's row, its invite, yes. B accepts on the invitation box,
-    // which closes, and is admitted (the two share one game manager here: B's is in the free-for-all mode).
+    // A invites his friend B, online and in no fight (the friends the 4v4 list lets one invite), from the waiting
+    // room: an empty seat's invite, the friend list's row, its invite, yes. B accepts on the invitation box, which
+    // closes, and is admitted (the two share one game manager here: B's is in the free-for-all mode).
     [Fact]
     public void FriendInvitedFromTheWaitingRoomEnters()
     {
         int[] ids = Lobby("dev-a", "dev-b");
         int a = ids[0], b = ids[1];
         addFriend.getMe().send(a + "");
-        // a room server reports B in its room on the room-server channel
-        using var rs = new ClientWebSocket();
-        rs.ConnectAsync(new Uri("ws://127.0.0.1:" + CommonConstants.getLoginServerPort_daluandou()), CancellationToken.None).Wait();
-        foreach (e_baseMsg type in new[] { e_baseMsg.e_basemsg_GetServerID, e_baseMsg.e_basemsg_regRoom, e_baseMsg.e_basemsg_AddPlayer })
-            rs.SendAsync(new ArraySegment<byte>(Encoding.UTF8.GetBytes(new JObject { ["type"] = (int)type, ["playid"] = b }.ToString())), WebSocketMessageType.Text, true, CancellationToken.None).Wait();
         Use(a);
         Assert.True(Until(() => UnityEngine.Object.FindObjectOfType<ui_inventMessageBox>() != null));
         Step();

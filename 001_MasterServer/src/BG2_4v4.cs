@@ -30,7 +30,7 @@ public class BG2_4v4 : MonoBehaviour
 
         gameObject.SetActive(false);
 
-        if (friendData.fightstate == 1)
+        if (friendData.fightstate == 0)
         {
             Singleton<UIManager>.getMe().GetProptip().GetComponent<ui_proptip>().settring("玩家正在游戏中");
             return;

@@ -26,9 +26,9 @@ public class FrightFriendGrid_4v4 : MonoBehaviour
         m_PlayerLevel.text = "等级" + data.level;
         if (data.state == 1)
         {
-            if(data.fightstate==0)
+            if(data.fightstate==1)
                 m_PlayState.text = "<color=green>在线</color>";
-            else if (data.fightstate == 1)
+            else if (data.fightstate == 0)
                 m_PlayState.text = "<color=green>游戏中</color>";
         }else if (data.state == 0)
         {
