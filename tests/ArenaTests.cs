@@ -412,9 +412,10 @@ public class ArenaTests : MatchTest
         Assert.NotNull(GameObject.Find("Plane_Bullet_DestroyEffect(Clone)"));
     }
 
-    // Two hits land on the plane before the room echoes its hp: the second counts from the first's hp.
+    // Two hits land on the plane before the room echoes its hp: the second counts from the first's hp. A hit within
+    // a fifth of a second of the last takes none, and a screen's own hit none either: the room server counts hp.
     [Fact]
-    public void TwoHitsOnThePlaneBeforeTheEcho_BothTakeHp()
+    public void TwoHitsOnThePlaneBeforeTheEcho_BothTakeHp_NotOneWithinAFifthOfASecond_NorAScreensOwn()
     {
         ServerMode();
         GameObject go = MapObject("15");
@@ -425,7 +426,14 @@ public class ArenaTests : MatchTest
 
         plane.ReduceHp(10);
         plane.ReduceHp(10);
+        Frames(11);
+        plane.ReduceHp(10);
         Assert.Equal(plane.m_MaxHp - 20, BitConverter.ToInt16(Sent(DaluandouServerMessageType.client_logic_server_BossPlane).Last(), 9));
+        Frames(11);
+        int sent = Sent(DaluandouServerMessageType.client_logic_server_BossPlane).Count;
+        CommonConstants.isServer = false;
+        plane.ReduceHp(10);
+        Assert.Equal(sent, Sent(DaluandouServerMessageType.client_logic_server_BossPlane).Count);
     }
 
     [Fact]

@@ -23,7 +23,7 @@ public class BossBase : MonoBehaviour
 
     float time;
 
-    bool isdamage;
+    protected bool isdamage;
 
     public virtual void Update()
     {

@@ -258,6 +258,10 @@ public class BossShark : BossBase
 
     public override void ReduceHp(int damage)
     {
+        if (!CommonConstants.isServer || isdamage)
+        {
+            return;
+        }
         base.ReduceHp(damage);
         int hp = m_Hp - damage;
         if (hp <= 0)

@@ -219,6 +219,10 @@ public class BossTortoise : BossBase
     #region 伤血管理
     public override void ReduceHp(int damage)
     {
+        if (!CommonConstants.isServer || isdamage)
+        {
+            return;
+        }
         base.ReduceHp(damage);
         int hp = m_Hp - damage;
         if (hp <= 0)

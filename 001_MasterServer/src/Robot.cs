@@ -148,6 +148,10 @@ public class Robot : BossBase
 
     public override void ReduceHp(int damage)
     {
+        if (!CommonConstants.isServer || isdamage)
+        {
+            return;
+        }
         base.ReduceHp(damage);
         int num = m_Hp - damage;
         if (num <= 0) num = 0;
