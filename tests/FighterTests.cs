@@ -846,7 +846,7 @@ public class FighterTests : MatchTest
         mecha.m_yanxiao.SetActive(false); // as the prefab keeps its smoke
         mecha.m_Health.ReduceHp(40);
         Assert.True(mecha.m_yanxiao.activeSelf);
-        mecha.m_Health.ReduceHp(70);
+        mecha.m_Health.ReduceHp(60); // to exactly 0
         Frames(1);
         Assert.True(mecha == null);
         Assert.True(me.gameObject.activeSelf);

@@ -20,7 +20,7 @@ public class ObjectHealth : MonoBehaviour {
         {
             m_ReduceHpEvent();
         }
-        if (m_Health < 0)
+        if (m_Health <= 0)
         {
             m_Health = 0;
             m_DeadEvent();
