@@ -593,7 +593,7 @@ public class FighterTests : MatchTest
     }
 
     [Fact]
-    public void AGiantPotionIsToldToAllScreens_AndTheNextRoundSpawnsThatFighterGiant()
+    public void AGiantPotionIsToldToAllScreens_AndTheNextRoundSpawnsThatFighterGiant_ASmallOneSmall_ItsHeadStillTurning()
     {
         player other = Spawn(Other, "0_2");
         Frames(2);
@@ -609,6 +609,11 @@ public class FighterTests : MatchTest
         player giant = Singleton<pClientRoomMgr>.getMe().getPlayer(Other);
         Assert.Equal(2f, giant.transform.localScale.x);
         Assert.Equal(200, giant.m_Max_Health);
+
+        pClientMsgCreatePlayer.getMe().CreatePlayer(Vector3.zero, Me, 1, "0_1", "p3", "", false, PropType.Small);
+        player small = Singleton<pClientRoomMgr>.getMe().getPlayer(Me);
+        Assert.Equal(0.5f, small.transform.localScale.x);
+        Assert.True(small.GetComponentInChildren<Head>().GetComponent<CharacterJoint>().highTwistLimit.limit > 0);
     }
 
     // A round ends while the fighter's giant potion is in use and the fight HUD's prop panel is closed: its round counts down.

@@ -1,11 +1,11 @@
 /*
  * Holds the tuning numbers for a ragdoll character in three sets (normal, Big_ and Small_) as
  * public static fields shared by every player, and applies them to one player on request. Big and
- * Small set the root scale, maximum health and head balance height, multiply each body part's
- * CharacterJoint anchor by the size factor, and assign the standing force, both legs' forward
- * force multipliers and the head twist limit. Reset returns scale and maximum health to the normal
- * set and writes the normal masses onto each part's Rigidbody. Callers reach the methods through
- * the getMe singleton and pass in the player to change on every call.
+ * Small set the root scale, maximum health and head balance height, scale each body part's
+ * CharacterJoint anchor from the root's current scale to the new one, and assign the standing
+ * force, both legs' forward force multipliers and the head twist limit. Reset returns all of
+ * these to the normal set and writes the normal masses onto each part's Rigidbody. Callers reach
+ * the methods through the getMe singleton and pass in the player to change on every call.
  */
 using UnityEngine;
 
@@ -39,8 +39,8 @@ public class PlayerRigibodyPara
     }
 
     /// <summary>
-    /// The normal set; Reset reads scale, Max_Health, the part masses and Head_TwistLimit. These
-    /// are static, so changing one changes what every later call applies to every player.
+    /// The normal set, which Reset applies. These are static, so changing one changes what every
+    /// later call applies to every player.
     /// </summary>
     public static float scale = 1;	//缩放比例
     public static int Max_Health = 100;                                 //允许用户控制角色的血量最大值
@@ -130,53 +130,51 @@ public class PlayerRigibodyPara
     public static int Small_LegAngle = 45;							//玩家脚对地面施加的水平摩擦力方向角度0-360（用于给角色提供水平行走的摩擦力）	
     public static float Small_switchTime = 0.3f;                        //（动画过渡时间）
     /// <summary>
-    /// Has no initializer, so it holds 0 until some code assigns it, and Small passes that value to
-    /// ChangeCharacterJoint.
+    /// Small passes this value to ChangeCharacterJoint.
     /// </summary>
-    public static float Small_Head_TwistLimit;
+    public static float Small_Head_TwistLimit = 5;
 
     //设置大号的角色状态
     public void Big(player _player)
     {
-        // localScale is assigned rather than multiplied, so calling Big twice still leaves the
-        // root at scale 2 on every axis, even though the anchors below keep growing.
+        // The anchors follow the root from its current scale to Big_scale, so calling Big twice
+        // leaves them where one call does.
+        float multiple = Big_scale / _player.transform.localScale.x;
         _player.transform.localScale = new Vector3(Big_scale, Big_scale, Big_scale);
         _player.m_Max_Health = PlayerRigibodyPara.Big_MaxHealth;
         _player.m_SetRigidbodysPara.m_headBalanceHeight = PlayerRigibodyPara.Big_HeadBalanceHeight;
 
-        // Anchors are multiplied in place, not set from a stored base, so each call scales the
-        // current values. For example, an anchor of (0, 0.5, 0) becomes (0, 1, 0) after one Big,
-        // (0, 2, 0) after a second, and (0, 1, 0) again after a following Small. Each lookup takes
-        // the first matching part component under the player, and the chained calls throw if that
+        // For example, an anchor of (0, 0.5, 0) becomes (0, 1, 0) after Big, stays there after a
+        // second Big, and becomes (0, 0.25, 0) after a following Small. Each lookup takes the
+        // first matching part component under the player, and the chained calls throw if that
         // part or its CharacterJoint is absent.
         CharacterJoint joint1 = _player.GetComponentInChildren<Head>().GetComponent<CharacterJoint>();
-        joint1.anchor *= Big_scale;
+        joint1.anchor *= multiple;
         CharacterJoint joint2 = _player.GetComponentInChildren<LeftArm>().GetComponent<CharacterJoint>();
-        joint2.anchor *= Big_scale;
+        joint2.anchor *= multiple;
         CharacterJoint joint3 = _player.GetComponentInChildren<RightArm>().GetComponent<CharacterJoint>();
-        joint3.anchor *= Big_scale;
+        joint3.anchor *= multiple;
         CharacterJoint joint5 = _player.GetComponentInChildren<Neck>().GetComponent<CharacterJoint>();
-        joint5.anchor *= Big_scale;
+        joint5.anchor *= multiple;
         CharacterJoint joint6 = _player.GetComponentInChildren<Torso>().GetComponent<CharacterJoint>();
-        joint6.anchor *= Big_scale;
+        joint6.anchor *= multiple;
         CharacterJoint joint7 = _player.GetComponentInChildren<LeftElbow>().GetComponent<CharacterJoint>();
-        joint7.anchor *= Big_scale;
+        joint7.anchor *= multiple;
         CharacterJoint joint8 = _player.GetComponentInChildren<RightElbow>().GetComponent<CharacterJoint>();
-        joint8.anchor *= Big_scale;
+        joint8.anchor *= multiple;
         CharacterJoint joint9 = _player.GetComponentInChildren<LeftHand>().GetComponent<CharacterJoint>();
-        joint9.anchor *= Big_scale;
+        joint9.anchor *= multiple;
         CharacterJoint joint10 = _player.GetComponentInChildren<RightHand>().GetComponent<CharacterJoint>();
-        joint10.anchor *= Big_scale;
+        joint10.anchor *= multiple;
         CharacterJoint joint11 = _player.GetComponentInChildren<LeftLeg>().GetComponent<CharacterJoint>();
-        joint11.anchor *= Big_scale;
+        joint11.anchor *= multiple;
         CharacterJoint joint12 = _player.GetComponentInChildren<RightLeg>().GetComponent<CharacterJoint>();
-        joint12.anchor *= Big_scale;
+        joint12.anchor *= multiple;
         CharacterJoint joint13 = _player.GetComponentInChildren<LeftKnee>().GetComponent<CharacterJoint>();
-        joint13.anchor *= Big_scale;
+        joint13.anchor *= multiple;
         CharacterJoint joint14 = _player.GetComponentInChildren<RightKnee>().GetComponent<CharacterJoint>();
-        joint14.anchor *= Big_scale;
-        // The standing force and leg multipliers are assigned outright, so unlike the anchors they
-        // do not compound over repeated calls.
+        joint14.anchor *= multiple;
+        // The standing force and leg multipliers are assigned outright.
         _player.GetComponent<StayStanding>().m_UpMuliForceFadeSpeed = PlayerRigibodyPara.Big_m_UpMuliForceFadeSpeed;
         _player.GetComponentInChildren<LeftLeg>().GetComponent<C_JointAnimation>().animatioinInfo.forwardForceMultiplier = PlayerRigibodyPara.Big_m_LegForwardForceMultiplier;
         // The right leg's forwardForceMultiplier gets the back value, -50000, while the left leg
@@ -191,38 +189,39 @@ public class PlayerRigibodyPara
     /// <param name="_player"></param>
     public void Small(player _player)
     {
-        // Uses a literal 0.5 on every axis and halves the same thirteen anchors as Big, also in
-        // place, so Big followed by Small brings each anchor back to its starting value.
+        // Uses a literal 0.5 on every axis and scales the same thirteen anchors as Big from the
+        // root's current scale to 0.5.
+        float multiple = 0.5f / _player.transform.localScale.x;
         _player.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
         _player.m_Max_Health = PlayerRigibodyPara.Small_MaxHealth;
         _player.m_SetRigidbodysPara.m_headBalanceHeight = PlayerRigibodyPara.Small_HeadBalanceHeight;
 
         CharacterJoint joint1 = _player.GetComponentInChildren<Head>().GetComponent<CharacterJoint>();
-        joint1.anchor *= 0.5f;
+        joint1.anchor *= multiple;
         CharacterJoint joint2 = _player.GetComponentInChildren<LeftArm>().GetComponent<CharacterJoint>();
-        joint2.anchor *= 0.5f;
+        joint2.anchor *= multiple;
         CharacterJoint joint3 = _player.GetComponentInChildren<RightArm>().GetComponent<CharacterJoint>();
-        joint3.anchor *= 0.5f;
+        joint3.anchor *= multiple;
         CharacterJoint joint5 = _player.GetComponentInChildren<Neck>().GetComponent<CharacterJoint>();
-        joint5.anchor *= 0.5f;
+        joint5.anchor *= multiple;
         CharacterJoint joint6 = _player.GetComponentInChildren<Torso>().GetComponent<CharacterJoint>();
-        joint6.anchor *= 0.5f;
+        joint6.anchor *= multiple;
         CharacterJoint joint7 = _player.GetComponentInChildren<LeftElbow>().GetComponent<CharacterJoint>();
-        joint7.anchor *= 0.5f;
+        joint7.anchor *= multiple;
         CharacterJoint joint8 = _player.GetComponentInChildren<RightElbow>().GetComponent<CharacterJoint>();
-        joint8.anchor *= 0.5f;
+        joint8.anchor *= multiple;
         CharacterJoint joint9 = _player.GetComponentInChildren<LeftHand>().GetComponent<CharacterJoint>();
-        joint9.anchor *= 0.5f;
+        joint9.anchor *= multiple;
         CharacterJoint joint10 = _player.GetComponentInChildren<RightHand>().GetComponent<CharacterJoint>();
-        joint10.anchor *= 0.5f;
+        joint10.anchor *= multiple;
         CharacterJoint joint11 = _player.GetComponentInChildren<LeftLeg>().GetComponent<CharacterJoint>();
-        joint11.anchor *= 0.5f;
+        joint11.anchor *= multiple;
         CharacterJoint joint12 = _player.GetComponentInChildren<RightLeg>().GetComponent<CharacterJoint>();
-        joint12.anchor *= 0.5f;
+        joint12.anchor *= multiple;
         CharacterJoint joint13 = _player.GetComponentInChildren<LeftKnee>().GetComponent<CharacterJoint>();
-        joint13.anchor *= 0.5f;
+        joint13.anchor *= multiple;
         CharacterJoint joint14 = _player.GetComponentInChildren<RightKnee>().GetComponent<CharacterJoint>();
-        joint14.anchor *= 0.5f;
+        joint14.anchor *= multiple;
         _player.GetComponent<StayStanding>().m_UpMuliForceFadeSpeed = PlayerRigibodyPara.Small_m_UpMuliForceFadeSpeed;
         // These are literals, +150000 for the left leg and -150000 for the right, so editing the
         // Small_ leg fields does not change what Small applies.
@@ -238,11 +237,42 @@ public class PlayerRigibodyPara
     /// <param name="_player"></param>
     public void Reset(player _player)
     {
-        // Writes scale, maximum health, the normal masses and the head twist limit. Joint anchors,
-        // head balance height, the standing force and the leg multipliers keep whatever Big or
-        // Small last wrote.
+        // Writes scale, maximum health, head balance height, the joint anchors (back from the
+        // root's current scale), the standing force, the leg multipliers, the normal masses and
+        // the head twist limit.
         _player.m_Max_Health = PlayerRigibodyPara.Max_Health;
+        _player.m_SetRigidbodysPara.m_headBalanceHeight = PlayerRigibodyPara.HeadBalanceHeight;
+        float multiple = scale / _player.transform.localScale.x;
         _player.transform.localScale = new Vector3(scale, scale, scale);
+        CharacterJoint joint1 = _player.GetComponentInChildren<Head>().GetComponent<CharacterJoint>();
+        joint1.anchor *= multiple;
+        CharacterJoint joint2 = _player.GetComponentInChildren<LeftArm>().GetComponent<CharacterJoint>();
+        joint2.anchor *= multiple;
+        CharacterJoint joint3 = _player.GetComponentInChildren<RightArm>().GetComponent<CharacterJoint>();
+        joint3.anchor *= multiple;
+        CharacterJoint joint5 = _player.GetComponentInChildren<Neck>().GetComponent<CharacterJoint>();
+        joint5.anchor *= multiple;
+        CharacterJoint joint6 = _player.GetComponentInChildren<Torso>().GetComponent<CharacterJoint>();
+        joint6.anchor *= multiple;
+        CharacterJoint joint7 = _player.GetComponentInChildren<LeftElbow>().GetComponent<CharacterJoint>();
+        joint7.anchor *= multiple;
+        CharacterJoint joint8 = _player.GetComponentInChildren<RightElbow>().GetComponent<CharacterJoint>();
+        joint8.anchor *= multiple;
+        CharacterJoint joint9 = _player.GetComponentInChildren<LeftHand>().GetComponent<CharacterJoint>();
+        joint9.anchor *= multiple;
+        CharacterJoint joint10 = _player.GetComponentInChildren<RightHand>().GetComponent<CharacterJoint>();
+        joint10.anchor *= multiple;
+        CharacterJoint joint11 = _player.GetComponentInChildren<LeftLeg>().GetComponent<CharacterJoint>();
+        joint11.anchor *= multiple;
+        CharacterJoint joint12 = _player.GetComponentInChildren<RightLeg>().GetComponent<CharacterJoint>();
+        joint12.anchor *= multiple;
+        CharacterJoint joint13 = _player.GetComponentInChildren<LeftKnee>().GetComponent<CharacterJoint>();
+        joint13.anchor *= multiple;
+        CharacterJoint joint14 = _player.GetComponentInChildren<RightKnee>().GetComponent<CharacterJoint>();
+        joint14.anchor *= multiple;
+        _player.GetComponent<StayStanding>().m_UpMuliForceFadeSpeed = PlayerRigibodyPara.m_UpMuliForceFadeSpeed;
+        _player.GetComponentInChildren<LeftLeg>().GetComponent<C_JointAnimation>().animatioinInfo.forwardForceMultiplier = PlayerRigibodyPara.m_LegForwardForceMultiplier;
+        _player.GetComponentInChildren<RightLeg>().GetComponent<C_JointAnimation>().animatioinInfo.forwardForceMultiplier = PlayerRigibodyPara.m_LegBackForceMultiplier;
         // Masses are looked up through Arm_L, Elbow_L, Hand_L and their right-side versions, not
         // the LeftArm-style components Big and Small use for anchors, so the player needs both
         // sets of component types present.
