@@ -47,7 +47,7 @@ public class HealthHandle_4v4 : MonoBehaviour
 		}
 		
 		damageForce.damage = (int)(damageForce.damage * m_attmultiple);
-		damageForce.damage = PifuDamage(gameObject,damageForce.damage);
+		damageForce.damage = PifuDamage(m_player.m_PlayerRigidBodyMgr.getRigidbody(damageForce.index).gameObject,damageForce.damage);
 		if (IsHardStraight) {
 			m_player.m_PlayerStateMgr.ChangeState (e_play_State_type.e_AiType_beiji, damageForce);
 		} else {
