@@ -42,7 +42,7 @@ public class ReloadingTrigger : MonoBehaviour
 
     public void OpenReloadingRoomUI()
     {
-        UIManager.Instance.HideUI(ReloadingRoomUI._ReloadingRoomUIContext);
+        UIManager.Instance.showUI(ReloadingRoomUI._ReloadingRoomUIContext);
     }
 
     public void CanOpenUI()
