@@ -252,6 +252,7 @@ class ui_MainScene : BaseUI ,IStoreListener
         if (MasterServer.playerwebsocketMgr.getMe().getWS() == null || !MasterServer.playerwebsocketMgr.getMe().getWS().IsAlive)
         {
             ui_messageBox2.getMe().setString("网络断开，无法连接!");
+            yield break;
         }
 
         switch (e_AdmobType)
