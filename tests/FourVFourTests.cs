@@ -1203,6 +1203,14 @@ public class FourVFourTests : EngineTest
             Assert.True(Until(() => M4v4ServerRoomMgr.getMe().getPlayer(ids[1]) != null && M4v4ClientMsgLogin.getMe().m_islogin));
             Assert.True(p4v4ClientMgr.getMe().m_iszhongzuan);
             Assert.True(Until(() => Got(ids[1], Mode4v4ServerMessageType.client_logic_CreatePlayer)));
+
+            // the link shut and opened anew at once: the old socket's late close leaves the new link in place
+            pclient.webSocketClient.getMe().shutdown();
+            pclient.webSocketClient again = pclient.webSocketClient.getMe();
+            again.connent();
+            Assert.True(Until(() => again.isConnect()));
+            Thread.Sleep(300);
+            Assert.Same(again, pclient.webSocketClient.getMe());
         }
         finally
         {

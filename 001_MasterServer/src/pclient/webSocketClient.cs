@@ -183,6 +183,11 @@ namespace pclient
 
         void OnClose()
         {
+            // a socket shut down already, whose instance getMe no longer returns
+            if (g_websocketMgr != this)
+            {
+                return;
+            }
             shutdown();
             // reported through the fresh instance that loop now reads
             lock (getMe().m_Queue_msg_isconnect)
@@ -269,7 +274,7 @@ namespace pclient
                         clientMsgMgr.getMe().handle(mes);
                     }
                 }
-                if (Singleton<p4v4ClientMgr>.getMe().m_p2pNetClient != null)
+                else if (Singleton<p4v4ClientMgr>.getMe().m_p2pNetClient != null)
                 {
                     lock (m_Queue_msg)
                     {
