@@ -134,20 +134,17 @@ public class PlayerRigibodyPara
     /// </summary>
     public static float Small_Head_TwistLimit = 5;
 
-    //设置大号的角色状态
-    public void Big(player _player)
+    /// <summary>
+    /// Sets the root's scale to size on every axis and scales the thirteen joint anchors from the
+    /// root's current scale to it, so the anchors match the body however often it is called. For
+    /// example, an anchor of (0, 0.5, 0) becomes (0, 1, 0) at size 2, stays there at size 2 again,
+    /// and becomes (0, 0.25, 0) at 0.5. Each lookup takes the first matching part component under
+    /// the player, and the chained calls throw if that part or its CharacterJoint is absent.
+    /// </summary>
+    void Resize(player _player, float size)
     {
-        // The anchors follow the root from its current scale to Big_scale, so calling Big twice
-        // leaves them where one call does.
-        float multiple = Big_scale / _player.transform.localScale.x;
-        _player.transform.localScale = new Vector3(Big_scale, Big_scale, Big_scale);
-        _player.m_Max_Health = PlayerRigibodyPara.Big_MaxHealth;
-        _player.m_SetRigidbodysPara.m_headBalanceHeight = PlayerRigibodyPara.Big_HeadBalanceHeight;
-
-        // For example, an anchor of (0, 0.5, 0) becomes (0, 1, 0) after Big, stays there after a
-        // second Big, and becomes (0, 0.25, 0) after a following Small. Each lookup takes the
-        // first matching part component under the player, and the chained calls throw if that
-        // part or its CharacterJoint is absent.
+        float multiple = size / _player.transform.localScale.x;
+        _player.transform.localScale = new Vector3(size, size, size);
         CharacterJoint joint1 = _player.GetComponentInChildren<Head>().GetComponent<CharacterJoint>();
         joint1.anchor *= multiple;
         CharacterJoint joint2 = _player.GetComponentInChildren<LeftArm>().GetComponent<CharacterJoint>();
@@ -174,6 +171,14 @@ public class PlayerRigibodyPara
         joint13.anchor *= multiple;
         CharacterJoint joint14 = _player.GetComponentInChildren<RightKnee>().GetComponent<CharacterJoint>();
         joint14.anchor *= multiple;
+    }
+
+    //设置大号的角色状态
+    public void Big(player _player)
+    {
+        Resize(_player, Big_scale);
+        _player.m_Max_Health = PlayerRigibodyPara.Big_MaxHealth;
+        _player.m_SetRigidbodysPara.m_headBalanceHeight = PlayerRigibodyPara.Big_HeadBalanceHeight;
         // The standing force and leg multipliers are assigned outright.
         _player.GetComponent<StayStanding>().m_UpMuliForceFadeSpeed = PlayerRigibodyPara.Big_m_UpMuliForceFadeSpeed;
         _player.GetComponentInChildren<LeftLeg>().GetComponent<C_JointAnimation>().animatioinInfo.forwardForceMultiplier = PlayerRigibodyPara.Big_m_LegForwardForceMultiplier;
@@ -189,39 +194,11 @@ public class PlayerRigibodyPara
     /// <param name="_player"></param>
     public void Small(player _player)
     {
-        // Uses a literal 0.5 on every axis and scales the same thirteen anchors as Big from the
-        // root's current scale to 0.5.
-        float multiple = 0.5f / _player.transform.localScale.x;
-        _player.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
+        // Uses a literal 0.5 as its size.
+        Resize(_player, 0.5f);
         _player.m_Max_Health = PlayerRigibodyPara.Small_MaxHealth;
         _player.m_SetRigidbodysPara.m_headBalanceHeight = PlayerRigibodyPara.Small_HeadBalanceHeight;
 
-        CharacterJoint joint1 = _player.GetComponentInChildren<Head>().GetComponent<CharacterJoint>();
-        joint1.anchor *= multiple;
-        CharacterJoint joint2 = _player.GetComponentInChildren<LeftArm>().GetComponent<CharacterJoint>();
-        joint2.anchor *= multiple;
-        CharacterJoint joint3 = _player.GetComponentInChildren<RightArm>().GetComponent<CharacterJoint>();
-        joint3.anchor *= multiple;
-        CharacterJoint joint5 = _player.GetComponentInChildren<Neck>().GetComponent<CharacterJoint>();
-        joint5.anchor *= multiple;
-        CharacterJoint joint6 = _player.GetComponentInChildren<Torso>().GetComponent<CharacterJoint>();
-        joint6.anchor *= multiple;
-        CharacterJoint joint7 = _player.GetComponentInChildren<LeftElbow>().GetComponent<CharacterJoint>();
-        joint7.anchor *= multiple;
-        CharacterJoint joint8 = _player.GetComponentInChildren<RightElbow>().GetComponent<CharacterJoint>();
-        joint8.anchor *= multiple;
-        CharacterJoint joint9 = _player.GetComponentInChildren<LeftHand>().GetComponent<CharacterJoint>();
-        joint9.anchor *= multiple;
-        CharacterJoint joint10 = _player.GetComponentInChildren<RightHand>().GetComponent<CharacterJoint>();
-        joint10.anchor *= multiple;
-        CharacterJoint joint11 = _player.GetComponentInChildren<LeftLeg>().GetComponent<CharacterJoint>();
-        joint11.anchor *= multiple;
-        CharacterJoint joint12 = _player.GetComponentInChildren<RightLeg>().GetComponent<CharacterJoint>();
-        joint12.anchor *= multiple;
-        CharacterJoint joint13 = _player.GetComponentInChildren<LeftKnee>().GetComponent<CharacterJoint>();
-        joint13.anchor *= multiple;
-        CharacterJoint joint14 = _player.GetComponentInChildren<RightKnee>().GetComponent<CharacterJoint>();
-        joint14.anchor *= multiple;
         _player.GetComponent<StayStanding>().m_UpMuliForceFadeSpeed = PlayerRigibodyPara.Small_m_UpMuliForceFadeSpeed;
         // These are literals, +150000 for the left leg and -150000 for the right, so editing the
         // Small_ leg fields does not change what Small applies.
@@ -242,34 +219,7 @@ public class PlayerRigibodyPara
         // the head twist limit.
         _player.m_Max_Health = PlayerRigibodyPara.Max_Health;
         _player.m_SetRigidbodysPara.m_headBalanceHeight = PlayerRigibodyPara.HeadBalanceHeight;
-        float multiple = scale / _player.transform.localScale.x;
-        _player.transform.localScale = new Vector3(scale, scale, scale);
-        CharacterJoint joint1 = _player.GetComponentInChildren<Head>().GetComponent<CharacterJoint>();
-        joint1.anchor *= multiple;
-        CharacterJoint joint2 = _player.GetComponentInChildren<LeftArm>().GetComponent<CharacterJoint>();
-        joint2.anchor *= multiple;
-        CharacterJoint joint3 = _player.GetComponentInChildren<RightArm>().GetComponent<CharacterJoint>();
-        joint3.anchor *= multiple;
-        CharacterJoint joint5 = _player.GetComponentInChildren<Neck>().GetComponent<CharacterJoint>();
-        joint5.anchor *= multiple;
-        CharacterJoint joint6 = _player.GetComponentInChildren<Torso>().GetComponent<CharacterJoint>();
-        joint6.anchor *= multiple;
-        CharacterJoint joint7 = _player.GetComponentInChildren<LeftElbow>().GetComponent<CharacterJoint>();
-        joint7.anchor *= multiple;
-        CharacterJoint joint8 = _player.GetComponentInChildren<RightElbow>().GetComponent<CharacterJoint>();
-        joint8.anchor *= multiple;
-        CharacterJoint joint9 = _player.GetComponentInChildren<LeftHand>().GetComponent<CharacterJoint>();
-        joint9.anchor *= multiple;
-        CharacterJoint joint10 = _player.GetComponentInChildren<RightHand>().GetComponent<CharacterJoint>();
-        joint10.anchor *= multiple;
-        CharacterJoint joint11 = _player.GetComponentInChildren<LeftLeg>().GetComponent<CharacterJoint>();
-        joint11.anchor *= multiple;
-        CharacterJoint joint12 = _player.GetComponentInChildren<RightLeg>().GetComponent<CharacterJoint>();
-        joint12.anchor *= multiple;
-        CharacterJoint joint13 = _player.GetComponentInChildren<LeftKnee>().GetComponent<CharacterJoint>();
-        joint13.anchor *= multiple;
-        CharacterJoint joint14 = _player.GetComponentInChildren<RightKnee>().GetComponent<CharacterJoint>();
-        joint14.anchor *= multiple;
+        Resize(_player, scale);
         _player.GetComponent<StayStanding>().m_UpMuliForceFadeSpeed = PlayerRigibodyPara.m_UpMuliForceFadeSpeed;
         _player.GetComponentInChildren<LeftLeg>().GetComponent<C_JointAnimation>().animatioinInfo.forwardForceMultiplier = PlayerRigibodyPara.m_LegForwardForceMultiplier;
         _player.GetComponentInChildren<RightLeg>().GetComponent<C_JointAnimation>().animatioinInfo.forwardForceMultiplier = PlayerRigibodyPara.m_LegBackForceMultiplier;
