@@ -449,16 +449,13 @@ public class FighterTests : MatchTest
         Assert.Contains(other.GetCurrentState(), new[] { e_play_State_type.e_AiType_beiji, e_play_State_type.e_AiType_dead });
     }
 
-    [Fact]
-    public void KeyBThrowsTheGunThroughTheRoom_AnEmptyGunDropsASecondLater()
+    // The fighter catches a gun in its right hand; B sends the throw, and the room's echo throws it along the aim.
+    static DirectGun CaughtThenThrownByKeyB(player me)
     {
-        player me = Spawn(Me);
         DirectGun gun = Gun(new Vector3(0.5f, 0, 0));
         Frames(2);
         Raise(gun.gameObject, "OnCollisionEnter", new Collision { collider = me.m_JointAnimationMgr.m_righthand.GetComponent<Collider>() });
         Assert.Same(gun, me.m_BehaviorControl.m_weapon);
-
-        // B sends the throw; the room's echo throws it along the aim, and it can't be caught again at once
         Online();
         Key(KeyCode.B, true);
         Frames(1);
@@ -466,6 +463,15 @@ public class FighterTests : MatchTest
         byte[] thrown = Sent(MSCommon.DaluandouServerMessageType.client_logic_WeaponThrown).Single();
         Assert.Equal(Me, BitConverter.ToInt32(thrown, 0));
         pClientMsgThrowWeapon.getMe().handle(In(m => m.Write(thrown)));
+        return gun;
+    }
+
+    [Fact]
+    public void KeyBThrowsTheGunThroughTheRoom_AnEmptyGunDropsASecondLater()
+    {
+        player me = Spawn(Me);
+        DirectGun gun = CaughtThenThrownByKeyB(me);
+        // it can't be caught again at once
         Assert.Null(me.m_BehaviorControl.m_weapon);
         Assert.Equal(Fight.EMPTY, me.m_BehaviorControl.mfight);
         Assert.Null(gun.transform.parent);
@@ -498,15 +504,7 @@ public class FighterTests : MatchTest
     public void AGunCaughtAgainWithinTheSecondOfItsThrowStaysATriggerInTheHand()
     {
         player me = Spawn(Me);
-        DirectGun gun = Gun(new Vector3(0.5f, 0, 0));
-        Frames(2);
-        Raise(gun.gameObject, "OnCollisionEnter", new Collision { collider = me.m_JointAnimationMgr.m_righthand.GetComponent<Collider>() });
-        Online();
-        Key(KeyCode.B, true);
-        Frames(1);
-        Key(KeyCode.B, false);
-        byte[] thrown = Sent(MSCommon.DaluandouServerMessageType.client_logic_WeaponThrown).Single();
-        pClientMsgThrowWeapon.getMe().handle(In(m => m.Write(thrown)));
+        DirectGun gun = CaughtThenThrownByKeyB(me);
         clientMsgLogin.getMe().m_islogin_pclient = false;
         Frames(30);
         Raise(gun.gameObject, "OnCollisionEnter", new Collision { collider = me.m_JointAnimationMgr.m_righthand.GetComponent<Collider>() });
